@@ -137,7 +137,7 @@ public class BeforeStart : MonoBehaviour
         }
         else
         {
-            Lab3D.ShowMessageBoxForClose("体验版已到期", "请购买完整版", 0);
+            Lab3D.ShowMessageBoxForClose("体验版已到期", "请购买完整版", 0, null);
             {
                 // The message canvas is looked up by name. If it is not found, no quit handler is
                 // attached.

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Configuration = JLSGUbWRWlHBPFk832;
 
 public partial class zhengkongzhaozhongdelaozhong : MonoBehaviour
 {

@@ -1,0 +1,3 @@
+public class AheadPlan : JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ
+{
+}

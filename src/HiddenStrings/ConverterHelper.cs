@@ -1,0 +1,3 @@
+public class ConverterHelper : JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ
+{
+}

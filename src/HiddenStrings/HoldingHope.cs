@@ -1,0 +1,6 @@
+namespace JLSGUbWRWlHBPFk832
+{
+    public class HoldingHope : sIUofD4GjFdvBpIyHZ
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace JLSGUbWRWlHBPFk832
+{
+    public class RandomStr : sIUofD4GjFdvBpIyHZ
+    {
+    }
+}

@@ -1,0 +1,117 @@
+// Part of the engine stand-in (UnityEngine): Physics queries over the live colliders, the fixed-step simulation, RaycastHit, LayerMask, Collision.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Collider collider { get; internal set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    public class Collision
+    {
+        public Collider collider { get; internal set; }
+        public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    public struct LayerMask
+    {
+        int m_Mask;
+        public int value { get { return m_Mask; } set { m_Mask = value; } }
+        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+        public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
+
+        // The project's layers: the engine's built-in names, then each further name on the next free layer from 8 as first asked.
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
+            "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            lock (names)
+            {
+                int i = System.Array.IndexOf(names, layerName);
+                if (i >= 0) return i;
+                for (i = 8; i < 32; i++) if (names[i] == "") { names[i] = layerName; return i; }
+                return -1;
+            }
+        }
+        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] : ""; }
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (var n in layerNames) { int l = NameToLayer(n); if (l != -1) mask |= 1 << l; }
+            return mask;
+        }
+    }
+
+    public static class Physics
+    {
+        const int DefaultRaycastLayers = ~4, AllLayers = -1;
+        const float Inf = float.PositiveInfinity;
+
+        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+        public static float defaultContactOffset = 0.01f;
+        public static bool queriesHitTriggers = true;
+        public static bool autoSimulation = true;
+
+        internal static IEnumerable<Collider> Colliders(int layerMask, QueryTriggerInteraction q)
+        {
+            bool triggers = q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+            var objects = EngineLoop.AllObjects;
+            for (int i = 0; i < objects.Count; i++)
+            {
+                GameObject go = objects[i];
+                if ((layerMask & (1 << go.layer)) == 0 || !go.activeInHierarchy) continue;
+                foreach (var c in go.components)
+                    if (c is Collider col && col.enabled && !col.destroyed && (triggers || !col.isTrigger)) yield return col;
+            }
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Inf, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            hitInfo = default;
+            bool found = false;
+            foreach (var c in Colliders(layerMask, queryTriggerInteraction))
+                if (c.Raycast(ray, out RaycastHit h, found ? hitInfo.distance : maxDistance) && (!found || h.distance < hitInfo.distance)) { hitInfo = h; found = true; }
+            return found;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Inf, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
+        }
+
+        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            return Raycast(new Ray(start, end - start), out hitInfo, (end - start).magnitude, layerMask, queryTriggerInteraction);
+        }
+
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            var result = new List<Collider>();
+            foreach (var c in Colliders(layerMask, queryTriggerInteraction))
+                if ((c.ClosestPoint(position) - position).sqrMagnitude <= radius * radius) result.Add(c);
+            return result.ToArray();
+        }
+
+        // One fixed step of the rigid bodies: forces, gravity, drag and constraints, then motion; bodies do not collide.
+        public static void Simulate(float step)
+        {
+            var objects = EngineLoop.AllObjects;
+            for (int i = 0; i < objects.Count; i++)
+            {
+                GameObject go = objects[i];
+                if (!go.activeInHierarchy) continue;
+                foreach (var c in go.components) if (c is Rigidbody rb && !rb.destroyed) rb.Step(step);
+            }
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine stand-in's loop and the program's statics are shared: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class StartTests
+{
+    [Fact]
+    public void ExpiredTrialShowsTheMessageBoxAndLoadsNoLab()
+    {
+        EngineLoop.Reset();
+        Host.BuildFirstScene();
+        EngineLoop.Run(3);
+
+        GameObject box = GameObject.Find("CanvasOUT/MessageBoxQTX");
+        Assert.NotNull(box);
+        var messageBox = box.GetComponent<_MessageBox_S>();
+        Assert.Equal("体验版已到期", messageBox.gmeTitle.GetComponent<Text>().text);
+        Assert.Equal("请购买完整版", messageBox.gmeMessage.GetComponent<Text>().text);
+        Assert.Equal("BeforeStart", SceneManager.GetActiveScene().name);
+    }
+}
