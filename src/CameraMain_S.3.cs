@@ -1,4 +1,4 @@
-using LabQJX;
+using static LabQJX;
 
 using System.IO;
 
@@ -20,6 +20,8 @@ using UnityEngine.UI;
 
 public partial class CameraMain_S : MonoBehaviour
 {
+	Vector3 MTQPosition, MTQDistance;
+	Vector3 RayCastPoint, RayCastPointToPosition, oldPositionUsedByMove;
 
 	
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -30,10 +32,10 @@ public partial class CameraMain_S : MonoBehaviour
 			Debug.Log("save screen texture");
 			base.StartCoroutine(this.getScreenTexture("CameraData/" + SceneManager.GetActiveScene().name + ".png"));
 		}
-		if (this.IsVR && Input.GetMouseButtonDown(0))
+		if (IsVR && Input.GetMouseButtonDown(0))
 		{
 			Cursor.visible = true;
-			this.IsChange = false;
+			IsChange = false;
 			this.ChangeUiControl();
 		}
 		// The lookup for "UICanvas" repeats every frame until the canvas is found. It is then
@@ -49,7 +51,7 @@ public partial class CameraMain_S : MonoBehaviour
 				this.gmeCanvasHomeTongBu.transform.position = new Vector3(0f, 0.781f, 0.6f);
 				this.gmeCanvasHomeTongBu.transform.localScale = new Vector3(0.0035f, 0.0035f, 1f);
 				this.gme_CanvasMain.SetActive(false);
-				if (this.IsVR && this.gmeCanvasHomeTongBu.GetComponent<WorldCanvasRaycast>() == null)
+				if (IsVR && this.gmeCanvasHomeTongBu.GetComponent<WorldCanvasRaycast>() == null)
 				{
 					this.gmeCanvasHomeTongBu.AddComponent<WorldCanvasRaycast>();
 					this.gmeCanvasHomeTongBu.GetComponent<GraphicRaycaster>().enabled = false;
@@ -58,10 +60,10 @@ public partial class CameraMain_S : MonoBehaviour
 		}
 		// In VR, IsChange chooses between WorldCanvasRaycast and the GraphicRaycaster, so only one
 		// is active at a time. A mouse click clears IsChange.
-		if (this.IsVR && this.gmeCanvasHomeTongBu != null)
+		if (IsVR && this.gmeCanvasHomeTongBu != null)
 		{
-			this.gmeCanvasHomeTongBu.GetComponent<GraphicRaycaster>().enabled = !this.IsChange;
-			this.gmeCanvasHomeTongBu.GetComponent<WorldCanvasRaycast>().enabled = this.IsChange;
+			this.gmeCanvasHomeTongBu.GetComponent<GraphicRaycaster>().enabled = !IsChange;
+			this.gmeCanvasHomeTongBu.GetComponent<WorldCanvasRaycast>().enabled = IsChange;
 		}
 		if (this.Mouse3D)
 		{
@@ -179,7 +181,7 @@ public partial class CameraMain_S : MonoBehaviour
 			// While the intro plays, every kind of input is skipped.
 			return;
 		}
-		if (!this.IsVR)
+		if (!IsVR)
 		{
 			this.Update_Frame();
 		}

@@ -19,6 +19,11 @@ public partial class CameraMain_S : MonoBehaviour
             SetChildLayer(item.gameObject, str);
         }
     }
+    void setJpgData(string fileName, byte[] data)
+    {
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(fileName)));
+        System.IO.File.WriteAllBytes(fileName, data);
+    }
     IEnumerator getScreenTexture(string fileName)
     {
         // Waiting for the end of the frame lets ReadPixels copy the finished frame.

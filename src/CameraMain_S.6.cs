@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 public partial class CameraMain_S : MonoBehaviour
 {
+    Vector3 LefeLow;
     /// <summary>
     /// Exactly one raycaster stays enabled depending on IsChange. Cl_UICamera must already exist.
     /// </summary>

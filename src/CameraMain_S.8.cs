@@ -102,6 +102,11 @@ public partial class CameraMain_S : MonoBehaviour {
         Lab3D.FunAA(parameter);
     }
 
+    IEnumerator WaitForSeconds(float time, Action fun) {
+        yield return new UnityEngine.WaitForSeconds(time);
+        fun();
+    }
+
     IEnumerator ChangeVRSDK(string name) {
         yield return 0;
     }
@@ -188,3 +193,6 @@ public partial class CameraMain_S : MonoBehaviour {
 
     }
 }
+
+public delegate void ChangeFrame(float fps);
+public delegate void ChangeQuality(int state);

@@ -196,6 +196,9 @@ public partial class CameraMain_S : MonoBehaviour
     [DllImport("user32.dll", EntryPoint = "MoveWindow", CharSet = CharSet.Auto)]
     public static extern int MoveWindow(IntPtr hWnd, int x, int y, int nWidth, int nHeight, bool BRePaint);
 
+    [StructLayout(LayoutKind.Sequential)]
+    public struct RECT { public int Left, Top, Right, Bottom; }
+
     [DllImport("user32.dll", EntryPoint = "GetWindowRect")]
     private static extern bool GetWindowRect(IntPtr hWnd, ref RECT lpRect);
     #endregion

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine.UI;
-using Lab3D;
+using static Lab3D;
 
 /// <summary>
 /// Save and Load must handle the same fields in the same order. The stream has no version or field

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.IO;
 using UnityEngine.UI;
-using Lab3D;
+using static Lab3D;
 
 public partial class LabScene
 {

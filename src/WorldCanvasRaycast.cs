@@ -103,6 +103,15 @@ public partial class WorldCanvasRaycast : BaseRaycaster
 
 
     private static List<TGraphicRaycastResult> s_SortedGraphices = new List<TGraphicRaycastResult>();
+    private List<TGraphicRaycastResult> m_RaycastResults = new List<TGraphicRaycastResult>();
+
+    private struct TGraphicRaycastResult
+    {
+        public Graphic graphic;
+        public float distance;
+        public Vector2 pointerPosition;
+        public Vector3 position;
+    }
 
     /// <summary>
     /// Treats each drawn raycast-target graphic as a plane and returns the hits sorted by depth,

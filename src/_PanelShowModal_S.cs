@@ -9,6 +9,7 @@ public partial class _PanelShowModal_S : MonoBehaviour
     public GameObject gmePanelLayer;
 
     public float fOldWidth;
+    Vector3 v3MouseWhenDown, v3OldPosition;
     public float fOldHeight;
 
     //크기 최소값

@@ -7,6 +7,7 @@ public partial class _PanelShow_S : MonoBehaviour
     public GameObject gmeParent;
     public bool isCanFixedUpdate;
     public float fOldWidth;
+    Vector3 v3MouseWhenDown, v3OldPosition;
     public float fOldHeight;
     public float fMinWidth, fMinHeight;
 

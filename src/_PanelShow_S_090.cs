@@ -14,6 +14,7 @@ public partial class _PanelShow_S_090 : MonoBehaviour
     public GameObject gmePanelTitle, gmeParent;
     public bool isCanFixedUpdate;
     public float fOldWidth, fOldHeight, fMinWidth, fMinHeight;
+    Vector3 v3MouseWhenDown, v3OldPosition;
     public Texture2D cursorTexture1, cursorTexture2, cursorTexture3, cursorTexture4;
     public bool isDraging = false;
     public GameObject gmeCameraMain;

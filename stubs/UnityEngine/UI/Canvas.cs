@@ -1,5 +1,4 @@
-// Engine stand-in: Canvas, CanvasGroup, RectTransformUtility and the text enums and Font of the engine's UI.
-using System;
+// Engine stand-in: Canvas, RectTransformUtility and the text enums and Font of the engine's UI.
 using UnityEngine.UI;
 
 namespace UnityEngine
@@ -13,8 +12,6 @@ namespace UnityEngine
     public class Font : Object
     {
         public Material material;
-        public Font() { }
-        public Font(string name) { this.name = name; }
     }
 
     [RequireComponent(typeof(RectTransform))]
@@ -24,8 +21,7 @@ namespace UnityEngine
         float m_ScaleFactor = 1f;
         public Camera worldCamera;
         public int sortingOrder, sortingLayerID;
-        public string sortingLayerName = "Default";
-        public bool overrideSorting, pixelPerfect;
+        public bool pixelPerfect;
         public float planeDistance = 100f;
 
         public RenderMode renderMode { get { return m_RenderMode; } set { m_RenderMode = value; FitScreen(); } }
@@ -79,25 +75,6 @@ namespace UnityEngine
                 rt.rotation = Quaternion.identity;
                 rt.localScale = new Vector3(scale, scale, scale);
             }
-        }
-    }
-
-    public sealed class CanvasGroup : Behaviour
-    {
-        public float alpha = 1f;
-        public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
-
-        // Walks the groups above a component as the engine does: a group that ignores its parents ends the walk.
-        internal static bool Allows(Component c, Func<CanvasGroup, bool> test)
-        {
-            for (Transform t = c.transform; t != null; t = t.parent)
-                foreach (var g in t.GetComponents<CanvasGroup>())
-                {
-                    if (!g.enabled) continue;
-                    if (!test(g)) return false;
-                    if (g.ignoreParentGroups) return true;
-                }
-            return true;
         }
     }
 

@@ -27,17 +27,7 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
-        public void Reset() { used = false; }
-        public BaseInputModule currentInputModule { get { return m_EventSystem != null ? m_EventSystem.currentInputModule : null; } }
-        public GameObject selectedObject
-        {
-            get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
-            set { if (m_EventSystem != null) m_EventSystem.SetSelectedGameObject(value, this); }
-        }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
@@ -45,18 +35,13 @@ namespace UnityEngine.EventSystems
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public GameObject pointerEnter, pointerPress, rawPointerPress, lastPress, pointerDrag;
+        public GameObject pointerEnter, pointerPress, rawPointerPress, pointerDrag;
         public RaycastResult pointerCurrentRaycast, pointerPressRaycast;
         public List<GameObject> hovered = new List<GameObject>();
-        public bool eligibleForClick, dragging, useDragThreshold = true;
-        public int pointerId = -1, clickCount;
-        public float clickTime;
+        public bool eligibleForClick, dragging;
         public Vector2 position, delta, pressPosition, scrollDelta;
         public InputButton button;
-        public Camera enterEventCamera { get { return pointerCurrentRaycast.module != null ? pointerCurrentRaycast.module.eventCamera : null; } }
         public Camera pressEventCamera { get { return pointerPressRaycast.module != null ? pointerPressRaycast.module.eventCamera : null; } }
-        public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
-        public bool IsScrolling() { return scrollDelta.sqrMagnitude > 0f; }
     }
 
     public struct RaycastResult
@@ -68,8 +53,6 @@ namespace UnityEngine.EventSystems
         public int depth, sortingLayer, sortingOrder;
         public Vector3 worldPosition, worldNormal;
         public Vector2 screenPosition;
-        public bool isValid { get { return module != null && gameObject != null; } }
-        public void Clear() { this = default(RaycastResult); }
     }
 
     public static class ExecuteEvents
@@ -147,8 +130,6 @@ namespace UnityEngine.EventSystems
             set { s_Current = value; }
         }
 
-        public GameObject firstSelectedGameObject;
-        public bool sendNavigationEvents = true;
         public int pixelDragThreshold = 10;
         GameObject m_Selected;
         public GameObject currentSelectedGameObject { get { return m_Selected; } }
@@ -218,7 +199,6 @@ namespace UnityEngine.EventSystems
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
         public abstract Camera eventCamera { get; }
         public virtual int sortOrderPriority { get { return int.MinValue; } }
-        public virtual int renderOrderPriority { get { return int.MinValue; } }
     }
 
     public abstract class BaseInputModule : UIBehaviour
@@ -281,7 +261,6 @@ namespace UnityEngine.EventSystems
             var es = eventSystem;
             var data = m_Pointer ?? (m_Pointer = new PointerEventData(es));
             Vector2 pos = Input.mousePosition;
-            data.Reset();
             data.delta = pos - data.position;
             data.position = pos;
             data.scrollDelta = Input.mouseScrollDelta;
@@ -303,9 +282,6 @@ namespace UnityEngine.EventSystems
                 if (ExecuteEvents.GetEventHandler<ISelectHandler>(over) != es.currentSelectedGameObject) es.SetSelectedGameObject(null, data);
                 GameObject press = ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.pointerDownHandler);
                 if (press == null) press = ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
-                float time = Time.unscaledTime;
-                data.clickCount = press == data.lastPress && time - data.clickTime < 0.3f ? data.clickCount + 1 : 1;
-                data.clickTime = time;
                 data.pointerPress = press;
                 data.rawPointerPress = over;
                 data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(over);
@@ -320,7 +296,6 @@ namespace UnityEngine.EventSystems
                 else if (data.pointerDrag != null && data.dragging)
                     ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.dropHandler);
                 data.eligibleForClick = false;
-                if (data.pointerPress != null) data.lastPress = data.pointerPress;
                 data.pointerPress = data.rawPointerPress = null;
                 if (data.pointerDrag != null && data.dragging) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
                 data.dragging = false;
@@ -344,7 +319,7 @@ namespace UnityEngine.EventSystems
                     ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
                 }
             }
-            if (data.IsScrolling())
+            if (data.scrollDelta.sqrMagnitude > 0f)
                 ExecuteEvents.ExecuteHierarchy(ExecuteEvents.GetEventHandler<IScrollHandler>(over), data, ExecuteEvents.scrollHandler);
         }
     }

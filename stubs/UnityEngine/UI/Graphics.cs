@@ -41,17 +41,13 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual bool Raycast(Vector2 sp, Camera eventCamera)
-        {
-            return isActiveAndEnabled && CanvasGroup.Allows(this, g => g.blocksRaycasts);
-        }
+        public virtual bool Raycast(Vector2 sp, Camera eventCamera) { return isActiveAndEnabled; }
 
         public virtual void SetNativeSize() { }
     }
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable = true;
     }
 
     public class Image : MaskableGraphic
@@ -72,14 +68,6 @@ namespace UnityEngine.UI
     public class RawImage : MaskableGraphic
     {
         public Texture texture;
-        public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
-
-        public override void SetNativeSize()
-        {
-            if (texture == null) return;
-            rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = new Vector2(texture.width, texture.height);
-        }
     }
 
     public class Text : MaskableGraphic
@@ -90,7 +78,6 @@ namespace UnityEngine.UI
         public int fontSize = 14;
         public FontStyle fontStyle;
         public float lineSpacing = 1f;
-        public bool supportRichText = true;
         public TextAnchor alignment = TextAnchor.UpperLeft;
         public HorizontalWrapMode horizontalOverflow = HorizontalWrapMode.Wrap;
         public VerticalWrapMode verticalOverflow = VerticalWrapMode.Truncate;
@@ -100,10 +87,8 @@ namespace UnityEngine.UI
             Canvas c = canvas;
             return new TextGenerationSettings
             {
-                generationExtents = extents, font = font, color = color, fontSize = fontSize, fontStyle = fontStyle,
-                lineSpacing = lineSpacing, richText = supportRichText, textAnchor = alignment,
-                scaleFactor = c != null ? c.scaleFactor : 1f, pivot = rectTransform.pivot,
-                horizontalOverflow = horizontalOverflow, verticalOverflow = verticalOverflow
+                generationExtents = extents, fontSize = fontSize, lineSpacing = lineSpacing, textAnchor = alignment,
+                scaleFactor = c != null ? c.scaleFactor : 1f, pivot = rectTransform.pivot, horizontalOverflow = horizontalOverflow
             };
         }
 
@@ -191,7 +176,7 @@ namespace UnityEngine.UI
         public ScaleMode uiScaleMode = ScaleMode.ConstantPixelSize;
         public ScreenMatchMode screenMatchMode = ScreenMatchMode.MatchWidthOrHeight;
         public Vector2 referenceResolution = new Vector2(800, 600);
-        public float matchWidthOrHeight, scaleFactor = 1f, referencePixelsPerUnit = 100f;
+        public float matchWidthOrHeight, scaleFactor = 1f;
 
         void Update() { GetComponent<Canvas>().FitScreen(); }
 
@@ -215,7 +200,6 @@ namespace UnityEngine.UI
     {
         public Color effectColor = new Color(0f, 0f, 0f, 0.5f);
         public Vector2 effectDistance = new Vector2(1f, -1f);
-        public bool useGraphicAlpha = true;
     }
 
     public class Outline : Shadow { }

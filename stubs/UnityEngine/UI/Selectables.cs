@@ -34,7 +34,7 @@ namespace UnityEngine.UI
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
         public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 
-        public virtual bool IsInteractable() { return m_Interactable && CanvasGroup.Allows(this, g => g.interactable); }
+        public virtual bool IsInteractable() { return m_Interactable; }
 
         public virtual void Select()
         {
@@ -118,29 +118,20 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ScrollEvent : UnityEvent<float> { }
         [SerializeField] float m_Value, m_Size = 0.2f;
-        [SerializeField] int m_NumberOfSteps;
         [SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
         public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
         public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
-        public int numberOfSteps { get { return m_NumberOfSteps; } set { m_NumberOfSteps = value; Set(m_Value, true); } }
         public float value
         {
-            get
+            get { return m_Value; }
+            set
             {
-                float v = m_Value;
-                if (m_NumberOfSteps > 1) v = Mathf.Round(v * (m_NumberOfSteps - 1)) / (m_NumberOfSteps - 1);
-                return v;
+                float v = Mathf.Clamp01(value);
+                if (m_Value == v) return;
+                m_Value = v;
+                m_OnValueChanged.Invoke(v);
             }
-            set { Set(Mathf.Clamp01(value), true); }
-        }
-
-        void Set(float input, bool sendCallback)
-        {
-            float current = m_Value;
-            m_Value = input;
-            if (current == value) return;
-            if (sendCallback) m_OnValueChanged.Invoke(value);
         }
     }
 
@@ -154,7 +145,6 @@ namespace UnityEngine.UI
         [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
         public Text textComponent;
-        public int characterLimit;
         bool m_AllowInput;
         int m_CaretPosition;
 
@@ -169,8 +159,7 @@ namespace UnityEngine.UI
             set
             {
                 if (m_Text == value) return;
-                value = (value ?? "").Replace("\0", string.Empty);
-                m_Text = characterLimit > 0 && value.Length > characterLimit ? value.Substring(0, characterLimit) : value;
+                m_Text = (value ?? "").Replace("\0", string.Empty);
                 if (m_CaretPosition > m_Text.Length) m_CaretPosition = m_Text.Length;
                 if (textComponent != null) textComponent.text = m_Text;
                 m_OnValueChanged.Invoke(m_Text);
@@ -207,11 +196,8 @@ namespace UnityEngine.UI
         [Serializable] public class OptionData
         {
             public string text;
-            public Sprite image;
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
         }
 
         public RectTransform template;

@@ -10,15 +10,10 @@ namespace UnityEngine
 
     public struct TextGenerationSettings
     {
-        public Font font;
-        public Color color;
         public int fontSize;
         public float lineSpacing, scaleFactor;
-        public bool richText;
-        public FontStyle fontStyle;
         public TextAnchor textAnchor;
         public HorizontalWrapMode horizontalOverflow;
-        public VerticalWrapMode verticalOverflow;
         public Vector2 generationExtents, pivot;
     }
 
