@@ -93,6 +93,19 @@ public partial class CameraMain_S : MonoBehaviour {
     public void OnPanelBottomMouseDown() {
         Lab3D.isMouseCtrlButton = true;
     }
+    /// <summary>
+    /// 打开颜色设置框，颜色确定后回写到gmeSource的Image上。
+    /// </summary>
+    public void ShowColorBox(GameObject gmeSource, Color color) {
+        GameObject gmeCanvas = GameObject.Find("Canvas");
+        GameObject gmeColorSetting = (GameObject)Instantiate(Resources.Load("ColorSetting"), Vector3.zero, Quaternion.identity);
+        gmeColorSetting.transform.SetParent(gmeCanvas.transform);
+        gmeColorSetting.transform.localScale = Vector3.one * (Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
+        gmeColorSetting.GetComponent<RectTransform>().anchoredPosition = new Vector2(-gmeCanvas.GetComponent<RectTransform>().rect.width / 2, 0);
+        gmeColorSetting.GetComponent<_ColorSetting_S>().color = color;
+        gmeColorSetting.GetComponent<_ColorSetting_S>().gmeReturn = gmeSource;
+    }
+
     public void OnPanelQJXButtonsMouseDown() {
 
         Vector3[] v = new Vector3[4];

@@ -103,6 +103,13 @@ public partial class CameraMain_S : MonoBehaviour
     public static bool IsChange;
     public static string NowShowModel;
 
+    public static string PartCameraMain = "CameraMain";   //主摄像机物体的名字
+    public GameObject gmePanelPopMenu;                  //右键弹出菜单
+    public GameObject gmePanelPopMenu_nor;              //电路图的右键弹出菜单
+    public GameObject gmePanelPopMenu_VR;               //VR的弹出菜单
+    public GameObject gmePanelQiJianXiang;              //器件箱面板
+    public GameObject gmePanelQJXButtons;               //器件箱的按钮组
+
     float d1;
     float s1;
    

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Valve.VR;
-using Valve.VR.InteractionSystem;
 
 /// <summary>
 /// 粒子进入触发区域时敲击磬

@@ -29,6 +29,14 @@ public static class ElectricsCommon
 
     public static DiscoveryNotes discoveryNotes;
 
+    //发现板的六个条目
+    public static string idText1 = "idText1";
+    public static string idText2 = "idText2";
+    public static string idText3 = "idText3";
+    public static string idText4 = "idText4";
+    public static string idText5 = "idText5";
+    public static string idText6 = "idText6";
+
     public static bool hasChanged;
 
     public static bool hasObjBurnout;

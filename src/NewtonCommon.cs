@@ -84,6 +84,41 @@ public static class NewtonCommon//可运动对象的信息
 
     public static DiscoveryNotes discoveryNotes = new DiscoveryNotes();
 
+    //物体类型（iNewtonType）
+    public static class objType
+    {
+        public const int Sphere = 100;
+        public const int Cube = 110;
+        public const int Cuboid = 120;
+        public const int Cylinder = 130;
+    }
+
+    //矢量类型：与Lab3D.USER_VECTOR_*_TYPE相同
+    public static class sVectorType
+    {
+        public const string V_All = Lab3D.USER_VECTOR_V_TYPE;
+        public const string V_x = Lab3D.USER_VECTOR_VX_TYPE;
+        public const string V_y = Lab3D.USER_VECTOR_VY_TYPE;
+        public const string V_z = Lab3D.USER_VECTOR_VZ_TYPE;
+        public const string A_All = Lab3D.USER_VECTOR_A_TYPE;
+        public const string A_x = Lab3D.USER_VECTOR_AX_TYPE;
+        public const string A_y = Lab3D.USER_VECTOR_AY_TYPE;
+        public const string A_z = Lab3D.USER_VECTOR_AZ_TYPE;
+    }
+
+    public static class sVectorFType
+    {
+        public const string F_HeLi = Lab3D.USER_VECTOR_HL_TYPE;
+        public const string F_ZhongLi = Lab3D.USER_VECTOR_ZL_TYPE;
+        public const string F_ZhiChiLi = Lab3D.USER_VECTOR_ZCL_TYPE;
+        public const string F_MoCaLi = Lab3D.USER_VECTOR_MCL_TYPE;
+        public const string F_DianChangLi = Lab3D.USER_VECTOR_DCL_TYPE;
+        public const string F_LuoLunZiLi = Lab3D.USER_VECTOR_LLZ_TYPE;
+        public const string F_TanHuangLi = Lab3D.USER_VECTOR_THTL_TYPE;
+        public const string F_ShuZhiGuiGuiLi = Lab3D.USER_VECTOR_SZGGL_TYPE;
+        public const string F_WaiYingYonLi = Lab3D.USER_VECTOR_WYYL_TYPE;
+    }
+
     public static int iNeedPreCompute = 1;//0 不需要预演， 1 需要预演 16 需要模拟16次 ，2传送带 0
     public static int iNeedPreComputeByApplyButton = 0;//0 正常 16 需要模拟16次 
 

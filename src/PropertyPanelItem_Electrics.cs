@@ -22,6 +22,11 @@ public class ElectricsDevicePropertyPanel
     /// </summary>
     public List<ElecOperationItem> OperationItems { get; private set; }
 
+    public ElectricsDevicePropertyPanel() {
+        PropertyItems = new List<ElecPropertyItem>();
+        OperationItems = new List<ElecOperationItem>();
+    }
+
     /// <summary>
     /// A null or empty array adds nothing; an item already in the list is added again.
     /// </summary>
@@ -110,6 +115,13 @@ public class ElecPropertyItemInputFloat:ElecPropertyItem {
     private bool _mixClosed;
     private bool _maxClosed;
     private float _value;
+    public ElecPropertyItemInputFloat(float value, float mix, bool mixClosed, float max, bool maxClosed) {
+        _value = value;
+        _mix = mix;
+        _mixClosed = mixClosed;
+        _max = max;
+        _maxClosed = maxClosed;
+    }
     public float Value {
         get { return _value; }
         set { 
@@ -130,6 +142,9 @@ public class ElecPropertyItemInputFloat:ElecPropertyItem {
 }
 public class ElecPropertyItemToggle:ElecPropertyItem {
     private bool _value;
+    public ElecPropertyItemToggle(bool value) {
+        _value = value;
+    }
     public bool Value {
         get { return _value; }
         set {
@@ -186,6 +201,12 @@ public class ElecPropertyItemDropdown : ElecPropertyItem
 
 
     private string[] _options;
+
+    public ElecPropertyItemDropdown(string value, string[] options)
+    {
+        _value = value;
+        _options = options;
+    }
     /// <summary>
     /// 当前值
     /// </summary>

@@ -4,6 +4,9 @@ using UnityEngine;
 //属性设置对话框【血统继承数据】
 public class PropertySet
 {
+	public const string Double = Lab3D.strPropertyDefaultType_Double;
+	public const string Str = Lab3D.strPropertyDefaultType_Input_String;
+
 	/// <summary>
 	/// One instance describes one editable property; each typed value has a paired initial value,
 	/// and strType decides which pair matters.

@@ -877,8 +877,8 @@ public class RunElectrics_S : MonoBehaviour {
 		Time.timeScale = Lab3D.fTimeScale;
 
 		//标准测量单位
-		Lab3D.standardAP = br.ReadSingle();
-		Lab3D.standardT = br.ReadSingle();
+		br.ReadSingle();	// Lab3D.standardAP, a constant
+		br.ReadSingle();	// Lab3D.standardT, a constant
 		Lab3D.standardV = br.ReadSingle();
 		Lab3D.standardR = br.ReadSingle();
 

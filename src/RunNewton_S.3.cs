@@ -9,12 +9,8 @@ using Valve.VR;
 #endif
 
 
-public class RunNewton_S : MonoBehaviour
+public partial class RunNewton_S : MonoBehaviour
 {
-    GameObject gmeCanvasMain;
-    double dNextPauseTime = 0;
-    bool isInPause = false;
-
     public void PerparForRun()
     {
         foreach (LabObject lo in Lab3D.labObjs)

@@ -4,29 +4,17 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 
-using SimpleFileBrowser;
-using B83.Win32;
-using UnityStandardAssets.ImageEffects;
-using TriLib;
 
-using RuntimeInspectorNamespace;
 
 using System.Runtime.CompilerServices;
  
-using Rehawk.SimpleCgConverter;
 using UnityEngine.Rendering;
 
 using UnityEngine.UIElements;
-using VRKeys;
 
-using GLTFast;
-using Siccity.GLTFUtility;
-using ZXing.QrCode.Internal;
-using RotaryHeart.Lib.SerializableDictionary;
 using static LabCustomTransQJX;
 using static UnityEngine.EventSystems.EventTrigger;
 
-using static Riptide.NetworkUtils.RiptideNetworkUtils;
 
 public partial class RunNewton_S: MonoBehaviour
 {

@@ -54,7 +54,10 @@ public partial class ShowLine : MonoBehaviour
 
     public static GameObject VRKeyBoard;
     public static Transform			KeyBoard;//键盘
-    public static Vector3 VRcontroller_pos, VRcontroller_dir, UIHit_Pos;
+    public static Vector3 VRcontroller_pos, VRcontroller_dir, VRcontroller_Lastpos, UIHit_Pos;
+    public static Vector3 RayCastPoint, oldPositionUsedByMove, Drop_point, Move_Dir, viewpos;
+    public static Transform HandPos;
+    public static string Keyword;
     public static Quaternion VRcontroller_rot;//手柄的旋转
     public static GameObject VRcontroller_obj;//手柄的GameObject
     public static string VRcontroller_name = StringDecryptor.Decrypt(1978);

@@ -1,5 +1,11 @@
 using UnityEngine;
 
+//平移类型，与Lab3D.TranslateControl.type相同：0=平面 1=平面且限定最小最大 2=直线 3=线段内
+public enum TranslateLimitType
+{
+    FREE = 0
+}
+
 public class TranslateControler : MonoBehaviour
 {
     public TranslateLimitType LimitType;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Baidu.VR.LitJson;
+using LitJson;
 
 [System.Serializable]
 public class VRXPauseBase : IVRXPause

@@ -256,4 +256,5 @@ public partial class _Arc_CiChang_S : MonoBehaviour
         }
         return;
     }
+    private static Dictionary<string, int> bf;
 }

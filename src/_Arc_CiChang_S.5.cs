@@ -216,4 +216,5 @@ public partial class _Arc_CiChang_S : MonoBehaviour
         labObj.ry = base.gameObject.transform.eulerAngles.y;
         labObj.rz = base.gameObject.transform.eulerAngles.z;
     }
+    private static Dictionary<string, int> bg;
 }

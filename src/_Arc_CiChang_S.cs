@@ -1,5 +1,4 @@
 using UnityEngine;
-using Valve.VR.InteractionSystem;
 
 public partial class _Arc_CiChang_S : MonoBehaviour
 {

@@ -15,7 +15,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
         // inner radius and width below are scaled the same way.
         transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
 
-        transform.eulerAngles = new Vector3(labObj.rx, labObj.ry, labObj.rz);
+        transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
         fR = (float)(labObj.dLength / NewtonCommon.dScale);
 

@@ -219,4 +219,5 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 
         }
     }
+    private static Dictionary<string, int> bi;
 }

@@ -4,7 +4,6 @@ using UnityEngine;
 
 public partial class _Arc_DianChang_S : MonoBehaviour
 {
-    public LabObjectNewton labObj;
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void WriteBLToObj(string strSubBL)
     {

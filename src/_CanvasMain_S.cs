@@ -38,6 +38,7 @@ public class _CanvasMain_S : MonoBehaviour
     public GameObject gmeHintQuit = null;
 
     public GameObject gme_WebGL_Ball = null;
+    public GameObject gmeButtonLight = null;
 
     private string strHint = string.Empty;
 
@@ -424,6 +425,22 @@ public class _CanvasMain_S : MonoBehaviour
 	
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
+    // 光学实验的视图与操作方式按钮，交给实验脚本（scriptSaveLab上的RunOptics_S）处理
+    public void On2DCoordinateClick()
+    {
+        GameObject.Find("scriptSaveLab").SendMessage("SetTo2DCoordinate");
+    }
+
+    public void OnMoveClick()
+    {
+        GameObject.Find("scriptSaveLab").SendMessage("SetToMove");
+    }
+
+    public void OnRotateClick()
+    {
+        GameObject.Find("scriptSaveLab").SendMessage("SetToRotate");
+    }
+
     public void OnHomeClick()
 	{
         // AudioListener.pause is global, so audio stays paused after the scene reload until

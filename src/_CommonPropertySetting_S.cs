@@ -235,8 +235,8 @@ public class _CommonPropertySetting_S : MonoBehaviour
 	{
 		if (OnApply() == true)
 		{
-			// SendMessage calls Change_properties on every script of the object's GameObject.
-			labObj.gmeObj.SendMessage("Change_properties");
+			// SendMessage calls ApplyPropertyPanel on every script of the object's GameObject.
+			labObj.gmeObj.SendMessage("ApplyPropertyPanel");
 
             // showName is read after the message is sent, so it reflects any change the handler
             // made.
@@ -272,10 +272,10 @@ public class _CommonPropertySetting_S : MonoBehaviour
 			switch (ps.strType)
 			{
 				case Lab3D.strPropertyDefaultType_Input_String:
+					m_input = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
+					m_strTmp = m_input.text;
 					if (ps.isStrCannotEmpty == true)
 					{
-						m_input = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
-						m_strTmp = m_input.text;
 						if (m_strTmp == string.Empty)
 						{
 							// Every message uses the row label with its final character dropped. A
@@ -332,10 +332,10 @@ public class _CommonPropertySetting_S : MonoBehaviour
 					break;
 
 				case Lab3D.strPropertyDefaultType_Float:
+					m_input = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
+					m_strTmp = m_input.text;
 					if (ps.isStrCannotEmpty == true)
 					{
-						m_input = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
-						m_strTmp = m_input.text;
 						if (m_strTmp == string.Empty)
 						{
 							Lab3D.ShowMessageBox(Lab3D.strMessageBoxMessage, ps.strName.Substring(0, ps.strName.Length - 1) + Lab3D.strPropertySetsErrorPropertyCannotEmpty, 0, m_input);
@@ -384,10 +384,10 @@ public class _CommonPropertySetting_S : MonoBehaviour
 					break;
 
 				case Lab3D.strPropertyDefaultType_Double:
+					m_input = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
+					m_strTmp = m_input.text;
 					if (ps.isStrCannotEmpty == true)
 					{
-						m_input = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
-						m_strTmp = m_input.text;
 						if (m_strTmp == string.Empty)
 						{
 							Lab3D.ShowMessageBox(Lab3D.strMessageBoxMessage, ps.strName.Substring(0, ps.strName.Length - 1) + Lab3D.strPropertySetsErrorPropertyCannotEmpty, 0, m_input);
@@ -440,10 +440,10 @@ public class _CommonPropertySetting_S : MonoBehaviour
 					break;
 
 				case Lab3D.strPropertyDefaultType_Int:
+					m_input = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
+					m_strTmp = m_input.text;
 					if (ps.isStrCannotEmpty == true)
 					{
-						m_input = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
-						m_strTmp = m_input.text;
 						if (m_strTmp == string.Empty)
 						{
 							Lab3D.ShowMessageBox(Lab3D.strMessageBoxMessage, ps.strName.Substring(0, ps.strName.Length - 1) + Lab3D.strPropertySetsErrorPropertyCannotEmpty, 0, m_input);
@@ -531,7 +531,7 @@ public class _CommonPropertySetting_S : MonoBehaviour
 
 		if (OnApply() == true)
 		{
-			labObj.gmeObj.SendMessage("Change_properties");
+			labObj.gmeObj.SendMessage("ApplyPropertyPanel");
 
 			LabProgram.Change_Name_In_BLs(strOldShowName, labObj.showName);
 			strOldShowName = labObj.showName;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lab;
 using Lab.Electrics.Kernel;
-using Lab.Graphics;
 
 /// <summary>
 /// This is a DC source with internal resistance and an overload limit. It is a single circuit cell,

@@ -461,7 +461,7 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
 			this.cells[1].r = this.resistance_acr;
 			this.cells[1].value = 0f;
 			this.cells[1].i = 0f;
-            Lab.Electrics.Kernel.RunElectrics.Circuit.AddCell(new Lab.Electrics.Kernel.CircuitCell[]
+            RunElectrics.Circuit.AddCell(new Lab.Electrics.Kernel.CircuitCell[]
 			{
 				this.cells[0],
 				this.cells[1]
@@ -480,7 +480,7 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
 			this.cells[1].value = 0f;
 			this.cells[0].i = 0f;
 			this.cells[1].i = 0f;
-            Lab.Electrics.Kernel.RunElectrics.Circuit.RemoveCell(new Lab.Electrics.Kernel.CircuitCell[]
+            RunElectrics.Circuit.RemoveCell(new Lab.Electrics.Kernel.CircuitCell[]
 			{
 				this.cells[0],
 				this.cells[1]

@@ -7,6 +7,7 @@ public partial class _DragObject : MonoBehaviour
     public float minx, maxx, miny, maxy, minz, maxz;
 
     Transform _trans;
+    Vector3 _vec3TargetScreenSpace, _vec3MouseScreenSpace, _vec3Offset, _vec3TargetWorldSpace;
 
     void Awake()
     {

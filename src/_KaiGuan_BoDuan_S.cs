@@ -1,6 +1,4 @@
 using Lab.Electrics.Kernel;
-using Lab.GameScene;
-using Lab.SimpleJSON;
 using System;
 using UnityEngine;
 public class _KaiGuan_BoDuan_S : ElectricsDevice {

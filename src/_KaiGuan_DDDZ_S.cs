@@ -1,5 +1,4 @@
 using Lab.Electrics.Kernel;
-using Lab.SimpleJSON;
 using System;
 using UnityEngine;
 public class _KaiGuan_DDDZ_S : ElectricsDevice {

@@ -1,24 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class _MovingObject : MonoBehaviour
+public partial class _MovingObject : MonoBehaviour
 {
-    public LabObjectNewton labObj;
-
-    /// <summary>
-    /// Holds only lines this component instantiated as its children. It is cleared only after they
-    /// are destroyed.
-    /// </summary>
-    public List<GameObject> gmeDCXs;
-
-    Color colDCX;
-
-    /// <summary>
-    /// These hold the NewtonCommon values from the last rebuild, used as the change test.
-    /// </summary>
-    float fFuYang_Step;
-    float fFangWei_Step;
-
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public void Velocity_Position_ShengZiGangXingGan_Type1(LabObjectNewton labObjNewtonOther)
     {
         if (labObjNewtonOther == null)

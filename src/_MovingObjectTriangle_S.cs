@@ -1,4 +1,3 @@
-using SubtitleSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -1,21 +1,7 @@
 using UnityEngine;
 using System.Runtime.CompilerServices;
 
-public class _MovingObjectYH_S : _MovingObject {
-
-    /// <summary>
-    /// All six pieces must be assigned; an unassigned one throws at SetActive, leaving later pieces
-    /// in their old state.
-    /// </summary>
-    public GameObject gmeCubeLeft;
-    public GameObject gmeCubeRight;
-    public GameObject gmeCubeTop;
-    public GameObject gmeCubeBottom;
-    public GameObject gmeArcCubes;
-
-
-    public GameObject gmeCubeForSelect;
-
+public partial class _MovingObjectYH_S : _MovingObject {
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     public void SetCollidersFalse() {

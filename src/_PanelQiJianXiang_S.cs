@@ -182,7 +182,7 @@ public class _PanelQiJianXiang_S : MonoBehaviour
     {
         GameObject gmeCameraMain = GameObject.Find("CameraMain");
         CameraMain_S script = gmeCameraMain.GetComponent<CameraMain_S>();
-        script.OnPanelQJXButtonsMouseDown(this.gameObject);
+        script.OnPanelQJXButtonsMouseDown();
     }
 
     public void OnScrollBarMouseDown()

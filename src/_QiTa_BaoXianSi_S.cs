@@ -1,9 +1,7 @@
 using Lab;
 using Lab.Electrics;
 using Lab.Electrics.Kernel;
-using Lab.Electrics.Probe;
 using UnityEngine;
-using InputUtils;
 
 public class _QiTa_BaoXianSi_S : ElectricsDevice
 {

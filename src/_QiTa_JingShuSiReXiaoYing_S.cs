@@ -1,4 +1,3 @@
-using DalbeTro;
 using System.Runtime.CompilerServices;
 using Lab.Electrics;
 using Lab.Electrics.Kernel;

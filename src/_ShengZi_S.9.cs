@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Valve.VR;
-using Valve.VR.InteractionSystem;
 public partial class _ShengZi_S : MonoBehaviour {
 
     /// <summary>

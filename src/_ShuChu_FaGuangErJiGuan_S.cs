@@ -1,4 +1,3 @@
-using RunElectrics;
 using System.Runtime.CompilerServices;
 using Lab.Electrics.Kernel;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Lab.Electrics.Kernel;
-using Lab.Electrics.Properties;
 using System;
 using UnityEngine;
 

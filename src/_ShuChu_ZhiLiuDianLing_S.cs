@@ -1,14 +1,10 @@
-using LabExperiment.Interface;
 using Lab.Electrics.Kernel;
 using UnityEngine.Networking;
-using Latex;
 using UnityEngine;
-using Electrics;
 using System;
 using Object = UnityEngine.Object;
 using Valve.VR;
 using LabExperiment;
-using Valve.VR.InteractionSystem;
 using logU = UnityEngine.Debug;
 using LabProgram = LabExperiment.Logic.LabProgram;
 

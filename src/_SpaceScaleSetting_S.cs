@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Security.Cryptography;
-using SA.Common.Animation;
 using System.Runtime.CompilerServices;
 using UnityEngine.Android;
-using UnityThreading;
 using UnityEngine.XR;
 using UnityEngine.Rendering;
 

@@ -2,10 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Security.Cryptography;
-using SA.Common.Animation;
 using System.Runtime.CompilerServices;
 using UnityEngine.Android;
-using UnityThreading;
 using UnityEngine.XR;
 using UnityEngine.Rendering;
 

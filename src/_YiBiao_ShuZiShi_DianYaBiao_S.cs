@@ -1,13 +1,7 @@
 using System;
 using UnityEngine;
-using Lab.Userdef;
-using GameClient;
-using Lab.MeasureInstrument;
-using XLua;
 using System.Runtime.CompilerServices;
 using UnityEngine.UI;
-using static GameClient.cn;
-using Lab.Window;
 
 
 

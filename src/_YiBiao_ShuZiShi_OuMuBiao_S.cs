@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.U2D;
 using System;
 using Lab.Electrics.Kernel;
-using HTC.UnityPlugin.Vive;
 
 // 数字式欧姆表
 public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice

@@ -1,9 +1,7 @@
 using System;
-using SubjectNerd.Utilities;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Networking;
-using UnityEngine.Playables;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Valve.VR;
-using Valve.VR.Extras;
 
 public partial class duilazhujiqiranshaodetanjiu : MonoBehaviour
 {

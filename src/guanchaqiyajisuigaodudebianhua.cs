@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using HighlightingSystem;
-using Valve.VR.InteractionSystem;
 
 public class guanchaqiyajisuigaodudebianhua : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Valve.VR.InteractionSystem;
 
 /// <summary>
 /// 通过观察实验，探究声音的产生的发展规律

@@ -149,4 +149,61 @@ public static class Math3D
 		return rad;
     }
 
+    /// <summary>
+    /// 点point绕过center、方向为axis的轴旋转angle度后的位置。
+    /// </summary>
+    public static Vector3 VectorRotateRound(Vector3 point, Vector3 center, Vector3 axis, float angle)
+    {
+        return Quaternion.AngleAxis(angle, axis) * (point - center) + center;
+    }
+
+    /// <summary>
+    /// 点p是否在三角形abc内（含边上）。
+    /// </summary>
+    public static bool IsInTriangle2D(Vector2 p, Vector2 a, Vector2 b, Vector2 c)
+    {
+        float d1 = (p.x - b.x) * (a.y - b.y) - (a.x - b.x) * (p.y - b.y);
+        float d2 = (p.x - c.x) * (b.y - c.y) - (b.x - c.x) * (p.y - c.y);
+        float d3 = (p.x - a.x) * (c.y - a.y) - (c.x - a.x) * (p.y - a.y);
+        bool hasNeg = d1 < 0 || d2 < 0 || d3 < 0, hasPos = d1 > 0 || d2 > 0 || d3 > 0;
+        return !(hasNeg && hasPos);
+    }
+
+    /// <summary>
+    /// 向量A在向量B上的投影向量。B为零向量时投影为零。
+    /// </summary>
+    public static void ProjectionAinB(out double x, out double y, out double z, double ax, double ay, double az, double bx, double by, double bz)
+    {
+        double bb = bx * bx + by * by + bz * bz;
+        double k = bb < 1e-12 ? 0 : (ax * bx + ay * by + az * bz) / bb;
+        x = k * bx; y = k * by; z = k * bz;
+    }
+
+    /// <summary>
+    /// 向量A与向量B夹角的余弦。任一为零向量时为0。
+    /// </summary>
+    public static double CosWithProjectionAB(double ax, double ay, double az, double bx, double by, double bz)
+    {
+        double l = System.Math.Sqrt((ax * ax + ay * ay + az * az) * (bx * bx + by * by + bz * bz));
+        return l < 1e-12 ? 0 : (ax * bx + ay * by + az * bz) / l;
+    }
+
+    /// <summary>
+    /// 点(x, y)的极角（弧度，0到2π），XYToRad的双精度版本。
+    /// </summary>
+    public static double XYToRad_double(double x, double y)
+    {
+        if (System.Math.Abs(x) < 0.000001)
+        {
+            if (System.Math.Abs(y) < 0.000001)
+                return 0;
+            return y > 0 ? 0.5 * System.Math.PI : 1.5 * System.Math.PI;
+        }
+        double rad = System.Math.Atan(y / x);
+        if (x < 0)
+            rad += System.Math.PI;
+        if (rad < 0)
+            rad += 2 * System.Math.PI;
+        return rad;
+    }
 }

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using System.Linq;
 using HighlightingSystem;
 using UnityEngine.SceneManagement;
-using Valve.VR.InteractionSystem;
 using UnityEngine.Networking;
 
 public partial class phy_chu_038 : MonoBehaviour {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Valve.VR.InteractionSystem;
 public partial class phy_chu_086:MonoBehaviour
 {
 	public int SS;

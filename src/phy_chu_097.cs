@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Lean.Touch;
 public partial class phy_chu_097 : MonoBehaviour
 {
     public static phy_chu_097 instance;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Valve.VR;
-using Valve.VR.InteractionSystem;
 using UnityEngine.SceneManagement;
 
 public class suidedianjieshiyan : MonoBehaviour {

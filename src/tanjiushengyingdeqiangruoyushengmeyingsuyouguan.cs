@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Lean.Touch;
 
 public class tanjiushengyingdeqiangruoyushengmeyingsuyouguan : MonoBehaviour
 {

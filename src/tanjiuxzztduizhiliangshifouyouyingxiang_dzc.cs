@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Valve.VR.InteractionSystem;
 public partial class tanjiuxzztduizhiliangshifouyouyingxiang_dzc : MonoBehaviour
 {
     public Transform ice;

@@ -1,4 +1,3 @@
-using Highlighter2014;
 using UnityEngine;
 using UnityEngine.UI;
 public class zhuanpanshidiannengbiao : MonoBehaviour 

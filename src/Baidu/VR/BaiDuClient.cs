@@ -2,7 +2,6 @@ using System;
 using System.Net.Sockets;
 using Exception = System.Exception;
 using UnityEngine; //Debug
-using Baidu.VR.LitJson;
 using System.Diagnostics;
 namespace Baidu.VR
 {

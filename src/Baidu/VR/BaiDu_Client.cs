@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Baidu.VR;
 using System.Net.Sockets;
-using Baidu.VR.LitJson;
 using System.Diagnostics;
 
 namespace Baidu.VR

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Baidu.VR;
-using Baidu.VR.LitJson;
+using LitJson;
 
 namespace Baidu.VR
 {

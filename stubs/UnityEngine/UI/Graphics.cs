@@ -1,5 +1,4 @@
 // Engine stand-in: UnityEngine.UI graphics (Graphic, Image, RawImage, Text), the graphic raycaster, effects and layout pieces.
-using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -10,7 +9,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] Color m_Color = Color.white;
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual Material material { get; set; }
         public bool raycastTarget = true;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
@@ -42,13 +40,9 @@ namespace UnityEngine.UI
         }
 
         public virtual bool Raycast(Vector2 sp, Camera eventCamera) { return isActiveAndEnabled; }
-
-        public virtual void SetNativeSize() { }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
+    public abstract class MaskableGraphic : Graphic { }
 
     public class Image : MaskableGraphic
     {
@@ -56,7 +50,7 @@ namespace UnityEngine.UI
         Sprite m_OverrideSprite;
         public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : sprite; } set { m_OverrideSprite = value; } }
 
-        public override void SetNativeSize()
+        public void SetNativeSize()
         {
             Sprite s = overrideSprite;
             if (s == null) return;
@@ -178,7 +172,7 @@ namespace UnityEngine.UI
         public Vector2 referenceResolution = new Vector2(800, 600);
         public float matchWidthOrHeight, scaleFactor = 1f;
 
-        void Update() { GetComponent<Canvas>().FitScreen(); }
+        void Update() { GetComponent<Canvas>()?.FitScreen(); }
 
         internal float Compute()
         {

@@ -9,19 +9,10 @@ namespace UnityEngine.UI
     [Serializable]
     public struct ColorBlock
     {
-        public Color normalColor, highlightedColor, pressedColor, selectedColor, disabledColor;
-        public float colorMultiplier, fadeDuration;
-        public static ColorBlock defaultColorBlock
+        public Color normalColor, highlightedColor, pressedColor;
+        internal static ColorBlock defaultColorBlock
         {
-            get
-            {
-                return new ColorBlock
-                {
-                    normalColor = new Color32(255, 255, 255, 255), highlightedColor = new Color32(245, 245, 245, 255),
-                    pressedColor = new Color32(200, 200, 200, 255), selectedColor = new Color32(245, 245, 245, 255),
-                    disabledColor = new Color32(200, 200, 200, 128), colorMultiplier = 1f, fadeDuration = 0.1f
-                };
-            }
+            get { return new ColorBlock { normalColor = Color.white, highlightedColor = new Color32(245, 245, 245, 255), pressedColor = new Color32(200, 200, 200, 255) }; }
         }
     }
 
@@ -30,9 +21,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] bool m_Interactable = true;
         public ColorBlock colors = ColorBlock.defaultColorBlock;
-        public Graphic targetGraphic;
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 
         public virtual bool IsInteractable() { return m_Interactable; }
 

@@ -67,6 +67,15 @@ namespace Lab.Electrics.Kernel {
 		internal int xID;
 		
 		
+		public CircuitCell(CircuitNode node1, CircuitNode node2, CircuitCellType type, float r, float value) {
+			this.Node1 = node1;
+			this.Node2 = node2;
+			this.Type = type;
+			this.r = r;
+			this.value = value;
+		}
+		
+		
 		public override string ToString() {
 			// Type and xID are joined without a separator; for example, xID 2 with r 10 gives
 			// "...2,r=10,i=...".

@@ -33,6 +33,15 @@ namespace Lab.Electrics.Kernel
 			MAX = 1000;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ElectricsCircuit()
+		{
+			cells = new List<CircuitCell>();
+			nodes = new List<CircuitNode>();
+			A = new double[MAX, MAX];
+			B = new double[MAX];
+			x = new double[MAX];
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddCell(params CircuitCell[] cs)
 		{
 			int i;
