@@ -225,6 +225,8 @@ public partial class LabObjectNewton : LabObject
         wx0 = 0;
         wy0 = 0;
         wz0 = 0;
+
+        if (!NewtonCommon.labObjNewtons.Contains(this)) NewtonCommon.labObjNewtons.Add(this);
     }
 
     public VectorNewton GetVectorNewtonByType(string strType)

@@ -22,6 +22,13 @@ public partial class LabObjectNewton : LabObject
         public Color color;         //矢量颜色
         public bool isCanBeChangedByDrag;
 
+        public VectorNewton()
+        {
+            gmeVectors = new List<GameObject>();
+            scripts = new List<_NewtonVector_S>();
+            localPositions = new List<Vector3> { Vector3.zero };
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         //记录属性变量到指定文件
         public void Save(BinaryWriter bw)

@@ -92,7 +92,7 @@ public class RunElectrics_S : MonoBehaviour {
 
         if (gmeObjLayerForCreateElecWire == null)
 		{
-			gmeObjLayerForCreateElecWire = (GameObject)Instantiate(Resources.Load(Lab3D.ResPath_ElectricsObjects + "LayerForCreateElecWire"));
+			gmeObjLayerForCreateElecWire = (GameObject)Instantiate(Resources.Load(Lab3D.ResPath_ElectricsObjects + "/LayerForCreateElecWire"));
 		}
 
 		if (gmeObjLayerForCreateElecWire != null)
@@ -632,7 +632,7 @@ public class RunElectrics_S : MonoBehaviour {
 
 			gmeObjLayerForCreateElecWire.SetActive(true);
 
-			wireCreating = (GameObject)Instantiate(Resources.Load(Lab3D.ResPath_ElectricsObjects + "WireCreating"), Vector3.zero, Quaternion.identity);
+			wireCreating = (GameObject)Instantiate(Resources.Load(Lab3D.ResPath_ElectricsObjects + "/WireCreating"), Vector3.zero, Quaternion.identity);
 			var wire = wireCreating.GetComponent<_Wire_S>();
 			wire.LinkFrom(jie_xian_zhu);
 			return;

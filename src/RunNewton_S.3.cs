@@ -224,6 +224,7 @@ public partial class RunNewton_S : MonoBehaviour
                             labObjTable.dRecordStepTime = 0;
                         }
                         Lab3D.labObjs.Remove(select);
+                        NewtonCommon.labObjNewtons.Remove(select as LabObjectNewton);
                         if (select.bxivProject != null)
                         {
                             GameObject mgXV = select.bxivProject.gmeXV;

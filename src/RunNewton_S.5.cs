@@ -287,6 +287,7 @@ public partial class RunNewton_S : MonoBehaviour
             
         // The list is cleared only after the loop, because the loop reads it.
         Lab3D.labObjs.Clear();
+        NewtonCommon.labObjNewtons.Clear();
         #endregion
 
         Lab3D.PlayerControllers.Clear();

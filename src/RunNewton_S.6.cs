@@ -10,7 +10,6 @@ using System.Runtime.CompilerServices;
  
 using UnityEngine.Rendering;
 
-using UnityEngine.UIElements;
 
 using static LabCustomTransQJX;
 using static UnityEngine.EventSystems.EventTrigger;

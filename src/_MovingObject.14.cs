@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using NewtonnTools;
 
 public partial class _MovingObject : MonoBehaviour
 {

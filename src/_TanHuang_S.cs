@@ -1,5 +1,4 @@
 using UnityEngine;
-using XX;
 using System;
 
 public partial class _TanHuang_S : MonoBehaviour

@@ -1,7 +1,5 @@
 using UnityEngine.UI;
 using UnityEngine;
-using VRX.DynamicCoupling;
-using VRX.SmartMesh;
 
 public class _WenDuJi_S : MonoBehaviour
 {

@@ -115,7 +115,7 @@ public class _Wire_S : MonoBehaviour
         }
 
         // 1.找到 RunElectrics 对象并获得之
-        GameObject gmeRunElectrics = GameObject.Find("RunElectrics");
+        GameObject gmeRunElectrics = GameObject.Find("CircuitRun");
         if (gmeRunElectrics != null)
         {
             RunElectrics = gmeRunElectrics.GetComponent<RunElectrics_S>();
@@ -176,8 +176,8 @@ public class _Wire_S : MonoBehaviour
         // colorDates[0] the colour. Changing the order on one side means changing it on the other.
         JieXianZhuFrom.DeviceObjcet = Lab3D.FindLabObjectByName(labObj.strDates[0]).gmeObj;
         JieXianZhuFrom.iNumber = labObj.intDates[0];
-        // The terminal child is found by name, e.g. terminal 3 is "JieXianZhu_3".
-        JieXianZhuFrom.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuFrom.DeviceObjcet, "JieXianZhu_" + JieXianZhuFrom.iNumber);
+        // The terminal child is found by name, e.g. terminal 3 is "jiexianzhu_3".
+        JieXianZhuFrom.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuFrom.DeviceObjcet, "jiexianzhu_" + JieXianZhuFrom.iNumber);
         JieXianZhuFrom.Node = JieXianZhuFrom.DeviceObjcet.GetComponent<ElectricsDevice>().nodes[JieXianZhuFrom.iNumber];
         JieXianZhuFrom.Points.Add(labObj.vector3Dates[0]);
 
@@ -185,7 +185,7 @@ public class _Wire_S : MonoBehaviour
         JieXianZhuTo = new ElectricsDeviceJieXianZhuInfo();
         JieXianZhuTo.DeviceObjcet = Lab3D.FindLabObjectByName(labObj.strDates[1]).gmeObj;
         JieXianZhuTo.iNumber = labObj.intDates[1];
-        JieXianZhuTo.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuTo.DeviceObjcet, "JieXianZhu_" + JieXianZhuTo.iNumber);
+        JieXianZhuTo.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuTo.DeviceObjcet, "jiexianzhu_" + JieXianZhuTo.iNumber);
         JieXianZhuTo.Node = JieXianZhuTo.DeviceObjcet.GetComponent<ElectricsDevice>().nodes[JieXianZhuTo.iNumber];
         JieXianZhuTo.Points.Add(labObj.vector3Dates[1]);
 

@@ -6,6 +6,8 @@ public partial class _YiDong_S : MonoBehaviour
     public static GameObject RayHitObj;//射线碰撞物体
     
     private float fCameraZ;//保存摄像机焦点距离物体的距离
+    private Vector3 hitPosition;//射线点击到的位置
+    private Vector3 mouseOldPosition;//上一帧鼠标的世界坐标
     public Camera CameraMain;
     public GameObject xuanZhuan;
     public GameObject obj;//被操作的物体

@@ -1,0 +1,183 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ProgramTests
+{
+    // The program editor as its prefab holds it: two input fields; apply writes variables and CXs[0].
+    static _PanelProgramEditor_S Editor(string strBLs, string strProgram)
+    {
+        var editor = new GameObject("PanelProgramEditor").AddComponent<_PanelProgramEditor_S>();
+        editor.inputFiledBL = new GameObject("BL").AddComponent<InputField>();
+        editor.inputFieldProgram = new GameObject("CX").AddComponent<InputField>();
+        editor.inputFiledBL.text = strBLs;
+        editor.inputFieldProgram.text = strProgram;
+        editor.strCXObjectName = string.Empty;
+        return editor;
+    }
+
+    static string Value(string name) => LabProgram.BLs[LabProgram.NameToIndex(name)].strValue;
+
+    [Fact]
+    public void ProgramFromTheEditorComputesItsStatements()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        Editor("a=2\nb=3\nc=0\n", "c = a*b + sqrt(16)\n_if(c > 5 && b == 3){\n  a = a + 1\n}\n_if(c < 0) b = 0\n").OnButtonApplyClick();
+
+        Assert.Equal(1, LabProgram.runcx(0));
+        Assert.Equal("10", Value("c"));
+        Assert.Equal("3", Value("a"));
+        Assert.Equal("3", Value("b"));
+        Assert.False(LabProgram.hasError);
+    }
+
+    [Fact]
+    public void ProgramWithAnErrorSetsHasErrorAndItsLine()
+    {
+        EngineLoop.Reset();
+        LabProgram.Init();
+        Editor("a=1\n", "a = 2\n_if(a > 1){\n  a = \n}\n").OnButtonApplyClick();
+
+        Assert.NotEqual(1, LabProgram.runcx(0));
+        Assert.True(LabProgram.hasError);
+        Assert.Equal(30, LabProgram.errortype);   // empty formula
+        Assert.Equal(2, LabProgram.errorhs);
+    }
+
+    [Fact]
+    public void VariablesAndProgramsSurviveSaveAndLoad()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        Editor("v=1.5\n", "v = v * 2\n").OnButtonApplyClick();
+
+        var stream = new MemoryStream();
+        LabProgram.Save(new BinaryWriter(stream));
+        LabProgram.Init();
+        stream.Position = 0;
+        LabProgram.Load(new BinaryReader(stream));
+
+        Assert.Equal("1.5", Value("v"));
+        Assert.Equal(new List<string> { "v = v * 2" }, LabProgram.CXs[0].cxs);
+        Assert.Equal(1, LabProgram.runcx(0));
+        Assert.Equal("3", Value("v"));
+    }
+
+    static void AddBL(string name, string value)
+    {
+        var bl = new LabProgram.BL();
+        bl.name = name;
+        bl.strInitValue = value;
+        bl.strValue = value;
+        LabProgram.BLs.Add(bl);
+    }
+
+    [Fact]
+    public void SliderFollowsItsVariableAndWritesItWhileHeld()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        AddBL("v", "3");
+        foreach (string font in new[] { "TEXT_ARIAL", "TEXT_SIMHEI", "TEXT_SIMKAI" })
+            new GameObject(font, typeof(Text));
+        new GameObject("_CameraMain");
+        new GameObject("CanvasMain", typeof(RectTransform));
+        var go = (GameObject)Object.Instantiate(Resources.Load("Panel2DSliderObject"));
+        var slider = go.GetComponent<_Panel2DSliderObject_S>();
+        var labObj = slider.labObj2DSlider;
+        labObj.strBL = "v";
+        labObj.strHandleText = "v=#v#";
+        labObj.fMin = 0;
+        labObj.fMax = 10;
+        labObj.fLength = 100;
+        labObj.fR = 20;
+
+        EngineLoop.Run(2);
+        Assert.Equal(3f, slider.slider.value);
+        Assert.Equal("v=" + 3f.ToString(Lab3D.strNumberRule), slider.textHandle.text);
+
+        slider.OnHandleDown();
+        slider.slider.value = 7;
+        EngineLoop.Run(1);
+        Assert.Equal(7f.ToString(Lab3D.strNumberRule), LabProgram.BLs[1].strValue);
+    }
+
+    [Fact]
+    public void TextInputFieldShowsAndSetsItsVariable()
+    {
+        EngineLoop.Reset();
+        LabProgram.Init();
+        AddBL("h", "1.5");
+        var go = new GameObject("Input", typeof(InputField));
+        var source = go.AddComponent<_Panel2DText_InputFieldSource_S>();
+        source.strBLName = "h";
+
+        EngineLoop.Run(2);
+        Assert.Equal(1.5f.ToString(Lab3D.strNumberRule), go.GetComponent<InputField>().text);
+
+        go.GetComponent<InputField>().text = "4";
+        source.OnEndEdit();
+        Assert.Equal(4f.ToString(Lab3D.strNumberRule), LabProgram.BLs[1].strValue);
+    }
+
+    [Fact]
+    public void TableRecordsTheVariableAtEachRecordClick()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        AddBL("v", "2");
+        LabProgram.CXs[0].cxs.Add("v = v * 10");
+        var go = new GameObject("Table", typeof(RectTransform), typeof(Image));
+        var table = go.AddComponent<_PanelTableObject_S>();
+        table.gmeTableContent = new GameObject("Content", typeof(RectTransform));
+        table.gmePanelTopLine = new GameObject("TopLine", typeof(RectTransform));
+        table.gmePanelBottomLine = new GameObject("BottomLine", typeof(RectTransform));
+        table.gmePanelVLines = new GameObject("VLines");
+        var labObjTable = (LabObjectTable)Lab3D.labObjs[0];
+        var column = new LabObjectTable.Column();
+        column.strBLName = "v";
+        column.recordDatas = new List<LabObjectTable.Column.RecordData>();
+        labObjTable.columns = new List<LabObjectTable.Column> { column };
+
+        table.OnButtonRecordClick();
+        LabProgram.runcx(0);
+        table.OnButtonRecordClick();
+
+        Assert.Equal(new[] { 2f, 20f }, column.recordDatas.ConvertAll(r => r.fData));
+        Assert.Equal(2, table.gmeTableContent.transform.childCount);
+        Assert.Equal("20.000000000", Lab3D.GetChildGameObjectByName(table.gmeTableContent.transform.GetChild(1).gameObject, "JtitleName0").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void TextObjectShowsTheValueOfItsVariable()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        AddBL("v", "2.5");
+        foreach (int i in new[] { 145, 148, 149, 150 })
+            new GameObject(Lab3D.strLanguage[i], typeof(Text));
+        new GameObject(Lab3D.strLanguage[146], typeof(RectTransform));
+        var go = new GameObject("Text2D", typeof(RectTransform), typeof(Image));
+        go.SetActive(false);
+        var text = go.AddComponent<_Panel2DTextObject_S>();
+        text.gmeText = new GameObject("Text", typeof(RectTransform), typeof(Text), typeof(Shadow));
+        text.gmeText.transform.SetParent(go.transform);
+        text.uiText = text.gmeText.GetComponent<Text>();
+        go.SetActive(true);
+        text.labObj.textString = "v=" + Lab3D.strLanguage[352] + "v" + Lab3D.strLanguage[353];
+
+        EngineLoop.Run(2);
+        Assert.Equal("v=" + 2.5f.ToString(Lab3D.strNumberRule), text.uiText.text);
+        LabProgram.BLs[1].strValue = "4";
+        EngineLoop.Run(1);
+        Assert.Equal("v=" + 4f.ToString(Lab3D.strNumberRule), text.uiText.text);
+    }
+}
