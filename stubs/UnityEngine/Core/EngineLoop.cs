@@ -35,7 +35,7 @@ namespace UnityEngine
         {
             foreach (var go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); toDestroy.Clear();
-            fixedAccumulator = 0; frame = 0;
+            fixedAccumulator = 0; frame = 0; mouseOver = mousePressed = null;
             Time.Reset(); Input.Reset(); Screen.Reset(); SceneManager.Reset(); PlayerPrefs.DeleteAll();
         }
 
@@ -45,6 +45,7 @@ namespace UnityEngine
             Time.BeginFrame();
             Input.BeginFrame();
             RunStarts();
+            SendMouseEvents();
             fixedAccumulator += Time.deltaTime;
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
             {
@@ -66,6 +67,35 @@ namespace UnityEngine
                 if (pair.Value <= Time.time) { toDestroy.RemoveAt(i--); if (pair.Key) DestroyNow(pair.Key); }
             }
             SceneManager.ProcessPending();
+        }
+
+        // OnMouseEnter/Over/Exit/Down/Drag/Up/UpAsButton go to the collider under the mouse, seen from Camera.main.
+        static GameObject mouseOver, mousePressed;
+        static void SendMouseEvents()
+        {
+            GameObject hit = null;
+            Camera cam = Camera.main;
+            if (cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out RaycastHit h, cam.farClipPlane))
+                hit = h.collider.gameObject;
+            if (mouseOver != hit)
+            {
+                if (mouseOver) mouseOver.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver);
+                if (hit) hit.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+                mouseOver = hit;
+            }
+            if (hit) hit.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
+            if (Input.GetMouseButtonDown(0) && hit)
+            {
+                mousePressed = hit;
+                hit.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            }
+            else if (Input.GetMouseButton(0) && mousePressed) mousePressed.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
+            if (Input.GetMouseButtonUp(0) && mousePressed)
+            {
+                mousePressed.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+                if (mousePressed == hit) hit.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+                mousePressed = null;
+            }
         }
 
         static void RunStarts()
@@ -143,7 +173,9 @@ namespace UnityEngine
         }
         internal static bool CallMessage(MonoBehaviour mb, string name, object value)
         {
-            var m = FindMethod(mb.GetType(), name, 1) ?? FindMethod(mb.GetType(), name, 0);
+            var m = FindMethod(mb.GetType(), name, 1);
+            if (m != null && value != null && !m.GetParameters()[0].ParameterType.IsInstanceOfType(value)) m = null;
+            m = m ?? FindMethod(mb.GetType(), name, 0);
             if (m == null) return false;
             try
             {

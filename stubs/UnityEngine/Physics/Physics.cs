@@ -112,6 +112,33 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 foreach (var c in go.components) if (c is Rigidbody rb && !rb.destroyed) rb.Step(step);
             }
+            SendTriggerEvents();
+        }
+
+        // OnTriggerEnter/Stay/Exit for pairs whose bounds overlap, where one is a trigger and one has a Rigidbody.
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static void SendTriggerEvents()
+        {
+            var all = new List<Collider>(Colliders(-1, QueryTriggerInteraction.Collide));
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < all.Count; i++)
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    Collider a = all[i], b = all[j];
+                    if ((!a.isTrigger && !b.isTrigger) || a.gameObject == b.gameObject) continue;
+                    if (a.GetComponentInParent<Rigidbody>() == null && b.GetComponentInParent<Rigidbody>() == null) continue;
+                    a.GetAabb(out var amin, out var amax); b.GetAabb(out var bmin, out var bmax);
+                    if (amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y && amin.z <= bmax.z && bmin.z <= amax.z)
+                        now.Add((a, b));
+                }
+            foreach (var p in now) SendPair(p, touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var p in touching) if (!now.Contains(p) && p.Item1 && p.Item2) SendPair(p, "OnTriggerExit");
+            touching = now;
+        }
+        static void SendPair((Collider, Collider) p, string message)
+        {
+            p.Item1.gameObject.SendMessage(message, p.Item2, SendMessageOptions.DontRequireReceiver);
+            p.Item2.gameObject.SendMessage(message, p.Item1, SendMessageOptions.DontRequireReceiver);
         }
     }
 }
