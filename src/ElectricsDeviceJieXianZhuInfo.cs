@@ -20,7 +20,7 @@ public class ElectricsDeviceJieXianZhuInfo
     /// <summary>
     /// 节线点的新的世界坐标
     /// </summary>
-    public List<Vector3> Points;
+    public List<Vector3> Points = new List<Vector3>();
     public Lab.Electrics.Kernel.CircuitNode Node;
 
 }

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 
 public partial class Hand_053 : MonoBehaviour {
+    Vector3 vecAwake;
 
     private float ActiveTime;
 

@@ -70,6 +70,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
     private RaycastHit hitInfo;
 
     private bool _canMove = false;
+    Vector3 localPosition, relativeVector3, arcSpeed;
 
     public float LMD = 1;
 

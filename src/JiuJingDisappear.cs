@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class JiuJingDisappear : MonoBehaviour {
+    Vector3 scale;
 
 
     // Use this for initialization

@@ -142,8 +142,8 @@ public static partial class Lab3D
     public static float standardR = 8.314f;  //气体常数
     public static string strTransFormControlType = "Move";
     public static float fTimeWhenRun;
-    public static float fdeltaTime { get { return Time.deltaTime; } }
-    public static float fTimeUpdate { get { return Time.time; } }
+    public static float fdeltaTime;
+    public static float fTimeUpdate;
     public static string currentLanguage = "CN";
     public static List<GameObject> psWorlds = new List<GameObject>();
     public static string strFocus = string.Empty;   //当前输入焦点的物体名称

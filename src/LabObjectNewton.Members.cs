@@ -15,6 +15,15 @@ public partial class LabObjectNewton : LabObject
         vectorNewtonsFlash = new List<VectorNewton>();
         textNoteShow = new TextNote();
         textNoteFlash = new TextNote();
+        // 默认可碰撞、可平移、可旋转，摩擦不调整
+        isEnableCollision = true;
+        isEnableTranslation_X = isEnableTranslation_Y = isEnableTranslation_Z = true;
+        isEnableRotate_X = isEnableRotate_Y = isEnableRotate_Z = true;
+        dFC_Adjust = 1f;
+        // 存文件时字符串不能为 null
+        strSubType = strWeiYiType = strSuDuType = strTrackType = string.Empty;
+        strAlbedo = strNormalMap = strHeightMap = strLink1 = strLink2 = string.Empty;
+        textNoteShow.strType = textNoteShow.strText = textNoteFlash.strType = textNoteFlash.strText = string.Empty;
     }
 }
 

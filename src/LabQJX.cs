@@ -38,7 +38,7 @@ public class LabQJX
 	public Vector2 AnchoredPosition0;	//left0和top0对应的position
 	public Vector2 AnchoredPosition;
 	
-	public List<QJXButton> buttons;	//快捷栏上所有的物体（包括预制体和gme物体）
+	public List<QJXButton> buttons = new List<QJXButton>();	//快捷栏上所有的物体（包括预制体和gme物体）
 	
 	//快捷栏上各个快捷子面板
 	public string currentSubPanelQJX;

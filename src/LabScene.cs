@@ -14,9 +14,9 @@ public partial class LabScene
 	}	
 
 	//其实里面保存的[UL.XML]中的属性
-	public string name;
-	public string instruction;
-	public string sType;
+	public string name = "";
+	public string instruction = "";
+	public string sType = "";
 	public int index;
 	public float initFieldOfView1Value;
 
@@ -51,10 +51,10 @@ public partial class LabScene
 	public float cameraCount; //代表小窗个数为几个大窗	
 	
 	//桌面的属性
-	public string desktopName;	//桌面的名称
+	public string desktopName = "";	//桌面的名称
 	public bool isTCBoxA; //表示包围盒是否为A（暂时没有用了）
-	public PanelProperty panelTopProperty; //方向盒子属性
-	public PanelProperty panelBottomProperty;  //定位盒子属性
+	public PanelProperty panelTopProperty = new PanelProperty(); //方向盒子属性
+	public PanelProperty panelBottomProperty = new PanelProperty();  //定位盒子属性
 
 	/// <summary>
 	/// Puts the camera into its starting view from the loaded values. The position is set before
@@ -89,7 +89,7 @@ public partial class LabScene
 	public void Save(BinaryWriter bw)
 	{
 		// BinaryWriter.Write(string) throws on null, so name, instruction, sType and desktopName
-		// must all be set before saving.
+		// start as empty strings.
 		bw.Write(name);
 		bw.Write(instruction);
 		bw.Write(sType);

@@ -23,6 +23,7 @@ public partial class MiniCtrl : MonoBehaviour
     GameObject gmeCameraMain;
 
     bool isCameraMove;
+    Vector3 vecTarget, vecLookAt;
     //骨架 反应
     public List<GameObject> ListGmeLabroom;
     public List<GameObject> ListGmeMiNi;

@@ -12,6 +12,7 @@ public partial class MiniZhiZi : MonoBehaviour
     float stopX;
     public GameObject lightPs;
     public Transform RecordParent;
+    Vector3 RecordLocalPos;
     float timeLife;
     GameObject gmePerfaLight;
 

@@ -6,6 +6,7 @@ public partial class Movedianhe : MonoBehaviour {
     public bool IsShow;
     public bool IsMove;
     private Transform startParent;//初始的父节点
+    private Vector3 startLocalPos, targetPos;
                                  // Use this for initialization
 
     void Start () {

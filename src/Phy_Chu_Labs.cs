@@ -3,7 +3,7 @@
 /// isDemo all describe the same experiment. Any insert, removal or reorder must be applied to every
 /// array at the same index.
 /// </summary>
-public static class Phy_Chu_Labs
+public static partial class Phy_Chu_Labs
 {
 	/// <summary>
 	/// Fixed capacity of 107, the same as the other three arrays and the value init assigns to

@@ -77,7 +77,7 @@ public class RunElectrics_S : MonoBehaviour {
 
     bool savedFreeze;
 
-	string strFileNameForStart;
+	string strFileNameForStart = string.Empty;
 
     [MethodImpl(MethodImplOptions.NoInlining)]  //这个特性可避免sciter调用时崩溃。
     void Awake()

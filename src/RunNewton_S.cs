@@ -10,7 +10,7 @@ public partial class RunNewton_S : MonoBehaviour {
     GameObject    gmeCanvas;
     Canvas_S      canvas_S;
     _CanvasMain_S canvasMain_S;
-    bool          isFirstUpdate; 
+    bool          isFirstUpdate = true;
     double        dNextPauseTime; 
     bool          isInPause;
 

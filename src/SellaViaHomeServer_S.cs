@@ -160,7 +160,6 @@ public class SellaViaHomeServer_S : MonoBehaviour
         if (connectThread != null)
         {
             connectThread.Interrupt();  
-            connectThread.Abort();  
         }  
 
         //再关闭客户端socket连接  

@@ -8,6 +8,7 @@ public partial class SuiZiPianCtrl : MonoBehaviour
     public GameObject gmeBoliBang;
     GameObject gmeZX;
     bool isMove;
+    Vector3 startPos, startAngle, targetPos, targetAngle;
     void Start()
     {
         // Start expects objects named "mainscripts" and "shape_cube" in the scene; if either is

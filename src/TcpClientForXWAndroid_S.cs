@@ -71,6 +71,7 @@ public class TcpClientForXWAndroid_S : MonoBehaviour
         //连接
         clientSocket.Connect(ipEnd);
 
+        recvData = new byte[1024];
         recvLen = clientSocket.Receive(recvData);
         recvStr = Encoding.UTF8.GetString(recvData, 0, recvLen);
         bSocketConnected = true;
@@ -170,7 +171,6 @@ public class TcpClientForXWAndroid_S : MonoBehaviour
         if ((object)connectThread != null)
         {
             connectThread.Interrupt();
-            connectThread.Abort();
         }
 
         if (clientSocket != null)

@@ -60,6 +60,7 @@ public class TcpClient_S : MonoBehaviour
         clientSocket.Connect(ipEnd);
 
         //将接收到的数据存入到输入  arr[]中
+        recvData = new byte[1024];
         recvLen = clientSocket.Receive(recvData);
         //将数据包转换成字符串
         recvStr = Encoding.UTF8.GetString(recvData, 0, recvLen);
@@ -170,7 +171,6 @@ public class TcpClient_S : MonoBehaviour
         if (connectThread != null)
         {
             connectThread.Interrupt();
-            connectThread.Abort();
         }
         if (clientSocket != null)
         {

@@ -33,7 +33,7 @@ public class VRXPauseBase : IVRXPause
 		}
 	}
 
-	protected	List< AudioSource> playingList;
+	protected	List< AudioSource> playingList = new List< AudioSource>();
 
 	bool _pauseCanvasShowing	= false;
 	bool PauseCanvasShowing
@@ -100,7 +100,7 @@ public class VRXPauseBase : IVRXPause
 	protected override void OnStatusUpToPause()
 	{
 		// Setting timeScale to 0 does not stop AudioSource playback, so playing sources are paused
-		// by hand. playingList must be set before this runs.
+		// by hand.
 		Time.timeScale	= 0.0f;
 		playingList.Clear();
 		currAudios	= GameObject.FindObjectsOfType< AudioSource>();

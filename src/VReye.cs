@@ -7,6 +7,8 @@ public partial class VReye : MonoBehaviour
 
 	public GameObject BiaoDian;
 
+	Vector3 Dir;
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Start()
 	{

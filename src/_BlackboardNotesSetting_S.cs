@@ -25,7 +25,7 @@ public class _BlackboardNotesSetting_S : MonoBehaviour
 
     public GameObject gmePanelLine;
 
-    DiscoveryNotes discoveryNotes;
+    DiscoveryNotes discoveryNotes = new DiscoveryNotes();
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Start()

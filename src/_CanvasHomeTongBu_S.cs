@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 using System;
 
-public class _CanvasHomeTongBu_S : MonoBehaviour
+public partial class _CanvasHomeTongBu_S : MonoBehaviour
 {
 
     public Text XiaoBiaoTi;
@@ -228,7 +228,7 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
                 // The match is ordinal and case-sensitive in part: IndexOf on a string uses the
                 // current culture. Matching items are stacked in 20 px rows from -10 in the order
                 // they appear.
-                if (gmeContentItems.transform.GetChild(i).GetComponentInChildren<Text>().text.IndexOf(SeachInput.GetComponent<InputField>().text) != -1)
+                if (gmeContentItems.transform.GetChild(i).GetComponentInChildren<Text>(true).text.IndexOf(SeachInput.GetComponent<InputField>().text) != -1)
                 {
                     gmeContentItems.transform.GetChild(i).gameObject.SetActive(true);
                     gmeContentItems.transform.GetChild(i).localPosition = new Vector3(gmeContentItems.transform.GetChild(i).localPosition.x, -10 - iShow * 20, gmeContentItems.transform.GetChild(i).localPosition.z);

@@ -137,6 +137,8 @@ public partial class _GuangXian_S
         float f = Vector3.Distance(JiaoDianSphere.transform.position, guangXin);
         Vector3 zhuZhou = touJing.transform.right;
         float cos = Vector3.Dot(inDirection, zhuZhou);
+        // 沿镜面射到透镜边缘的光不穿过镜面，不偏折
+        if (Mathf.Abs(cos) < 0.0001f) return inDirection;
         Vector3 p = guangXin + inDirection * (f / Mathf.Abs(cos));
         if (touJing.name.StartsWith("AoTouJing"))
             return (Hit_Point - (guangXin - inDirection * (f / Mathf.Abs(cos)))).normalized;

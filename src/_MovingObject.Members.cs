@@ -52,6 +52,12 @@ public partial class _MovingObject : MonoBehaviour
         ShowVectors();
     }
 
+    // RunNewton_S.PerparForRun 发给每个运动物体：回到开始状态
+    private void OnMouseDownSimNe()
+    {
+        PreparObjDatasForRun();
+    }
+
     /// <summary>
     /// The engine has resolved a contact: its velocity replaces the stepped one, and the change,
     /// as m·Δv/Δt, is kept as a support force.

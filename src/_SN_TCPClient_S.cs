@@ -209,7 +209,6 @@ public class _SN_TCPClient_S : MonoBehaviour
         if (connectThread != null)
         {
             connectThread.Interrupt();
-            connectThread.Abort();
         }
         //最后关闭socket
         if (clientSocket != null)

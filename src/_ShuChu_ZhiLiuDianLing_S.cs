@@ -6,7 +6,6 @@ using Object = UnityEngine.Object;
 using Valve.VR;
 using LabExperiment;
 using logU = UnityEngine.Debug;
-using LabProgram = LabExperiment.Logic.LabProgram;
 
 public class _ShuChu_ZhiLiuDianLing_S : ElectricsDevice
 {

@@ -6,6 +6,7 @@ using Valve.VR;
 using UnityEngine.SceneManagement;
 public partial class bijiaobutongwuzhidexirenengli : MonoBehaviour
 {
+    Vector3 yskedu, yskedu2;
     public GameObject Shui;
     public float Speed;
     public ParticleSystem qipao;

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 
 public partial class butongyueqideshengying : MonoBehaviour
 {
+    Vector3 previousPosition;
     /// <summary>
     /// x = lineIndex * hengxiangjiange[soundNo] / Pi - hengxiangqidian[soundNo]; Pi is an int, but
     /// the float array makes the division float.

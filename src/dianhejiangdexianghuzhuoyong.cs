@@ -1,11 +1,11 @@
 using System;
 using System.Collections;
-using ns8;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
 public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
 {
+    Vector3 ysd, dot1, dot2;
     /// <summary>
     /// Static, so this glass-rod flag is shared by every instance. Update clears it 20 s after it
     /// turns on.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ns8;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class dianliuyuedadiancitiecixingyueqiang_huixingzhen : MonoBehaviour
 {
+    Vector3 csweizi;
     public static float f;
 
     private bool canmove = false;

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 public partial class dishuishiyan : MonoBehaviour
 {
+    Vector3 ys;
     public Transform mbgd;
     public Slider sd;
     public GameObject ds;

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 public partial class duikongqihehuchuqitidetanjiu : MonoBehaviour
 {
+    Vector3 ysjiqiping1, ysjiqiping2;
     public GameObject bolip1;
     public GameObject bolip2;
     public GameObject bolip3;

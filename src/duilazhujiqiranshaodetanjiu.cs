@@ -5,6 +5,7 @@ using Valve.VR;
 
 public partial class duilazhujiqiranshaodetanjiu : MonoBehaviour
 {
+    Vector3 ysdao, yshc, ysshihuisui, ysganzao;
     public GameObject hcobj;
     public GameObject dao;
     public GameObject shina;

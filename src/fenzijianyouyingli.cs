@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public partial class fenzijianyouyingli : MonoBehaviour {
+    Vector3 v1, v2, v3;
 
     private bool b1 = false;
     private bool b2 = false;

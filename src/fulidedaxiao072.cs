@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class fulidedaxiao072 : MonoBehaviour
 {
+	Vector3 Shui_s0;
 	private bool b;
 
 	private float maxy;

@@ -4,6 +4,7 @@ using Valve.VR;
 
 public partial class ganggangdepinghentiaojian_gm : MonoBehaviour
 {
+    Vector3 minpos, maxpos, ys;
 
     private Transform _trans;
 

@@ -3,6 +3,7 @@ using UnityEngine.SceneManagement;
 
 public partial class ganggangdepinghetiaojian : MonoBehaviour
 {
+    Vector3 yslml, yslmr, ysthc;
     private float ml, mr;
 
     private float mlm;

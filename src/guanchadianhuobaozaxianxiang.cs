@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public partial class guanchadianhuobaozaxianxiang : MonoBehaviour {
+    Vector3 gzysd, jjysd, scale, vecTarget;
 
     public GameObject diguan;
     //挡板1

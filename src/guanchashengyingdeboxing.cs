@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 public partial class guanchashengyingdeboxing : MonoBehaviour
 {
+	Vector3 yc1, yc2;
 	public Transform chuzi;
 
 	public Transform yingchaShake1;

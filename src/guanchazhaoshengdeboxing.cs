@@ -6,6 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public partial class guanchazhaoshengdeboxing : MonoBehaviour
 {
+    Vector3 initChuiZiPosition, initPaoMoPosition, previousPosition;
     /// <summary>
     /// 音叉
     /// </summary>

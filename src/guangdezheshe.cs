@@ -6,6 +6,8 @@ using System.Runtime.CompilerServices;
 
 public partial class guangdezheshe : MonoBehaviour
 {
+    private Vector3 Pos0_R, Pos1_R, Pos2_R, Pos0_F, Pos1_F, Pos2_F, Pos0_Z, Pos1_Z, Pos2_Z;
+    public Vector3[] controlPoints_R = new Vector3[3], controlPoints_F = new Vector3[3], controlPoints_Z = new Vector3[3];
 
     //初始Empty
     public GameObject gmePoint;

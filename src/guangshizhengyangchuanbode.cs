@@ -7,6 +7,7 @@ using UnityEngine.SceneManagement;
 
 public partial class guangshizhengyangchuanbode : MonoBehaviour
 {
+    Vector3 pos, pos1;
     public GameObject DiGuanXu;
     public GameObject ShuiMian;//水面
     public GameObject QieMian;//切面

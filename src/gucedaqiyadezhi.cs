@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 
 public partial class gucedaqiyadezhi : MonoBehaviour
 {
+    private Vector3 vecZhenTou, vecLaTiao, vecTrans, tmp, t0;
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Start()
     {

@@ -3,6 +3,7 @@ using UnityEngine;
 
 public partial class gucedaqiyadezhi_t : MonoBehaviour
 {
+	private Vector3 minpos, maxpos, _vec3TargetScreenSpace, _vec3MouseScreenSpace, _vec3Offset, _vec3TargetWorldSpace;
 	private Transform _trans;
 
 	private void Awake()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using eScript;
 
 public class huocairanshaotexiao : MonoBehaviour
 {

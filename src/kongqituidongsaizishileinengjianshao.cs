@@ -6,6 +6,7 @@ using UnityEngine.UI;
 
 public partial class kongqituidongsaizishileinengjianshao : MonoBehaviour
 {
+    Vector3 pos, pos1, pos2, pos3;
     public Transform pingsai;
     public GameObject suiqi;
     public Transform dot1;

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 public partial class kongqiyasuoshileinengzhenda : MonoBehaviour
 {
+    Vector3 oldPos;
     public ParticleSystem fireParticleSystem;
     public Material miaoHuaMater;
     public Transform huoSai;

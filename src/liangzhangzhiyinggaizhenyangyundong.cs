@@ -6,6 +6,7 @@ using UnityEngine.UI;
 
 public partial class liangzhangzhiyinggaizhenyangyundong : MonoBehaviour
 {
+	Vector3 ys1_0, ys1_1, ys2_0, ys2_1;
 	public float JuLi;
 	public float JuLi2;
 	public Transform jt;

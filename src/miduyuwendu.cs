@@ -11,6 +11,8 @@ public partial class miduyuwendu : MonoBehaviour
     public GameObject huomiao;
     public GameObject denggai;
     public GameObject gmeHuoChai;
+    Vector3 initGmeHuoChaiPosition;
+    Vector3 dengGaiResetLocalPos;
 
     public bool isFire;
     int dianRanState;

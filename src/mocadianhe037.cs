@@ -11,6 +11,8 @@ public partial class mocadianhe037 : MonoBehaviour {
     public bool IsMove2; 
     Transform targetTrans;
     Transform startParent;
+    Vector3 startLocalPos;
+    Vector3 targetPos;
 
     void Start () {
 		startParent = transform.parent;

@@ -22,6 +22,12 @@ public partial class muochaqidian : MonoBehaviour
 	public Material matRed;
 	public Material matBlue;
 	private Transform _trans;
+	private Vector3 _vec3TargetScreenSpace;
+	private Vector3 _vec3MouseScreenSpace;
+	private Vector3 _vec3Offset;
+	private Vector3 _vec3TargetWorldSpace;
+	Vector3 minpos, maxpos;
+	Vector3 ysd, dot1;
 	public float perTime = 0;
 	public float Dis=0;
 	public List<GameObject> ListGmeAllDianHe = new List<GameObject>();

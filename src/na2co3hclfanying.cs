@@ -27,6 +27,10 @@ public partial class na2co3hclfanying : MonoBehaviour {
 
 	private Quaternion ysyaoshiro;
 
+	private Vector3 ysyaoshi;
+
+	private Vector3 ysshiguan;
+
 	private Quaternion ysshiguanro;
 
 	private void Start()

@@ -23,6 +23,7 @@ public partial class panduanzhonglidefangxiang : MonoBehaviour
     bool isResetJianDaoPos;
     bool isFirstTip;
     bool isBtnDown;
+    Vector3 vecJianDao;
     void Start()
     {
         Lab3D.labScene.initCameraPosition1 = new Vector3(-0f, 0.45f, -0.8f);

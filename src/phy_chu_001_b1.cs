@@ -25,6 +25,14 @@ public partial class phy_chu_001_b1 : MonoBehaviour
 
 	private bool isFirstFrameDown;
 
+	private Vector3 ysps1;
+
+	private Vector3 ys;
+
+	private Vector3 min;
+
+	private Vector3 max;
+
 	static phy_chu_001_b1()
 	{
 		ishot = true;

@@ -28,6 +28,10 @@ public partial class phy_chu_001_shiyanxiaoguo : MonoBehaviour
 
 	public GameObject shaoping1;
 
+	private Vector3 yssb1;
+
+	private Vector3 yssp1;
+
 	public GameObject pingsai1;
 	public GameObject pingsai2;
 

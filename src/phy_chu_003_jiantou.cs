@@ -13,6 +13,7 @@ public partial class phy_chu_003_jiantou : MonoBehaviour
     public static Transform shou;//换手           
     public static Transform pingpangqiu;//乒乓球        
     float tmp;      
+    Vector3 ys;//乒乓球初始位置
     float flg;//控制球上下的变量
     public static bool fangshouing = false;
     public bool ischongzhi = false;

@@ -40,6 +40,8 @@ public partial class phy_chu_004_New : MonoBehaviour
     public float zMoveSpeed;
     private bool isLate;
     private float startTime;
+    private Vector3 yanDaiUpPos, yanDaiDownPos;//盐袋升降位置
+    private Vector3 yanResetPos;
     public ParticleSystem particleShuiLiu;
     private ParticleSystem.MainModule particleMainShuiLiu;
     public Text textAddWater;//加水按钮

@@ -28,6 +28,8 @@ public partial class phy_chu_007_tanjiuyingdiaohepinglvdeguanxi : MonoBehaviour
 
 	private float dot4chushizhi;
 
+	private Vector3 initPosition;
+
 	private bool zhengdong;
 
 	private float dir = 1f;

@@ -16,6 +16,7 @@ public partial class phy_chu_038 : MonoBehaviour {
     public bool IsHaveBoLiBang;
     public bool IsDaiDian;
     float BTime;
+    Vector3 dot1, dot2, ysd;
     public bool isAlldianhe;
 	public float perTime;
 	public float Dis;

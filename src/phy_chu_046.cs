@@ -6,6 +6,8 @@ using UnityEngine.UI;
 public partial class phy_chu_046 : MonoBehaviour
 {
     public Transform c, c1, c2, c3, c4, c5, c6, c7;
+    Vector3 ys, ys1, ys2, ys3, ys4, ys5, ys6, ys7;
+    Vector3 Vec_C;
     private bool IsPutIn , IsShowLine;
     public Text PutInBtnText, LineBtnText;
     public GameObject gmeLine;

@@ -16,6 +16,7 @@ public partial class phy_chu_062 : MonoBehaviour
     Transform cameraMain;
 
     public Transform dir;
+    public Vector3 endPos;
 
     public Transform ciTie, ball, huxingjiantou;
     public float huxingjiantoulocalScaleX;

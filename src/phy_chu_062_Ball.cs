@@ -10,6 +10,7 @@ public partial class phy_chu_062_Ball : MonoBehaviour
     public float moveSpeed;
     public GameObject virtualBall;
     public bool isReset;
+    Vector3 targetPos;
     void Start()
     {
         speedNum = 0.3f;

@@ -5,6 +5,7 @@ public partial class phy_chu_063 : MonoBehaviour
     public shangmiandeqizihuizhenyangyundong a;
     bool Ischange =false ;
     public bool IsDeb;
+    Vector3 newPos, oldPos;
     // Start is called before the first frame update
     void Start()
     {

@@ -12,6 +12,7 @@ public partial class phy_chu_086:MonoBehaviour
 	public GameObject huomiao;
 	public GameObject denggai;
 	public GameObject gmeHuoChai;
+	Vector3 Pos0;
 	bool IsDR=false;
 	bool HasS=false;
 	public bool isreshui;

@@ -17,6 +17,8 @@ public partial class phy_chu_097 : MonoBehaviour
     #region 私有变量
     private LineRenderer line;
     private int soundNo;
+    private Vector3 previousPosition;
+    private Vector3 initPaoMoPosition, initChuiZiPosition;
     #endregion
     #region 多个频率交叉的保护膜有关的变量
     public float height;

@@ -12,6 +12,7 @@ public partial class phy_chu_103_JianTouMove : MonoBehaviour
     }
 
     public float speed;
+    Vector3 targetPos, resetPos;
     // Update is called once per frame
     void Update()
     {

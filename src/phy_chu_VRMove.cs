@@ -12,6 +12,7 @@ public partial class phy_chu_VRMove : MonoBehaviour
 
 	//存储所有物体的原始旋转的位置
 	public List<Quaternion> resetRotList;
+	public List<Vector3> resetPosList;
 
 	public bool isSelectLookMove;
 

@@ -13,6 +13,7 @@ public partial class qitikuosandeshiyan : MonoBehaviour {
     public GameObject PZShang;//瓶子上半部分
     public GameObject btn1;
     public GameObject bl;
+    Vector3 initDot;
     public float speed;
     public Transform jiqiping;
     public GameObject pingZi;

@@ -16,6 +16,8 @@ public partial class ruheshiyongkeduchi : MonoBehaviour
   [HideInInspector] public Transform dir;
  private Vector3 vecCanvasZhiChi, vecZuoYeBenState, vecKeBenState, vecZhiChiState; 
  public float noteLeft, noteRight, noteUp, noteDown, bookLeft, bookRight, bookUp, bookDown;
+ public Vector3 noteLengthPos, noteWidthPos, bookLengthPos, bookWidthPos; 
+ private Vector3 angleKeBen, angleZuoYeBen, angleCanvasZhichi, offsetView; 
  public float offsetAngel = 10; 
  public float offsetDis = 0.01f; 
  public UnityEngine.UI.Text viewButtonText; 
