@@ -121,6 +121,10 @@ public partial class CameraMain_S : MonoBehaviour {
         remove { gn -= value; }
     }
 
+    void Start() {
+        Init_Frame();
+    }
+
     void Init_Frame() {//Start
         isCheck_Frame = true;
         curState_Frame = 0;

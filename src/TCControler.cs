@@ -7,7 +7,7 @@ public partial class TCControler : MonoBehaviour
     public int          tcType=0;            // when transcontrol type exist, the type will only work;
     public bool         isLocal = true;      // the position param is a local or world vector;
     public bool         isCheckMinMax=false; // use minxmax to limit control moving;
-    Vector3             localPosition;      // Position that record at Star;
+    public Vector3      localPosition;      // Position that record at Star;
 
     /// <summary>
     /// Registers a new TranslateControl with Lab3D.tranCtrls, copying the values the fields hold at

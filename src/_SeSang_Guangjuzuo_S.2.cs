@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
 {
+    private bool Is2D, Is3D;
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Update()
     {

@@ -1,7 +1,5 @@
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
 /// <summary>
 /// 作用：
 /// 光跑到油漆圈之后如何变化
@@ -17,6 +15,37 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
     /// </summary>
     private const string HitObjectName = "HIT_OBJECT_NAME";
     private const string HitParentName = "HIT_PARENT_NAME";
+
+    // 各色光的射线、击中信息、折射方向和光带顶点
+    private float angle;
+    private bool light_;
+    private bool RedRain, OrangeRain, YellowRain, GreenRain, CyanRain, BlueRain, PurpleRain;
+    private Ray ray_L_Red, ray_L_Orange, ray_L_Yellow, ray_L_Green, ray_L_Cyan, ray_L_Blue, ray_L_Purple;
+    private RaycastHit hit_L_Red, hit_L_Orange, hit_L_Yellow, hit_L_Green, hit_L_Cyan, hit_L_Blue, hit_L_Purple;
+    private Vector3 inDirection_L_Red, inDirection_L_Orange, inDirection_L_Yellow, inDirection_L_Green, inDirection_L_Cyan, inDirection_L_Blue, inDirection_L_Purple;
+    private Vector3 Ray_L_star, Hit_L_Point;
+    private string Hit_L_name;
+    private Vector3 rainPoint_L_Red01, rainPoint_L_Red02, rainPoint_L_Red03;
+    private Vector3 rainPoint_L_Orange01, rainPoint_L_Orange02, rainPoint_L_Orange03;
+    private Vector3 rainPoint_L_Yellow01, rainPoint_L_Yellow02, rainPoint_L_Yellow03;
+    private Vector3 rainPoint_L_Green01, rainPoint_L_Green02, rainPoint_L_Green03;
+    private Vector3 rainPoint_L_Cyan01, rainPoint_L_Cyan02, rainPoint_L_Cyan03;
+    private Vector3 rainPoint_L_Blue01, rainPoint_L_Blue02, rainPoint_L_Blue03;
+    private Vector3 rainPoint_L_Purple01, rainPoint_L_Purple02, rainPoint_L_Purple03;
+    private Vector3 rainPoint_L_End01, rainPoint_L_End02, rainPoint_L_End03;
+    private Ray ray_R_Red, ray_R_Orange, ray_R_Yellow, ray_R_Green, ray_R_Cyan, ray_R_Blue, ray_R_Purple;
+    private RaycastHit hit_R_Red, hit_R_Orange, hit_R_Yellow, hit_R_Green, hit_R_Cyan, hit_R_Blue, hit_R_Purple;
+    private Vector3 inDirection_R_Red, inDirection_R_Orange, inDirection_R_Yellow, inDirection_R_Green, inDirection_R_Cyan, inDirection_R_Blue, inDirection_R_Purple;
+    private Vector3 Ray_R_star, Hit_R_Point;
+    private string Hit_R_name;
+    private Vector3 rainPoint_R_Red01, rainPoint_R_Red02, rainPoint_R_Red03;
+    private Vector3 rainPoint_R_Orange01, rainPoint_R_Orange02, rainPoint_R_Orange03;
+    private Vector3 rainPoint_R_Yellow01, rainPoint_R_Yellow02, rainPoint_R_Yellow03;
+    private Vector3 rainPoint_R_Green01, rainPoint_R_Green02, rainPoint_R_Green03;
+    private Vector3 rainPoint_R_Cyan01, rainPoint_R_Cyan02, rainPoint_R_Cyan03;
+    private Vector3 rainPoint_R_Blue01, rainPoint_R_Blue02, rainPoint_R_Blue03;
+    private Vector3 rainPoint_R_Purple01, rainPoint_R_Purple02, rainPoint_R_Purple03;
+    private Vector3 rainPoint_R_End01, rainPoint_R_End02, rainPoint_R_End03;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void LateUpdate()

@@ -2,6 +2,12 @@ using UnityEngine;
 
 public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
 {
+    private LabObjectOptics labObj;
+    private Transform Ray_L, Ray_R; //射线检测起始端点
+    private GameObject PinXingLight, GuangYuan, Xin, DengJia, SanLengJing, SLJ_Huakuai, GuangPing, GP_Huakuai;
+    private GameObject RedMesh, RedMesh_, OrangeMesh, OrangeMesh_, YellowMesh, YellowMesh_, GreenMesh, GreenMesh_, CyanMesh, CyanMesh_, BlueMesh, BlueMesh_, PurpleMesh, PurpleMesh_;
+    private int mask;
+
     // Ignore Raycast, Desktop//限定到：忽略射线，桌面
     void Awake()
     {
@@ -159,7 +165,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         #region tran光源灯架
         tran = new Lab3D.TranslateControl();
         tran.gameObject = DengJia;
-        tran.type = GlobalCode.Lab3D.TransformType.Position;
+        tran.type = Lab3D.TransformType.Position;
         tran.isCheckMinMax = true;
         tran.position = Vector3.zero;
         tran.rotate = new Vector3(90f, 0f, 0f);
@@ -172,7 +178,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         #region 光源
         tran = new Lab3D.TranslateControl();
         tran.gameObject = GuangYuan;
-        tran.type = GlobalCode.Lab3D.TransformType.Position;
+        tran.type = Lab3D.TransformType.Position;
         tran.isCheckMinMax = true; //检查位置限制
         tran.position = Vector3.zero;
         tran.rotate = new Vector3(0f, 0f, 0f); //旋转角度
@@ -185,7 +191,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         #region 三棱镜
         tran = new Lab3D.TranslateControl();
         tran.gameObject = SanLengJing;
-        tran.type = GlobalCode.Lab3D.TransformType.Position;
+        tran.type = Lab3D.TransformType.Position;
         tran.isCheckMinMax = true;
         tran.position = Vector3.zero;
         tran.rotate = new Vector3(0f, 0f, 0f);
@@ -198,7 +204,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         #region 三棱镜滑块
         tran = new Lab3D.TranslateControl();
         tran.gameObject = SLJ_Huakuai;
-        tran.type = GlobalCode.Lab3D.TransformType.Position;
+        tran.type = Lab3D.TransformType.Position;
         tran.isCheckMinMax = true;
         tran.position = Vector3.zero;
         tran.rotate = new Vector3(90f, 0f, 0f);//特定位置,自身旋转90度,x轴滑动
@@ -211,7 +217,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         #region 光屏
         tran = new Lab3D.TranslateControl();
         tran.gameObject = GuangPing;
-        tran.type = GlobalCode.Lab3D.TransformType.Position;
+        tran.type = Lab3D.TransformType.Position;
         tran.isCheckMinMax = true;
         tran.position = Vector3.zero;
         tran.rotate = new Vector3(0f, 0f, 0f);
@@ -224,7 +230,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         #region 光屏滑块
         tran = new Lab3D.TranslateControl();
         tran.gameObject = GP_Huakuai;
-        tran.type = GlobalCode.Lab3D.TransformType.Position;
+        tran.type = Lab3D.TransformType.Position;
         tran.isCheckMinMax = true;
         tran.position = Vector3.zero;
         tran.rotate = new Vector3(90f, 0f, 0f);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 public partial class shengmeqingkuangxiacikeyishengdian : MonoBehaviour {
+    Vector3 ys;
     /// <summary>
     /// 发光体的指针
     /// </summary>

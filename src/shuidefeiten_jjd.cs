@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class shuidefeiten_jjd : MonoBehaviour {
+	Vector3 v0, v1, v2;
 
 	// Use this for initialization
     public GameObject huomiao;

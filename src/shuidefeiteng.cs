@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public partial class shuidefeiteng : MonoBehaviour {
+    Vector3 C_Pos, startPos_HuoChai;
     public Transform Pos_DianHuo; //点火火柴位置
     public Transform Pos_HuoWai; //火柴熄灭位置
     public Transform Pos_HuoChai; //点火火柴位置

@@ -3,6 +3,8 @@ using UnityEngine.SceneManagement;
 
 public partial class tanjiubingderonghuatedian : MonoBehaviour
 {
+	Vector3 yskedu, ysscale;
+	public Vector3[] yspos;
 	public float WenDu;
 
 	public float f1;

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 
 public partial class tanjiuerlipinghendetiaojian : MonoBehaviour
 {
+    Vector3 gzLP0, gzRP0, ysgm1, ysgm2, ysgm3, ysgm4;
     public GameObject Hand;                 //手
     public Transform PaperR;                //线对象头R
     public Transform dot1_2;                //第一个测试对象

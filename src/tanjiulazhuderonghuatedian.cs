@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public partial class tanjiulazhuderonghuatedian : MonoBehaviour
 {
+	Vector3 yskedu, ysscale, initHuoChaiPosition;
+	public Vector3[] yspos;
 	public Transform[] ices;
 
 	public Transform shui;

@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 
 public partial class tanjiutongdianluoxianguancichang : MonoBehaviour
 {
+    Vector3 ys;
 
     // 因为是给画板添加按钮,所以要声明一个按钮
     public Text ButtonTest;

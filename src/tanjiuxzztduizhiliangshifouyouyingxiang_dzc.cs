@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 public partial class tanjiuxzztduizhiliangshifouyouyingxiang_dzc : MonoBehaviour
 {
+    Vector3 ysscale, ysxpnpos, yspos, initShaoBeiPosition;
     public Transform ice;
     public Transform shui;
     public Transform xpn;

@@ -6,6 +6,7 @@ using HighlightingSystem;
 
 public partial class tanjiuyingxiangdaotidianzhudaxiaodeyingsu : MonoBehaviour
 {
+	Vector3 minpos, maxpos, v3, _vec3TargetScreenSpace, _vec3MouseScreenSpace, _vec3Offset, _vec3TargetWorldSpace;
 	private Transform _trans;
 	
     public GameObject zizhen;

@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public partial class tanjiuyingxiangdianliurexiaoyingdeyingsu : MonoBehaviour {
+    Vector3 minpos, maxpos, yskedu, yskedu2, _vec3TargetScreenSpace, _vec3MouseScreenSpace, _vec3Offset, _vec3TargetWorldSpace;
     public Slider TimeSpeed;
     public Text ShowTimeSpeed;
     public Button JiaBtn;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class tanjiuyingxiangfulidaxiaodeyingsu : MonoBehaviour
 {
+	Vector3 yanshui_s0, Shui_s0;
 	private bool b;
 
 	private float maxy;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class toujingduiguangdezhuoyong : MonoBehaviour
 {
+    public Vector3 startPos, lookPos;
     public Light light;
 
     bool isOpenLight;

@@ -7,6 +7,7 @@ using UnityEngine.SceneManagement;
 
 public partial class tuolichalishiyan : MonoBehaviour
 {
+    Vector3 initPosition, initPositionZhiChi1m;
 
     //===============
     public GameObject handmesh;

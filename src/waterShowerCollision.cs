@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 public partial class waterShowerCollision : MonoBehaviour {
+	Vector3 LightSoptPos;
 	public ParticleSystem part;
 	private List<ParticleCollisionEvent> collisionEvent;
 	public Transform LightSpot;

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 public partial class xiangduyushengmeyouguan : MonoBehaviour
 {
+    Vector3 chushi;
     public GameObject Hand;                     //手柄
     private bool IsWen;
 

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 public partial class xiaocizheng : MonoBehaviour
 {
+    Vector3 ys1, ys2, ys3;
     private bool IsDa;
     public Transform cizheng;
     public Transform dot1;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class xiaocizheng046 : MonoBehaviour
 {
+    Vector3 ys1, ys2, ys3;
     private bool IsDa;
     public Transform cizheng;
     public Transform dot1;

@@ -5,6 +5,8 @@ using UnityEngine.UI;
 
 public partial class xiaoqiudeguanxing : MonoBehaviour
 {
+    Vector3 gpInitPosition, xqInitPosition;
+    public Vector3 dirOffset;
     MegaBend mb;
     public float ag;
     public float y = 0.2f; //最大弯曲度

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class xitiesizaiyangqiliranshao : MonoBehaviour
 {
+    Vector3 ysxiaoguo;
     public GameObject go;
     public GameObject xiaoguo;
     public GameObject ranshao;

@@ -12,6 +12,7 @@ public partial class yandianqikeyixianshiwutishifoudaidian : MonoBehaviour
     public GameObject p2;
     GameObject gmeObjMain;
     LabObject labObj = null;
+    Vector3 dot1, dot2, ysd;
     /// <summary>
     /// Renames the object with a running counter so every instance gets a distinct name, then
     /// registers it in Lab3D.labObjs.

@@ -5,6 +5,7 @@ using Valve.VR;
 
 public partial class yangqidexingzhi : MonoBehaviour
 {
+    Vector3 ysxiaoguo;
     public Transform shui1;
     public Transform shui2;
     public Transform daoshui;

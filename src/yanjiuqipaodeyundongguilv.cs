@@ -7,6 +7,7 @@ using Object = UnityEngine.Object;
 
 public partial class yanjiuqipaodeyundongguilv : MonoBehaviour
 {
+    Vector3 initQiPaoPosition;
     //定时
     private bool b;
     private float tmpt;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class yanzhengmno2decuihuazuoyong : MonoBehaviour
 {
+    Vector3 ysmutiao;
     public Transform mutiao;
     public Transform diguan;
     public Transform yaoshao;

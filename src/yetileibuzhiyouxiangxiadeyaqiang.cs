@@ -5,6 +5,8 @@ using UnityEngine.UI;
 
 public partial class yetileibuzhiyouxiangxiadeyaqiang : MonoBehaviour
 {
+    Vector3 targetPos;
+    public Vector3 start1, end1, start2, end2;
     public GameObject Yeti;
     public Transform dot1;
     public Transform dot1_0;

@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 
 public partial class yilidezhuoyongxiaoguo : MonoBehaviour
 {
+    Vector3 ys;
     bool dz = false;
     public Transform hm1;
     public Transform hm2;

@@ -7,6 +7,8 @@ using UnityEngine.SceneManagement;
 
 public partial class yingbitiaogaobisai : MonoBehaviour
 {
+    Vector3 dot, resetPos, jianTouResetPos, cameraMoveStartPos, cameraMoveStartLook;
+    public Vector3 cameraPingPos, cameraPingLook;
     //铜纽扣
     public AudioSource dropSound;
     //方向针

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class yongqianbixingkongzhixiaodengpaodeliangdu_eyj : MonoBehaviour
 {
+    Vector3 minpos, maxpos, v3;
     private Transform _trans;
 
     public Transform dot;

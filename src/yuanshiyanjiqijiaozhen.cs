@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System;
 
 public partial class yuanshiyanjiqijiaozhen : MonoBehaviour {
+    Vector3 JLJD;
 
     public float xi;
     public GameObject Xuline;

@@ -6,6 +6,7 @@ using Configuration = JLSGUbWRWlHBPFk832;
 
 public partial class zhengkongzhaozhongdelaozhong : MonoBehaviour
 {
+    Vector3 yslz, yszz;
     public Transform jt;
     public Transform famen;
     public Transform zhaozi;

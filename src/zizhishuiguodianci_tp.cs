@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class zizhishuiguodianci_tp : MonoBehaviour
 {
+    Vector3 minpos, maxpos, v3;
     public GameObject oth;
     public float dis;
 

@@ -4,6 +4,7 @@ using UnityEngine;
 
 public partial class zizitaiyangnengresuiqi : MonoBehaviour
 {
+    Vector3 initPosition, initBoli1Position, initBoli2Position, initScale;
     public Transform kedu;
     public Transform shuiw;
     public Transform shuib;

@@ -24,6 +24,13 @@ namespace UnityEngine
 
         internal static List<GameObject> AllObjects { get { return objects; } }
 
+        static EngineLoop()
+        {
+            // As in the engine, an exception on a thread that a script started is logged and the player goes on.
+            try { System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; }); }
+            catch (InvalidOperationException) { }
+        }
+
         /// <summary>Plays the given number of frames.</summary>
         public static void Run(int frames = 1)
         {

@@ -17,6 +17,11 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly Dictionary<string, Type> artTypes = new Dictionary<string, Type>
+        {
+            { ".mat", typeof(Material) }, { ".png", typeof(Texture2D) }, { ".jpg", typeof(Texture2D) },
+            { ".wav", typeof(AudioClip) }, { ".mp3", typeof(AudioClip) }, { ".shader", typeof(Shader) }
+        };
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
@@ -28,6 +33,15 @@ namespace UnityEngine
                 if (!loaded.TryGetValue(path, out var prefab))
                     loaded[path] = prefab = LoadPrefab(file);
                 return systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) ? prefab : ((GameObject)prefab).GetComponent(systemTypeInstance);
+            }
+            if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset))
+            {
+                // Text ships as a .txt file; a blank placeholder for art asked for with no type names its kind by its extension.
+                string text = Path.Combine(root, path + ".txt");
+                if (File.Exists(text)) return new TextAsset(File.ReadAllBytes(text)) { name = Path.GetFileName(path) };
+                string dir = Path.GetDirectoryName(Path.Combine(root, path));
+                string marker = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+                if (marker != null && artTypes.TryGetValue(Path.GetExtension(marker), out var artType)) systemTypeInstance = artType;
             }
             if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance.IsAbstract)
                 return null;

@@ -87,7 +87,7 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        Vector3[] points = new Vector3[0];
+        Vector3[] points = { Vector3.zero, new Vector3(0, 0, 1) };
         public bool useWorldSpace = true, loop;
         public float startWidth = 1f, endWidth = 1f, widthMultiplier = 1f;
         public Color startColor = Color.white, endColor = Color.white;

@@ -1,0 +1,352 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ExperimentsATests
+{
+    static GameObject Go(string name, params System.Type[] types) { return new GameObject(name, types); }
+
+    // 二氧化碳倾倒熄灭蜡烛: the beaker pours, the lower flame goes out first, then the upper one.
+    [Fact]
+    public void PouringCo2PutsOutTheCandlesInTurn()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<co2qingdaoximeinazhu>();
+        s.shaobei = Go("shaobei");
+        s.huomiao1 = Go("huomiao1"); s.huomiao2 = Go("huomiao2");
+        s.yanwu1 = Go("yanwu1"); s.yanwu2 = Go("yanwu2");
+        s.yanwu1.SetActive(false); s.yanwu2.SetActive(false);
+        s.qindao();
+        EngineLoop.Run(160);   // 1 s move, then 2 s to 90°: qidao2 has run
+        Assert.False(s.huomiao1.activeSelf);
+        Assert.True(s.huomiao2.activeSelf);
+        EngineLoop.Run(110);   // the 2 s pour to 150° ends
+        Assert.False(s.huomiao2.activeSelf);
+        Assert.True(s.yanwu2.activeSelf);
+        Assert.Equal(150f, s.shaobei.transform.eulerAngles.z, 0);
+    }
+
+    // 二氧化碳验满: the glowing stick goes to the bottle's mouth and its flame turns to smoke.
+    [Fact]
+    public void StickAtTheMouthGoesOut()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<eryanghuatanyanman>();
+        s.jiantou = Go("jiantou").transform;
+        s.mutiao = Go("mutiao").transform;
+        s.huomiao = Go("huomiao").AddComponent<ParticleSystem>();
+        s.yanwu = Go("yanwu").AddComponent<ParticleSystem>();
+        s.yanwu.gameObject.SetActive(false);
+        s.yanman();
+        EngineLoop.Run(160);
+        Assert.Equal(new Vector3(0.022f, 0.165f, 0), s.mutiao.position);
+        Assert.False(s.huomiao.gameObject.activeSelf);
+        Assert.True(s.yanwu.gameObject.activeSelf);
+    }
+
+    // 简易灭火器原理: turning the bottle over starts the spray; once the level passes 0.015 the spray stops.
+    [Fact]
+    public void ExtinguisherSpraysUntilTheLevelIsReached()
+    {
+        EngineLoop.Reset();
+        var go = Go("Scene");
+        var s = go.AddComponent<jianyimeihuoqiyuanli>();
+        s.shui1 = Go("shui1", typeof(MeshRenderer)).transform;
+        s.shui2 = Go("shui2", typeof(MeshRenderer)).transform;
+        s.shiguan = Go("shiguan").transform;
+        s.zxp = Go("zxp"); s.shengzi = Go("shengzi");
+        s.penshui = Go("penshui").AddComponent<ParticleSystem>();
+        s.penshui.gameObject.SetActive(false);
+        s.h1 = s.h2 = 0.0149f;   // Update sets the level to h2 each frame before it rises
+        EngineLoop.Run(1);
+        s.kaishi();
+        EngineLoop.Run(5);
+        Assert.False(s.shengzi.activeSelf);
+        Assert.Equal(0.0149f, s.shui2.GetComponent<Renderer>().material.GetFloat("_Height"));
+        EngineLoop.Run(10);   // the 0.2 s flip ends, the spray runs and the level tops out
+        Assert.False(s.penshui.gameObject.activeSelf);
+    }
+
+    // 电磁继电器 (水位报警): with the right switch closed the green lamp shows while the armature is up;
+    // with it open both lamps are off.
+    [Fact]
+    public void RelayLampsFollowTheSwitch()
+    {
+        EngineLoop.Reset();
+        var s = Go("xiantie").AddComponent<guanchashiyongjidianqi>();
+        s.shui = Go("shui").transform;
+        s.kaiguanl = Go("kaiguanl").transform;
+        s.kaiguanr = Go("kaiguanr").transform;
+        s.rdeng = Go("rdeng").AddComponent<LensFlare>();
+        s.gdeng = Go("gdeng").AddComponent<LensFlare>();
+        s.sd = Go("sd").AddComponent<Slider>();
+        s.sd.maxValue = 50; s.sd.value = 10;
+        EngineLoop.Run(2);
+        Assert.True(s.gdeng.enabled);
+        Assert.False(s.rdeng.enabled);
+        s.kaiguanr.rotation = Quaternion.Euler(0, 0, 30);   // right switch open: both off
+        EngineLoop.Run(1);
+        Assert.False(s.rdeng.enabled || s.gdeng.enabled);
+    }
+
+    static void Path(string name, params Vector3[] nodes)
+    {
+        iTweenPath.paths.Remove(name.ToLower());
+        var go = new GameObject(name);
+        go.SetActive(false);
+        var p = go.AddComponent<iTweenPath>();
+        p.pathName = name;
+        p.nodes = new System.Collections.Generic.List<Vector3>(nodes);
+        go.SetActive(true);
+    }
+
+    // 比较合金和纯金属的硬度: brass scratches copper: the dot runs 2 s, copper is hidden meanwhile, the mark stays.
+    [Fact]
+    public void BrassScratchesCopper()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<bijiaohejinghechunjingshudeyingdu>();
+        s.cvydot1 = Go("cvydot1").transform; s.cuydot2 = Go("cuydot2").transform;
+        s.dot2 = Go("dot2"); s.dot3 = Go("dot3"); s.huahen1 = Go("huahen1"); s.jinshu1 = Go("jinshu1");
+        s.dot2.SetActive(false); s.huahen1.SetActive(false);
+        s.huangtongketong();
+        EngineLoop.Run(50);
+        Assert.False(s.jinshu1.activeSelf);
+        EngineLoop.Run(60);
+        Assert.True(s.jinshu1.activeSelf);
+        Assert.False(s.dot2.activeSelf);
+        Assert.True(s.huahen1.activeSelf);
+        Assert.Equal(-0.123f, s.cvydot1.position.x, 3);
+    }
+
+    static duizhiliangshouhendinglvdetanjiu1 NailScene(float nailGap)
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<duizhiliangshouhendinglvdetanjiu1>();
+        s.zxpshazi = Go("zxpshazi", typeof(MeshRenderer)).transform;
+        s.ztp = Go("ztp").transform;
+        s.sazi = Go("sazi").transform; s.dzi1 = Go("dzi1").transform; s.dzi2 = Go("dzi2").transform;
+        s.dzi1.gameObject.SetActive(false); s.dzi2.gameObject.SetActive(false);
+        foreach (var n in new[] { "dz1", "dz2" })
+        {
+            var dz = Go(n).transform;
+            dz.position = new Vector3(0, nailGap, 0);
+            Go(n + "m", typeof(MeshRenderer)).transform.SetParent(dz);
+            if (n == "dz1") s.dz1 = dz; else s.dz2 = dz;
+        }
+        s.mry = new Material(Shader.Find("Standard")); s.mtd = new Material(Shader.Find("Standard"));
+        s.zxp = Go("zxp").AddComponent<duizhiliangshouhengdinglvdetanjiu_zxp>();
+        s.zxp.b = true;   // the seeds (zhongzi) are on the scale pan
+        return s;
+    }
+
+    // 质量守恒 (铁钉与硫酸铜): nails on the pan drop into the bottle one after the other, the stopper comes back.
+    [Fact]
+    public void NailsOnThePanGoIntoTheSolution()
+    {
+        var s = NailScene(0.004f);
+        s.fangdingzi();
+        Assert.False(s.dz1.GetChild(0).GetComponent<Renderer>().enabled);
+        EngineLoop.Run(120);
+        Assert.True(s.dzi1.gameObject.activeSelf);
+        EngineLoop.Run(200);
+        Assert.True(s.dzi2.gameObject.activeSelf);
+        Assert.Equal(-0.0175f, s.dzi2.localPosition.y, 4);
+        Assert.Equal(0f, s.sazi.localPosition.y, 4);
+    }
+
+    [Fact]
+    public void NailsAboveThePanDoNothing()
+    {
+        var s = NailScene(0.012f);
+        s.fangdingzi();
+        EngineLoop.Run(60);
+        Assert.True(s.dz1.GetChild(0).GetComponent<Renderer>().enabled);
+        Assert.False(s.dzi1.gameObject.activeSelf);
+    }
+
+    // 质量守恒 (红磷燃烧): the heated rod lights the phosphorus, smoke rises and the balloon swells.
+    [Fact]
+    public void HotRodLightsThePhosphorus()
+    {
+        EngineLoop.Reset();
+        Path("p3b", Vector3.zero, new Vector3(0, 0.1f, 0));
+        Path("p3a1", new Vector3(0, 0.1f, 0), Vector3.zero);
+        var s = Go("Scene").AddComponent<duizhiliangshouhendinglvdetanjiu>();
+        s.zxpshazi = Go("zxpshazi", typeof(MeshRenderer)).transform;
+        s.saizi = Go("saizi").transform;
+        s.bolibang = Go("bolibang", typeof(MeshRenderer));
+        s.yanwu = Go("yanwu", typeof(MeshRenderer));
+        s.huoyan = Go("huoyan"); s.huoyan.SetActive(false);
+        s.qiqiu = Go("qiqiu");
+        s.zxp = Go("zxp").AddComponent<duizhiliangshouhengdinglvdetanjiu_zxp>();
+        s.jiarebolibang();
+        EngineLoop.Run(250);
+        Assert.False(s.huoyan.activeSelf);   // not on the pan: nothing happens
+        s.zxp.b = true;
+        s.jiarebolibang();
+        EngineLoop.Run(230);
+        Assert.True(s.huoyan.activeSelf);
+        Assert.Equal(new Vector3(0.0172f, 0.085f, -0.0003f), s.saizi.localPosition);
+        EngineLoop.Run(130);
+        Assert.Equal(0.9f, s.qiqiu.transform.localScale.x, 2);
+    }
+
+    // 观察气压计随高度的变化: the first click shakes the arrow and the column rises to 0.015; going up adds 0.007.
+    [Fact]
+    public void BarometerColumnRisesAndGoesHigherUpTheHill()
+    {
+        EngineLoop.Reset();
+        Go("VRCamera", typeof(Camera));
+        var raw = Go("RawImage"); raw.AddComponent<SplineWalkerDistance>();
+        var s = Go("shuizhu").AddComponent<guanchaqiyajisuigaodudebianhua>();
+        s.Shui = Go("Shui", typeof(MeshRenderer)); s.ShuiZhu = Go("ShuiZhu", typeof(MeshRenderer));
+        s.jiantou = Go("jiantou").transform; s.qp = Go("qp").transform;
+        s.textBtn = Go("textBtn").AddComponent<Text>();
+        s.gmeRawImage = raw;
+        EngineLoop.Run(1);
+        s.buttonclick();
+        EngineLoop.Run(150);
+        Assert.False(s.jiantou.gameObject.activeSelf);
+        Assert.Equal(0.015f, s.transform.localScale.y, 4);
+        s.buttonclick2();
+        EngineLoop.Run(160);
+        Assert.Equal("man dian", s.textBtn.text);
+        Assert.True(raw.GetComponent<SplineWalkerDistance>().Forward);
+        Assert.Equal(0.022f, s.transform.localScale.y, 4);
+    }
+
+    // 酒精燃烧: the burning alcohol shrinks 1/50 a second on each axis, then hides and takes its size back.
+    [Fact]
+    public void AlcoholBurnsAwayAndIsReadyAgain()
+    {
+        EngineLoop.Reset();
+        var j = Go("jiujing");
+        j.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+        j.AddComponent<JiuJingDisappear>();
+        EngineLoop.Run(10);
+        Assert.Equal(0.006f, j.transform.localScale.x, 4);
+        EngineLoop.Run(20);
+        Assert.False(j.activeSelf);
+        Assert.Equal(0.01f, j.transform.localScale.y, 5);
+    }
+
+    // 053 的手: it waits a second, moves forward at 0.1 a second, and past z = 0.406 hides and goes back.
+    [Fact]
+    public void HandMovesInThenHidesAndReturns()
+    {
+        EngineLoop.Reset();
+        var a = Go("a"); var b = Go("b");
+        a.transform.position = new Vector3(0, 0.1f, 0); b.transform.position = new Vector3(0, 0.2f, 0);
+        var h = Go("hand");
+        h.SetActive(false);
+        h.transform.position = new Vector3(0, 0, 0.5f);
+        h.transform.rotation = Quaternion.Euler(0, 180, 0);   // forward is -z
+        var s = h.AddComponent<Hand_053>();
+        s.gmeCanKao1 = a; s.gmeCanKao2 = b;
+        h.SetActive(true);
+        Assert.Equal(0.23f, h.transform.position.y, 4);
+        EngineLoop.Run(75);
+        Assert.True(h.activeSelf);
+        Assert.True(h.transform.position.z < 0.5f);
+        EngineLoop.Run(30);
+        Assert.False(h.activeSelf);
+        Assert.Equal(new Vector3(0, 0.23f, 0.5f), h.transform.position);
+    }
+
+    // 力的作用效果 (一): once shown again, the slider turns the part about y.
+    [Fact]
+    public void SliderTurnsThePart()
+    {
+        EngineLoop.Reset();
+        var go = Go("panel");
+        var s = go.AddComponent<lidezhuoyongxiaoguo01>();
+        s.sd = Go("sd").AddComponent<Slider>(); s.sd.maxValue = 90; s.sd.value = 30;
+        s.ct = Go("ct").transform;
+        EngineLoop.Run(2);
+        Assert.False(go.activeSelf);
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        Assert.Equal(30f, s.ct.eulerAngles.y, 3);
+    }
+
+    // 二氧化碳的溶解性: water fills the bottle to -0.02, the lid goes on, the bottle is shaken and caves in.
+    [Fact]
+    public void Co2DissolvesAndTheBottleCavesIn()
+    {
+        EngineLoop.Reset();
+        Path("Path2", Vector3.zero, new Vector3(0, 0.05f, 0));
+        var s = Go("Scene").AddComponent<eryanghuatanderongjiexing>();
+        s.shaobei = Go("shaobei"); s.shuizhu = Go("shuizhu"); s.pinggai = Go("pinggai");
+        s.shui = Go("shui", typeof(MeshRenderer)); s.pingzi = Go("pingzi"); s.shaobeidan = Go("shaobeidan");
+        s.mb = Go("mb").AddComponent<MegaBubble>();
+        EngineLoop.Run(1);
+        s.kaishi();
+        EngineLoop.Run(150);
+        Assert.Equal(-0.04f, s.shui.GetComponent<Renderer>().material.GetFloat("_Level"), 3);
+        EngineLoop.Run(110);
+        Assert.Equal(-0.02f, s.shui.GetComponent<Renderer>().material.GetFloat("_Level"));
+        Assert.False(s.shaobei.activeSelf);
+        EngineLoop.Run(400);   // lid 1 s, lift 1 s, shake 1.5 s, then the bubble shrinks to -0.19
+        Assert.Equal(0.1f, s.pingzi.transform.position.y, 3);
+        Assert.True(s.mb.radius <= -0.19f);
+    }
+
+    // 澄清石灰水中滴加酚酞: the indicator waits for the lime water; then it drops in and the water turns red.
+    [Fact]
+    public void PhenolphthaleinTurnsLimeWaterRed()
+    {
+        EngineLoop.Reset();
+        foreach (var n in new[] { "dgshihuishui2", "dgshihuishui3", "dgfengtai2", "dgfengtai3" })
+            Path("chengqingshihuishuitianjiafentairongye/" + n, Vector3.zero, Vector3.one);
+        var s = Go("Scene").AddComponent<chengqingshihuishuitianjiafentairongye>();
+        s.dg_fengtai = Go("dg_fengtai").transform; s.dg_shihuishui = Go("dg_shihuishui").transform;
+        s.shihuishui = Go("shihuishui", typeof(MeshRenderer)).transform;
+        s.psfentai = Go("psfentai").AddComponent<ParticleSystem>();
+        s.psshihuishui = Go("psshihuishui").AddComponent<ParticleSystem>();
+        s.psfentai.gameObject.SetActive(false);
+        s.tjfengtai();
+        EngineLoop.Run(120);
+        Assert.Equal(Vector3.zero, s.dg_fengtai.position);
+        s.tjshihuishui();
+        EngineLoop.Run(400);
+        Assert.Equal(2.5f, s.shihuishui.GetComponent<Renderer>().material.GetFloat("_HeightMap"));
+        s.tjfengtai();
+        EngineLoop.Run(110);
+        Assert.True(s.psfentai.gameObject.activeSelf);
+        EngineLoop.Run(160);
+        Assert.False(s.psfentai.gameObject.activeSelf);
+        Assert.Equal(new Color(1f, 0.3f, 0.3f, 0.7f), s.shihuishui.GetComponent<Renderer>().material.color);
+    }
+
+    // 光的反射定律: at 30° the source sits on the circle; a shot draws an incident and a reflected ray
+    // (the reflected pair on the board); a turned board hides the reflection; clearing resets.
+    [Fact]
+    public void ReflectionDrawsMirroredRaysAndClears()
+    {
+        EngineLoop.Reset();
+        Go("MainCameraA", typeof(Camera));
+        var slider = Go("Slider").AddComponent<Slider>(); slider.maxValue = 90; slider.value = 20;
+        var s = Go("faguang").AddComponent<guangfanshedeguilv>();
+        s.yuandian = Go("yuandian").transform; s.linedot = Go("linedot").transform; s.linedot2 = Go("linedot2").transform;
+        s.zhi = Go("zhi").transform; s.fansheguangxian = Go("fanshe").transform; s.liangjiaoqi = Go("liangjiaoqi").transform;
+        s.jiantou = Go("jiantou").transform; Go("arrow", typeof(MeshRenderer)).transform.SetParent(s.jiantou);
+        s.line = Go("line", typeof(MeshRenderer)).transform;
+        EngineLoop.Run(2);
+        Assert.Equal(-0.45f * Mathf.Cos(Mathf.PI / 6), s.transform.position.x, 4);
+        Assert.Equal(new Vector3(0.3f, 0.3f * Mathf.Tan(Mathf.PI / 6), -0.001f), s.linedot2.position);
+        s.buttonclick2();
+        Assert.Equal(2, s.zhi.childCount);
+        Transform reflected = s.zhi.GetChild(1);
+        Assert.Equal(s.linedot2.position.x / 2, reflected.position.x, 4);
+        s.changevalue2(20);
+        s.buttonclick2();
+        EngineLoop.Run(1);
+        Assert.Equal(2, s.zhi.childCount);
+        Assert.Equal(1000f, s.fansheguangxian.position.y);
+        s.buttonclick3();
+        EngineLoop.Run(1);
+        Assert.Equal(0, s.zhi.childCount);
+        Assert.Equal(0f, slider.value);
+    }
+}

@@ -1,0 +1,241 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Experiment scenes of group b: each test makes the objects a scene script looks up, adds the
+// script, runs frames of 0.02 s and drives the script's own handlers or the input.
+public class ExperimentsBTests
+{
+    public ExperimentsBTests()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        Lab3D.mouseState = 0;
+    }
+
+    // Adds T to a new object after filling each of its unset public GameObject/Transform/component
+    // fields with a new object of the field's name, as the scene would.
+    static T Make<T>(string name = null) where T : MonoBehaviour
+    {
+        var go = new GameObject(name ?? typeof(T).Name);
+        go.SetActive(false);
+        T script = go.AddComponent<T>();
+        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.GetValue(script) is Object o && o != null) continue;
+            if (f.FieldType == typeof(GameObject)) f.SetValue(script, new GameObject(f.Name));
+            else if (f.FieldType == typeof(Transform)) f.SetValue(script, new GameObject(f.Name).transform);
+            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+                f.SetValue(script, new GameObject(f.Name).AddComponent(f.FieldType));
+        }
+        go.SetActive(true);
+        return script;
+    }
+
+    static Camera Cam(string name) { return new GameObject(name, typeof(Camera)).GetComponent<Camera>(); }
+
+    static void Path(string name, params Vector3[] nodes)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        var p = go.AddComponent<iTweenPath>();
+        p.pathName = name;
+        p.nodes = new List<Vector3>(nodes);
+        go.SetActive(true);
+    }
+
+    static Renderer Rend(Component c) { return c.gameObject.AddComponent<MeshRenderer>(); }
+
+    [Fact]
+    public void LongLiuSuanDeXiShi_StirShowsVesselsThenHidesThemAfterSixSeconds()
+    {
+        var s = Make<longliusuandexishi>();
+        s.shuizhu.SetActive(false);
+        s.buttonclick();
+        EngineLoop.Run(10);
+        Assert.True(s.shuizhu.activeSelf);
+        Assert.Equal("butouMing", s.shuidan.tag);
+        EngineLoop.Run(300);
+        Assert.False(s.shuizhu.activeSelf);
+        Assert.False(s.jiqiping.activeSelf);
+        Assert.Equal("butou", s.shuidan.tag);
+    }
+
+    [Fact]
+    public void Phy_chu_103_ArrowRunsToTheEndAndStartsAgain()
+    {
+        var s = Make<phy_chu_103_JianTouMove>();
+        s.speed = 1f;
+        EngineLoop.Run(5);
+        Assert.True(s.transform.localPosition.x > 0.05f);
+        EngineLoop.Run(3);
+        Assert.Equal(-0.15f, s.transform.localPosition.x, 3);
+    }
+
+    [Fact]
+    public void Phy_chu_036_AgainClearsObjectsAndReloadsTheScene()
+    {
+        var s = Make<phy_chu_036>();
+        Lab3D.labObjs.Add(null);
+        s.Again();
+        EngineLoop.Run(1);
+        Assert.Empty(Lab3D.labObjs);
+        Assert.True(s == null);
+    }
+
+    [Fact]
+    public void Phy_chu_010_StartSetsTheSceneAndItsCamera()
+    {
+        Camera cam = Cam("cameraZhong");
+        Make<phy_chu_010>();
+        EngineLoop.Run(1);
+        Assert.Equal("phy_chu_010", Lab3D.currentSceneName);
+        Assert.Equal(new Vector3(0, 0.45f, -0.8f), cam.transform.position);
+    }
+
+    [Fact]
+    public void MC_KeysRaiseTheLeftCameraDepthAndShowIt()
+    {
+        Camera cam = Cam("Left_C");
+        var s = Make<mC>();
+        s.gameObject.AddComponent<MeshRenderer>();
+        Input.SetKey(KeyCode.J, true);
+        EngineLoop.Run(1);
+        Assert.Equal(1f, cam.depth);
+        Assert.EndsWith("1", s.EyeCamera.text);
+    }
+
+    [Fact]
+    public void PingHong_DropShowsDropperSpreadsAndHidesTheDropper()
+    {
+        var s = Make<pinghongzaisuizhongkuosan>();
+        s.rongye.AddComponent<MeshRenderer>();
+        s.diguan.SetActive(false);
+        s.dijia();
+        EngineLoop.Run(60);
+        Assert.True(s.diguan.activeSelf);
+        Assert.NotNull(GameObject.Find("xiaoguo(Clone)"));
+        EngineLoop.Run(100);
+        Assert.False(s.diguan.activeSelf);
+    }
+
+    [Fact]
+    public void RongYeDaoDianXing_AcidLightsTheBulbOnlyWithTheSwitchClosed()
+    {
+        var s = Make<rongyededaodianxing>();
+        Rend(s.biaoqian);
+        EngineLoop.Run(1);
+        s.liusuan();
+        EngineLoop.Run(1);
+        Assert.False(s.deng.enabled);
+        s.kaiguan.rotation = Quaternion.identity;
+        EngineLoop.Run(1);
+        Assert.True(s.deng.enabled);
+        Assert.Same(s.matH2SO4, s.biaoqian.GetComponent<Renderer>().sharedMaterial);
+        s.zhengliushui();
+        s.kaiguan.rotation = Quaternion.identity;
+        EngineLoop.Run(1);
+        Assert.False(s.deng.enabled);
+    }
+
+    [Fact]
+    public void LvHuaNa_WaterThenSaltDissolvesTheFirstSpoonful()
+    {
+        var s = Make<lvhuanazaishuizhongderongjie>();
+        Rend(s.yeti);
+        Path("lubo", Vector3.zero, Vector3.one * 0.01f);
+        EngineLoop.Run(1);
+        s.jiashui();
+        EngineLoop.Run(100);
+        Assert.Equal(-0.007f, s.yeti.GetComponent<Renderer>().material.GetFloat("_LUIStrength"), 4);
+        s.jiayan();
+        Assert.True(s.tang.activeSelf);
+        EngineLoop.Run(250);
+        Assert.False(s.yaoshao.gameObject.activeSelf);
+        Assert.Equal(Vector3.zero, s.tang.transform.localScale);
+    }
+
+    [Fact]
+    public void GuanXing_BoardTurnsToFiftyDegreesAndKnocksThePieceOut()
+    {
+        Cam("Chu_063");
+        var s = Make<shangmiandeqizihuizhenyangyundong>();
+        s.phyMatQiZi = new PhysicMaterial();
+        s.sd.maxValue = 30;
+        s.sd.value = 20;
+        s.SliderOnValueChange();
+        Assert.Equal(0.02f, s.phyMatQiZi.dynamicFriction);
+        s.buttonClick();
+        EngineLoop.Run(30);
+        Assert.True(s.transform.eulerAngles.y > 5);
+        var qizi = new GameObject("qizi", typeof(BoxCollider), typeof(Rigidbody)) { tag = "qizi" };
+        qizi.GetComponent<Rigidbody>().useGravity = false;
+        s.SendMessage("OnTriggerEnter", qizi.GetComponent<Collider>());
+        Assert.False(s.zhu);
+        Assert.Equal(Quaternion.identity, s.transform.rotation);
+        EngineLoop.Run(1);
+        Assert.True(qizi.GetComponent<Rigidbody>().velocity.x > 0);
+    }
+
+    [Fact]
+    public void MeiHuo_LiquidRisesAcidThenBubblesAndTheFlameGoesOut()
+    {
+        var s = Make<meihuodeyuanli>();
+        Rend(s.rongye);
+        Path("a1", Vector3.zero, Vector3.up); Path("a2", Vector3.zero, Vector3.up); Path("a3", Vector3.zero, Vector3.up);
+        s.huomiao1.startSize = 0.08f;
+        s.HCl.SetActive(false); s.qipao.SetActive(false); s.NaCo3.SetActive(false);
+        EngineLoop.Run(1);
+        s.kaishi();
+        EngineLoop.Run(60);
+        Assert.True(s.NaCo3.activeSelf);
+        EngineLoop.Run(70);
+        Assert.True(s.HCl.activeSelf);
+        EngineLoop.Run(70);
+        Assert.False(s.HCl.activeSelf);
+        Assert.True(s.qipao.activeSelf);
+        Assert.Equal(-0.025f, s.rongye.GetComponent<Renderer>().material.GetFloat("_Height"));
+        EngineLoop.Run(50);
+        Assert.False(s.huomiao1.gameObject.activeSelf);
+    }
+
+    static Rigidbody Body(string name, float mass, Vector3 at)
+    {
+        var go = new GameObject(name, typeof(BoxCollider), typeof(Rigidbody));
+        go.transform.position = at;
+        var rb = go.GetComponent<Rigidbody>();
+        rb.mass = mass;
+        rb.useGravity = false;
+        return rb;
+    }
+
+    [Fact]
+    public void FuLi083_LightBodyUnderWaterIsPushedUp()
+    {
+        var s = Make<phy_chu_083_fuli>();
+        EngineLoop.Run(1);
+        Rigidbody rb = Body("mukuai", 0.5f, new Vector3(-0.1f, -0.1f, 0));
+        s.SendMessage("OnTriggerEnter", rb.GetComponent<Collider>());
+        EngineLoop.Run(1);
+        Assert.Single(Lab3D.labObjs);
+        Assert.Equal(10f, rb.drag);
+        Assert.True(rb.velocity.y > 0);
+        rb.transform.position = new Vector3(0.1f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Empty(Lab3D.labObjs);
+    }
+
+    [Fact]
+    public void FuLi084_HeavyBodySinksSlowlyUnderDrag()
+    {
+        var s = Make<phy_chu_084_fuli>();
+        EngineLoop.Run(1);
+        Rigidbody rb = Body("tiekuai", 2f, new Vector3(-0.1f, -0.1f, 0));
+        s.SendMessage("OnTriggerEnter", rb.GetComponent<Collider>());
+        EngineLoop.Run(1);
+        Assert.Equal(30f, rb.drag);
+        Assert.Equal(0f, rb.velocity.y);
+    }
+}

@@ -1,0 +1,273 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class OpticsTests
+{
+    static GameObject beam;
+
+    // An optics scene: a 2D (orthographic) main camera, no objects.
+    static void Scene()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        var cam = new GameObject("CameraMain", typeof(Camera)) { tag = "MainCamera" };
+        cam.GetComponent<Camera>().orthographic = true;
+    }
+
+    // A laser pen as its prefab holds it: the nozzle "Xin" turned so that its -up is the pen's
+    // forward, and the "ShunShi" point. After the first frame the pen is put at pos, turned by yaw.
+    static _GuangXian_S Laser(Vector3 pos, float yaw)
+    {
+        var pen = new GameObject("LaserPen");
+        var xin = new GameObject("Xin", typeof(MeshRenderer));
+        xin.transform.SetParent(pen.transform);
+        xin.transform.localEulerAngles = new Vector3(-90, 0, 0);
+        var shunShi = new GameObject("ShunShi", typeof(EndPoint_S));
+        shunShi.transform.SetParent(pen.transform);
+        shunShi.GetComponent<EndPoint_S>().CollidObj = new List<GameObject>();
+        pen.AddComponent<_JiGuangBi_S>();
+        EngineLoop.Run(1);
+        pen.transform.position = pos;
+        pen.transform.rotation = Quaternion.Euler(0, yaw, 0);
+        var guangXian = pen.GetComponentInChildren<_GuangXian_S>();
+        beam = guangXian.gameObject;
+        return guangXian;
+    }
+
+    // Segment n of the beam: it starts at its position, runs along its forward for localScale.z.
+    static Transform Seg(int n)
+    {
+        return n == 0 ? beam.transform : GameObject.Find(beam.name + "_" + n).transform;
+    }
+
+    // An object with index n whose part "name" has a box collider on the laser's layer.
+    static GameObject Body(string root, string name, float n, Vector3 pos, Vector3 size)
+    {
+        var go = new GameObject(root, typeof(ZheSheLv_S));
+        go.GetComponent<ZheSheLv_S>().N = n;
+        go.transform.position = pos;
+        var part = new GameObject(name, typeof(BoxCollider));
+        part.transform.SetParent(go.transform, false);
+        part.GetComponent<BoxCollider>().size = size;
+        part.layer = LayerMask.NameToLayer("Jiguang");
+        return go;
+    }
+
+    // An equilateral prism, apex at the origin pointing +x, base x = -0.866 from z = -0.5 to 0.5.
+    static void Prism(float n)
+    {
+        var go = new GameObject("Prism", typeof(ZheSheLv_S));
+        go.GetComponent<ZheSheLv_S>().N = n;
+        var part = new GameObject("BoLi", typeof(MeshCollider));
+        part.transform.SetParent(go.transform);
+        part.layer = LayerMask.NameToLayer("Jiguang");
+        var v = new List<Vector3>();
+        foreach (float y in new[] { -1f, 1f })
+        {
+            v.Add(new Vector3(0, y, 0)); v.Add(new Vector3(-0.866f, y, -0.5f)); v.Add(new Vector3(-0.866f, y, 0.5f));
+        }
+        var faces = new[] { 0, 1, 2, 3, 4, 5, 0, 1, 4, 0, 4, 3, 1, 2, 5, 1, 5, 4, 2, 0, 3, 2, 3, 5 };
+        var centre = new Vector3(-0.577f, 0, 0);
+        for (int i = 0; i < faces.Length; i += 3)
+        {
+            // Wind each triangle so that it faces outward.
+            Vector3 a = v[faces[i]], b = v[faces[i + 1]], c = v[faces[i + 2]];
+            if (Vector3.Dot(Vector3.Cross(b - a, c - a), (a + b + c) / 3 - centre) < 0) { int t = faces[i + 1]; faces[i + 1] = faces[i + 2]; faces[i + 2] = t; }
+        }
+        part.GetComponent<MeshCollider>().sharedMesh = new Mesh { vertices = v.ToArray(), triangles = faces };
+    }
+
+    static void Near(Vector3 expected, Vector3 actual, float eps = 0.002f)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < eps, "expected " + expected + " got " + actual);
+    }
+
+    // Distance from point p to the line of segment s.
+    static float Miss(Transform s, Vector3 p)
+    {
+        return Vector3.Cross(p - s.position, s.forward).magnitude;
+    }
+
+    [Fact]
+    public void LaserReflectsOffAPlaneMirrorAtTheMirrorAngle()
+    {
+        Scene();
+        Laser(Vector3.zero, 0);
+        // A mirror turned 45° about y at z = 1: the beam along +z meets it at 45° and leaves along -x.
+        Body("Mirror", "QuanFanShe", 1, new Vector3(0, 0, 1), new Vector3(2, 2, 0.001f)).transform.rotation = Quaternion.Euler(0, 45, 0);
+        EngineLoop.Run(1);
+        Near(new Vector3(0, 0, 1), Seg(1).position);
+        Near(new Vector3(-1, 0, 0), Seg(1).forward);
+        Assert.Equal(1f, Seg(0).localScale.z, 2);
+    }
+
+    [Fact]
+    public void LaserRefractsIntoAndOutOfAGlassBlockBySnellsLaw()
+    {
+        Scene();
+        // 30° incidence on the face z = 0 of a block 1 thick with n = 1.5: sin r = 0.5 / 1.5,
+        // r = 19.47°, so inside the beam runs along (1/3, 0, 0.9428) and leaves the face z = 1 at
+        // x = 0.3536, parallel to the incoming beam.
+        Laser(new Vector3(-0.57735f, 0, -1), 30);
+        Body("Glass", "ChangFang", 1.5f, new Vector3(0, 0, 0.5f), new Vector3(4, 2, 1));
+        EngineLoop.Run(1);
+        Near(Vector3.zero, Seg(1).position);
+        Near(new Vector3(1 / 3f, 0, 0.9428f), Seg(1).forward);
+        Assert.Equal(1.0607f, Seg(1).localScale.z, 3);
+        Near(new Vector3(0.35355f, 0, 1), Seg(2).position);
+        Near(new Vector3(0.5f, 0, 0.866f), Seg(2).forward);
+    }
+
+    [Fact]
+    public void InsideGlassBeyondTheCriticalAngleTheBeamIsTotallyReflected()
+    {
+        Scene();
+        // As above, but the block ends at x = 0.2: the beam meets that face at 70.5° from its normal,
+        // beyond the critical angle asin(1 / 1.5) = 41.8°, and turns back to (-1/3, 0, 0.9428).
+        Laser(new Vector3(-0.57735f, 0, -1), 30);
+        Body("Glass", "ChangFang", 1.5f, new Vector3(-1.8f, 0, 0.5f), new Vector3(4, 2, 1));
+        EngineLoop.Run(1);
+        Near(new Vector3(0.2f, 0, 0.5657f), Seg(2).position);
+        Near(new Vector3(-1 / 3f, 0, 0.9428f), Seg(2).forward);
+        Near(new Vector3(0.0464f, 0, 1), Seg(3).position);
+        Near(new Vector3(-0.5f, 0, 0.866f), Seg(3).forward);
+    }
+
+    [Fact]
+    public void PrismAtMinimumDeviationTurnsTheBeamBy37Degrees()
+    {
+        Scene();
+        // 60° prism, n = 1.5: inside parallel to the base, r = 30°, i = asin(0.75) = 48.59°;
+        // deviation 2 · 48.59 - 60 = 37.18°. The beam comes in at yaw 18.59° onto the middle of face
+        // AB (-0.433, -0.25) and leaves the middle of face AC (-0.433, 0.25) at yaw -18.59°.
+        Laser(new Vector3(-0.7518f, 0, -1.1978f), 18.59f);
+        Prism(1.5f);
+        EngineLoop.Run(1);
+        Near(new Vector3(-0.433f, 0, -0.25f), Seg(1).position);
+        Near(Vector3.forward, Seg(1).forward);
+        Near(new Vector3(-0.433f, 0, 0.25f), Seg(2).position);
+        Assert.Equal(37.18f, Vector3.Angle(Seg(0).forward, Seg(2).forward), 1);
+    }
+
+    [Fact]
+    public void WhiteLightSplitsThroughAPrismPurpleMoreThanRed()
+    {
+        Scene();
+        // The colour beams of the multi-colour pen: index by wavelength, n(589.3 nm) = 1.5.
+        // Red 660 nm: n = 1.4975, deviation 36.97°; purple 410 nm: n = 1.5129, deviation 38.31°.
+        var red = Laser(new Vector3(-0.7518f, 0, -1.1978f), 18.59f);
+        red.IsFuSe = true; red.BoChang = 660;
+        Prism(1.5f);
+        EngineLoop.Run(1);
+        float dRed = Vector3.Angle(Seg(0).forward, Seg(2).forward);
+        red.BoChang = 410;
+        EngineLoop.Run(1);
+        float dPurple = Vector3.Angle(Seg(0).forward, Seg(2).forward);
+        Assert.Equal(36.97f, dRed, 1);
+        Assert.Equal(38.31f, dPurple, 1);
+    }
+
+    // An ideal lens as its prefab holds it, at x = 1 with its axis along x, light passing through
+    // its part "ChuanTou"; its focal length f is then typed into its panel.
+    static GameObject Lens<T>(string glass, float f) where T : MonoBehaviour
+    {
+        var lens = Body("Lens", "ChuanTou", 1.5f, new Vector3(1, 0, 0), new Vector3(0.01f, 1, 1));
+        foreach (var n in new[] { "ZhuZhou", "GuangXin", "JiaoDianSphere_0", "JiaoDianSphere_1", "JiaoDianSphere_2_0", "JiaoDianSphere_2_1", glass })
+            new GameObject(n).transform.SetParent(lens.transform, false);
+        lens.AddComponent<T>();
+        EngineLoop.Run(1);
+        lens.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[2].dProperty = f;
+        lens.SendMessage("ApplyPropertyPanel");
+        return lens;
+    }
+
+    [Fact]
+    public void ConvexLensBringsParallelRaysToTheFocusSetInItsPanel()
+    {
+        Scene();
+        // f = 0.5 typed into the panel: the focus moves to x = 1.5 and rays parallel to the axis
+        // meet there.
+        var lens = Lens<_TuTouJing_LX_S>("LiXiangTuTouJing", 0.5f);
+        Near(new Vector3(1.5f, 0, 0), lens.transform.Find("JiaoDianSphere_0").position);
+        foreach (float z in new[] { 0.2f, -0.1f })
+        {
+            Laser(new Vector3(0, 0, z), 90);
+            EngineLoop.Run(1);
+            Assert.True(Miss(Seg(1), new Vector3(1.5f, 0, 0)) < 0.001f);
+        }
+    }
+
+    [Fact]
+    public void ConcaveLensSpreadsParallelRaysFromItsFocus()
+    {
+        Scene();
+        // f = 0.5: a ray at z = 0.2 leaves as if it came from the focus (0.5, 0, 0) in front.
+        Lens<_AoTouJing_LX_S>("LiXiangAoTouJing_S", 0.5f);
+        Laser(new Vector3(0, 0, 0.2f), 90);
+        EngineLoop.Run(1);
+        Assert.True(Miss(Seg(1), new Vector3(0.5f, 0, 0)) < 0.001f);
+        Assert.True(Seg(1).forward.z > 0.3f);
+    }
+
+    [Fact]
+    public void RayAlongTheLensPlaneHittingItsEdgeGoesOnUnbent()
+    {
+        Scene();
+        Lens<_TuTouJing_LX_S>("LiXiangTuTouJing", 0.5f);
+        Laser(new Vector3(1, 0, -1), 0);
+        EngineLoop.Run(1);
+        Near(new Vector3(1, 0, -0.5f), Seg(1).position);
+        Near(Vector3.forward, Seg(1).forward);
+    }
+
+    [Fact]
+    public void RayThatHitsNothingRunsTheFullRange()
+    {
+        Scene();
+        Laser(Vector3.zero, 0);
+        Body("Glass", "ChangFang", 1.5f, new Vector3(3, 0, 0), Vector3.one);
+        EngineLoop.Run(1);
+        Assert.Equal(1000f, Seg(0).localScale.z);
+        Assert.Null(GameObject.Find(beam.name + "_1"));
+    }
+
+    [Fact]
+    public void OpticsFileSavedWithSaveToFileKernelLoadsBackWithLoadFile()
+    {
+        Scene();
+        var canvas = new GameObject("Canvas_Main", typeof(RectTransform)).AddComponent<_CanvasMain_S>();
+        canvas.gmeButtonLight = new GameObject("ButtonLight", typeof(Toggle));
+        var run = new GameObject("scriptSaveLab").AddComponent<RunOptics_S>();
+        var lens = new LabObjectOptics { name = "Lens7", showName = "Lens7", x0 = 0.25, rz0 = 30 };
+        lens.optFloatDates.Add(0.18f);
+        Lab3D.labObjs.Add(lens);
+        Lab3D.currentSceneName = "Optics";
+        OpticCommon.LightBool = false;
+        OpticCommon.ModuleState = "3D";
+        OpticCommon.ControlState = "rotate";
+        Camera.main.transform.position = new Vector3(1, 2, -3);
+        string file = Path.Combine(Path.GetTempPath(), "optics_test.optics");
+
+        run.SaveToFileKernel(file);
+        Lab3D.labObjs.Clear();
+        Camera.main.transform.position = Vector3.zero;
+        canvas.gmeButtonLight.GetComponent<Toggle>().isOn = true;
+        Lab3D.strTransFormControlType = "Move";
+        run.LoadFile(file);
+
+        var back = Assert.IsType<LabObjectOptics>(Assert.Single(Lab3D.labObjs));
+        Assert.Equal("Lens7", back.showName);
+        Assert.Equal(0.25, back.x0);
+        Assert.Equal(30, back.rz0);
+        Assert.Equal(0.18f, back.optFloatDates[0]);
+        // RecoverSet: light toggle, control mode and camera come back from the file.
+        Assert.False(canvas.gmeButtonLight.GetComponent<Toggle>().isOn);
+        Assert.Equal("rotate", Lab3D.strTransFormControlType);
+        Near(new Vector3(1, 2, -3), Camera.main.transform.position);
+        Assert.Equal(file, RunOptics_S.strCurrentFileName);
+    }
+}
