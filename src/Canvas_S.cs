@@ -94,6 +94,14 @@ public class Canvas_S : MonoBehaviour
 
     }
 
+    // 刷新时间按钮上的时间：自运行开始（Lab3D.fTimeWhenRun）以来的秒数
+    public void RefreshButtonTime()
+    {
+        fLastRealTime = Time.time - Lab3D.fTimeWhenRun;
+        if (textTime != null)
+            textTime.text = fLastRealTime.ToString("0.00");
+    }
+
     public void OnButtonTimeClick()
     {
         GameObject Refer_Gme = null;

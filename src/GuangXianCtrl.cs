@@ -62,6 +62,14 @@ public partial class GuangXianCtrl : MonoBehaviour
 	private bool CanClear = false;
 	public float rusheangle;
 	private Ray Newray;
+	private Vector3 indirection;
+	//折射计算：入射方向、下一段射线起点、击中点与法线
+	private Vector3 inDirection, Ray_star, Hit_Point, OldNormal;
+	//角度曲线：两条角平分线方向、三个控制点
+	private Vector3 AngleRay_R, AngleRay_F;
+	private Vector3 Pos0_R, Pos1_R, Pos2_R, Pos0_F, Pos1_F, Pos2_F;
+	public Vector3[] controlPoints_R = new Vector3[3];
+	public Vector3[] controlPoints_F = new Vector3[3];
 
 	public float Angle = 0;
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,10 +14,10 @@ public class LabObjectCurve : LabObject
     public float fCenterY; // <center of whole curve area> (0~1)
     public string strX;
     public string strY;
-    public double dScaleX;
-    public double dScaleY;
-    public double dScalePixelX;
-    public double dScalePixelY;
+    public double dScaleX = 1;
+    public double dScaleY = 1;
+    public double dScalePixelX = 50;
+    public double dScalePixelY = 50;
     public Color colBG;
     public Color colFront;
     public bool isShowGrid; // <whether show grid>
@@ -25,6 +25,13 @@ public class LabObjectCurve : LabObject
     public string strShowWhere; // <c number, s sensor, c-s number and sensor>
     public Vector2 anchoredPosition;
     public List<Curve> curves = new List<Curve>();
+    // The curve panels (_PanelCurveObject_S and its setting panel) read and write these in float;
+    // they are the double fields above, so the lab file keeps them. fScale (panel size) is not saved.
+    public float fScaleX { get { return (float)dScaleX; } set { dScaleX = value; } }
+    public float fScaleY { get { return (float)dScaleY; } set { dScaleY = value; } }
+    public float fScalePixelX { get { return (float)dScalePixelX; } set { dScalePixelX = value; } }
+    public float fScalePixelY { get { return (float)dScalePixelY; } set { dScalePixelY = value; } }
+    public float fScale = 1f;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void SubCopy(LabObject from)
@@ -252,6 +259,8 @@ public class LabObjectCurve : LabObject
         public string strDrawType; // <"point":only some points, "line":line and point>
         public Color colFront;
         public bool isShow;
+        public bool isAbsX; // <not saved>
+        public bool isAbsY; // <not saved>
         public List<CurveData> curveDatas = new List<CurveData>();
 
         public class CurveData
@@ -259,6 +268,9 @@ public class LabObjectCurve : LabObject
             public double dTime; // <record time>
             public double dDataX;
             public double dDataY;
+            public float fTime { get { return (float)dTime; } set { dTime = value; } }
+            public float fDataX { get { return (float)dDataX; } set { dDataX = value; } }
+            public float fDataY { get { return (float)dDataY; } set { dDataY = value; } }
             [MethodImpl(MethodImplOptions.NoInlining)]
             public CurveData()
             {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using LoveUIUse;
 
 public class TuTouJingUi_S : MonoBehaviour
 {

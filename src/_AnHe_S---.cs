@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Net.Sockets;
 using UnityEngine.UI;
-using VRX;
 
 public partial class _AnHe_S : MonoBehaviour
 {

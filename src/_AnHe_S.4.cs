@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
-public class _AnHe_S : MonoBehaviour {
+public partial class _AnHe_S : MonoBehaviour {
     private GameObject Lift;
     private GameObject Right;
     private GameObject Hou;

@@ -5,29 +5,8 @@ using UnityEngine;
 /// Resets every light-beam line on the cube. Each line gets its start and end points and a Refresh,
 /// then is pulled back within the cube edge it belongs to.
 /// </summary>
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
-	/// <summary>
-	/// The corner markers used are: CubLine_0 and CubLine_6 bound x on the top edge, CubLine_2 and
-	/// CubLine_4 bound x on the bottom edge, and CubLine_0/CubLine_2 and CubLine_6/CubLine_4 bound
-	/// y on the left and right edges.
-	/// </summary>
-	private GameObject CubLine_0;
-
-	private GameObject CubLine_1;
-
-	private GameObject CubLine_2;
-
-	private GameObject CubLine_3;
-
-	private GameObject CubLine_4;
-
-	private GameObject CubLine_5;
-
-	private GameObject CubLine_6;
-
-	private GameObject CubLine_7;
-
 	/// <summary>
 	/// Count of entries to process in the matching line array, from index 0. A count of zero or
 	/// less processes nothing.
@@ -48,21 +27,21 @@ public class _AnHe_S : MonoBehaviour
 
 	private int Right_C;
 
-	private GameObject[] TopLine_R;
+	private GameObject[] TopLine_R = new GameObject[5];
 
-	private GameObject[] DownLine_R;
+	private GameObject[] DownLine_R = new GameObject[5];
 
-	private GameObject[] LiftLine_R;
+	private GameObject[] LiftLine_R = new GameObject[5];
 
-	private GameObject[] RightLine_R;
+	private GameObject[] RightLine_R = new GameObject[5];
 
-	private GameObject[] TopLine_C;
+	private GameObject[] TopLine_C = new GameObject[5];
 
-	private GameObject[] DownLine_C;
+	private GameObject[] DownLine_C = new GameObject[5];
 
-	private GameObject[] LiftLine_C;
+	private GameObject[] LiftLine_C = new GameObject[5];
 
-	private GameObject[] RightLine_C;
+	private GameObject[] RightLine_C = new GameObject[5];
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetGuangXianTC()

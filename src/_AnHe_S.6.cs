@@ -6,23 +6,8 @@ using UnityEngine.UI;
 /// box collider to each. The panel colliders are flat on one axis; the enclosing collider covers
 /// the whole box.
 /// </summary>
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
-    private GameObject Lift;
-    private GameObject Right;
-    private GameObject Hou;
-    private GameObject Qian;
-    private GameObject Top;
-    private GameObject Down;
-    private GameObject ForSelect;//用于检测点击事件的平面
-    private GameObject CubLine_0; //用于定位的空物体1
-    private GameObject CubLine_1; //用于定位的空物体2
-    private GameObject CubLine_2; //用于定位的空物体3
-    private GameObject CubLine_3; //用于定位的空物体4
-    private GameObject CubLine_4; //用于定位的空物体5
-    private GameObject CubLine_5; //用于定位的空物体6
-    private GameObject CubLine_6; //用于定位的空物体7
-    private GameObject CubLine_7; //用于定位的空物体8
 
     //用于绘制长方体的每个平面的顶点
     private Vector3[] MeshVertices_0;

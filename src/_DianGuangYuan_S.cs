@@ -561,6 +561,22 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         labObj.vector3Dates[4] = CubLine_4.transform.position;
     }
 
+    /// <summary>
+    /// 设置光线数量：只显示前 Num 条光线和它们的控制杆
+    /// </summary>
+    public void SetGuangXianShuLiang(int Num)
+    {
+        GameObject[] cubLines = { CubLine_0, CubLine_1, CubLine_2, CubLine_3, CubLine_4 };
+        GameObject[] forSelecteds = { ForSelected_0, ForSelected_1, ForSelected_2, ForSelected_3, ForSelected_4 };
+        for (int i = 0; i < GuangXian.Length; i++)
+        {
+            GuangXian[i].SetActive(i < Num);
+            cubLines[i].SetActive(i < Num);
+            forSelecteds[i].SetActive(i < Num);
+        }
+        oldNum = Num;
+    }
+
     //
     private void SetPropertyPanel()
     {

@@ -472,3 +472,11 @@ public class _FGuangYuan_S : MonoBehaviour
 		PreparObjDatasForRun();		
 	}
 }
+
+/// <summary>
+/// 光源的对象类型和设置面板名称
+/// </summary>
+public static class LabSceneRight
+{
+	public const string FGuangYuan_S = "FGuangYuan_S";
+}

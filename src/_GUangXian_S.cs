@@ -193,6 +193,13 @@ public partial class _GUangXian_S : MonoBehaviour
     /// The temporary variable starts generating the clone to follow the name of the laser clone
     /// </summary>
     GameObject gmeObjMain;
+    //折射计算：入射方向、下一段射线起点、击中点
+    Vector3 inDirection, Ray_star, Hit_Point;
+    //角度曲线：两条角平分线方向、三个控制点
+    Vector3 AngleRay_R, AngleRay_F;
+    Vector3 Pos0_R, Pos1_R, Pos2_R, Pos0_F, Pos1_F, Pos2_F;
+    public Vector3[] controlPoints_R = new Vector3[3];
+    public Vector3[] controlPoints_F = new Vector3[3];
 
     #endregion
 

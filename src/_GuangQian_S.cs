@@ -1,5 +1,4 @@
 using UnityEngine;
-using VRX.UI;
 
 /// <summary>
 /// A bendable light-path element whose shape is spanned between two draggable end points, Point_1

@@ -7,6 +7,7 @@ public partial class _HuoChaiHe_S : MonoBehaviour
     LabObject labObj;
 
     GameObject GmeHuoChai;
+    Vector3 oldPos;
     GameObject Dot;
     GameObject HuoChaiObj;
 

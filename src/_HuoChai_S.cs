@@ -23,6 +23,7 @@ public partial class _HuoChai_S : MonoBehaviour
 	public int iDianRanState; //-1：没有点燃 0：正在点燃 2：燃烧
 	private float distance;
 	private float OldTime;
+	private Vector3 OldPos;
 	private float fCmol;
 	private GameObject gmeWhichRongQiIn;
 	//--------------

@@ -1,5 +1,3 @@
-using Ruler.ASBS;
-using Ruler.Graph;
 using UnityEngine;
 using UnityEngine.UI;
 

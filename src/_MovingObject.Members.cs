@@ -175,21 +175,23 @@ public partial class _MovingObject : MonoBehaviour
         {
             return;
         }
-        // 相对速度沿绳/杆方向的分量减半；绳子只减离开的分量
+        // 相对速度（对方取本步开始时的速度）沿绳/杆方向的分量按质量分给两端；绳子只减离开的分量
         double dVx = labObj.vx, dVy = labObj.vy, dVz = labObj.vz;
+        double bili = 1.0;
         if (vctAnchor == new Vector3((float)labObjEnd.x, (float)labObjEnd.y, (float)labObjEnd.z))
         {
-            dVx -= labObjEnd.vx;
-            dVy -= labObjEnd.vy;
-            dVz -= labObjEnd.vz;
+            dVx -= labObjEnd.vx_old;
+            dVy -= labObjEnd.vy_old;
+            dVz -= labObjEnd.vz_old;
+            bili = labObjEnd.dMass / (labObj.dMass + labObjEnd.dMass);
         }
         Math3D.ProjectionAinB(out double pjX, out double pjY, out double pjZ, dVx, dVy, dVz, pXGang, pYGang, pZGang);
         if (labObjNewtonOther.iNewtonType == 602 && pjX * pXGang + pjY * pYGang + pjZ * pZGang >= 0)
         {
             return;
         }
-        labObj.vx -= pjX * 0.5;
-        labObj.vy -= pjY * 0.5;
-        labObj.vz -= pjZ * 0.5;
+        labObj.vx -= pjX * bili;
+        labObj.vy -= pjY * bili;
+        labObj.vz -= pjZ * bili;
     }
 }

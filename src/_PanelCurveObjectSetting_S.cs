@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityNameSpace_TORBERO;
 
 public class _PanelCurveObjectSetting_S : MonoBehaviour {
 	public GameObject gmePanelLayer;

@@ -957,7 +957,7 @@ public class _PanelDianLuTuGrid_S : MonoBehaviour
 
         Canvas3Script cas3 = cameraMain_S.gmePanelPopMenu_nor.GetComponent<Canvas3Script>();
         cas3.labObj = labObjDianLuTu;
-        cas3.ReRect();
+        cas3.Rerect();
 
         Lab3D.menuLabObject = labObjDianLuTu;
 

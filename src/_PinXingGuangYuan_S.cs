@@ -296,6 +296,18 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
     }
 
     /// <summary>
+    /// 设置光线数量：只显示前 Num 条光线，再把它们排到合适的位置
+    /// </summary>
+    public void SetGuangXianShuLiang(int Num)
+    {
+        for (int i = 0; i < GuangXian.Length; i++)
+        {
+            GuangXian[i].SetActive(i < Num);
+        }
+        ChangePosition(Num);
+    }
+
+    /// <summary>
     /// 设置光线合适位置
     /// </summary>
     /// <param name="Num"></param>

@@ -522,3 +522,11 @@ public class _ShouDianTong_blue_S : MonoBehaviour
     }
     #endregion
 }
+
+/// <summary>
+/// 手电筒的对象类型
+/// </summary>
+public static class TYPE
+{
+    public const string BEAM = "BEAM";
+}

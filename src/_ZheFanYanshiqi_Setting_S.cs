@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using System.Security.Cryptography;
-using LoveUIUse;
 
 public class _ZheFanYanshiqi_Setting_S : MonoBehaviour
 {

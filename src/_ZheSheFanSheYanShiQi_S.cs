@@ -1,5 +1,4 @@
 using UnityEngine;
-using VRX.Lab;
 
 public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 	GameObject GuangXian;

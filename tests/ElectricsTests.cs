@@ -1,4 +1,6 @@
+using System.IO;
 using Lab.Electrics.Kernel;
+using UnityEngine;
 using Xunit;
 
 public partial class ElectricsTests
@@ -135,5 +137,160 @@ public partial class ElectricsTests
         Assert.Equal(8f / 15f, coil.i, 4);
         Step(circuit, 100);
         Assert.Equal(0.6f, coil.i, 3);
+    }
+
+    // ---- devices in a lab scene, run by RunElectrics_S ----
+
+    static RunElectrics_S Scene()
+    {
+        EngineLoop.Reset();
+        Lab3D.Init();
+        Lab3D.isLoading = false;
+        Lab3D.iShowModalLevel = 0;
+        Lab3D.labScene = new LabScene { name = "Electrics", instruction = "", sType = "3D", desktopName = "",
+            panelTopProperty = new LabScene.PanelProperty(), panelBottomProperty = new LabScene.PanelProperty() };
+        ElectricsCommon.hasObjBurnout = false;
+        if (Lab3D.labQJX.buttons == null) Lab3D.labQJX.buttons = new System.Collections.Generic.List<LabQJX.QJXButton>();
+        new GameObject("LayerForCreateElecWire");
+        new GameObject("ElecAttached");
+        new GameObject("CanvasMain", typeof(RectTransform));
+        new GameObject("Canvas", typeof(Canvas_S));
+        new GameObject("MainCamera", typeof(Camera)).tag = "MainCamera";
+        return new GameObject("CircuitRun").AddComponent<RunElectrics_S>();
+    }
+
+    // What a device box button does: instantiate the device's prefab.
+    static T Place<T>(string prefab) where T : ElectricsDevice
+    {
+        var go = (GameObject)Object.Instantiate(Resources.Load(Lab3D.ResPath_ElectricsObjects + "/" + prefab));
+        return go.GetComponent<T>();
+    }
+
+    // Click the binding post of one device, then, a frame later, the post of the other.
+    static void Wire(ElectricsDevice a, int postA, ElectricsDevice b, int postB)
+    {
+        foreach (var (d, n) in new[] { (a, postA), (b, postB) })
+        {
+            d.OnPressDownJieXianZhu(n, d.GetJieXianZhuInfo(n).gmeJieXianZhu.GetComponent<ElectricsDeviceJieXianZhu_S>().GetJieXianDian);
+            EngineLoop.Run(1);
+        }
+    }
+
+    // A 6 V source wired across one device; set runs once the device has started, before the wires.
+    static T AcrossSource<T>(string prefab, System.Action<T> set = null) where T : ElectricsDevice
+    {
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var d = Place<T>(prefab);
+        EngineLoop.Run(1);
+        set?.Invoke(d);
+        Wire(src, 1, d, 0); Wire(d, 1, src, 0);
+        EngineLoop.Run(3);
+        return d;
+    }
+
+    [Fact]
+    public void SwitchClosesACircuitOfSourceLampAndResistor()
+    {
+        Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");   // 6 V
+        var sw = Place<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ");
+        var lamp = Place<_ShuChu_BaiZhiDeng_S>("BaiZhiDeng");       // 6 V 3.6 W: 10 Ω
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");         // 20 Ω
+        EngineLoop.Run(1);
+        Wire(src, 1, sw, 0); Wire(sw, 1, lamp, 0); Wire(lamp, 1, r, 0); Wire(r, 1, src, 0);
+        Assert.Equal(4, Object.FindObjectsOfType<_Wire_S>().Length);
+
+        sw.TrunLaGan("", 1f);
+        EngineLoop.Run(3);
+        Assert.Equal(0f, lamp.cells[0].i, 6);
+
+        sw.TrunLaGan("", 0f);
+        EngineLoop.Run(3);
+        Assert.Equal(0.2f, lamp.cells[0].i, 4);
+        Assert.Equal(2f, lamp.cells[0].u, 4);
+        Assert.Equal(4f, r.cells[0].u, 4);
+    }
+
+    [Fact]
+    public void AmmeterShowsTheCurrentThroughItsPosts()
+    {
+        Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        var meter = Place<_YiBiao_ShuZiShi_DianLiuBiao_S>("YiBiao_ShuZiShi_DianLiuBiao");
+        EngineLoop.Run(1);
+        Wire(src, 1, r, 0); Wire(r, 1, meter, 1); Wire(meter, 0, src, 0);
+        EngineLoop.Run(3);
+        // 6 V / 20 Ω, entering at post 1.
+        Assert.Equal(0.3f, meter.transform.Find("Mesh/DigitalYiBiao_DianLiu").GetComponent<Common_Digit_4_S>().Value, 4);
+    }
+
+    [Fact]
+    public void FusePastItsCurrentBurnsAndOpensTheCircuit()
+    {
+        Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var fuse = Place<_QiTa_BaoXianSi_S>("QiTa_BaoXianSi");      // 0.5 A
+        var lamp = Place<_ShuChu_BaiZhiDeng_S>("BaiZhiDeng");
+        EngineLoop.Run(1);
+        Wire(src, 1, fuse, 0); Wire(fuse, 1, lamp, 0); Wire(lamp, 1, src, 0);
+        EngineLoop.Run(4);
+        // 0.6 A through 10 Ω is over 0.5 A: the fuse leaves the circuit.
+        Assert.Equal("模拟保险丝烧断/Simulate Fuse Burnout", fuse.strMsg);
+        Assert.Equal(0f, lamp.cells[0].i, 6);
+    }
+
+    [Fact]
+    public void LampPowerSetInItsPropertyPanelChangesTheCurrent()
+    {
+        Scene();
+        var lamp = AcrossSource<_ShuChu_BaiZhiDeng_S>("BaiZhiDeng");
+        Assert.Equal(0.6f, lamp.cells[0].i, 4);
+
+        // Rated power 0.36 W at 6 V makes the lamp 100 Ω.
+        ((ElecPropertyItemInputFloat)lamp.PropertyPanelViewModel.PropertyItems[1]).Value = 0.36f;
+        EngineLoop.Run(3);
+        Assert.Equal(0.06f, lamp.cells[0].i, 4);
+    }
+
+    [Fact]
+    public void ResistanceBoxKnobChangesTheCurrent()
+    {
+        Scene();
+        // The box starts at 0 Ω, burning at 0 A: its panel sets 10 Ω and 1 A first.
+        var box = AcrossSource<_DianZu_DianZuXiang_S>("DianZu_DianZuXiang", b =>
+        {
+            b.SendMessage("SetPropertyPanel");
+            Lab3D.propertySets[1].fProperty = 10; Lab3D.propertySets[2].fProperty = 1;
+            b.SendMessage("ApplyPropertyPanel");
+        });
+        Assert.Equal(0.6f, box.cells[0].i, 4);
+
+        // One step up on the tens knob: 20 Ω.
+        Lab3D.isMouseCtrlButton = false;
+        box.transform.Find("十/High").SendMessage("OnMouseDown");
+        EngineLoop.Run(3);
+        Assert.Equal(0.3f, box.cells[0].i, 4);
+    }
+
+    [Fact]
+    public void SavedCircuitLoadsBackAndSolvesTheSame()
+    {
+        var run = Scene();
+        var old = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        EngineLoop.Run(1);
+        run.ClearAll();
+        Assert.True(old == null);
+        var r = AcrossSource<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        string file = Path.Combine(Path.GetTempPath(), "electrics_test.labscene");
+        run.SaveToFileKernel(file);
+
+        run.LoadFromFileKernel(file);
+        EngineLoop.Run(3);
+        var loaded = Object.FindObjectsOfType<_DianZu_DingZhi_S>();
+        Assert.Single(loaded);
+        Assert.NotSame(r, loaded[0]);
+        Assert.Equal(2, Object.FindObjectsOfType<_Wire_S>().Length);
+        Assert.Equal(0.3f, loaded[0].cells[0].i, 4);
     }
 }

@@ -238,4 +238,137 @@ public class ExperimentsBTests
         Assert.Equal(30f, rb.drag);
         Assert.Equal(0f, rb.velocity.y);
     }
+
+    [Fact]
+    public void PeiZhiNaCl_SaltWaitsForTheWaterThenDissolvesWithTheRod()
+    {
+        var s = Make<peizhi2zhongzhiliangfenshubutongdenacl>();
+        s.shui1.AddComponent<MeshRenderer>(); s.shui2.AddComponent<MeshRenderer>();
+        Path("path101", Vector3.zero, Vector3.up);
+        s.yaoshi1.SetActive(false); s.bolibang1.SetActive(false);
+        EngineLoop.Run(1);
+        s.jiayan10g();
+        Assert.False(s.yaoshi1.activeSelf);
+        s.jia90ml();
+        EngineLoop.Run(100);
+        Assert.Equal(-0.008475f, s.shui1.GetComponent<Renderer>().material.GetFloat("_HighPart"));
+        Assert.Equal("backpi", s.shaobeishui1.tag);
+        s.shaobeishui1.tag = "nullpi";
+        EngineLoop.Run(1);
+        Assert.False(s.liangtong1.activeSelf);
+        s.jiayan10g();
+        Assert.True(s.yaoshi1.activeSelf);
+        EngineLoop.Run(70);
+        Assert.False(s.yaoshi1.activeSelf);
+        Assert.True(s.bolibang1.activeSelf);
+    }
+
+    [Fact]
+    public void Na2CO3HCl_AcidOnlyAfterThePowderThenLimeWaterRises()
+    {
+        var s = Make<na2co3hclfanying>();
+        Rend(s.shihuishui);
+        foreach (string p in new[] { "chengqingshihuishuitianjiafentairongye/dgfengtai2", "chengqingshihuishuitianjiafentairongye/dgshihuishui2",
+            "na2co3hclfanying/gaizi3", "na2co3hclfanying/dgfengtai4", "na2co3hclfanying/dgfengtai5" })
+            Path(p, Vector3.zero, Vector3.up);
+        s.psshihuishui.gameObject.SetActive(false);
+        s.yaoshi.transform.position = new Vector3(0.3f, 0.1f, 0);
+        EngineLoop.Run(1);
+        s.quyansuan();
+        EngineLoop.Run(110);
+        Assert.False(s.psshihuishui.gameObject.activeSelf);
+        s.qufenmo();
+        EngineLoop.Run(400);
+        Assert.True(s.shiguanfenmo.activeSelf);
+        Assert.Equal(new Vector3(0.3f, 0.1f, 0), s.yaoshi.transform.position);
+        s.quyansuan();
+        EngineLoop.Run(110);
+        Assert.True(s.psshihuishui.gameObject.activeSelf);
+        Assert.True(s.shihuishui.GetComponent<Renderer>().material.GetFloat("_HeightMap") > 0);
+    }
+
+    [Fact]
+    public void Phy_chu_076_CutShowsKnivesThenRemovesThem()
+    {
+        var s = Make<phy_chu_076>();
+        EngineLoop.Run(1);
+        s.xiao();
+        Assert.True(s.gz.isFlash);
+        Assert.False(s.XiaoBtn.activeSelf);
+        EngineLoop.Run(55);
+        Assert.True(s.xiaodaoleft == null);
+        s.ShowViewClick();
+        Assert.True(s.view.activeSelf);
+        Assert.Equal("隐藏说明", s.text.text);
+    }
+
+    [Fact]
+    public void QiTiKuoSan_TopBottleSnapsOnAndPullingThePartitionStartsTheMixing()
+    {
+        Cam("313学习了解其他牙钻NEW");
+        var s = Make<qitikuosandeshiyan>();
+        foreach (GameObject g in new[] { s.pingZi, s.pingZiDi, s.PingZiNeiDan }) g.AddComponent<MeshRenderer>();
+        foreach (GameObject g in new[] { s.PZShang, s.GeBan, s.downPing.gameObject }) g.AddComponent<BoxCollider>();
+        s.weiGuanButtonText.transform.SetParent(new GameObject("BtnWeiGuan").transform);
+        s.weiGuanShiYiTuTra.gameObject.SetActive(false);
+        s.speed = 1;
+        s.PingZiNeiDan.GetComponent<Renderer>().material.SetFloat("_ALBehind", 0.5f);
+        s.PZShang.transform.position = new Vector3(0.01f, 0.09f, 0.02f);
+        EngineLoop.Run(1);
+        Assert.True(s.IsBegin);
+        Assert.Same(s.downPing, s.PZShang.transform.parent);
+        s.GeBan.transform.position = new Vector3(0.1f, 0, 0);
+        EngineLoop.Run(30);
+        Assert.True(s.PingZiNeiDan.GetComponent<Renderer>().material.GetFloat("_ALBehind") < 0.5f);
+        Assert.True(s.weiGuanShiYiTuTra.gameObject.activeSelf);
+        s.OnClickWeiGuanButton();
+        Assert.False(s.pingZi.GetComponent<MeshRenderer>().enabled);
+    }
+
+    [Fact]
+    public void Phy_chu_058_ClickingTheValveClosesIt()
+    {
+        var cam = Cam("Main Camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -1);
+        var s = Make<phy_chu_058_Kai>();
+        s.Text3D.AddComponent<TextMesh>();
+        s.gameObject.AddComponent<BoxCollider>();
+        dianciboshizhenyangchuanbode.strLanguage4 = "guan";
+        EngineLoop.Run(1);
+        Assert.True(phy_chu_058_Kai.Iskai);
+        Input.mousePosition = new Vector3(640, 400, 0);
+        Input.SetMouseButton(0, true);
+        EngineLoop.Run(2);
+        Assert.False(phy_chu_058_Kai.Iskai);
+        Assert.Equal("guan", s.Text3D.GetComponent<TextMesh>().text);
+    }
+
+    [Fact]
+    public void Phy_chu_023_BeamStretchesToTheMirrorItHits()
+    {
+        var s = Make<phy_chu_023_line>();
+        var mirror = new GameObject("jingzi", typeof(BoxCollider));
+        mirror.transform.position = new Vector3(1f, 0, 0);
+        mirror.transform.localScale = new Vector3(0.2f, 1, 1);
+        EngineLoop.Run(1);
+        Assert.Equal(9f, s.transform.localScale.z, 3);
+        Object.DestroyImmediate(mirror);
+        EngineLoop.Run(1);
+        Assert.Equal(30f, s.transform.localScale.z);
+    }
+
+    [Fact]
+    public void Scn_xiao_010_ChargedBallIsPulledTowardBothElectrodes()
+    {
+        var s = Make<scn_xiao_010>();
+        s.strength = 1;
+        s.NP.transform.position = new Vector3(-1, 0, 0);
+        s.SP.transform.position = new Vector3(-1, 0.1f, 0);
+        Rigidbody ball = Body("qiu", 1f, Vector3.zero);
+        ball.tag = "Respawn";
+        s.SendMessage("OnTriggerStay", ball.GetComponent<Collider>());
+        EngineLoop.Run(1);
+        Assert.True(ball.velocity.x < 0);
+    }
 }

@@ -270,4 +270,64 @@ public class OpticsTests
         Near(new Vector3(1, 2, -3), Camera.main.transform.position);
         Assert.Equal(file, RunOptics_S.strCurrentFileName);
     }
+
+    // A thin box on the "Desktop" layer, which the colour bench's rays see.
+    static GameObject Face(string name, Transform parent, Vector3 pos, float yaw)
+    {
+        var go = new GameObject(name, typeof(BoxCollider));
+        go.transform.SetParent(parent);
+        go.transform.position = pos;
+        go.transform.rotation = Quaternion.Euler(0, yaw, 0);
+        go.GetComponent<BoxCollider>().size = new Vector3(4, 4, 0.0001f);
+        go.layer = LayerMask.NameToLayer("Desktop");
+        return go;
+    }
+
+    // The colour bench: rays from Ray_L (0, 0, 0) and Ray_R (0.1, 0, 0) along +z; the prism's
+    // entry face at z = 1 turned 30°, its exit face at z = 2, the screen at z = 3.
+    static GameObject ColourBench()
+    {
+        Scene();
+        Transform t = new GameObject("Main").transform;
+        foreach (var n in new[] { "SeSang", "Guangjuzuo", "PinXingGuang", "ZhuGuang", "输出结果光1" })
+        {
+            var c = new GameObject(n).transform; c.SetParent(t); t = c;
+        }
+        foreach (var c in new[] { "Red", "Orange", "Yellow", "Green", "Cyan", "Blue", "Purple" })
+            foreach (var n in new[] { c + "Mesh", c + "Mesh_" })
+                new GameObject(n, typeof(MeshFilter), typeof(MeshRenderer)).transform.SetParent(t);
+        var bench = new GameObject("Bench");
+        foreach (var n in new[] { "Ray_L", "Ray_R", "PinXingLight", "SeSang_DengGuang", "Xin", "DengPao_DengZuo", "SanLengJingLiBian", "SeSang_DengGuang_D", "Guangping", "Guangping_Huakuai_1" })
+            new GameObject(n).transform.SetParent(bench.transform);
+        bench.transform.Find("Ray_R").position = new Vector3(0.1f, 0, 0);
+        // The prism's and the screen's names are hidden strings; the code compares them with these.
+        var prism = new GameObject("HIT_PARENT_NAME").transform;
+        Face("In", prism, new Vector3(0, 0, 1), 30);
+        Face("Out", prism, new Vector3(0, 0, 2), 0);
+        Face("HIT_OBJECT_NAME", new GameObject("Screen").transform, new Vector3(0, 0, 3), 0);
+        bench.AddComponent<_SeSang_Guangjuzuo_S>();
+        EngineLoop.Run(2);
+        return bench;
+    }
+
+    [Fact]
+    public void ColourBenchSplitsWhiteLightIntoColours()
+    {
+        ColourBench();
+        // Red turns 5° into the prism and 5° more at the exit, purple 11° and 11°: red lands at
+        // x = tan 5° + tan 10° = 0.2638, purple at tan 11° + tan 22° = 0.5984.
+        Near(new Vector3(0.2638f, 0, 3), GameObject.Find("RedMesh").GetComponent<MeshFilter>().mesh.vertices[6]);
+        Near(new Vector3(0.5984f, 0, 3), GameObject.Find("PurpleMesh").GetComponent<MeshFilter>().mesh.vertices[6]);
+    }
+
+    [Fact]
+    public void ColourBenchLightOffClearsTheColours()
+    {
+        var bench = ColourBench();
+        Assert.NotNull(GameObject.Find("GreenMesh"));
+        bench.transform.Find("PinXingLight").gameObject.SetActive(false);
+        EngineLoop.Run(1);
+        Assert.Null(GameObject.Find("GreenMesh"));
+        Assert.Null(GameObject.Find("GreenMesh_"));
+    }
 }

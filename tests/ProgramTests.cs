@@ -180,4 +180,75 @@ public class ProgramTests
         EngineLoop.Run(1);
         Assert.Equal("v=" + 4f.ToString(Lab3D.strNumberRule), text.uiText.text);
     }
+
+    [Fact]
+    public void TextSettingPanelRefusesAnOutOfRangeFontSizeAndAppliesAValidOne()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        var labObj = new LabObject { name = "Text2D", showName = "T", textString = "a", textSize = 15, gmeObj = new GameObject("Text2D", typeof(Outline)) };
+        Lab3D.labObjs.Add(labObj);
+        Lab3D.lastSelectedGmeObjName = "Text2D";
+        new GameObject("CanvasMain", typeof(RectTransform));
+        new GameObject("CanvasOUT", typeof(RectTransform));
+        var panel = new GameObject("Setting").AddComponent<_Panel2DTextObjectSetting_S>();
+        T Ui<T>() where T : Component => new GameObject(typeof(T).Name, typeof(RectTransform)).AddComponent<T>();
+        (panel.textTitle, panel.inputFieldNotes, panel.inputFieldFontSize) = (Ui<Text>(), Ui<InputField>(), Ui<InputField>());
+        (panel.imageTextColor, panel.imageBGColor, panel.imageTextShadowColor) = (Ui<Image>(), Ui<Image>(), Ui<Image>());
+        (panel.sliderShadowDeep, panel.sliderLineSpace, panel.toggleIsTextPositionLock) = (Ui<Slider>(), Ui<Slider>(), Ui<Toggle>());
+        (panel.dropDownFontName, panel.dropDownFontStyle, panel.dropDownRelativeType) = (Ui<Dropdown>(), Ui<Dropdown>(), Ui<Dropdown>());
+        panel.dropDownFontName.options.Add(new Dropdown.OptionData("TEXT_SIMHEI"));
+        panel.dropDownFontStyle.options.Add(new Dropdown.OptionData("Bold"));
+        EngineLoop.Run(1);
+
+        panel.inputFieldNotes.text = "b";
+        panel.inputFieldFontSize.text = "200";
+        panel.OnOkClick();
+        Assert.Equal(GameMain_S.MBText13, GameObject.Find("MessageBox(Clone)").GetComponent<_MessageBox_S>().gmeMessage.GetComponent<Text>().text);
+        Assert.Equal("a", labObj.textString);
+
+        panel.inputFieldFontSize.text = "20";
+        panel.OnOkClick();
+        EngineLoop.Run(1);
+        Assert.Equal(("b", 20f, "TEXT_SIMHEI", "Bold"), (labObj.textString, labObj.textSize, labObj.textFont, labObj.textFontStyle));
+        Assert.Null(labObj.labObjTextLink);
+        Assert.False(panel);
+    }
+
+    [Fact]
+    public void CurveRecordsItsVariableWhileTheLabRunsAndDrawsTheSegments()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        AddBL("v", "2");
+        Lab3D.iPlayStation = 0;
+        var go = new GameObject("Curve", typeof(RectTransform));
+        go.SetActive(false);
+        var panel = go.AddComponent<_PanelCurveObject_S>();
+        foreach (var f in typeof(_PanelCurveObject_S).GetFields())
+            if (f.FieldType == typeof(GameObject))
+                f.SetValue(panel, new GameObject(f.Name, typeof(RectTransform), typeof(Image), f.Name.StartsWith("gmeButton") ? typeof(Button) : typeof(Toggle)));
+            else if (f.FieldType == typeof(Text))
+                f.SetValue(panel, new GameObject(f.Name, typeof(RectTransform), typeof(Text)).GetComponent<Text>());
+        go.SetActive(true);
+        var curve = new LabObjectCurve.Curve { strShowName = "c", strNameX = "t", strNameY = "v", isShow = true,
+            strDataSourceType = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14984), strDrawType = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(15048) };
+        panel.labObjCurve.curves.Add(curve);
+        panel.labObjCurve.isAuto = true;
+        EngineLoop.Run(2);
+
+        Lab3D.iPlayStation = 1;
+        EngineLoop.Run(12);
+        LabProgram.BLs[1].strValue = "5";
+        EngineLoop.Run(12);
+        Lab3D.iPlayStation = 0;
+        EngineLoop.Run(12);
+
+        var ys = curve.curveDatas.ConvertAll(d => d.fDataY);
+        Assert.Equal(2f, ys[0]);
+        Assert.Equal(5f, ys[ys.Count - 1]);
+        Assert.Equal(0, panel.labObjCurve.iRecordState);
+        Assert.Equal(ys.Count - 1, panel.gmePanelBody.GetComponentsInChildren<Image>().Length - 1);
+    }
 }
