@@ -1,5 +1,4 @@
 using UnityEngine;
-using VRX7;
 
 /// <summary>
 /// Marker point that shows a time label, gets a unique display name, and exposes its position and

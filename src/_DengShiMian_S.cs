@@ -18,6 +18,27 @@ public class _DengShiMian_S : _CubeArea2D_S
     private static Dictionary<string, int> dicRefreshBL;   //状态量读出用
     private static Dictionary<string, int> dicWriteBL;     //状态量写入用
     //==========================================
+    //菜单、状态量和属性面板的文字
+    const string String_Awake_MenuItem1 = "Setting";
+    const string String_Start_MaterialPropertyName = "_MainTex";
+    const string String_Start_BLname_frequency = "_frequency", String_Start_BLnote_frequency = "Frequency (Hz)";
+    const string String_Start_BLname_displacement_X = "_X", String_Start_BLnote_displacement_X = "Displacement X (m)";
+    const string String_Start_BLname_displacement_Y = "_Y", String_Start_BLnote_displacement_Y = "Displacement Y (m)";
+    const string String_Start_BLname_displacement_Z = "_Z", String_Start_BLnote_displacement_Z = "Displacement Z (m)";
+    const string String_Start_BLname_rotation_X = "_RX", String_Start_BLnote_rotation_X = "Rotation X (°)";
+    const string String_Start_BLname_rotation_Y = "_RY", String_Start_BLnote_rotation_Y = "Rotation Y (°)";
+    const string String_Start_BLname_rotation_Z = "_RZ", String_Start_BLnote_rotation_Z = "Rotation Z (°)";
+    const string String_Start_BLname_size_X = "_length", String_Start_BLnote_size_X = "Length (m)";
+    const string String_Start_BLname_size_Y = "_width", String_Start_BLnote_size_Y = "Width (m)";
+    const string String_Start_BLname_enable = "_enable", String_Start_BLnote_enable = "Enable";
+    const string String_Start_BLname_visible = "_visible", String_Start_BLnote_visible = "Visible";
+    const string String_SPP_TypeTitle = "title", String_SPP_TypeDouble = Lab3D.strPropertyDefaultType_Double, String_SPP_TypeColor = Lab3D.strPropertyDefaultType_Color;
+    const string String_SPP_TitleName = "Display", String_SPP_ShowName = "panelName";
+    const string String_SPP_Frequency = "Frequency", String_SPP_UnitFrequency = "Hz";
+    const string String_SPP_TitleColor = "Color", String_SPP_Color = "Color";
+    const string String_SPP_TitleSize = "Size", String_SPP_LengthX = "Length", String_SPP_WidthY = "Width", String_SPP_UnitLength = "m";
+    const string String_SPP_TitleDisplacement = "Position", String_SPP_DisplacementX = "X", String_SPP_DisplacementY = "Y", String_SPP_DisplacementZ = "Z", String_SPP_UnitDisplacement = "m";
+    const string String_SPP_TitleRotation = "Rotation", String_SPP_RotationX = "RX", String_SPP_RotationY = "RY", String_SPP_RotationZ = "RZ", String_SPP_UnitAngle = "°";
 
     public override void Awake()
     {

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
-using UnityEngine.Android;
 using UnityEngine.XR;
 using UnityEngine.Rendering;
 

@@ -437,3 +437,23 @@ public class _TuTouJing_DM_S : MonoBehaviour {
         PreparObjDatasForRun();
     }
 }
+
+/// <summary>
+/// 位置与角度的限制方式，与 LabObject.limitPXType 等的取值相同：0=不限制 1=手动限制极值
+/// </summary>
+public static class LabLimitType
+{
+    public const int NeverLimit = 0;
+    public const int SettingMinMax = 1;
+}
+
+/// <summary>
+/// 凸透镜用到的名称和单位文字；原文不在项目里，这里以键名作文字
+/// </summary>
+public static class LPU
+{
+    public const string CoLa = "CoLa";
+    public const string LabThreeD = "LabThreeD";
+    public const string StrSmallC = "StrSmallC";
+    public const string SMarkDu = "SMarkDu";
+}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -348,5 +349,190 @@ public class ExperimentsATests
         EngineLoop.Run(1);
         Assert.Equal(0, s.zhi.childCount);
         Assert.Equal(0f, slider.value);
+    }
+
+    static GameObject Child(GameObject parent, string name, params System.Type[] types)
+    {
+        var go = Go(name, types); go.transform.SetParent(parent.transform); return go;
+    }
+
+    // 电荷间的相互作用 (phy_chu_037): silk rubs the glass rod; six charges fly from the rod to the silk
+    // one every 0.2 s; when the rubbing ends the rod goes back; the charged rod on the hook shows the glass piece.
+    [Fact]
+    public void RubbedGlassRodGivesItsChargesToTheSilk()
+    {
+        EngineLoop.Reset();
+        var scene = Go("phy_chu_037"); scene.SetActive(false);   // its Start reads the language tables
+        var s = scene.AddComponent<phy_chu_037_S>();
+        phy_chu_037_S.instance = s;
+        var rod = Go("37640");
+        Child(rod, "body", typeof(MeshRenderer));
+        var r = rod.AddComponent<dianhejiangdexianghuzhuoyong1>();
+        r.numArray = new int[6];
+        r.ListGmeSelfZheng = new List<GameObject>(); r.ListGmeSelfFu = new List<GameObject>();
+        r.ListGmeRealZheng = new List<GameObject>(); r.ListGmeRealFu = new List<MeshRenderer>();
+        r.Sichou = Go("Sichou"); r.MaoPi = Go("MaoPi"); r.pointMiddle = Go("pointMiddle");
+        r.gmeResetPos = Go("reset"); r.gmeResetPos.transform.position = new Vector3(0.3f, 0, 0);
+        r.gmeDianHeParent = Go("self"); r.gmeDianHeParentReal = Go("real");
+        var pair = Child(r.gmeDianHeParent, "pair"); Child(pair, "+"); Child(pair, "-");
+        for (int i = 0; i < 6; i++)
+        {
+            var p = Child(r.gmeDianHeParentReal, "p" + i); Child(p, "+");
+            var minus = Child(p, "-", typeof(MeshRenderer), typeof(mocadianhe037));
+            minus.transform.position = new Vector3(0.1f, 0.1f, 0);
+        }
+        var mc = Go("mcbang"); Child(mc, "37726"); Child(mc, "37736");
+        r.mcbang = mc.AddComponent<mochabangzi>(); r.mcbang.lifetime = 100; mc.SetActive(false);
+        var rubber = Go("rubber"); rubber.SetActive(false);
+        var x = rubber.AddComponent<dianhejiangdexianghuzhuoyong1>();
+        x.mcbang = Go("mcx").AddComponent<mochabangzi>(); x.mcbang.gameObject.SetActive(false);
+        s.scriptsBoLiBang1 = r; s.scriptsXiangJiaoBang = x;
+        EngineLoop.Run(1);
+        rod.SendMessage("OnTriggerEnter", Go("37624", typeof(BoxCollider)).GetComponent<Collider>());
+        Assert.True(mc.activeSelf);
+        Assert.False(rod.transform.GetChild(0).GetComponent<Renderer>().enabled);
+        EngineLoop.Run(100);
+        Assert.All(r.ListGmeRealFu, m => Assert.Same(r.Sichou.transform, m.transform.parent));
+        r.mcbang.lifetime = 0;
+        EngineLoop.Run(2);
+        Assert.Equal(new Vector3(0.3f, 0, 0), rod.transform.position);
+        Assert.True(r.gmeDianHeParent.activeSelf);
+        Assert.False(r.ListGmeSelfFu[0].activeSelf);   // the glass rod is left positive
+
+        var hook = Go("hook").AddComponent<dianhejiangdexianghuzhuoyong2>();
+        hook.boli = Go("boli").transform; hook.boli.gameObject.SetActive(false);
+        hook.blbang1 = hook.blbang2 = hook.xjbang = r; hook.gmeDianhe = Go("dianhe");
+        hook.SendMessage("OnTriggerEnter", rod.AddComponent<BoxCollider>());
+        Assert.True(hook.boli.gameObject.activeSelf);
+        Assert.False(rod.activeSelf);
+        Assert.False(hook.gmeDianhe.activeSelf);
+    }
+
+    // 数据表的卡片 (112): one card is marked at a time; the next mouse press lets it go.
+    [Fact]
+    public void OneCardIsMarkedAtATime()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        var d = Go("Data").AddComponent<DataCtrl112>();
+        d.gmeLine1 = Go("l1"); d.gmeLine2 = Go("l2"); d.gmeLine3 = Go("l3"); d.gmeContent = Go("content");
+        var a = Go("a").AddComponent<ImageCtrl>(); a.imageMask = Go("ma");
+        var b = Go("b").AddComponent<ImageCtrl>(); b.imageMask = Go("mb");
+        EngineLoop.Run(1);
+        a.ImageDown(); b.ImageDown();
+        Assert.False(a.imageMask.activeSelf);
+        Assert.True(b.imageMask.activeSelf);
+        Assert.Same(b.gameObject, d.recordClickImage);
+        EngineLoop.Run(1);
+        Lab3D.mouseState = 1;
+        EngineLoop.Run(1);
+        Lab3D.mouseState = 0;
+        Assert.False(b.imageMask.activeSelf);
+        Assert.Null(d.recordClickImage);
+    }
+
+    static void TiShi()
+    {
+        var t = Go("tishi", typeof(Image));
+        Child(t, "body"); Child(t, "tishiMessage", typeof(Text));
+        var img = Child(t, "tishiImage"); Child(img, "good"); Child(img, "jinggao"); Child(img, "tishi");
+        t.AddComponent<TiShiCtrl>();
+    }
+
+    static Collider Hook(string name, string tag, System.Type type = null)
+    {
+        var h = Go(name, typeof(BoxCollider)); h.tag = tag;
+        if (type != null) h.AddComponent(type);
+        Child(h, "pppp").transform.localPosition = new Vector3(0, -0.05f, 0);
+        return h.GetComponent<Collider>();
+    }
+
+    // 杠杆的平衡条件: the spring balance hooks on at gme7 (1/2); a weight hung on the second hook pulls it
+    // by 0.392; released, the beam tilts by 25° a unit of moment.
+    [Fact]
+    public void WeightOnTheLeverPullsTheBalanceThenTiltsTheBeam()
+    {
+        EngineLoop.Reset();
+        TiShi(); Go("Main Camera", typeof(Camera));
+        var t = Go("thc"); Child(Child(t, "BodyCoil"), "zzz");
+        var thc = t.AddComponent<ganggandepinghetiaojian_thc>();
+        thc.gg = Go("gg"); thc.gmeLuoMa1 = Go("lm1"); thc.gmeLuoMa2 = Go("lm2");
+        var s = Go("beam").AddComponent<ganggangdepinghetiaojian>();
+        s.thc = thc; s.lml = Go("lml").transform; s.lmr = Go("lmr").transform;
+        s.gzl1 = Hook("gzl1", "unreadable_tag", typeof(ganggandepinghentiaojian_gz)).GetComponent<ganggandepinghentiaojian_gz>();
+        var hook2 = Hook("gzl2", "unreadable_tag", typeof(ganggandepinghentiaojian_gz));
+        s.gzl2 = hook2.GetComponent<ganggandepinghentiaojian_gz>();
+        s.gzl3 = s.gzl4 = s.gzl1;
+        EngineLoop.Run(1);
+        var gme7 = Hook("gme7", "gme3");
+        thc.SendMessage("OnTriggerEnter", gme7);
+        Assert.True(thc.b);
+        var w = Go("weight", typeof(ganggandepinghentiaojian_gz));
+        var gm = w.AddComponent<ganggangdepinghentiaojian_gm>(); gm.thc = thc;
+        w.SendMessage("OnTriggerEnter", hook2);
+        EngineLoop.Run(2);
+        Assert.Equal(hook2.transform.Find("pppp").position, w.transform.position);
+        Assert.Equal(0.392f, thc.m, 4);
+        Assert.Equal(-0.5936f + 0.02604f * 0.392f * 0.5f, thc.transform.Find("BodyCoil/zzz").localPosition.y, 5);
+        thc.SendMessage("OnTriggerExit", gme7);
+        EngineLoop.Run(100);
+        Assert.Equal(9.8f, s.transform.eulerAngles.z, 1);
+    }
+
+    // 电流越大电磁铁磁性越强: with the switch closed and the slider at the right end the pull is 1.2 and
+    // a pin of threshold 0.9 is drawn; opening the switch drops the pull and the pin goes back.
+    [Fact]
+    public void ElectromagnetDrawsPinsUntilTheSwitchOpens()
+    {
+        EngineLoop.Reset();
+        Go("Main Camera", typeof(Camera));
+        var xxz = Go("XingXingZhen"); Child(xxz, "dot");
+        var core = Child(xxz, "TieDing", typeof(MeshRenderer));
+        dianliuyuedadiancitiecixingyueqiang_huixingzhen.f = 0;
+        var sl = Go("huakuai", typeof(Rigidbody));
+        sl.transform.position = new Vector3(0.084f, 0, 0);
+        var s = sl.AddComponent<dianliuyuedadiancitiecixingyueqiang_huakuai>();
+        s.strength = 1; s.kaiguan = Go("kaiguan").transform; s.zhizheng = Go("zhizheng").transform;
+        s.gmeTieDing = core.GetComponent<MeshRenderer>();
+        var pin = Go("pin", typeof(Rigidbody));
+        pin.transform.position = new Vector3(-0.3f, 0, 0);
+        pin.AddComponent<dianliuyuedadiancitiecixingyueqiang_huixingzhen>();
+        EngineLoop.Run(3);
+        Assert.Equal(1.2f, dianliuyuedadiancitiecixingyueqiang_huixingzhen.f, 4);
+        Assert.False(pin.GetComponent<Rigidbody>().isKinematic);
+        s.kaiguan.rotation = Quaternion.Euler(0, 0, 30);
+        EngineLoop.Run(2);
+        Assert.Equal(0f, dianliuyuedadiancitiecixingyueqiang_huixingzhen.f);
+        Assert.Equal(new Vector3(-0.3f, 0, 0), pin.transform.position);
+    }
+
+    // 估测大气压的值: the button seats the plug (it eases to the syringe's end) and lets the plunger be drawn.
+    [Fact]
+    public void PlugSeatsAndThePlungerCanBeDrawn()
+    {
+        EngineLoop.Reset();
+        var cam = Go("Camera (eye)", typeof(Camera)); cam.tag = "MainCamera";
+        var rig = Go("rig");
+        var syringe = Child(rig, "zhusheqi");
+        var s = syringe.AddComponent<gucedaqiyadezhi>();
+        s.transZhenTou = Go("zhentou").transform; s.transLaTiao = Go("latiao").transform;
+        s.transZhiZhen = Go("zhizhen").transform; s.transCeli = Go("celi").transform;
+        s.transSaiZi = Child(syringe, "saizi").transform; s.transSaiZi.localPosition = new Vector3(0.05f, 0, 0);
+        var plunger = Child(Child(syringe, "tuigan"), "t", typeof(BoxCollider));
+        plunger.AddComponent<gucedaqiyadezhi_t>();
+        EngineLoop.Run(1);
+        s.buttonclick();
+        EngineLoop.Run(150);
+        Assert.True(s.transSaiZi.localPosition == Vector3.zero);
+        Assert.Equal("652", syringe.tag);
+        cam.transform.position = new Vector3(-1, 0, 0); cam.transform.rotation = Quaternion.Euler(0, 90, 0);   // z runs across the screen
+        cam.GetComponent<Camera>().fieldOfView = 60;
+        Input.mousePosition = new Vector3(640, 400, 0);
+        Input.SetMouseButton(0, true);
+        plunger.SendMessage("OnMouseDown");
+        Input.mousePosition = new Vector3(900, 400, 0);
+        EngineLoop.Run(3);
+        Input.SetMouseButton(0, false);
+        Assert.True(plunger.transform.localPosition.z < 0);
     }
 }

@@ -371,4 +371,115 @@ public class ExperimentsBTests
         EngineLoop.Run(1);
         Assert.True(ball.velocity.x < 0);
     }
+
+    static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 1e-4f, actual.ToString()); }
+
+    static Collider Col(string name, string tag = "Untagged")
+    {
+        var go = new GameObject(name, typeof(BoxCollider)) { tag = tag };
+        return go.GetComponent<Collider>();
+    }
+
+    [Fact]
+    public void Phy_chu_002_SpeakerSwitchPlaysAndThePaperConePulses()
+    {
+        var s = Make<phy_chu_002_xiaoren>();
+        s.gameObject.AddComponent<Rigidbody>();
+        s.ads.clip = new AudioClip { samples = 441000 };
+        s.sd.value = 0.8f;
+        s.scrbar.value = 1;
+        EngineLoop.Run(2);
+        Assert.True(s.ads.isPlaying);
+        Assert.InRange(s.YXMian.transform.localScale.y, 1.1f, 1.2f);
+        s.scrbar.value = 0;
+        EngineLoop.Run(1);
+        Assert.False(s.ads.isPlaying);
+        Assert.Equal(1f, s.YXMian.transform.localScale.y);
+    }
+
+    [Fact]
+    public void Phychu006_HandInsideAndAPressTurnsThePieceOnce()
+    {
+        var s = Make<phychu006_b1>();
+        s.transform.rotation = Quaternion.Euler(0, 0, 90);
+        s.SendMessage("OnTriggerStay", Col("shou", "shou"));
+        Lab3D.mouseState = 1;
+        EngineLoop.Run(3);
+        Assert.Equal(90f, s.transform.eulerAngles.y, 2);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(1);
+        s.SendMessage("OnMouseDown");
+        Assert.Equal(0f, s.transform.eulerAngles.y, 2);
+    }
+
+    [Fact]
+    public void Phy_chu_041_KnifeSwitchTogglesTheBulbOnClickAndAfterAHandEnters()
+    {
+        var s = Make<phy_chu_041_zhadao>("zhadao24");
+        var counter = Make<phy_chu_041>();
+        bijiao15wji100wdengpao.f24 = false;
+        s.SendMessage("OnMouseUp");
+        Assert.True(bijiao15wji100wdengpao.f24);
+        EngineLoop.Run(1);
+        s.SendMessage("OnTriggerEnter", Col("hand", "31732"));
+        counter.SendMessage("OnTriggerEnter", Col("hand"));
+        EngineLoop.Run(15);
+        Assert.False(bijiao15wji100wdengpao.f24);
+        Assert.Equal(1, counter.i);
+    }
+
+    [Fact]
+    public void RanShaoTiaoJian_LoadingMovesTheWhitePhosphorusAlongItsPath()
+    {
+        var s = Make<ranshaotiaojian>();
+        Path("xinhaopian", Vector3.zero, new Vector3(0.1f, 0.2f, 0));
+        Vector3 arrow = s.jiantou.position;
+        s.zhuangru();
+        EngineLoop.Run(60);
+        Near(new Vector3(0.1f, 0.2f, 0), s.bailing2.transform.position);
+        Assert.Equal(arrow, s.jiantou.position);
+    }
+
+    [Fact]
+    public void MuTan_CharcoalWaitsForTheInkThenDropsInAndTheColourReturns()
+    {
+        var s = Make<mutandexifuxing>();
+        Rend(s.ry);
+        s.m1 = new Material(Shader.Find("Standard")) { color = Color.white };
+        s.m2 = new Material(Shader.Find("Standard")) { color = Color.red };
+        Path("Path1", Vector3.zero, Vector3.down * 0.1f);
+        EngineLoop.Run(1);
+        s.jrmt();
+        EngineLoop.Run(60);
+        Assert.Equal(Vector3.zero, s.mutan1.transform.position);
+        s.djhms();
+        Assert.True(s.diguan.activeSelf);
+        EngineLoop.Run(110);
+        Assert.False(s.diguan.activeSelf);
+        Assert.Equal(Color.red, s.ry.GetComponent<Renderer>().material.color);
+        s.jrmt();
+        EngineLoop.Run(600);
+        Near(Vector3.down * 0.1f, s.mutan3.transform.position);
+        Assert.Equal(Color.white, s.ry.GetComponent<Renderer>().material.color);
+    }
+
+    [Fact]
+    public void Phy_chu_001_CapOverTheFlamePutsItOutAndTheBubblesDie()
+    {
+        var b1 = Make<phy_chu_001_b1>();
+        b1.gameObject.AddComponent<TCControler>();
+        b1.qipao.emissionRate = 30;
+        var ui = Make<phy_chu_001_UI>();
+        ui.gameObject.AddComponent<BoxCollider>();
+        ui.huomiao.Play();
+        EngineLoop.Run(2);
+        Assert.True(b1.qipao.emissionRate > 30);
+        ui.SendMessage("OnTriggerEnter", Col("huo_A1:huo"));
+        Assert.False(phy_chu_001_b1.ishot);
+        Assert.Equal("Grabbable", ui.tag);
+        EngineLoop.Run(400);
+        Assert.False(ui.huomiao.isPlaying);
+        Assert.Equal(new Vector3(-0.247f, 0.1145f, 0), ui.gmeDengGai.transform.position);
+        Assert.Equal(0f, b1.qipao.emissionRate);
+    }
 }

@@ -231,6 +231,7 @@ public class ProgramTests
                 f.SetValue(panel, new GameObject(f.Name, typeof(RectTransform), typeof(Image), f.Name.StartsWith("gmeButton") ? typeof(Button) : typeof(Toggle)));
             else if (f.FieldType == typeof(Text))
                 f.SetValue(panel, new GameObject(f.Name, typeof(RectTransform), typeof(Text)).GetComponent<Text>());
+        panel.gmePanelBody.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 280);
         go.SetActive(true);
         var curve = new LabObjectCurve.Curve { strShowName = "c", strNameX = "t", strNameY = "v", isShow = true,
             strDataSourceType = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14984), strDrawType = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(15048) };

@@ -185,4 +185,28 @@ public class Vr3dTests
         Assert.False(main.gmeHintVR.activeSelf);
         Assert.Equal("LeftRight", Lab3D.showModel);
     }
+
+    [Fact]
+    public void InVRAClickOnACanvasFieldOpensTheKeyboardOnIt()
+    {
+        EngineLoop.Reset();
+        ShowLine.VR_Head = new GameObject("Head");
+        ShowLine.VRKeyBoard = null;
+        ShowLine.KeyBoard = new GameObject("KeyBoard").transform;
+        var canvas = new GameObject("Canvas", typeof(RectTransform));
+        var field = new GameObject("Field", typeof(RectTransform), typeof(InputField)).GetComponent<InputField>();
+        field.transform.SetParent(canvas.transform);
+        field.text = "1";
+        canvas.AddComponent<AddVRInput>();
+        EngineLoop.Run(2);
+
+        CameraMain_S.IsVR = true;
+        field.GetComponent<InputFieldMagnger>().OnPointerClick(null);
+        CameraMain_S.IsVR = false;
+        var kb = ShowLine.VRKeyBoard.GetComponentInChildren<VRKeyBoard_S>();
+        kb.ClickKey("5");
+        Assert.Equal(ShowLine.KeyBoard, ShowLine.VRKeyBoard.transform.parent);
+        Assert.Equal("15", field.text);
+        Assert.Equal("15", kb.TEXT.text);
+    }
 }
