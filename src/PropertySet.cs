@@ -38,7 +38,7 @@ public class PropertySet
     public Color colProperty; //属性为"Color"类型,属性值
     public Color colInitProperty; //属性为"Color"类型,属性值的初值
 
-    public List<string> dropdownLists; //属性strType = "UIpicker 下拉选择项" 类型时候，选择显示的内容列表
+    public List<string> dropdownLists = new List<string>(); //属性strType = "UIpicker 下拉选择项" 类型时候，选择显示的内容列表
 
 	public bool isStrCannotEmpty; //属性为"string"类型,是否在对话框里面可以为空的，true时候不可以空，false时候可以空
     

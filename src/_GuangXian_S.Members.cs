@@ -32,7 +32,7 @@ public partial class _GuangXian_S
 
             if (JieZhi == null && IsFanShe(Hit_name))
             {
-                FSIndirection = FanShe(inDirection, hit.normal);
+                FSIndirection = Vector3.Reflect(inDirection, hit.normal);
             }
             else if (JieZhi == null && (JiaoDianSphere = Lab3D.GetChildGameObjectStartsWith(hit.collider.transform.parent.gameObject, "JiaoDianSphere_0")) != null)
             {
@@ -115,16 +115,8 @@ public partial class _GuangXian_S
         float cosI = -Vector3.Dot(faXian, d);
         float k = 1f - eta * eta * (1f - cosI * cosI);
         IsQuanFanShe = k < 0f;
-        if (IsQuanFanShe) return FanShe(d, faXian);
+        if (IsQuanFanShe) return Vector3.Reflect(d, faXian);
         return (eta * d + (eta * cosI - Mathf.Sqrt(k)) * faXian).normalized;
-    }
-
-    /// <summary>
-    /// 反射定律：r = d - 2(d·n)n
-    /// </summary>
-    static Vector3 FanShe(Vector3 d, Vector3 faXian)
-    {
-        return d - 2f * Vector3.Dot(d, faXian) * faXian;
     }
 
     /// <summary>

@@ -535,4 +535,176 @@ public class ExperimentsATests
         Input.SetMouseButton(0, false);
         Assert.True(plunger.transform.localPosition.z < 0);
     }
+
+    static Transform[] Dots(int n)
+    {
+        var dots = new Transform[n];
+        for (int i = 0; i < n; i++) dots[i] = Go("dot" + i).transform;
+        return dots;
+    }
+
+    // 观察声音的波形: switching to the 500 Hz fork and striking it plays an octave up on 16 dots;
+    // the trace swings, then dies away within a second.
+    [Fact]
+    public void StruckForkDrawsAWaveThatDiesAway()
+    {
+        EngineLoop.Reset();
+        Go("MainCamera", typeof(Camera));
+        var s = Go("yingcha1", typeof(AudioSource)).AddComponent<guanchashengyingdeboxing>();
+        s.dots = Dots(16); s.bili = 1; s.audioState = 200;
+        s.yingcha2 = Go("yingcha2"); s.yingcha1 = Go("yc1"); s.yingcha1P = Go("p1"); s.yingcha2P = Go("p2");
+        s.chuzi = Go("chuzi").transform; s.yingchaShake1 = Go("s1").transform; s.yingchaShake2 = Go("s2").transform;
+        s.obj = Go("line", typeof(LineRenderer)).AddComponent<huibopu>();
+        EngineLoop.Run(1);
+        s.buttonclick2();
+        s.buttonclick1();
+        Assert.Equal(500, s.audioState);
+        Assert.Equal(2f, s.GetComponent<AudioSource>().pitch);
+        Assert.Equal(24f, s.obj.zongxiangfangdabili);
+        Assert.Equal(1.8f, s.dots[15].localPosition.x, 4);
+        EngineLoop.Run(3);
+        Assert.Contains(s.dots, d => Mathf.Abs(d.localPosition.y) > 0.001f);
+        EngineLoop.Run(50);
+        Assert.All(s.dots, d => Assert.Equal(0f, d.localPosition.y, 5));
+    }
+
+    static Transform Samples(params float[][] groups)
+    {
+        var data = Go("data").transform;
+        foreach (var g in groups)
+        {
+            var grp = Go("g").transform; grp.SetParent(data);
+            foreach (var y in g) { var p = Go("p").transform; p.SetParent(grp); p.localPosition = new Vector3(0, y, 0); }
+        }
+        return data;
+    }
+
+    // 观察噪声的波形: the fork's sound is drawn sample by sample, each point mirrored about the middle;
+    // the foam ball's sound starts the trace again from its own samples.
+    [Fact]
+    public void ForkAndBallDrawTheirOwnTraces()
+    {
+        EngineLoop.Reset();
+        Go("Main Camera", typeof(Camera));
+        var s = Go("osc", typeof(LineRenderer), typeof(AudioSource)).AddComponent<guanchazhaoshengdeboxing>();
+        s.chuzi = Go("chuzi").transform; s.yingcha = Go("yingcha").transform; s.paomo = Go("paomo").transform;
+        s.theSound = new[] { new AudioClip(), new AudioClip() };
+        s.hengxiangjiange = new[] { 1f, 1f }; s.zongxiangfangdabili = new[] { 64f, 32f };
+        s.zongxiangzhongjian = new[] { 0.2f, 0.2f }; s.hengxiangqidian = new[] { 0f, 0f };
+        s.dataTra = Samples(new[] { 0.01f, 0.02f, 0.03f, 0f }, new[] { 0.01f, 0f });
+        EngineLoop.Run(1);
+        s.buttonclick1();
+        EngineLoop.Run(5);
+        var line = s.GetComponent<LineRenderer>();
+        Assert.Equal(6, line.positionCount);
+        Assert.Equal(0.22f, line.GetPosition(2).y, 5);
+        Assert.Equal(0.18f, line.GetPosition(3).y, 5);
+        s.buttonclick2();
+        EngineLoop.Run(2);
+        Assert.Equal(2, s.lineIndex);
+        Assert.Equal(0.205f, line.GetPosition(0).y, 5);
+    }
+
+    // 不同乐器的声音: each instrument's button plays its clip and draws its own samples from the start.
+    [Fact]
+    public void EachInstrumentDrawsItsOwnSamples()
+    {
+        EngineLoop.Reset();
+        var s = Go("osc", typeof(LineRenderer), typeof(AudioSource)).AddComponent<butongyueqideshengying>();
+        s.Pi = 100;
+        s.theSound = new[] { new AudioClip { samples = 44100 }, new AudioClip { samples = 44100 } };
+        s.hengxiangjiange = new[] { 1f, 1f }; s.zongxiangfangdabili = new[] { 64f, 64f };
+        s.zongxiangzhongjian = new[] { 0f, 0f }; s.hengxiangqidian = new[] { 0f, 0f };
+        var first = new float[401]; first[399] = 0.01f;
+        s.dataTra = Samples(first, new[] { 0.05f, 0.05f, 0f });
+        EngineLoop.Run(1);
+        Assert.Equal(2, s.GetComponent<LineRenderer>().positionCount);   // sample 399 before any button
+        s.buttonclick2();
+        EngineLoop.Run(2);
+        Assert.True(s.MusicSource.isPlaying);
+        Assert.Same(s.theSound[1], s.MusicSource.clip);
+        Assert.Equal(4, butongyueqideshengying.lineIndex);
+        Assert.Equal(-0.05f, s.GetComponent<LineRenderer>().GetPosition(3).y, 5);
+    }
+
+    // 声音的传播 (纸人): the volume follows the slider; with the speaker at the box, sounding, the figure shakes.
+    [Fact]
+    public void SoundShakesThePaperFigure()
+    {
+        EngineLoop.Reset();
+        var s = Go("speaker", typeof(AudioSource)).AddComponent<getsound>();
+        s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.5f;
+        s.xiangzi = Go("xiangzi").transform; s.xiaoren = Go("xiaoren").transform;
+        var music = s.GetComponent<AudioSource>();
+        music.clip = new AudioClip { samples = 441000 };
+        EngineLoop.Run(1);
+        getsound.xiaoren_box = true;
+        music.Play();
+        EngineLoop.Run(5);
+        Assert.Equal(0.5f, music.volume);
+        Assert.NotEqual(Vector3.zero, s.xiaoren.position);
+    }
+
+    static Transform T(string name) { return Go(name).transform; }
+
+    // 光的折射 (水与空气): from air into water (n 1 → 1.33) the ray bends toward the normal by Snell's law;
+    // from water at 60° there is no refracted ray: it is hidden and the reflected direction comes back.
+    [Fact]
+    public void RefractionFollowsSnellAndHidesBeyondTheCriticalAngle()
+    {
+        EngineLoop.Reset();
+        var s = Go("guang").AddComponent<guangdezheshe>();
+        s.renderZ = Go("z", typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+        s.text_r = Go("text_r"); s.textZheSheAngle = Go("angle").AddComponent<TextMesh>();
+        s.AngleLineRenderer_Z = Go("arc").AddComponent<LineRenderer>(); s.gmeLineFS = Go("fs");
+        Vector3 i30 = new Vector3(Mathf.Sin(Mathf.PI / 6), -Mathf.Cos(Mathf.PI / 6), 0);
+        Vector3 r = s.Refract(i30, Vector3.up, 1f / 1.33f);
+        Assert.Equal(Mathf.Sin(Mathf.PI / 6) / 1.33f, r.x / r.magnitude, 4);
+        Assert.True(s.renderZ.enabled && s.text_r.activeSelf);
+        Vector3 i60 = new Vector3(Mathf.Sin(Mathf.PI / 3), Mathf.Cos(Mathf.PI / 3), 0);
+        Assert.Equal(s.gmeLineFS.transform.forward, s.Refract(i60, Vector3.down, 1.33f));
+        Assert.False(s.renderZ.enabled || s.text_r.activeSelf || s.AngleLineRenderer_Z.enabled);
+    }
+
+    // 光在玻璃砖中的折射: at sin 0.6 and n 1.5 the ray crosses the 0.2 slab dropping 0.2·tan r and leaves
+    // parallel to the incident ray.
+    [Fact]
+    public void RayCrossesTheGlassSlabAndLeavesParallel()
+    {
+        EngineLoop.Reset();
+        Go("MainCamera", typeof(Camera));
+        Lab3D.mouseState = 0;
+        var src = Go("source", typeof(CapsuleCollider));
+        src.transform.position = new Vector3(-0.18f, 0.36f, 0);
+        var s = src.AddComponent<guangzaikongqibolifenjiechudezheshetedian>();
+        s.guangyuandian = src.transform; s.f1 = T("f1"); s.f2 = T("f2"); s.shuiCaoWidth = 0.2f;
+        s.sdZheSheLv = Go("sd").AddComponent<Slider>(); s.sdZheSheLv.maxValue = 3; s.sdZheSheLv.value = 1.5f;
+        s.rushedot1 = T("r1"); s.rushedot2 = T("r2"); s.zheshedot1 = T("z1"); s.zheshedot2 = T("z2");
+        s.chushedot1 = T("c1"); s.chushedot2 = T("c2"); s.chushedot2.position = new Vector3(0.3f, 0, 0);
+        s.zhaoshedianLeft = T("left"); s.zhaoshedianLeft.position = new Vector3(-0.1f, 0.3f, 0);
+        s.zhaoshedianRight = T("right"); s.rightPen = T("pen"); s.rightDot = T("dot");
+        s.ruJT = T("ru"); s.zheJT = T("zhe"); s.chuJT = T("chu"); s.textShowFaXian = Go("t").AddComponent<Text>();
+        EngineLoop.Run(2);
+        Assert.Equal(0.4f, s.sinAngel2, 4);
+        Assert.Equal(0.3f - 0.2f * 0.4f / Mathf.Sqrt(0.84f), s.zhaoshedianRight.position.y, 4);
+        Assert.Equal(s.zhaoshedianRight.position.y - 0.2f * 0.75f, s.chushedot2.position.y, 4);
+        s.click1();
+        Assert.True(s.f1.gameObject.activeSelf);
+        Assert.Equal(s.zhaoshedianLeft.position, s.f1.position);
+    }
+
+    // 色光的混合: each slider sets its lamp's brightness and its ball's tint.
+    [Fact]
+    public void SliderSetsTheRedLamp()
+    {
+        EngineLoop.Reset();
+        var s = Go("mix").AddComponent<guangchaseguangdehunhe>();
+        s.sliderRed = Go("sd").AddComponent<Slider>(); s.sliderRed.value = 0.5f;
+        s.lightRed = Go("light").AddComponent<Light>(); s.lr2 = Go("glow").AddComponent<Light>();
+        s.lr = Go("lr", typeof(MeshRenderer)); s.Rb = Go("Rb", typeof(MeshRenderer));
+        s.OnValueChange_sdRed();
+        Assert.Equal(1f, s.lightRed.intensity);
+        Assert.Equal(new Color(1, 0, 0, 0.5f), s.lr.GetComponent<Renderer>().material.color);
+        Assert.Equal(new Color(0.5f, 0, 0), s.Rb.GetComponent<Renderer>().material.GetColor("_EmissionColor"));
+    }
 }

@@ -482,4 +482,269 @@ public class ExperimentsBTests
         Assert.Equal(new Vector3(-0.247f, 0.1145f, 0), ui.gmeDengGai.transform.position);
         Assert.Equal(0f, b1.qipao.emissionRate);
     }
+
+    [Theory]
+    [InlineData(typeof(phy_chu_011), "cameraZhong", "phy_chu_011")]
+    [InlineData(typeof(phy_chu_030), "Main Camera", "phy_chu_030")]
+    [InlineData(typeof(phy_chu_045_S), "UnityMainCamera", "scc_phy_chu_045")]
+    [InlineData(typeof(phy_chu_051_GCDCJDQ), "Main Camera", "phy_chu_051")]
+    public void SceneStarts_SetTheSceneNameAndTheirCamera(System.Type script, string camera, string scene)
+    {
+        Camera cam = Cam(camera);
+        new GameObject("scene").AddComponent(script);
+        EngineLoop.Run(1);
+        Assert.Equal(scene, Lab3D.currentSceneName);
+        Assert.Equal(new Vector3(0, 0.45f, -0.8f), cam.transform.position);
+    }
+
+    [Fact]
+    public void Phy_chu_030_051_TheVRPointerPicksOnlyPartsOnTheWaterLayer()
+    {
+        var s051 = Make<phy_chu_051_GCDCJDQ>();
+        Make<phy_chu_030>();
+        var part = new GameObject("xianquan", typeof(BoxCollider));
+        part.transform.position = new Vector3(0, 0, 1);
+        ShowLine.VRcontroller_pos = Vector3.zero;
+        ShowLine.VRcontroller_dir = Vector3.forward;
+        CameraMain_S.IsVR = CameraMain_S.IsChange = true;
+        try
+        {
+            EngineLoop.Run(1);
+            Assert.Null(phy_chu_051_GCDCJDQ.ShotObj);
+            part.layer = LayerMask.NameToLayer("Water");
+            EngineLoop.Run(1);
+            Assert.Same(part, phy_chu_051_GCDCJDQ.ShotObj);
+            Assert.Same(part, phy_chu_030.ShotObj);
+        }
+        finally { CameraMain_S.IsVR = CameraMain_S.IsChange = false; }
+    }
+
+    [Fact]
+    public void Phy_chu_057_ClickingTheWireRestartsTheSwingFromTheStart()
+    {
+        var dc = Make<shiduanshixudedianliuchanshendiancibo>();
+        dc.gameObject.AddComponent<AudioSource>();
+        dc.theSound = new AudioClip[1];
+        dc.transStart.position = new Vector3(0.1f, 0, 0);
+        dc.transSecond.position = new Vector3(0.2f, 0, 0);
+        Camera cam = Cam("1884");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -1);
+        Lab3D.labScene.near1 = 0.01f;
+        Lab3D.labScene.far1 = 100f;
+        var s = Make<phy_chu_057>();
+        s.dc = dc;
+        s.gameObject.AddComponent<BoxCollider>();
+        EngineLoop.Run(1);
+        Assert.Equal("phy_chu_057", Lab3D.currentSceneName);
+        Input.mousePosition = new Vector3(640, 400, 0);
+        Input.SetMouseButton(0, true);
+        EngineLoop.Run(1);
+        Input.SetMouseButton(0, false);
+        EngineLoop.Run(5);
+        Assert.True(dc.gmeCP001.position.x > 0.1f);
+        EngineLoop.Run(400);
+        Near(dc.transStart.position, dc.gmeCP001.position);
+    }
+
+    [Fact]
+    public void Phy_chu_037_RubbedChargeFliesToTheSilkAndResetReturnsIt()
+    {
+        var scene = Make<phy_chu_037_S>();
+        phy_chu_037_S.instance = scene;
+        scene.scriptsBoLiBang1.Sichou = new GameObject("Sichou");
+        var rod = new GameObject("boli");
+        var charge = new GameObject("dianhe");
+        charge.transform.SetParent(rod.transform);
+        charge.transform.localPosition = new Vector3(0, 0.1f, 0);
+        var m = charge.AddComponent<mocadianhe037>();
+        EngineLoop.Run(1);
+        m.onStart(new Vector3(0.2f, 0, 0));
+        EngineLoop.Run(100);
+        Assert.False(m.IsMove);
+        Assert.Same(scene.scriptsBoLiBang1.Sichou.transform, charge.transform.parent);
+        m.ResetState();
+        Assert.Same(rod.transform, charge.transform.parent);
+        Assert.Equal(new Vector3(0, 0.1f, 0), charge.transform.localPosition);
+    }
+
+    [Fact]
+    public void Phy_chu_039_PvcRodTakesTheRubAndTheLeavesSpreadAsItNears()
+    {
+        var bang = Make<mocabangzi039>();
+        bang.lifetime = 1f;
+        bang.gameObject.SetActive(false);
+        var go = new GameObject("pvc");
+        go.SetActive(false);
+        var s = go.AddComponent<Phy_chu_039_liu>();
+        s.listDianHeFu = new List<MeshRenderer>();
+        s.listDianHeZheng = new List<GameObject>();
+        s.mcbang = bang;
+        foreach (FieldInfo f in typeof(Phy_chu_039_liu).GetFields())
+            if (f.FieldType == typeof(GameObject) || f.FieldType == typeof(Transform) || f.FieldType == typeof(SplineWalkerDistance))
+                if (f.GetValue(s) == null) f.SetValue(s, f.FieldType == typeof(GameObject) ? new GameObject(f.Name)
+                    : f.FieldType == typeof(Transform) ? (object)new GameObject(f.Name).transform : new GameObject(f.Name).AddComponent<SplineWalkerDistance>());
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        s.SendMessage("OnTriggerEnter", Col("帮铺"));
+        Assert.True(s.IsHaveBoLiBang);
+        Assert.Same(bang.transform, s.transform.parent);
+        Assert.True(bang.gameObject.activeSelf);
+        s.gmeYanDianQiSphereA.transform.position = s.T2.position + new Vector3(0.02f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(20f, s.p1.transform.localEulerAngles.z, 2);
+        Assert.False(s.IsDaiDian);
+        EngineLoop.Run(60);
+        Assert.False(bang.gameObject.activeSelf);
+        Assert.Equal(bang.gmeObjStay.transform.position, bang.gmeBoLiBang.transform.position);
+    }
+
+    [Fact]
+    public void Phy_chu_007_LongerStripSoundsLowerAndSwingsAcrossItsRest()
+    {
+        Cam("MainCamera");
+        var s = Make<phy_chu_007_tanjiuyingdiaohepinglvdeguanxi>();
+        s.gameObject.AddComponent<AudioSource>();
+        EngineLoop.Run(1);
+        s.sd.value = 0.05f;
+        s.valuechange();
+        Assert.Equal(-0.05f, s.dot1.position.x, 4);
+        Assert.Equal(-0.05f, s.transform.position.x, 4);
+        s.buttonclick();
+        Assert.Equal(-0.0175f, s.transform.position.y, 4);
+        Assert.Equal(0.8f, s.GetComponent<AudioSource>().pitch, 4);
+        EngineLoop.Run(155);
+        Assert.Equal(0.0175f, s.transform.position.y, 4);
+    }
+
+    [Fact]
+    public void Phy_chu_015_ImageShrinksAsTheScreenMovesAwayAndTheTheoryRaysToggle()
+    {
+        Cam("Main Camera (eye)");
+        var s = Make<phy_chu_015_xiaokongchengxiang>();
+        s.transTong.position = new Vector3(0, 0, 0.5f);
+        s.xiang.startSize = 1f;
+        s.gmeSphereUp.transform.position = new Vector3(-1, 1, 0);
+        s.gmeJianTouPos.transform.position = new Vector3(1, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(1f / 1.1f, s.xiang.startSize, 4);
+        s.transform.position = new Vector3(0, 0, -0.5f);
+        EngineLoop.Run(1);
+        Assert.Equal(0.5f / 1.1f, s.xiang.startSize, 4);
+        Assert.Equal(-1f, s.gmeJianTou1.transform.position.y, 4);
+        s.TextTheory();
+        Assert.False(s.gmeCylinder01.activeSelf);
+        Assert.True(s.gmeCylinder01TM.activeSelf);
+        Assert.True(s.meshLine1.enabled);
+    }
+
+    [Fact]
+    public void Phy_chu_004_EggDroppedNearTheMiddleSitsInTheCupAndPouredWaterRaisesTheLevel()
+    {
+        var s = Make<phy_chu_004_New>();
+        s.jiDan.gameObject.AddComponent<CapsuleCollider>().isTrigger = true;
+        s.jiDan.position = new Vector3(0.03f, 0.05f, 0.01f);
+        s.shuiBeiTra.gameObject.AddComponent<BoxCollider>();
+        new GameObject("kong").transform.SetParent(s.shuiBeiTra);
+        new GameObject("dao").transform.SetParent(s.shuiBeiTra);
+        s.xSpeed = s.ySpeed = s.zSpeed = s.zMoveSpeed = 5;
+        s.waterSpeed = 0.1f;
+        EngineLoop.Run(1);
+        Assert.True(s.isJiDanIn);
+        Assert.Equal(Vector3.up * 0.05f, s.jiDan.position);
+        Assert.False(s.jiDan.GetComponent<CapsuleCollider>().isTrigger);
+        s.OnClickJiaShuiButton();
+        Assert.False(s.shuiBeiTra.GetComponent<BoxCollider>().enabled);
+        EngineLoop.Run(100);
+        Assert.Equal(0.045f, s.shuiScale.localScale.y);
+        Assert.Equal(0.0864f, s.yeMianH, 4);
+        Assert.False(s.isJiaShuiing);
+    }
+
+    [Fact]
+    public void Phy_chu_016_LaserAt30DegreesReflectsSymmetricallyOnlyWithTheBoardFlat()
+    {
+        var s = Make<phy_chu_016>();
+        s.transform.position = new Vector3(-0.45f, 0, 0);
+        Rend(s.fansheguangxian);
+        s.JiGuangBi.maxValue = 90;
+        s.Zhiban.minValue = -90; s.Zhiban.maxValue = 90;
+        EngineLoop.Run(1);
+        s.changevalue(30);
+        EngineLoop.Run(2);
+        Assert.Equal(30f, s.JiGuangBi.value, 2);
+        Near(new Vector3(-0.3f, 0.3f * Mathf.Tan(30 * Mathf.Deg2Rad), -0.001f), s.linedot.position);
+        Near(new Vector3(0.3f, 0.3f * Mathf.Tan(30 * Mathf.Deg2Rad), -0.001f), s.linedot2.position);
+        Assert.True(s.fansheguangxian.GetComponent<Renderer>().enabled);
+        s.Zhiban.value = 10;
+        EngineLoop.Run(1);
+        Assert.False(s.fansheguangxian.GetComponent<Renderer>().enabled);
+    }
+
+    [Fact]
+    public void Phy_chu_017_SwappingTheLightToTheOtherSideKeepsTheAngleToTheNormal()
+    {
+        var s = Make<phy_chu_017_guangludekenixing>();
+        s.transform.position = new Vector3(-0.45f, 0, 0);
+        s.JiGuangBi.maxValue = 180;
+        EngineLoop.Run(2);
+        Assert.Equal(30f, s.JiGuangBi.value, 2);
+        Assert.StartsWith("60", s.D.text);
+        s.buttonclick4();
+        EngineLoop.Run(2);
+        Assert.Equal(150f, s.JiGuangBi.value, 2);
+        Assert.StartsWith("60", s.D.text);
+        s.changevalue2(5);
+        EngineLoop.Run(1);
+        Assert.Equal(1000f, s.fansheguangxian.position.y);
+    }
+
+    [Fact]
+    public void Phy_chu_021_ButtonPutsThePrismInAndTheSpectrumSpreadsOverTheScreen()
+    {
+        Cam("Head");
+        var s = Make<phy_chu_021_sesan>();
+        s.ListCube = new List<GameObject>(); s.ListCylinder = new List<GameObject>();
+        Rend(s.sesanguang);
+        s.gmeUserMesh.AddComponent<MeshFilter>();
+        s.guangyuan.gameObject.AddComponent<MeshRenderer>();
+        s.dingwei1.position = new Vector3(0.3f, 0.1f, 0.05475f);
+        s.dingwei2.position = new Vector3(0.3f, 0.2f, -0.05475f);
+        s.guangping.position = new Vector3(0.3f, 0, 0);
+        EngineLoop.Run(1);
+        s.buttonclick();
+        EngineLoop.Run(1);
+        Assert.True(s.sanlenjing.gameObject.activeSelf);
+        Assert.False(s.guangyuan.gameObject.activeSelf);
+        Assert.Equal(0.1095f, s.sesanguang.localScale.x, 4);
+        Assert.Equal(0.15f, s.sesanguang.position.y, 4);
+        Assert.Equal(1f, s.sesanguang.GetComponent<Renderer>().material.color.r, 3);
+        Assert.Equal(1f, s.gmeSJGD1.transform.localScale.x, 3);
+        Assert.Equal(6, s.gmeUserMesh.GetComponent<MeshFilter>().mesh.vertices.Length);
+    }
+
+    [Fact]
+    public void Phy_chu_023_ConvexLensBendsTheRaysToItsFocusAndTheSliderSpreadsThePens()
+    {
+        Cam("1884");
+        var s = Make<phy_chu_023>();
+        s.redMater = new Material(Shader.Find("Standard"));
+        s.ru_pos = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            s.ru_pos[i] = new GameObject("ru" + i).transform;
+            s.ru_pos[i].position = new Vector3(0, 0.14f, 0.01f * i);
+        }
+        s.tuJiaoDian.position = new Vector3(0.15f, 0.14f, 0);
+        EngineLoop.Run(1);
+        s.selecttu();
+        EngineLoop.Run(1);
+        Assert.True(s.tujing.activeSelf);
+        Near((s.tuJiaoDian.position - s.line2Chu.position).normalized, s.line2Chu.forward);
+        s.slider.value = 1;
+        Near(new Vector3(-0.3f, 0.155f, 0.01f), s.jiGuangBi2.position);
+        s.OnClickCloseLightButton();
+        Assert.False(s._light.gameObject.activeSelf);
+        Assert.Equal(0.9019608f, s.redMater.color.a, 4);
+    }
 }

@@ -252,4 +252,38 @@ public class ProgramTests
         Assert.Equal(0, panel.labObjCurve.iRecordState);
         Assert.Equal(ys.Count - 1, panel.gmePanelBody.GetComponentsInChildren<Image>().Length - 1);
     }
+
+    [Fact]
+    public void SaveAsDialogWritesTheLabFileAndTheLoadDialogLoadsTheTickedOne()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        new GameObject("CameraMain", typeof(Camera)) { tag = "MainCamera" };
+        var canvas = new GameObject("Canvas_Main", typeof(RectTransform)).AddComponent<_CanvasMain_S>();
+        canvas.gmeButtonLight = new GameObject("ButtonLight", typeof(Toggle));
+        new GameObject("scriptSaveLab").AddComponent<RunOptics_S>();
+        Lab3D.labObjs.Add(new LabObjectOptics { name = "Lens7", showName = "Lens7", x0 = 0.25 });
+        (Lab3D.currentSceneName, OpticCommon.ModuleState, OpticCommon.ControlState) = ("Optics", "3D", "rotate");
+        var saveAs = new GameObject("SaveAs", typeof(RectTransform));
+        new GameObject("Input").transform.SetParent(saveAs.transform);
+        var typed = new GameObject("Text", typeof(Text)).GetComponent<Text>();
+        typed.transform.SetParent(saveAs.transform.GetChild(0));
+        typed.text = Path.Combine(Path.GetTempPath(), "lab");
+        saveAs.AddComponent<WriteAsFile>();
+        EngineLoop.Run(1);
+
+        saveAs.GetComponent<WriteAsFile>().OK();
+        Lab3D.labObjs.Clear();
+        var load = new GameObject("Load").AddComponent<_PanelLoadFile>();
+        load.gmeContentFileName = new GameObject("Content", typeof(RectTransform));
+        load.filesName = new List<string> { typed.text + "v1_axy.Tctr" };
+        load.Refresh();
+        EngineLoop.Run(1);
+        load.gmeContentFileName.GetComponentInChildren<Toggle>().isOn = true;
+        load.OK();
+
+        Assert.Equal(typed.text + "v1_axy", load.gmeContentFileName.GetComponentInChildren<Text>().text);
+        Assert.Equal(0.25, Assert.IsType<LabObjectOptics>(Assert.Single(Lab3D.labObjs)).x0);
+        Assert.False(load);
+    }
 }

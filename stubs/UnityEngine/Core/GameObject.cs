@@ -76,6 +76,7 @@ namespace UnityEngine
             if (type == typeof(RectTransform) || type == typeof(Transform))
                 return transform is RectTransform || type == typeof(Transform) ? transform : ReplaceTransform<RectTransform>();
             var c = (Component)Activator.CreateInstance(type, true);
+            if (c is MonoBehaviour && type.Assembly != typeof(GameObject).Assembly) InitSerialized(c, 0);
             c.gameObjectField = this;
             components.Add(c);
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -84,6 +85,30 @@ namespace UnityEngine
             c.OnEngineAdded();
             if (!isAsset) EngineLoop.ComponentAdded(c);
             return c;
+        }
+
+        // As the engine's serializer does for a new script: serialized strings, lists, arrays and [Serializable] classes
+        // that are still null get empty values.
+        static void InitSerialized(object target, int depth)
+        {
+            for (Type t = target.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || f.GetValue(target) != null) continue;
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    Type ft = f.FieldType;
+                    object v = null;
+                    if (ft == typeof(string)) v = "";
+                    else if (ft.IsArray && ft.GetArrayRank() == 1) v = Array.CreateInstance(ft.GetElementType(), 0);
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
+                    else if (depth < 3 && ft.IsClass && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
+                        && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        v = Activator.CreateInstance(ft);
+                        InitSerialized(v, depth + 1);
+                    }
+                    if (v != null) f.SetValue(target, v);
+                }
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
