@@ -59,6 +59,14 @@ public partial class _GuangXian_S
                 Angle_Z = IsQuanFanShe ? Angle_R : Vector3.Angle(FSIndirection, -FaXian);
             }
 
+            // 蜡烛的光线（S_1）记下这次折射、反射的位置和方向，用来求像
+            if (LaZhu_Bool)
+            {
+                LaZhu_HitName[JiGuangNumber] = Hit_name;
+                LaZhu_LinePoint[JiGuangNumber] = Hit_Point;
+                LaZhu_LineXiangLiang[JiGuangNumber] = FSIndirection;
+            }
+
             // 从击中点发出下一段激光
             JiGuangNumber++;
             if (JiGuangClone[JiGuangNumber] == null)

@@ -14,7 +14,7 @@ public class _LaZhu_S : MonoBehaviour
 	
 	int XunHuangNum {get; set;}
 	int XunHuangNumEnd {get; set;}
-	GameObject[] XuLaZhu {get; set;}
+	GameObject[] XuLaZhu {get; set;} = new GameObject[250];
 	
 	GameObject BangDingObj {get; set;}
 	GameObject BangDingPos {get; set;}

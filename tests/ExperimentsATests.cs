@@ -707,4 +707,345 @@ public class ExperimentsATests
         Assert.Equal(new Color(1, 0, 0, 0.5f), s.lr.GetComponent<Renderer>().material.color);
         Assert.Equal(new Color(0.5f, 0, 0), s.Rb.GetComponent<Renderer>().material.GetColor("_EmissionColor"));
     }
+
+    // 硝酸钾在水中的溶解: a spoon of salt goes in and is stirred; heating dissolves it 0.0036 a second.
+    [Fact]
+    public void HeatingDissolvesTheSalt()
+    {
+        EngineLoop.Reset();
+        Path("lubo", Vector3.zero, new Vector3(0.01f, 0, 0));
+        var s = Go("Scene").AddComponent<KNO3zaishuizhongderongjie>();
+        s.yaoshao = T("yaoshao"); s.daoyan = Go("daoyan"); s.huomiao = Go("huomiao"); s.tang = Go("tang");
+        s.bolibang = Go("bolibang"); s.yeti = Go("yeti", typeof(MeshRenderer)).transform;
+        s.tang.SetActive(false); s.huomiao.SetActive(false);
+        EngineLoop.Run(1);
+        s.jiayan();
+        Assert.True(s.tang.activeSelf && s.daoyan.activeSelf);
+        EngineLoop.Run(250);
+        Assert.False(s.yaoshao.gameObject.activeSelf);
+        Assert.Equal(0.05f, s.tang.transform.localScale.x, 4);
+        s.jiare();
+        EngineLoop.Run(100);
+        Assert.True(s.huomiao.activeSelf);
+        Assert.InRange(s.tang.transform.localScale.x, 0.042f, 0.045f);
+        s.stopjiare();
+        Assert.False(s.huomiao.activeSelf);
+    }
+
+    // 碘和高锰酸钾在水和汽油中的溶解性: water goes in only after both solids; it fills the tubes in a second.
+    [Fact]
+    public void WaterGoesInOnceBothSolidsAreAdded()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<IheKMnO4zaisuiheqiyouzhongderongjiexing>();
+        s.dian = new GameObject[8]; for (int i = 0; i < 8; i++) s.dian[i] = Go("dian" + i);
+        s.diguan = new GameObject[4]; for (int i = 0; i < 4; i++) s.diguan[i] = Go("diguan" + i);
+        s.yeti = new Transform[4]; for (int i = 0; i < 4; i++) s.yeti[i] = Go("yeti" + i, typeof(MeshRenderer)).transform;
+        s.jiashui();
+        EngineLoop.Run(60);
+        Assert.Equal(0f, s.yeti[0].GetComponent<Renderer>().material.GetFloat("_Float0"));
+        s.jiarudian(); s.jiaruKMnO4(); s.jiashui();
+        EngineLoop.Run(60);
+        Assert.Equal(1f, s.yeti[2].GetComponent<Renderer>().material.GetFloat("_Float0"));
+        Assert.False(s.diguan[0].activeSelf);
+    }
+
+    // 沉水烧杯: the beaker is a lab object that stays within the table's limits.
+    [Fact]
+    public void BeakerIsALabObjectKeptOnTheTable()
+    {
+        EngineLoop.Reset();
+        var b = Go("beaker", typeof(Rigidbody));
+        b.transform.position = new Vector3(2f, 0.5f, 0);
+        b.AddComponent<chenshuishaobei>();
+        EngineLoop.Run(2);
+        Assert.StartsWith("chenshuishaobei", b.name);
+        Assert.Contains(Lab3D.labObjs, o => o.gmeObj == b);
+        Assert.Equal(0.74f, b.transform.position.x, 4);
+    }
+
+    static GameObject At(string name, float y) { var g = Go(name); g.transform.position = new Vector3(0, y, 0); return g; }
+
+    // 粉末状药品的取用: the lid stays until the tube is taken; then the spoon carries the powder into the tube.
+    [Fact]
+    public void SpoonPutsThePowderInTheTube()
+    {
+        EngineLoop.Reset();
+        foreach (var n in new[] { "shiguanbutongquziquxiao", "tuiqu", "shihuishiweiyi", "shihuishidaoweiyong" })
+            Path(n, Vector3.zero, new Vector3(0, 0.1f, 0));
+        var s = Go("Scene").AddComponent<fenmoyaopingdequyong>();
+        s.shiguan = Go("shiguan"); s.yaoshi = Go("yaoshi"); s.gaizi = Go("gaizi");
+        s.yaoshifenmo = Go("yaoshifenmo"); s.shiguanfenmo = Go("shiguanfenmo");
+        s.yaoshi.SetActive(false); s.yaoshifenmo.SetActive(false); s.shiguanfenmo.SetActive(false);
+        EngineLoop.Run(1);
+        s.tianjiatansuangai();
+        EngineLoop.Run(60);
+        Assert.False(s.yaoshi.activeSelf);
+        s.qushiguan();
+        EngineLoop.Run(160);
+        s.tianjiatansuangai();
+        EngineLoop.Run(400);
+        Assert.True(s.shiguanfenmo.activeSelf);
+        Assert.False(s.yaoshi.activeSelf || s.yaoshifenmo.activeSelf);
+    }
+
+    // 块状药品的取用: once the tube is taken, the tongs drop the marble in and the tube goes back with it.
+    [Fact]
+    public void TongsPutTheMarbleInTheTube()
+    {
+        EngineLoop.Reset();
+        foreach (var n in new[] { "shiguanbutongquziquxiao", "tuiqu", "shihuishiweiyi", "shihuishidaoweiyong", "shigandaoweiyong" })
+            Path(n, Vector3.zero, new Vector3(0, 0.1f, 0));
+        var s = Go("Scene").AddComponent<kuaizhuangyaopingdequyong>();
+        s.shiguan = Go("shiguan"); s.shihuishi = Go("shihuishi", typeof(Rigidbody)); s.niezi = Go("niezi");
+        s.gaizi = Go("gaizi"); s.p1 = T("p1"); s.p2 = T("p2");
+        s.shihuishi.SetActive(false); s.niezi.SetActive(false);
+        s.qushiguan();
+        EngineLoop.Run(160);
+        s.tianjiashihuishi();
+        EngineLoop.Run(520);   // five 2 s moves
+        Assert.Same(s.shiguan.transform, s.shihuishi.transform.parent);
+        Assert.False(s.niezi.activeSelf);
+        Assert.Equal(0.1f, s.shiguan.transform.position.y, 4);
+    }
+
+    // 对蜡烛及其燃烧的探究: a dry beaker over the flame mists up 0.03 a second up to 0.33; blown out, the flame
+    // goes and smoke rises.
+    [Fact]
+    public void DryBeakerMistsOverTheCandle()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<duilazhujiqiranshaodetanjiu>();
+        s.hcobj = Go("hc"); s.dao = Go("dao"); s.shina = Go("shina"); s.shihuisui = Go("shs"); s.ganzao = Go("gz");
+        s.huomiao = Go("huomiao"); s.yanwu = Go("yanwu"); s.hcobj2 = Go("hc2");
+        s.gzxiaoguo = Go("mist", typeof(MeshRenderer)).transform;
+        s.gzxiaoguo.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(1, 1, 1, 0));
+        EngineLoop.Run(1);
+        s.gzShaobei();
+        EngineLoop.Run(90);   // 0.25 s there, 0.5 s to tip, then 1 s of mist
+        float a = s.gzxiaoguo.GetComponent<Renderer>().material.GetColor("_TintColor").a;
+        Assert.InRange(a, 0.02f, 0.033f);
+        s.ximeihou();
+        Assert.False(s.huomiao.activeSelf);
+        Assert.True(s.yanwu.activeSelf && s.hcobj2.activeSelf);
+    }
+
+    // 老钟: the hands turn, the minute hand 60 times as fast as the hour hand.
+    [Fact]
+    public void ClockHandsTurnAndThePendulumSwings()
+    {
+        EngineLoop.Reset();
+        Go("图标_关切换").AddComponent<_Switch_S>();
+        var s = Go("clock").AddComponent<laozhong>();
+        s.shizheng = T("shi"); s.fenzheng = T("fen"); s.xiaochui = T("chui"); s.speed = 20;
+        EngineLoop.Run(50);
+        Assert.Equal(0.1f, s.fenzheng.eulerAngles.z, 3);
+        Assert.Equal(0.1f / 60, s.shizheng.eulerAngles.z, 5);
+    }
+
+    // 粉尘爆炸: 0.75 s after the start the lid flies along its path.
+    [Fact]
+    public void LidFliesAfterTheDustIgnites()
+    {
+        EngineLoop.Reset();
+        Path("circle_line", Vector3.zero, new Vector3(0, 0.3f, 0));
+        var s = Go("Scene").AddComponent<fenchenbaozha>();
+        s.yuantong = Go("yuantong");
+        s.kaishi();
+        EngineLoop.Run(30);
+        Assert.Equal(Vector3.zero, s.yuantong.transform.position);
+        EngineLoop.Run(50);
+        Assert.Equal(0.3f, s.yuantong.transform.position.y, 4);
+    }
+
+    // 二氧化碳与水的反应: the first spray (acid) turns the dry flower red over 3 s.
+    [Fact]
+    public void SprayedFlowerTurnsRed()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<eryanghuatanyushuidefanying>();
+        s.hua1 = Go("hua1", typeof(MeshRenderer)).transform; s.penhu1 = Go("penhu1"); s.penhu1.SetActive(false);
+        s.shiyan1();
+        Assert.True(s.penhu1.activeSelf);
+        EngineLoop.Run(160);
+        Assert.Equal(new Color(0.8f, 0.25f, 0.25f, 1), s.hua1.GetComponent<Renderer>().material.color);
+    }
+
+    // 标尺: a rod turns red while something is in it and white again when it leaves.
+    [Fact]
+    public void RodTurnsRedWhileTouched()
+    {
+        EngineLoop.Reset();
+        var rod = Go("rod", typeof(MeshRenderer), typeof(BiaoChi));
+        var other = Go("o", typeof(BoxCollider)).GetComponent<Collider>();
+        rod.SendMessage("OnTriggerEnter", other);
+        Assert.Equal(Color.red, rod.GetComponent<MeshRenderer>().material.color);
+        rod.SendMessage("OnTriggerExit", other);
+        Assert.Equal(Color.white, rod.GetComponent<MeshRenderer>().material.color);
+    }
+
+    // 型号切换: only the model of the given number shows.
+    [Fact]
+    public void OnlyTheChosenModelShows()
+    {
+        EngineLoop.Reset();
+        var s = Go("models").AddComponent<ChangeModelMold>();
+        s.Models = new[] { Go("m0"), Go("m1"), Go("m2") };
+        s.ChangeMold(1);
+        Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(s.Models, m => m.activeSelf));
+    }
+
+    // 夹角 (asd): P computes the angle between the two points seen from the origin.
+    [Fact]
+    public void KeyPMeasuresTheAngle()
+    {
+        EngineLoop.Reset();
+        var s = Go("a").AddComponent<asd>();
+        s.v1 = T("v1"); s.v2 = T("v2");
+        s.v1.position = new Vector3(1, 0, 0); s.v2.position = new Vector3(1, 1, 0);
+        Input.SetKey(KeyCode.P, true);
+        EngineLoop.Run(1);
+        Input.SetKey(KeyCode.P, false);
+        Assert.Equal(45f, s.a, 3);
+    }
+
+    // 力的作用效果 (二): the magnet, once shown, draws the steel ball; the reset puts the ball back at rest.
+    [Fact]
+    public void MagnetDrawsTheBallAndResetPutsItBack()
+    {
+        EngineLoop.Reset();
+        var ball = Go("ball", typeof(Rigidbody));
+        ball.GetComponent<Rigidbody>().useGravity = false;
+        var s = ball.AddComponent<lidezhuoyongxiaoguo02>();
+        s.ct = T("magnet"); s.ct.position = new Vector3(0.3f, 0, 0); s.ct.gameObject.SetActive(false);
+        EngineLoop.Run(1);
+        s.click1();
+        EngineLoop.Run(20);
+        Assert.True(s.ct.gameObject.activeSelf);
+        Assert.True(ball.transform.position.x > 0);
+        s.click2();
+        Assert.Equal(new Vector3(-0.47f, 0.0949f, 0), ball.transform.position);
+        Assert.Equal(Vector3.zero, ball.GetComponent<Rigidbody>().velocity);
+    }
+
+    static guanchabaoxianshidezhuoyong FuseScene(float sliderX)
+    {
+        EngineLoop.Reset();
+        Go("ThirdPersonController", typeof(Camera));
+        var sl = Go("huakuai"); sl.transform.position = new Vector3(sliderX, 0, 0);
+        var s = sl.AddComponent<guanchabaoxianshidezhuoyong>();
+        s.kaiguan = T("kaiguan"); s.baoxiansi = Go("baoxiansi", typeof(MeshRenderer)).transform;
+        s.BS = Go("BS"); s.BS.SetActive(false); s.gmeZhen = Go("zhen");
+        s._OpenOffCtrl = Go("open").AddComponent<OpenOffCtrl>(); s._OpenOffCtrl.IsOpen = true;
+        EngineLoop.Run(20);
+        return s;
+    }
+
+    // 观察保险丝的作用: a small current moves the needle; past x -0.2 the fuse burns and the needle falls back.
+    [Fact]
+    public void TooMuchCurrentBurnsTheFuse()
+    {
+        var s = FuseScene(-0.25f);
+        Assert.False(s.BS.activeSelf);
+        Assert.Equal((-0.25f + 0.3346f) * 200 + 15, s.anglePH, 3);
+        s = FuseScene(-0.1f);
+        Assert.True(s.BS.activeSelf);
+        Assert.Equal(1.5f, s.m_Mat.GetFloat("_BoxSize"));
+        Assert.Equal(0f, s.anglePH);
+    }
+
+    // 浮力的大小: the block half way (0.01) into the liquid raises the level by 0.1; taken out, the level is back.
+    [Fact]
+    public void BlockInTheLiquidRaisesTheLevel()
+    {
+        EngineLoop.Reset();
+        Go("HappyRigibodyLab0720", typeof(Camera));
+        var block = Go("block", typeof(Rigidbody));
+        block.transform.position = new Vector3(0, 0.31f, 0);
+        var shui = T("shui"); shui.localScale = Vector3.one;
+        block.GetComponent<Rigidbody>().useGravity = false;
+        block.SetActive(false);
+        var f = block.AddComponent<fulidedaxiao072>();
+        f.shui = shui; f.zhizhen = T("zhizhen"); f.tanHuang = T("tanhuang");
+        f.tanHuangTc = Go("tc").AddComponent<TCControler>(); f.shuiTra = Go("shuiTra", typeof(MeshCollider)).transform;
+        block.SetActive(true);
+        var est = Go("est", typeof(BoxCollider)).GetComponent<Collider>();
+        block.SendMessage("OnTriggerEnter", est);
+        EngineLoop.Run(1);
+        Assert.Equal(1.1f, shui.localScale.z, 4);
+        block.SendMessage("OnTriggerExit", est);
+        EngineLoop.Run(1);
+        Assert.Equal(1f, shui.localScale.z);
+    }
+
+    // 对分子运动现象的研究: the ammonia step waits for the first; then the dropper runs and the shell glows.
+    [Fact]
+    public void AmmoniaStepFollowsTheFirstAndTheShellGlows()
+    {
+        EngineLoop.Reset();
+        foreach (var n in new[] { "sgshuitui", "sgshui", "sgshui2", "cszh2", "yy1" }) Path(n, Vector3.zero, Vector3.up);
+        var s = Go("Scene").AddComponent<duifenziyundongxianxiangdeyanjiu>();
+        s.ftdg = Go("ftdg"); s.ftd = Go("ftd"); s.Arydg = Go("Arydg"); s.Aryd = Go("Aryd"); s.asdg = Go("asdg");
+        s.asd1 = Go("asd1"); s.sgyt = Go("sgyt", typeof(MeshRenderer)).transform; s.sbByt = Go("sbByt", typeof(MeshRenderer)).transform;
+        foreach (var g in new[] { s.ftd, s.Arydg, s.Aryd, s.asd1 }) g.SetActive(false);
+        EngineLoop.Run(1);
+        s.csAry();
+        Assert.False(s.Arydg.activeSelf);
+        s.djft();
+        EngineLoop.Run(60);
+        Assert.True(s.ftd.activeSelf);
+        EngineLoop.Run(80);
+        s.csAry();
+        EngineLoop.Run(200);
+        Assert.True(s.Aryd.activeSelf);
+        Assert.InRange(s.sgyt.GetComponent<Renderer>().material.GetFloat("_Emission"), 0.01f, 0.05f);
+    }
+
+    // 比较15W和100W灯泡: with the 100 W lamp on the meter's disc turns 50° a second, with the 15 W one 12°.
+    [Fact]
+    public void MeterDiscTurnsFasterForTheBigLamp()
+    {
+        EngineLoop.Reset();
+        Go("1884", typeof(Camera));
+        var s = Go("Scene").AddComponent<bijiao15wji100wdengpao>();
+        s.zhuanpan = T("zhuanpan"); s.ZhaDao24 = Go("z24"); s.ZhaDao100 = Go("z100"); s.light24 = Go("l24"); s.light100 = Go("l100");
+        s.gmeArc1 = Go("a1"); s.gmeArc11 = Go("a11"); s.gmeArc2 = Go("a2"); s.gmeArc22 = Go("a22");
+        EngineLoop.Run(1);
+        s.buttonclick1();
+        EngineLoop.Run(50);
+        Assert.True(s.light100.activeSelf && s.gmeArc11.activeSelf);
+        Assert.False(s.light24.activeSelf);
+        Assert.Equal(310f, s.zhuanpan.eulerAngles.z, 2);
+        s.buttonclick1(); s.buttonclick2();
+        EngineLoop.Run(50);
+        Assert.Equal(298f, s.zhuanpan.eulerAngles.z, 2);
+    }
+
+    // 滴水实验: lowering the mark below the dot starts the dripping: the water drains and the timer's hint shows.
+    [Fact]
+    public void LoweredMarkStartsTheDripping()
+    {
+        EngineLoop.Reset();
+        TiShi(); Go("Main Camera", typeof(Camera));
+        var s = Go("Scene").AddComponent<dishuishiyan>();
+        s.gmeJianTouUp = Go("up"); Child(s.gmeJianTouUp, "m", typeof(MeshRenderer));
+        s.gmeJianTouDown = Go("down"); Child(s.gmeJianTouDown, "m", typeof(MeshRenderer));
+        s.gmeTextH = Go("h", typeof(MeshRenderer)); s.gmeTextH.AddComponent<TextMesh>();
+        s.List3Dtext = new List<GameObject>();
+        for (int i = 0; i < 8; i++) s.List3Dtext.Add(Go("t" + i, typeof(MeshRenderer)));
+        Child(s.List3Dtext[1], "Text (2)", typeof(MeshRenderer));
+        s.mbgd = T("mbgd"); s.ds = Go("ds"); s.ds.SetActive(false); s.gmeWater = Go("water"); s.gmeTextMessage = Go("msg");
+        s.shui = Go("shui", typeof(MeshRenderer)).transform; s.panshui = Go("panshui", typeof(MeshRenderer)).transform;
+        s.TipsUp = Go("tu"); s.TipsDown = Go("td"); s.TextAdd = Go("ta"); s.TextDele = Go("tdl");
+        s.gmeDot = Go("dot"); s.gmeDot.transform.position = new Vector3(0, 0.08f, 0);
+        s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.1f;
+        s.sliderTime = Go("st").AddComponent<Slider>(); s.sliderTime.value = 1;
+        EngineLoop.Run(5);
+        Assert.False(s.ds.activeSelf);
+        s.sd.value = 0.05f;
+        EngineLoop.Run(50);
+        Assert.True(s.ds.activeSelf);
+        Assert.Equal(1f - 1f / 400, s.gmeWater.transform.localScale.y, 4);
+        Assert.Equal("计时提示一", TiShiCtrl.instance.textMessage.text);
+    }
 }

@@ -17,7 +17,7 @@ public class ExperimentsBTests
 
     // Adds T to a new object after filling each of its unset public GameObject/Transform/component
     // fields with a new object of the field's name, as the scene would.
-    static T Make<T>(string name = null) where T : MonoBehaviour
+    static T Make<T>(string name = null, System.Action<T> setup = null) where T : MonoBehaviour
     {
         var go = new GameObject(name ?? typeof(T).Name);
         go.SetActive(false);
@@ -30,6 +30,7 @@ public class ExperimentsBTests
             else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
                 f.SetValue(script, new GameObject(f.Name).AddComponent(f.FieldType));
         }
+        setup?.Invoke(script);
         go.SetActive(true);
         return script;
     }
@@ -746,5 +747,453 @@ public class ExperimentsBTests
         s.OnClickCloseLightButton();
         Assert.False(s._light.gameObject.activeSelf);
         Assert.Equal(0.9019608f, s.redMater.color.a, 4);
+    }
+
+    [Fact]
+    public void Phy_chu_026_CandleSnapsTo15cmGivingARealImageAt30AndInsideTheFocusAVirtualOne()
+    {
+        Cam("objs");
+        var s = Make<phy_chu_026>();
+        foreach (GameObject g in new[] { s.Ln, s.Fn, s.Pn }) { g.AddComponent<MeshRenderer>(); g.AddComponent<TextMesh>(); }
+        s.tex = new Texture[1];
+        s.ShiXiang = new Material(Shader.Find("Standard"));
+        s.GuangPing.transform.SetParent(new GameObject("pingmu").transform);
+        s.f = 10;
+        s.gmeFangDaJing.transform.position = new Vector3(-0.001210643f, 0, 0);
+        s.gmeLaZhu.transform.position = new Vector3(-0.001887673f - 0.49636072f * 16 / 50, 0, 0);
+        s.gmeLaZhu.layer = 8;
+        EngineLoop.Run(1);
+        Assert.Equal(0, s.gmeLaZhu.layer);
+        Assert.Equal(-0.001887673f - 0.49636072f * 15 / 50, s.gmeLaZhu.transform.position.x, 4);
+        EngineLoop.Run(1);
+        Assert.Equal("15.0cm", s.u_vale.text);
+        Assert.Equal("30.0cm", s.v_vale.text);
+        Assert.Equal("成倒立放大的实像", s.state.text);
+        Assert.True(s.GuangPing.activeSelf);
+        s.gmeLaZhu.transform.position = new Vector3(-0.001887673f - 0.49636072f * 5 / 50, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal("成正立放大的虚像", s.state.text);
+        Assert.True(s.lzxu.activeSelf);
+        Assert.Equal(2f, s.lzxu.transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void Phy_chu_038_RubbedRodChargesTheElectroscopeWhenCloseEnough()
+    {
+        var s = Make<phy_chu_038>();
+        s.listDianHeFu = new List<MeshRenderer>(); s.listDianHeZheng = new List<GameObject>();
+        s.listPos = new List<GameObject>();
+        for (int i = 0; i < 7; i++) s.listPos.Add(new GameObject("pos" + i));
+        s.mcbang.gameObject.SetActive(false);
+        s.mcbang.lifetime = 10;
+        EngineLoop.Run(1);
+        s.SendMessage("OnTriggerEnter", Col("bolibang039"));
+        Assert.True(s.IsHaveBoLiBang);
+        Assert.Same(s.mcbang.transform, s.transform.parent);
+        s.gmeYanDianQiSphere.transform.position = s.T1.position + new Vector3(0.025f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(10f, s.p1.transform.localEulerAngles.z, 2);
+        Assert.True(s.walker1.Forward);
+        Assert.False(s.walker2.Forward);
+        s.gmeYanDianQiSphere.transform.position = s.T1.position + new Vector3(0.01f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.True(s.IsDaiDian);
+        Assert.Equal(30f, s.p1.transform.localEulerAngles.z, 2);
+        Assert.Same(s.gmeDianHeParent.transform, s.walker4.transform.parent);
+    }
+
+    [Fact]
+    public void Phy_chu_046_PuttingTheMagnetInTurnsTheNeedlesAndShowsItsFieldLines()
+    {
+        Cam("mainCamera3");
+        var needles = new List<xiaocizheng046>();
+        for (int i = 0; i < 7; i++) needles.Add(new GameObject("c" + (i + 1)).AddComponent<xiaocizheng046>());
+        var s = Make<phy_chu_046>("kexue");
+        s.gmeLine.SetActive(false);
+        s.c1 = needles[0].transform; s.c2 = needles[1].transform; s.c3 = needles[2].transform; s.c4 = needles[3].transform;
+        s.c5 = needles[4].transform; s.c6 = needles[5].transform; s.c7 = needles[6].transform;
+        s.c.position = new Vector3(0.1f, 0, 0);
+        EngineLoop.Run(1);
+        s.PutInGmeCiTie();
+        Assert.True(s.c.gameObject.activeSelf);
+        Assert.All(needles, n => Assert.True(n.ischanged));
+        s.ShowLineCtrl();
+        Assert.True(s.gmeLine.activeSelf);
+        Assert.Equal(s.c.position, s.gmeLine.transform.position);
+        s.PutInGmeCiTie();
+        Assert.False(s.c.gameObject.activeSelf);
+        Assert.False(s.gmeLine.activeSelf);
+        Assert.All(needles, n => Assert.False(n.ischanged));
+    }
+
+    [Fact]
+    public void Phy_chu_047_MagnetAmongTheFilingsGathersThemStepByStepAndTheFieldPictureSnapsOn()
+    {
+        Cam("Main Camera");
+        var s = Make<phy_chu_047>();
+        for (int i = 0; i < 6; i++) new GameObject("cifen" + i).transform.SetParent(s.ciFenTra);
+        s.ciTie.position = new Vector3(0.5f, 0, 0);
+        s.timeOffset = 0.1f;
+        s.disOffset = 0.05f;
+        EngineLoop.Run(1);
+        s.OnClickCiTiButton();
+        Assert.Equal(Vector3.zero, s.ciTie.position);
+        EngineLoop.Run(40);
+        Assert.Equal(5, s.countNum);
+        Assert.False(s.ciFenTra.GetChild(4).gameObject.activeSelf);
+        Assert.True(s.ciFenTra.GetChild(5).gameObject.activeSelf);
+        s.OnClickCiGanXianButton();
+        Assert.True(s.shiYiTu.gameObject.activeSelf);
+        s.shiYiTu.position = new Vector3(0.03f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.True(s.isXiFu);
+        Assert.Equal(Vector3.zero, s.shiYiTu.position);
+    }
+
+    [Fact]
+    public void Phy_chu_052_FullWaterRingsTheRedLampOnlyWithTheLeftSwitchClosed()
+    {
+        Cam("ThirdPersonCamera");
+        var left = Make<phy_chu_052_kaiguan>("kaiguanl");
+        Rend(left.zhishideng);
+        var s = Make<phy_chu_052>();
+        s.kaiguanl = left.transform;
+        s.sd.maxValue = 50;
+        s.sd.value = 45;
+        EngineLoop.Run(1);
+        Assert.True(s.gmeRedLight.activeSelf);
+        Assert.False(s.gmeGreenLight.activeSelf);
+        Assert.Equal(45f, s.shui.localScale.y);
+        left.SendMessage("OnMouseDown");
+        Assert.Equal(24f, left.transform.eulerAngles.z, 2);
+        Assert.Equal(0.3019608f, left.zhishideng.GetComponent<Renderer>().material.color.g, 4);
+        Assert.Equal(0f, left.guikg.value);
+        EngineLoop.Run(1);
+        Assert.False(s.gmeRedLight.activeSelf);
+        Assert.True(s.gmeGreenLight.activeSelf);
+        left.SendMessage("OnMouseDown");
+        s.sd.value = 20;
+        EngineLoop.Run(1);
+        Assert.False(s.gmeRedLight.activeSelf);
+        Assert.True(s.gmeGreenLight.activeSelf);
+    }
+
+    [Fact]
+    public void Phy_chu_062_MagnetPullsTheNearbyBallAndDropPutsItBackAtTheStart()
+    {
+        var canvas = new GameObject("Canvas (1)");
+        new GameObject("AgainButton", typeof(Button)).transform.SetParent(canvas.transform);
+        var s = Make<phy_chu_062>();
+        for (int i = 0; i < 4; i++) new GameObject("p" + i).transform.SetParent(s.gmePanelControl.transform);
+        s.ciTie.position = new Vector3(0.1f, 0, 0);
+        s.ball = Body("ball", 1, Vector3.zero).transform;
+        s.ball.gameObject.SetActive(false);
+        var ball = s.ball.gameObject.AddComponent<phy_chu_062_Ball>();
+        ball.ciTie = s.ciTie;
+        s.ball.gameObject.SetActive(true);
+        EngineLoop.Run(1);
+        s.OnClickCiTieButton();
+        Assert.True(s.ciTie.gameObject.activeSelf);
+        EngineLoop.Run(1);
+        Assert.True(s.ball.GetComponent<Rigidbody>().velocity.x > 0);
+        s.OnClickDropButton();
+        Assert.Equal(new Vector3(-0.47f, 0.065f, 0), s.ball.position);
+        Assert.Equal(Vector3.zero, s.ball.GetComponent<Rigidbody>().velocity);
+        EngineLoop.Run(98);
+        Assert.Equal(1f, s.huxingjiantou.localScale.x, 3);
+    }
+
+    [Fact]
+    public void Phy_chu_086_LitLampUnderTheIodineSublimesItAndTakingTheFlameAwayCoolsIt()
+    {
+        Cam("Camera (eye)");
+        var s = Make<phy_chu_086>();
+        foreach (GameObject g in new[] { s.shenghua, s.linghua, s.shenghua2, s.linghua2 }) g.AddComponent<MeshRenderer>();
+        s.shenghua.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 0);
+        s.gutidian.transform.localScale = Vector3.one * 0.01f;
+        Path("DengGaiDuanKai", Vector3.zero, Vector3.up * 0.1f);
+        s.huomiao.SetActive(false);
+        EngineLoop.Run(1);
+        s.buttonclick();
+        Assert.Equal("取药品", s.textBtnDR.text);
+        s.gmeHuoChai.transform.position = new Vector3(0.03f, 0.1092f, -0.0269f);
+        EngineLoop.Run(1);
+        Assert.True(s.huomiao.activeSelf);
+        Assert.False(s.gmeHuoChai.activeSelf);
+        Collider flame = Col("火柴-1");
+        s.SendMessage("OnTriggerStay", flame);
+        EngineLoop.Run(100);
+        Assert.True(s.isreshui);
+        Assert.Equal(0.75f, s.linghua.GetComponent<Renderer>().material.color.a, 2);
+        Assert.Equal(0.25f, s.shenghua.GetComponent<Renderer>().material.color.a, 2);
+        Assert.Equal(0.009f, s.gutidian.transform.localScale.x, 4);
+        s.SendMessage("OnTriggerExit", flame);
+        EngineLoop.Run(50);
+        Assert.True(s.islenshui);
+        Assert.Equal(0.875f, s.linghua.GetComponent<Renderer>().material.color.a, 2);
+    }
+
+    [Fact]
+    public void Phy_chu_090_RecordingFillsARowWithTheSpeedAndASelectedRowCanBeDeleted()
+    {
+        var s = Make<phy_chu_090>();
+        string[] names = { "head", "天津消毒柠檬片500g", "ParamGroup2", "speed" };
+        for (int c = 0; c < 4; c++)
+        {
+            var col = new GameObject(names[c]).transform;
+            col.SetParent(s.biaoContent);
+            for (int r = 0; r < 2; r++)
+            {
+                var row = new GameObject(r.ToString()).transform;
+                row.SetParent(col);
+                var cell = new GameObject("cell").transform;
+                cell.SetParent(row);
+                if (c == 1 || c == 2) cell.gameObject.AddComponent<InputField>();
+                else { new GameObject("bg").transform.SetParent(cell); new GameObject("t", typeof(Text)).transform.SetParent(cell); }
+            }
+        }
+        s.line4Object = s.biaoContent.GetChild(3).GetChild(0).gameObject;
+        s.maxData = 2;
+        var shadow = new GameObject("tempShadowBiaoImage");
+        var meter = new GameObject("celiang");
+        meter.SetActive(false);
+        celiangzizuixialuodesudu.instance = meter.AddComponent<celiangzizuixialuodesudu>();
+        celiangzizuixialuodesudu.instance.sd = new GameObject("sd", typeof(Slider)).GetComponent<Slider>();
+        celiangzizuixialuodesudu.instance.sd.value = 0.5f;
+        celiangzizuixialuodesudu.instance.downLeftText = new GameObject("left", typeof(TextMesh)).GetComponent<TextMesh>();
+        celiangzizuixialuodesudu.instance.downLeftText.text = "0.32";
+        Transform speedCell = s.biaoContent.GetChild(3).GetChild(0).GetChild(0);
+        var pick = speedCell.gameObject.AddComponent<phy_chu_090_ShadowImage>();
+        var edit = s.biaoContent.GetChild(2).GetChild(0).GetChild(0).gameObject.AddComponent<phy_chu_090_OnEndEditor>();
+        EngineLoop.Run(1);
+        shadow.SetActive(false);
+        s.OnClickBiaoRecordLeftButton();
+        Assert.Equal("50.00", s.biaoContent.GetChild(1).GetChild(0).GetChild(0).GetComponent<InputField>().text);
+        Assert.Equal("1.56", speedCell.GetChild(1).GetComponent<Text>().text);
+        Assert.Equal(1, s.ceLiangNum);
+        edit.GetComponent<InputField>().onEndEdit.Invoke("0.25");
+        Assert.Equal("雾量(L/min): 2 /亩", speedCell.GetChild(1).GetComponent<Text>().text);
+        pick.BiaoShowImage();
+        EngineLoop.Run(1);
+        Assert.True(shadow.activeSelf);
+        Assert.Equal(0, s.clearInt);
+        s.OnClickBiaoDeleteButton();
+        Assert.False(shadow.activeSelf);
+        Assert.Equal("", speedCell.GetChild(1).GetComponent<Text>().text);
+        Assert.Equal(0, s.ceLiangNum);
+    }
+
+    [Fact]
+    public void Phy_chu_097_TheTraceAdvancesOnePointEachStepAndFallsWithTheStrikeHeight()
+    {
+        var s = Make<phy_chu_097>();
+        s.gameObject.AddComponent<LineRenderer>();
+        s.zongxiangfangdabili = new[] { 1f };
+        s.zongxiangzhongjian = new[] { 0.1f };
+        s.hengXiangJianGe = 0.01f;
+        s.height = 0.5f;
+        s.heightSpeed = 1;
+        EngineLoop.Run(1);
+        LineRenderer line = s.GetComponent<LineRenderer>();
+        Assert.Equal(2, line.positionCount);
+        Near(new Vector3(0.011f, (-0.492f + 0.1f) * 2, -0.001f), line.GetPosition(1));
+        EngineLoop.Run(100);
+        Assert.Equal(82, line.positionCount);
+        Assert.Equal(0f, s.height);
+        Assert.Equal(0.2f, line.GetPosition(81).y, 4);
+    }
+
+    [Fact]
+    public void Phy_chu_112_HookingTheWeightOnTheBalanceRecordsItsForceAndLiftsTheBalanceAboveTheCup()
+    {
+        Cam("Main Camera");
+        var scene = new GameObject("phy_chu").AddComponent<phy_chu_112>();
+        scene.enabled = false;
+        phy_chu_112.instance = scene;
+        scene.gmeTHCLJ = new GameObject("THCLJ", typeof(TCControler));
+        scene.tcTHCLj = scene.gmeTHCLJ.GetComponent<TCControler>();
+        scene.gmeYiShuiBei = new GameObject("yishuibei");
+        scene.gmeTHCLJ.transform.position = new Vector3(0.04f, 0.3f, 0);
+        var m = Make<MeasureGmeCtrl>("gmeShuang");
+        m.force = 2.5f;
+        m.gameObject.layer = 8;
+        EngineLoop.Run(1);
+        m.OnTriggerEnter(Col("smallgouzi"));
+        Assert.True(scene.isMetal);
+        Assert.Equal(1f, scene.recordGme);
+        Assert.Equal(2.5f, scene.force);
+        Assert.True(m.currCollider.isTrigger);
+        Assert.Equal(0, m.gameObject.layer);
+        Assert.Equal(0.363f, scene.gmeTHCLJ.transform.position.y, 4);
+        Assert.Equal(0.363f, scene.tcTHCLj.min.y, 4);
+        Collider stay = Col("stayGme");
+        stay.transform.SetParent(new GameObject("cup").transform);
+        m.OnTriggerStay(stay);
+        Assert.True(scene.isAddFouce);
+        m.OnTriggerExit(stay);
+        Assert.False(scene.isAddFouce);
+    }
+
+    static TiShiCtrl TiShi()
+    {
+        var go = new GameObject("tishi", typeof(RectTransform), typeof(Image));
+        new GameObject("body").transform.SetParent(go.transform);
+        new GameObject("tishiMessage", typeof(Text)).transform.SetParent(go.transform);
+        var images = new GameObject("tishiImage").transform;
+        images.SetParent(go.transform);
+        for (int i = 0; i < 3; i++) new GameObject("i" + i).transform.SetParent(images);
+        return go.AddComponent<TiShiCtrl>();
+    }
+
+    static GameObject Ball(string name)
+    {
+        var ball = new GameObject(name, typeof(Rigidbody));
+        ball.GetComponent<Rigidbody>().isKinematic = true;
+        new GameObject("长木板").transform.SetParent(ball.transform);
+        return ball;
+    }
+
+    [Fact]
+    public void PanDuanZhongLi_CuttingTheThreadDropsTheBallAndANewOneHangsAgain()
+    {
+        Cam("cameraLookAt");
+        TiShiCtrl tip = TiShi();
+        var s = Make<panduanzhonglidefangxiang>();
+        s.xq = Ball("xiaoqiu");
+        s.Pre_XiaoQiu = Ball("prefab");
+        s.dot2.position = new Vector3(0, 0.3f, 0);
+        s.dot3.position = new Vector3(0.1f, 0.3f, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(s.dot2.position, s.xq.transform.position);
+        s.buttonclick1();
+        Assert.True(s.IsJianDuan);
+        Assert.False(s.xq.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(-0.08f, GameObject.Find("长木板").transform.position.y);
+        Assert.True(tip.gmePanelBody.activeSelf);
+        EngineLoop.Run(10);
+        Assert.True(s.xq.transform.position.y < 0.3f);
+        s.buttonclick2();
+        Assert.False(s.IsJianDuan);
+        Assert.Equal(new Vector3(0, 0.3f, 0), s.xq.transform.position);
+        Assert.True(s.xq.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(0.06f, s.ln.localScale.y);
+    }
+
+    [Fact]
+    public void RongYeZhuChen_SpoonTipsTheSoluteIntoTheFirstBeaker()
+    {
+        var s = Make<rongyezhuchendebiaoshi>();
+        Rend(s.shui1.transform); Rend(s.shui2.transform); Rend(s.shui3.transform);
+        s.yaoshi1.SetActive(false); s.daoyan1.SetActive(false);
+        EngineLoop.Run(1);
+        Assert.Equal(-0.022f, s.shui1.GetComponent<Renderer>().material.GetFloat(ConverterHelper.AiVF0Wc6T(27076)));
+        s.buttonclick1();
+        Assert.True(s.yaoshi1.activeSelf);
+        Assert.True(s.daoyan1.activeSelf);
+    }
+
+    [Fact]
+    public void LongLiuSuanFuShiXing_AcidBlackensTheWoodStickAndTheClothUnderTheDrop()
+    {
+        var s = Make<longliusuandefushixing>();
+        Rend(s.yeti); Rend(s.mutiaohei.transform);
+        s.s = new Transform[0];
+        Path("mutiao", Vector3.zero, Vector3.up * 0.1f);
+        Path("diquan1", Vector3.zero, Vector3.up * 0.1f);
+        s.diguan.SetActive(false); s.buliaohei.SetActive(false); s.shuidi.SetActive(false);
+        EngineLoop.Run(1);
+        s.mtutiao();
+        Assert.True(s.mutiao.activeSelf);
+        EngineLoop.Run(100);
+        Assert.Equal(0.005f, s.mutiaohei.GetComponent<Renderer>().material.GetFloat("_EmissionGain"), 3);
+        s.buliao();
+        Assert.True(s.diguan.activeSelf);
+        EngineLoop.Run(150);
+        Assert.True(s.shuidi.activeSelf);
+        Assert.False(s.diguan.activeSelf);
+        Assert.True(s.buliaohei.activeSelf);
+        Near(new Vector3(0.005f, 1, 0.005f), s.buliaohei.transform.localScale);
+    }
+
+    [Fact]
+    public void ReLiang_BrokenCircuitOpensTheSwitchAndPutsOutTheLampUntilTheOilSettles()
+    {
+        Cam("ThirdPersonController");
+        TiShiCtrl tip = TiShi();
+        var s = Make<reliangyudianliudeguanxi>();
+        s.youzhu1.localScale = new Vector3(1, 1.6f, 1);
+        s.KaiGuan.value = 1;
+        s.DDBK = true;
+        EngineLoop.Run(1);
+        Assert.Equal(0f, s.KaiGuan.value);
+        Assert.False(s.Z_Light.activeSelf);
+        Assert.Equal(24f, s.transform.localEulerAngles.z, 2);
+        Assert.False(s.DDBK);
+        Assert.True(s.KaiGuan.interactable);
+        Assert.False(tip.gmePanelBody.activeSelf);
+    }
+
+    [Fact]
+    public void MiDuYuWenDu_WindmillAboveTheFlameSpinsUpAndStopsWithoutIt()
+    {
+        Cam("Main Camera");
+        foreach (string path in new[] { "Body0/Chuzi002", "By/sign2", "Body0/people_body/right_hand/Arm_R_small", "By/sign1/sign1_2" })
+        {
+            Transform parent = null;
+            foreach (string n in path.Split('/'))
+            {
+                Transform t = parent == null ? GameObject.Find(n)?.transform : parent.Find(n);
+                if (t == null) { t = new GameObject(n).transform; t.SetParent(parent); }
+                parent = t;
+            }
+        }
+        var s = Make<miduyuwendu>(null, m =>
+        {
+            for (int i = 0; i < 12; i++) new GameObject("p" + i).transform.SetParent(m.gmeListPoint.transform);
+            for (int i = 0; i < 5; i++) new GameObject("c" + i).transform.SetParent(m.transform);
+            m.denggai.transform.SetParent(new GameObject("dengParent").transform);
+            m.vrMoveInstance.resetPosList = new List<Vector3> { Vector3.zero };
+        });
+        s.speed = 100;
+        s.isFire = true;
+        EngineLoop.Run(30);
+        Assert.True(s.huomiao.activeSelf);
+        Assert.True(s.currentSpeed > 0);
+        Assert.NotEqual(0f, s.fc.eulerAngles.z);
+        s.isFire = false;
+        EngineLoop.Run(200);
+        Assert.Equal(0f, s.currentSpeed);
+    }
+
+    [Fact]
+    public void ShuiZhongWuTi_WaterMakesTheBallLookHigherAndTheSightLinesBendAtTheSurface()
+    {
+        Camera cam = Cam("1884");
+        cam.tag = "MainCamera";
+        var s = Make<lshuizhongwutikanqilaibishijigaoxie>();
+        foreach (GameObject g in new[] { s.lineUp, s.lineDown, s.lineXuYing }) g.AddComponent<LineRenderer>();
+        s.qiu.AddComponent<MeshRenderer>();
+        s.redXuYing = new Material(Shader.Find("Standard"));
+        s.transform.position = new Vector3(0, -0.1f, 0);
+        s.viewPosition.position = new Vector3(0, 0.3f, -0.3f);
+        s.qiu.transform.position = new Vector3(0, 0, 0.1f);
+        EngineLoop.Run(300);
+        Near(new Vector3(0, 0.5f, -0.8f), cam.transform.position);
+        s.OnShowButtonClick();
+        Assert.False(s.lineUp.activeSelf);
+        s.buttonclick();
+        EngineLoop.Run(1);
+        Assert.True(s.shui.activeSelf);
+        Assert.Equal(0.028f, s.gmeFloor.transform.position.y);
+        Assert.Equal(0.85f, s.transform.localScale.y, 4);
+        s.OnShowButtonClick();
+        Assert.False(s.gme.activeSelf);
+        Assert.Same(s.redXuYing, s.qiu.GetComponent<MeshRenderer>().sharedMaterial);
+        Assert.True(s.lineXuYing.activeSelf);
+        Near(new Vector3(0, 0.13f, -0.3f + 0.4f / 0.3f * 0.17f), s.linePosition.position);
+        Near(s.viewPosition.position, s.lineUp.GetComponent<LineRenderer>().GetPosition(1));
+        EngineLoop.Run(300);
+        Assert.False(s.isMove);
+        Near(new Vector3(0.6f, 0.5f, -0.3f), cam.transform.position);
     }
 }

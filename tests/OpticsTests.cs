@@ -27,7 +27,6 @@ public class OpticsTests
         xin.transform.localEulerAngles = new Vector3(-90, 0, 0);
         var shunShi = new GameObject("ShunShi", typeof(EndPoint_S));
         shunShi.transform.SetParent(pen.transform);
-        shunShi.GetComponent<EndPoint_S>().CollidObj = new List<GameObject>();
         pen.AddComponent<_JiGuangBi_S>();
         EngineLoop.Run(1);
         pen.transform.position = pos;
@@ -329,5 +328,84 @@ public class OpticsTests
         EngineLoop.Run(1);
         Assert.Null(GameObject.Find("GreenMesh"));
         Assert.Null(GameObject.Find("GreenMesh_"));
+    }
+
+    [Fact]
+    public void LaserPanelSettingReachesTheBeam()
+    {
+        Scene();
+        var guangXian = Laser(Vector3.zero, 0);
+        var pen = beam.transform.parent.gameObject;
+        // Its own panel: row 2 is the beam width (the beam is 0.3 of it), row 4 the normal lines.
+        pen.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[2].fProperty = 0.5f;
+        Lab3D.propertySets[4].bProperty = true;
+        pen.SendMessage("ApplyPropertyPanel");
+        EngineLoop.Run(1);
+        Assert.Equal(0.15f, Seg(0).localScale.x, 3);
+        Assert.True(guangXian.FZXBool);
+    }
+
+    // A light point of the candle: two rays aimed at its handles S1_Cub_0 and S1_Cub_1.
+    static void Point(Transform candle, string name, Vector3 pos, Vector3 aim0, Vector3 aim1)
+    {
+        var s = new GameObject(name).transform;
+        s.SetParent(candle);
+        s.position = pos;
+        new GameObject("ShunShi", typeof(EndPoint_S)).transform.SetParent(s, false);
+        new GameObject("S1_Cub_0").transform.SetParent(s);
+        new GameObject("S1_Cub_1").transform.SetParent(s);
+        s.Find("S1_Cub_0").position = aim0;
+        s.Find("S1_Cub_1").position = aim1;
+        for (int i = 0; i < 2; i++)
+            new GameObject("GuangXian", typeof(MeshRenderer), typeof(_GuangXian_S)).transform.SetParent(s, false);
+        s.gameObject.AddComponent<S_1>();
+    }
+
+    // A candle at x = 0, 1 from the convex lens of f = 0.5 at x = 1, its flame point at z = 0.1 and
+    // its foot at z = 0; lit through its panel (rows 2 and 5 light S_1 and S_2), or put out.
+    static GameObject Candle()
+    {
+        Scene();
+        Lens<_TuTouJing_LX_S>("LiXiangTuTouJing", 0.5f);
+        var candle = new GameObject("Candle");
+        Point(candle.transform, "S_1", new Vector3(0, 0, 0.1f), new Vector3(1, 0, 0.3f), new Vector3(1, 0, -0.1f));
+        Point(candle.transform, "S_2", Vector3.zero, new Vector3(1, 0, 0.2f), new Vector3(1, 0, -0.2f));
+        candle.AddComponent<_LaZhu_S>();
+        EngineLoop.Run(1);
+        Light(candle, true);
+        return candle;
+    }
+
+    static void Light(GameObject candle, bool on)
+    {
+        candle.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[2].bProperty = on;
+        Lab3D.propertySets[5].bProperty = on;
+        candle.SendMessage("ApplyPropertyPanel");
+        EngineLoop.Run(3);
+    }
+
+    [Fact]
+    public void CandleLitShowsItsImageThroughAConvexLens()
+    {
+        var candle = Candle();
+        // u = 1, f = 0.5: v = 1, inverted and as tall. The image candle stands on the foot's image
+        // (2, 0, 0), faces the flame's image (2, 0, -0.1) and is 18 times 0.1 in size. The lens
+        // bends the rays at its face x = 0.995, which puts the image 0.01 further.
+        var image = GameObject.Find(candle.name + "..XuLaZhu0").transform;
+        Near(new Vector3(2, 0, 0), image.position, 0.015f);
+        Near(Vector3.back, image.forward, 0.05f);
+        Assert.Equal(1.8f, image.localScale.x, 1);
+    }
+
+    [Fact]
+    public void CandlePutOutInItsPanelClearsItsRaysAndImage()
+    {
+        var candle = Candle();
+        var ray = candle.GetComponentInChildren<_GuangXian_S>();
+        Light(candle, false);
+        Assert.False(ray.gameObject.activeInHierarchy);
+        Assert.Null(GameObject.Find(candle.name + "..XuLaZhu0"));
     }
 }

@@ -1,0 +1,687 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ExperimentsCTests
+{
+    static GameObject Go(string name, params System.Type[] types) { return new GameObject(name, types); }
+    static Transform T(string name, params System.Type[] types) { return new GameObject(name, types).transform; }
+    static ParticleSystem P(string name) { return Go(name).AddComponent<ParticleSystem>(); }
+    static void Near(Vector3 e, Vector3 a) { Assert.True(Vector3.Distance(e, a) < 1e-4f, "expected " + e.ToString("F4") + ", got " + a.ToString("F4")); }
+
+    // 提示框: a timed tip shows its text, sized to it, and hides when the time is up.
+    [Fact]
+    public void TipShowsThenHidesAfterItsTime()
+    {
+        EngineLoop.Reset();
+        var tip = Go("TiShi", typeof(RectTransform), typeof(Image));
+        Go("body").transform.SetParent(tip.transform);
+        Go("tishiMessage", typeof(Text)).transform.SetParent(tip.transform);
+        var img = Go("tishiImage").transform; img.SetParent(tip.transform);
+        for (int i = 0; i < 3; i++) Go("i" + i).transform.SetParent(img);
+        var s = tip.AddComponent<TiShiCtrl>();
+        Assert.Same(s, TiShiCtrl.instance);
+        s.TiShiMessageSet("0123456789", 1f);
+        Assert.Equal("0123456789", s.textMessage.text);
+        Assert.Equal(new Vector2(196, 50), tip.GetComponent<RectTransform>().sizeDelta);
+        Assert.True(s.gmePanelBody.activeSelf);
+        EngineLoop.Run(55);
+        Assert.False(s.gmePanelBody.activeSelf);
+    }
+
+    // 水的电解: with the switch closed the hydrogen water level falls twice as fast; opening the
+    // hydrogen valve lets gas out, and the splint brought there after fuji lights it.
+    [Fact]
+    public void ElectrolysisRunsAndHydrogenBurnsAtTheOpenValve()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<suidedianjieshiyan>();
+        s.Oshui = T("Oshui", typeof(MeshRenderer)); s.Hshui = T("Hshui", typeof(MeshRenderer));
+        s.kaiguan = T("kaiguan"); s.MuTiao = T("MuTiao");
+        s.Oshuifa = T("Oshuifa"); s.Hshuifa = T("Hshuifa");
+        s.Oshuifa.rotation = s.Hshuifa.rotation = Quaternion.Euler(90, 0, 0);
+        s.Hshuifa.gameObject.AddComponent<suidedianjieshiyan_suifa>();
+        s.Oqipao = P("Oqipao"); s.Hqipao = P("Hqipao"); s.Hhuomiao = P("Hhuomiao"); s.Mhuomiao = P("Mhuomiao");
+        s.topqipaoH = P("topqipaoH"); s.topqipaoO = P("topqipaoO");
+        EngineLoop.Run(50);   // 1 s
+        Assert.True(s.Hqipao.gameObject.activeSelf);
+        Assert.Equal(0.105f, s.Hshui.GetComponent<Renderer>().material.GetFloat("_Size"), 4);
+        Assert.Equal(0.1075f, s.Oshui.GetComponent<Renderer>().material.GetFloat("_Size"), 4);
+        Assert.False(s.topqipaoH.gameObject.activeSelf);
+        s.Hshuifa.gameObject.SendMessage("OnMouseDown");
+        s.fuji();
+        EngineLoop.Run(60);
+        Assert.True(s.topqipaoH.gameObject.activeSelf);
+        Assert.True(s.Hhuomiao.gameObject.activeSelf);
+        Assert.False(s.Mhuomiao.gameObject.activeSelf);
+    }
+
+    // 水的沸腾 (particles): the flame on raises bubbles, steam and drops to full after 5 s; off, they fall.
+    [Fact]
+    public void BoilingParticlesFollowTheFlame()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<shuidefeiteng_>();
+        s.qipao = P("qipao"); s.shuiqininjie = P("shuiqininjie"); s.shuidi = P("shuidi");
+        s.huomiao = Go("huomiao");
+        EngineLoop.Run(300);
+        Assert.Equal(36f, s.qipao.emissionRate, 3);
+        Assert.Equal(100f, s.shuiqininjie.emissionRate, 3);
+        s.huomiao.SetActive(false);
+        EngineLoop.Run(300);
+        Assert.Equal(0f, s.shuidi.emissionRate);
+    }
+
+    // 蔗糖溶解: the spoon tips the sugar in, the rod stirs and the sugar shrinks away.
+    [Fact]
+    public void SugarIsPouredAndDissolves()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<zhetangrongjie>();
+        s.yaoshao = T("yaoshao"); s.daoyan = P("daoyan");
+        s.tang = Go("tang"); s.bolibang = Go("bolibang");
+        s.tang.SetActive(false);
+        s.jiatang();
+        Assert.True(s.daoyan.gameObject.activeSelf);
+        EngineLoop.Run(55);
+        Assert.False(s.yaoshao.gameObject.activeSelf);
+        Assert.True(s.tang.activeSelf);
+        EngineLoop.Run(400);
+        Assert.Equal(Vector3.zero, s.tang.transform.localScale);
+    }
+
+    static void Path(string name, params Vector3[] nodes)
+    {
+        var go = Go(name); go.SetActive(false);
+        var p = go.AddComponent<iTweenPath>();
+        p.pathName = name; p.nodes = new System.Collections.Generic.List<Vector3>(nodes);
+        go.SetActive(true);
+    }
+
+    // 细铁丝在氧气里燃烧: the match lights, burns down, drops into the jar and the wire burns to its end.
+    [Fact]
+    public void IronWireBurnsInOxygen()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<xitiesizaiyangqiliranshao>();
+        s.go = Go("go"); s.xiaoguo = Go("xiaoguo"); s.ranshao = Go("ranshao");
+        s.huocai = T("huocai", typeof(MeshRenderer)); s.tiesi = T("tiesi", typeof(MeshRenderer));
+        s.huocaitou = T("huocaitou", typeof(MeshRenderer));
+        s.ranshao.SetActive(false);
+        EngineLoop.Run(1);
+        s.dianhuo();
+        EngineLoop.Run(600);
+        Assert.True(s.ranshao.activeSelf);
+        Assert.False(s.huocai.gameObject.activeSelf);
+        Assert.Equal(0f, s.go.transform.position.y);
+        Assert.Equal(0.05f, s.tiesi.GetComponent<Renderer>().material.GetFloat("_Cutoff"));
+        Assert.Equal(0.1f, s.ranshao.transform.position.y, 4);
+    }
+
+    // 氧气的性质: the glowing charcoal burns away in the jar, then lime water is poured in.
+    [Fact]
+    public void CharcoalBurnsInOxygenThenLimeWaterIsPoured()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<yangqidexingzhi>();
+        foreach (var f in new[] { "shui1", "shui2", "huocai", "tiesi", "huocaitou" })
+            typeof(yangqidexingzhi).GetField(f).SetValue(s, T(f, typeof(MeshRenderer)));
+        s.daoshui = T("daoshui"); s.daoshui.SetParent(T("daoshuiParent"));
+        foreach (var f in new[] { "ganguoqian", "mutan", "bolipian1", "bolipian2", "jiqiping1", "shuizhu", "mutanhuo", "go", "xiaoguo", "ranshao" })
+            typeof(yangqidexingzhi).GetField(f).SetValue(s, Go(f, typeof(MeshRenderer)));
+        s.daoshui.parent.gameObject.SetActive(false);
+        s.shuizhu.SetActive(false);
+        EngineLoop.Run(1);
+        s.mutanjianyan();
+        EngineLoop.Run(400);   // 7.2 s: the charcoal is burning down
+        Assert.True(s.mutanhuo.activeSelf);
+        Assert.False(s.bolipian1.activeSelf);
+        EngineLoop.Run(120);
+        Assert.Equal(Vector3.zero, s.mutan.transform.localScale);
+        Assert.False(s.ganguoqian.activeSelf);
+        Assert.True(s.daoshui.parent.gameObject.activeSelf);
+        Assert.True(s.daoshui.CompareTag("un3"));
+        Assert.True(s.shuizhu.activeSelf);
+    }
+
+    // 验证MnO2的催化作用: with MnO2 and a dropper of H2O2 the liquid rises and bubbles; the splint then
+    // brought in catches fire.
+    [Fact]
+    public void Mno2MakesPeroxideBubbleAndTheSplintFlares()
+    {
+        EngineLoop.Reset();
+        Path("dijiabeiguan", new Vector3(0, 0.3f, 0), new Vector3(0, 0.2f, 0));
+        Path("tiyeluxian", new Vector3(0, 0.2f, 0), new Vector3(0, 0.3f, 0));
+        Path("mutiaoweizhi", new Vector3(0, 0.3f, 0), new Vector3(0, 0.25f, 0));
+        var s = Go("Scene").AddComponent<yanzhengmno2decuihuazuoyong>();
+        s.mutiao = T("mutiao"); s.diguan = T("diguan"); s.yaoshao = T("yaoshao");
+        s.yeti = T("yeti", typeof(MeshRenderer));
+        s.qipao = P("qipao"); s.daoyan = P("daoyan"); s.diye = P("diye"); s.huomiao = P("huomiao");
+        s.huomiao.gameObject.SetActive(false);
+        EngineLoop.Run(1);
+        s.jiarumno2();
+        s.dijiah2o2();
+        EngineLoop.Run(350);
+        Assert.Equal(0.05f, s.yeti.GetComponent<Renderer>().material.GetFloat("_Cutoff"));
+        Assert.True(s.qipao.gameObject.activeSelf);
+        Assert.Equal(0.5f, s.qipao.startLifetime);
+        Assert.False(s.huomiao.gameObject.activeSelf);
+        s.jianyan();
+        EngineLoop.Run(60);
+        Near(new Vector3(0, 0.25f, 0), s.mutiao.position);
+        Assert.True(s.huomiao.gameObject.activeSelf);
+    }
+
+    // 酒精灯 (水的沸腾): the cap lifts, the lamp is lit, and ximei puts the flame out.
+    [Fact]
+    public void LampCapLiftsAndTheFlameLights()
+    {
+        EngineLoop.Reset();
+        var s = Go("gaizi").AddComponent<shuidefeiten_jjd>();
+        s.transform.position = new Vector3(1, 0.8f, 0);
+        s.huomiao = Go("huomiao");
+        EngineLoop.Run(1);
+        Assert.False(s.huomiao.activeSelf);
+        s.opengaizi();
+        EngineLoop.Run(30);
+        Near(new Vector3(0.97f, 0.85f, 0), s.transform.position);
+        s.SendMessage("open1");
+        EngineLoop.Run(30);
+        Assert.True(s.huomiao.activeSelf);
+        Near(new Vector3(0.87f, 0.02f, 0), s.transform.position);
+        s.SendMessage("ximei");
+        Assert.False(s.huomiao.activeSelf);
+    }
+
+    // 显微镜的结构: hovering a part shows its name from the language table; leaving clears it.
+    [Fact]
+    public void MicroscopePartShowsItsNameOnHover()
+    {
+        EngineLoop.Reset();
+        Lab3D.languagesDic["mujing"] = "目镜";
+        var go = Go("mujing");
+        Go("outline", typeof(MeshRenderer)).transform.SetParent(go.transform);
+        var s = go.AddComponent<xianweijingdejiegou>();
+        s.info = "mujing"; s.txt = Go("txt").AddComponent<Text>(); s.pl = Go("pl").AddComponent<Image>();
+        EngineLoop.Run(30);
+        Assert.False(s.pl.enabled);
+        go.SendMessage("OnMouseOver");
+        Assert.True(s.pl.enabled);
+        Assert.Equal("目镜", s.txt.text);
+        go.SendMessage("OnMouseExit");
+        Assert.Equal("", s.txt.text);
+    }
+
+    // 转盘式电能表: hovering the meter shows its note.
+    [Fact]
+    public void MeterShowsItsNoteOnHover()
+    {
+        EngineLoop.Reset();
+        var s = Go("dianbiao").AddComponent<zhuanpanshidiannengbiao>();
+        s.txt = Go("txt").AddComponent<Text>(); s.pl = Go("pl").AddComponent<Image>();
+        s.info = "电能表";
+        EngineLoop.Run(1);
+        Assert.False(s.pl.enabled);
+        s.SendMessage("OnMouseOver");
+        Assert.True(s.pl.enabled);
+        Assert.Equal("电能表", s.txt.text);
+    }
+
+    // 用简易装置制取蒸馏水: the scraps go into the flask one after another; only then does heating
+    // light the flame, the bubbling grows and the distillate drips.
+    [Fact]
+    public void DistillingStartsOnlyAfterTheScrapsAreIn()
+    {
+        EngineLoop.Reset();
+        foreach (var n in new[] { "jarufeisi", "jarufeisi2", "jarufeisi3" }) Path(n, new Vector3(0, 0.1f, 0));
+        var s = Go("Scene").AddComponent<yongjianyizuangzizhiquzhengliusui>();
+        s.huomiao = Go("huomiao"); s.psqipao = P("psqipao"); s.psshuidi = P("psshuidi");
+        s.sgshui = T("sgshui", typeof(MeshRenderer)); s.shaopingshui = T("shaopingshui"); s.shaobeisui = T("shaobeisui", typeof(MeshRenderer));
+        s.fs1 = Go("fs1"); s.fs2 = Go("fs2"); s.ps = Go("ps");
+        s.huomiao.SetActive(false); s.psshuidi.gameObject.SetActive(false);
+        s.psqipao.emissionRate = 0;
+        EngineLoop.Run(1);
+        s.jiare();
+        Assert.False(s.huomiao.activeSelf);
+        s.jiarufeisi();
+        EngineLoop.Run(310);
+        Near(new Vector3(0, 0.1f, 0), s.ps.transform.position);
+        s.jiare();
+        Assert.True(s.huomiao.activeSelf);
+        EngineLoop.Run(510);   // 10 per second up to 100
+        Assert.Equal(100f, s.psqipao.emissionRate);
+        Assert.True(s.psshuidi.gameObject.activeSelf);
+    }
+
+    // 自制温度计: in hot water the liquid column rises, in cold water it falls.
+    [Fact]
+    public void HomemadeThermometerRisesInHotWater()
+    {
+        EngineLoop.Reset();
+        var go = Go("wenduji", typeof(BoxCollider), typeof(Rigidbody));
+        go.GetComponent<Rigidbody>().isKinematic = true;
+        var s = go.AddComponent<zizhiwenduji>();
+        s.shuizhu = T("shuizhu"); s.shuizhu.localScale = new Vector3(1, 0.005f, 1);
+        s.min = 0.002f; s.max = 0.008f;
+        var hot = Go("ReShui_Trigger", typeof(BoxCollider));
+        hot.GetComponent<BoxCollider>().isTrigger = true;
+        EngineLoop.Run(50);
+        Assert.Equal(0.0058f, s.shuizhu.localScale.y, 4);
+        hot.transform.position = new Vector3(5, 0, 0);
+        EngineLoop.Run(1);
+        var cold = Go("LengShui_Trigger", typeof(BoxCollider));
+        cold.GetComponent<BoxCollider>().isTrigger = true;
+        EngineLoop.Run(300);
+        Assert.Equal(0.002f, s.shuizhu.localScale.y, 4);
+    }
+
+    // 电磁波: switched on the radio sounds; the rubbed contact swings ten times and ends at its start.
+    [Fact]
+    public void ContactSwingsAndTheRadioCrackles()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene", typeof(AudioSource)).AddComponent<shiduanshixudedianliuchanshendiancibo>();
+        s.GetComponent<AudioSource>().clip = new AudioClip(); s.GetComponent<AudioSource>().loop = true;
+        s.dot1 = T("dot1"); s.gmeCP001 = T("CP001");
+        s.transStart = T("start"); s.transSecond = T("second");
+        s.transSecond.position = new Vector3(0.05f, 0, 0);
+        s.sl = Go("sl").AddComponent<Scrollbar>(); s.sd = Go("sd").AddComponent<Slider>();
+        s.theSound = new[] { new AudioClip() };
+        s.sl.value = 1; s.sd.value = 0.5f;
+        EngineLoop.Run(2);
+        Assert.True(s.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(0.5f, s.GetComponent<AudioSource>().volume);
+        s.buttonclick1();
+        EngineLoop.Run(25);   // 5 frames a pass: 5 of 20 passes
+        Near(s.transSecond.position, s.gmeCP001.position);
+        EngineLoop.Run(100);   // the 20 passes are done: it stays at the start
+        Near(s.transStart.position, s.gmeCP001.position);
+        s.sl.value = 0;
+        EngineLoop.Run(1);
+        Assert.False(s.GetComponent<AudioSource>().isPlaying);
+    }
+
+    // 影响扩散快慢的因素: the drops go in, the molecules start moving after 1.5 s, and the particle
+    // view shows them in place of the coloured water.
+    [Fact]
+    public void DiffusionDropsGoInAndTheParticleViewShowsTheMolecules()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<yingxiangkuosankuaimandeyingsu>();
+        s.dg1 = T("dg1"); s.dg2 = T("dg2"); s.dg1_1 = T("dg1_1"); s.dg2_1 = T("dg2_1");
+        s.ps1 = P("ps1"); s.ps2 = P("ps2"); s.mat = new Material();
+        s.gmeNeiDan1 = T("NeiDan1", typeof(MeshRenderer)); s.gmeNeiDan2 = T("NeiDan2", typeof(MeshRenderer));
+        s.gmeNeiDanAwake1 = T("Awake1"); s.gmeNeiDanAwake2 = T("Awake2");
+        s.MiniBtn = Go("MiniBtn"); s.MiniBtnText = Go("MiniBtnText").AddComponent<Text>();
+        s.listWaterMesh1 = new List<MeshRenderer>(); s.listWaterMesh2 = new List<MeshRenderer>(); s.listDotMesh = new List<MeshRenderer>();
+        var dot = Go("dot", typeof(MeshRenderer), typeof(Rigidbody)); dot.AddComponent<SphereDotMove075>();
+        foreach (var n in new[] { "ctrl1", "ctrl2" })
+        {
+            var c = Go(n).AddComponent<SphereMoveCtrl075>();
+            c.enabled = false; c.perfabSphere = dot; c.Spherecount = 5; c.CreateSpherePos = Go(n + "pos");
+            if (n == "ctrl1") s.DotCtrl1 = c; else s.DotCtrl2 = c;
+        }
+        EngineLoop.Run(1);
+        Assert.False(s.dg1.gameObject.activeSelf);
+        s.buttonclick();
+        Assert.True(s.dg1.gameObject.activeSelf);
+        Assert.Equal(1f, s.ps1.emissionRate);
+        EngineLoop.Run(80);
+        Assert.True(s.DotCtrl1.enabled);
+        Assert.Equal(10, s.listDotMesh.Count);
+        s.MiniMethond();
+        Assert.True(s.listDotMesh[0].enabled);
+        Assert.False(s.gmeNeiDan1.GetComponent<MeshRenderer>().enabled);
+        Assert.True(s.gmeNeiDanAwake1.gameObject.activeSelf);
+    }
+
+    static float Ang(float a) { a = (a % 360 + 360) % 360; return a > 180 ? a - 360 : a; }
+    static Camera Cam(string name = "Main Camera")
+    {
+        Lab3D.labScene.initFieldOfView1Value = 60; Lab3D.labScene.near1 = 0.01f; Lab3D.labScene.far1 = 100;
+        var c = Go(name).AddComponent<Camera>(); c.tag = "MainCamera"; c.transform.position = new Vector3(0, 0, -1); return c;
+    }
+
+    // 探究声音强弱与振幅的关系: the slider sets the striker's swing and strength; the click swings it and
+    // restarts the trace; its strike (fun) plays the sound at that strength and starts the wave.
+    [Fact]
+    public void StrikerStrengthFollowsTheSlider()
+    {
+        EngineLoop.Reset();
+        Cam();
+        var gb = Go("gb", typeof(LineRenderer)).AddComponent<phy_chu_097>();
+        gb.chuzi = T("chuzi"); gb.paomo = T("paomo"); gb.lineIndex = 5;
+        var s = Go("chuizi", typeof(AudioSource)).AddComponent<tanjiushengyingdeqiangruoyushengmeyingsuyouguan>();
+        s.sd = Go("sd").AddComponent<Slider>(); s.sd.minValue = -50; s.sd.maxValue = 50; s.sd.value = 25;
+        s.gb = gb; s.theSound = new AudioClip();
+        EngineLoop.Run(1);
+        Assert.Equal(335f, s.transform.eulerAngles.z, 3);
+        s.buttonclick();
+        Assert.Equal(0, gb.lineIndex);
+        EngineLoop.Run(20);
+        Assert.Equal(255f, s.transform.localEulerAngles.z, 2);
+        s.SendMessage("fun");
+        Assert.Equal(0.5f, s.GetComponent<AudioSource>().volume);
+        Assert.Equal(0.3f, gb.height, 4);
+        Assert.Equal(0.9f, gb.heightSpeed, 4);
+    }
+
+    // Shine_014: the object with it glows every frame through its highlighter.
+    [Fact]
+    public void ShineHighlightsEveryFrame()
+    {
+        EngineLoop.Reset();
+        var go = Go("deng", typeof(HighlighterController), typeof(Shine_014));
+        EngineLoop.Run(2);
+        Assert.True(go.GetComponent<HighlightingSystem.Highlighter>().highlightedOnce);
+    }
+
+    // 热水/冷水 labels: each follows its beaker on screen, 100 px to its side.
+    [Fact]
+    public void WaterLabelsFollowTheirBeakersOnScreen()
+    {
+        EngineLoop.Reset();
+        var cam = Cam();
+        var s = Go("show").AddComponent<showtext>();
+        s.positionReShui = T("re"); s.positionLengShui = T("leng"); s.textReShui = T("reText"); s.textLengShui = T("lengText");
+        s.positionLengShui.position = new Vector3(0.1f, 0, 0);
+        EngineLoop.Run(1);
+        Near(cam.WorldToScreenPoint(Vector3.zero) + new Vector3(-100, 0, 0), s.textReShui.position);
+        Near(cam.WorldToScreenPoint(new Vector3(0.1f, 0, 0)) + new Vector3(100, 0, 0), s.textLengShui.position);
+    }
+
+    // The particle picture: the mesh takes the shape of _CanvasWeChat_S and each live particle sits
+    // on its vertex, 10% out.
+    [Fact]
+    public void ParticlesSitOnTheSourceMeshVertices()
+    {
+        EngineLoop.Reset();
+        var src = Go("_CanvasWeChat_S", typeof(MeshFilter)).GetComponent<MeshFilter>();
+        src.mesh = new Mesh { vertices = new[] { Vector3.up, Vector3.right, Vector3.forward }, triangles = new[] { 0, 1, 2 } };
+        var s = Go("pic", typeof(MeshFilter)).AddComponent<SingleParticleControl>();
+        s.pars = P("pars"); s.pars.Emit(2);
+        EngineLoop.Run(2);
+        Assert.Equal(3, s.GetComponent<MeshFilter>().mesh.vertexCount);
+        var ps = new ParticleSystem.Particle[2];
+        s.pars.GetParticles(ps);
+        Near(Vector3.right * 1.1f, ps[1].position);
+    }
+
+    // Microscopic dots: every 0.25 s each grandchild dot gets a new random speed within Speed x scale.
+    [Fact]
+    public void MicroDotsGetRandomSpeeds()
+    {
+        EngineLoop.Reset();
+        var s = Go("dots").AddComponent<WeiGuanDotMove>();
+        s.Speed = 2; s.xSpeedScale = 0.5f; s.ySpeedScale = 0; s.zSpeedScale = 1;
+        var g = T("group"); g.SetParent(s.transform);
+        var dot = Go("dot", typeof(Rigidbody)); dot.transform.SetParent(g);
+        dot.GetComponent<Rigidbody>().useGravity = false;
+        EngineLoop.Run(14);
+        var v = dot.GetComponent<Rigidbody>().velocity;
+        Assert.True(v != Vector3.zero && Mathf.Abs(v.x) <= 1 && v.y == 0 && Mathf.Abs(v.z) <= 2);
+    }
+
+    // 用火柴模拟链式反应: the button resets the matches and lights the first; it burns after its fade.
+    [Fact]
+    public void ChainReactionLightsTheFirstMatch()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<yonghuocaimonilianshifanyin>();
+        var h = Go("h", typeof(MeshRenderer)).AddComponent<huocairanshaotexiao>();
+        h.transform.SetParent(T("row"));
+        h.bang = T("bang", typeof(MeshRenderer)); h.tmp = T("tmp"); h.texiao = Go("texiao"); h.ef = T("ef"); h.speed = 1;
+        s.h = h; s.hcobj = Go("hcobj"); s.hc = new[] { h.transform }; s.bang = new[] { h.bang }; s.tex = new[] { Go("tex") };
+        EngineLoop.Run(1);
+        s.buttonclick();
+        Near(new Vector3(-0.176f, 0.073f, 0f), s.hcobj.transform.position);
+        Assert.False(s.tex[0].activeSelf);
+        Assert.True(h.texiao.activeSelf);
+        EngineLoop.Run(55);
+        Assert.True(h.ran);
+    }
+
+    // 摩擦起电: once rubbed, a paper bit near the rod snaps onto it; its reset puts it back.
+    [Fact]
+    public void PaperBitSnapsToTheRubbedRod()
+    {
+        EngineLoop.Reset();
+        var main = Go("mainscripts").AddComponent<muochaqidian>();
+        var rod = Go("shape_cube");
+        var bit = Go("bit").AddComponent<SuiZiPianCtrl>();
+        bit.transform.position = new Vector3(0.01f, 0, 0);
+        EngineLoop.Run(1);
+        main.isDo = true; main.Dis = 0.045f;
+        EngineLoop.Run(1);
+        Assert.Same(rod.transform, bit.transform.parent);
+        Assert.Equal(0.044f, main.Dis, 5);
+        Assert.Contains(bit.gameObject, main.papers);
+        bit.ResetState();
+        Assert.Null(bit.transform.parent);
+        Near(new Vector3(0.01f, 0, 0), bit.transform.position);
+    }
+
+    // 条形磁体的磁场分布: in the middle band the needle lies along the magnet; outside it follows the
+    // circle through the two poles.
+    [Fact]
+    public void NeedleFollowsTheFieldCircle()
+    {
+        EngineLoop.Reset();
+        var s = Go("probe").AddComponent<tixingcitidecichangfenbu>();
+        s.cizheng = T("cizheng"); s.dot1 = T("dot1"); s.dot2 = T("dot2"); s.dotmin = T("dotmin"); s.dotmax = T("dotmax");
+        s.dot1.position = new Vector3(0, 0, 1); s.dot2.position = new Vector3(1, 0, 0);
+        s.dotmin.position = new Vector3(-0.1f, 0, 0.1f); s.dotmax.position = new Vector3(0.1f, 0, -0.1f);
+        EngineLoop.Run(1);
+        Assert.Equal(270f, s.cizheng.eulerAngles.y, 3);
+        s.transform.position = new Vector3(-1, 0, 0);
+        s.cizheng.rotation = Quaternion.identity;
+        EngineLoop.Run(1);
+        Assert.Equal(270f, s.cizheng.eulerAngles.y, 3);
+        s.transform.position = new Vector3(0, 0, -1);
+        EngineLoop.Run(1);
+        Assert.Equal(0f, Ang(s.cizheng.eulerAngles.y), 3);
+    }
+
+    // 透镜对光的作用: the light is brightest with the lens at its focus and sinks as it moves away.
+    [Fact]
+    public void LensBrightnessPeaksAtItsFocus()
+    {
+        EngineLoop.Reset();
+        Cam();
+        var s = Go("lens").AddComponent<toujingduiguangdezhuoyong>();
+        s.light = Go("light").AddComponent<Light>(); s.pointLight = Go("point").AddComponent<Light>();
+        s.transform.localPosition = new Vector3(0.1f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(10f, s.light.intensity, 4);
+        Assert.Equal(4.5f, s.pointLight.intensity, 4);
+        Assert.Equal(-15f, s.light.transform.localPosition.y, 3);
+        s.transform.localPosition = new Vector3(0.3f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(0.5f, s.light.intensity, 4);
+        Assert.Equal(0f, s.pointLight.intensity);
+        Assert.Equal(-395f, s.light.transform.localPosition.y, 2);
+    }
+
+    // 水和乙醇能互溶: red ink colours the water; only then ethanol is dropped in, the tube rights itself
+    // and can be shaken.
+    [Fact]
+    public void InkThenEthanolMixInTheTube()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<shuiheyichunnenghurong>();
+        s.shiguan = Go("shiguan"); s.yeti = T("yeti", typeof(MeshRenderer));
+        s.shui = new Material { color = Color.blue }; s.moshui = new Material { color = Color.red };
+        s.dimoshui = Go("dimoshui"); s.diyichun = Go("diyichun");
+        s.dimoshui.SetActive(false); s.diyichun.SetActive(false);
+        EngineLoop.Run(1);
+        s.jiayichun();
+        Assert.False(s.diyichun.activeSelf);
+        s.hongmoshui();
+        Assert.True(s.dimoshui.activeSelf);
+        EngineLoop.Run(150);
+        Assert.False(s.dimoshui.activeSelf);
+        Assert.Equal(1f, s.yeti.GetComponent<Renderer>().material.GetColor("_Color").r);
+        s.jiayichun();
+        EngineLoop.Run(150);
+        Assert.Equal(1.8f, s.yeti.GetComponent<Renderer>().material.GetFloat("_Int"));
+        Assert.False(s.diyichun.activeSelf);
+        Assert.Equal(0f, Ang(s.shiguan.transform.eulerAngles.z), 2);
+    }
+
+    static Collision Hit(string name)
+    {
+        var c = new Collision();
+        typeof(Collision).GetProperty("collider").SetValue(c, Go(name, typeof(BoxCollider)).GetComponent<Collider>());
+        return c;
+    }
+
+    // 探究形状改变对质量是否有影响: the plasticine and the ice keep to their ranges; the balance reads the sum
+    // of what lies on it, the pressing button flattens the plasticine, and the view button moves the camera
+    // to the balance and back. (The melting speed is never set, so melting moves nothing.)
+    [Fact]
+    public void BalanceReadsWhatLiesOnItAndShapeChangesNothing()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        var cam = Cam(); Go("VR Model", typeof(Camera));
+        var xpn = Go("xpn", typeof(Rigidbody)); xpn.transform.position = new Vector3(1, 0.05f, 0);
+        xpn.AddComponent<tanjiuxzztduizhiliangshifouyouyingxiang_xpn>();
+        var ice = Go("ice", typeof(Rigidbody)); ice.transform.position = new Vector3(-1, 0.05f, 0);
+        ice.AddComponent<tanjiuxzztduizhiliangshifouyouyingxiang>();
+        var s = Go("dzc").AddComponent<tanjiuxzztduizhiliangshifouyouyingxiang_dzc>();
+        s.ice = ice.transform; s.xpn = xpn.transform; s.shui = T("shui", typeof(MeshRenderer)); s.shaoBei = T("shaoBei");
+        s.tm = Go("tm").AddComponent<TextMesh>(); s.tiShiTextVR = Go("tvr").AddComponent<TextMesh>();
+        s.gmePanelControl = Go("panel"); for (int i = 0; i < 4; i++) T("c" + i).SetParent(s.gmePanelControl.transform);
+        s.gmeNieZi = Go("niezi"); T("xxx").SetParent(T("famaxiang"));
+        s.tiShiPC = T("tishiPC"); s.tiShiVR = T("tishiVR"); s.tiShiTextPC = Go("tpc").AddComponent<Text>(); s.viewText = Go("view").AddComponent<Text>();
+        s.tuoPanTianPing = T("tuopan"); s.tuoPanTianPing.position = new Vector3(0.3f, 0.1f, 0);
+        EngineLoop.Run(2);
+        Assert.Equal(0.7f, xpn.transform.position.x, 4);
+        Assert.Equal(-0.7f, ice.transform.position.x, 4);
+        s.SendMessage("OnCollisionEnter", Hit("xpn"));
+        s.SendMessage("OnCollisionEnter", Hit("xpn001"));
+        EngineLoop.Run(1);
+        Assert.Equal("213", s.tm.text);
+        s.SendMessage("OnCollisionExit", Hit("xpn"));
+        EngineLoop.Run(1);
+        Assert.Equal("88", s.tm.text);
+        s.buttonclick1();
+        EngineLoop.Run(60);
+        Assert.Equal(0.5f, xpn.transform.localScale.y, 3);
+        s.OnClickTianPingShiJiaoButton();
+        Assert.Equal("复位天平角度", s.viewText.text);
+        EngineLoop.Run(300);
+        Assert.False(s.isMove);
+        Near(new Vector3(0.3f, 0.3f, -0.4f), cam.transform.position);
+    }
+
+    // 蒸发致冷: the thermometer leaving the alcohol (a collider named by a hidden string, here its key)
+    // cools 0.05 a second to the cold mark, then warms back to the room mark; the fan turns before it.
+    [Fact]
+    public void EvaporationCoolsTheThermometer()
+    {
+        EngineLoop.Reset();
+        var s = Go("wenduji").AddComponent<zhengfazhilen>();
+        s.shuizhu = T("shuizhu"); s.kedu = T("kedu"); s.shanzi = T("shanzi");
+        s.changwen = 1; s.lenshuiwendu = 0.9f; s.shanshanzishudu = 100;
+        s.gmeFollow = Go("follow"); s.gmeCanvasShow = Go("canvas"); s.textBtnReset = Go("btn").AddComponent<Text>();
+        s.gmeFollow.transform.position = new Vector3(0, 0.3f, 0);
+        s.transform.position = new Vector3(0.05f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(1f, s.kedu.localScale.y);
+        s.SendMessage("OnTriggerExit", Go("36710", typeof(BoxCollider)).GetComponent<Collider>());
+        EngineLoop.Run(10);
+        Assert.Equal(0.99f, s.kedu.localScale.y, 4);
+        Assert.Equal(22f, s.shanzi.eulerAngles.z, 2);
+        Assert.Equal(0.3f, s.gmeCanvasShow.transform.position.y);
+        EngineLoop.Run(100);
+        Assert.False(s.jiujing);
+        Assert.True(s.kedu.localScale.y > 0.9f && s.kedu.localScale.y < 1f);
+    }
+
+    // 声波能传递能量吗: the scrollbar at 1 plays the sound and shakes the candle-flame particles by the
+    // data, the volume slider and the speaker's place; at 0 it stops and they rest.
+    [Fact]
+    public void SoundShakesTheParticlesOnlyWhilePlaying()
+    {
+        EngineLoop.Reset();
+        Cam();
+        var s = Go("ps").AddComponent<shenbonengchuandinengliangma>();
+        var ps = s.GetComponent<ParticleSystem>() ?? s.gameObject.AddComponent<ParticleSystem>();
+        ps.Emit(3);
+        s.sd = Go("sd").AddComponent<Slider>(); s.scrbar = Go("sb").AddComponent<Scrollbar>();
+        s.ads = Go("ads").AddComponent<AudioSource>(); s.ads.clip = new AudioClip(); s.ads.loop = true;
+        s.lz = T("lz"); s.lz.position = new Vector3(-0.1f, 0, 0); s.ysq = T("ysq");
+        s.dataTra = T("data"); var d = T("d0"); d.SetParent(s.dataTra);
+        for (int i = 0; i < 2; i++) { var t = T("p" + i); t.SetParent(d); t.localPosition = new Vector3(0, 1, 0); }
+        s.textBtn1 = Go("t1").AddComponent<Text>(); s.textBtn2 = Go("t2").AddComponent<Text>();
+        s.sd.value = 0.5f; s.valuechange();
+        Assert.Equal(0.5f, s.ads.volume);
+        s.scrbar.value = 1;
+        EngineLoop.Run(3);
+        Assert.True(s.ads.isPlaying);
+        Assert.Equal(-0.0975f, s.transform.position.x, 4);
+        var parts = new ParticleSystem.Particle[3];
+        ps.GetParticles(parts);
+        Assert.All(parts, p => Assert.True(Mathf.Abs(p.rotation) <= 0.2f * 0.5f * 45 + 1e-4f));
+        s.scrbar.value = 0;
+        EngineLoop.Run(1);
+        Assert.False(s.ads.isPlaying);
+        Assert.Equal(0, s.count);
+        ps.GetParticles(parts);
+        Assert.All(parts, p => Assert.Equal(0f, p.rotation));
+    }
+
+    // 声音是振动产生的: dragging the rod holds its end within range; let go it springs back and sounds.
+    [Fact]
+    public void RodIsPulledThenSoundsWhenLetGo()
+    {
+        EngineLoop.Reset();
+        Cam(); Input.mousePosition = new Vector3(640, 400, 0);
+        var s = Go("gan", typeof(BoxCollider), typeof(AudioSource)).AddComponent<shengyingshizhengyangchanshengde>();
+        s.sp = T("sp"); s.ctrlpt = T("ctrlpt"); s.theSound = new AudioClip();
+        EngineLoop.Run(1);
+        Lab3D.mouseState = 1;
+        EngineLoop.Run(1);
+        Assert.True(s.dwn);
+        Near(new Vector3(0, 0.08f, 0), s.ctrlpt.position);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(1);
+        Assert.False(s.dwn);
+        Assert.Equal(0.28f, s.GetComponent<AudioSource>().pitch);
+        Assert.NotNull(s.ctrlpt.GetComponent<iTween>());
+    }
+
+    // 自制水果电池: with both plates in one fruit the needle turns by their distance; the copper and
+    // iron materials are kept as copies.
+    [Fact]
+    public void FruitBatteryTurnsTheNeedleWithBothPlatesIn()
+    {
+        EngineLoop.Reset();
+        Go("Camera", typeof(Camera));
+        var main = Go("main").AddComponent<zizhishuiguodianci>();
+        main.gmeTongPian = Go("tong", typeof(MeshRenderer)); main.gmeTiePian = Go("tie", typeof(MeshRenderer));
+        main.gmeTongPian.GetComponent<MeshRenderer>().material.color = Color.red;
+        var fruit = Go("1", typeof(BoxCollider)); fruit.GetComponent<BoxCollider>().isTrigger = true;
+        fruit.GetComponent<BoxCollider>().size = new Vector3(1, 1, 1);
+        var zizhen = Go("zizhen");
+        zizhishuiguodianci_tp Plate(string n, float x)
+        {
+            var go = Go(n, typeof(TCControler), typeof(BoxCollider), typeof(Rigidbody));
+            go.GetComponent<Rigidbody>().isKinematic = true; go.transform.position = new Vector3(x, 0, 0);
+            go.SetActive(false);
+            var p = go.AddComponent<zizhishuiguodianci_tp>();
+            p.dot = T(n + "dot"); p.cry = T(n + "cry"); p.cry1 = T(n + "cry1"); p.zizhen = zizhen;
+            return p;
+        }
+        var a = Plate("a", 0); var b = Plate("b", 0.05f);
+        a.tp = b; b.tp = a; a.oth = b.gameObject; b.oth = a.gameObject;
+        a.gameObject.SetActive(true); b.gameObject.SetActive(true);
+        EngineLoop.Run(60);
+        Assert.Equal("1", a.cs);
+        Assert.Equal(8f, zizhen.transform.eulerAngles.z, 2);
+        Assert.Equal(Color.red, main.materialTong.color);
+        Assert.NotSame(main.gmeTongPian.GetComponent<MeshRenderer>().material, main.materialTong);
+    }
+}
