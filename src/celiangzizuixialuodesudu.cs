@@ -20,8 +20,8 @@ public class celiangzizuixialuodesudu : MonoBehaviour
     public Transform perp2;
     public Transform line;
     public Slider sd;
-    ArrayList snap1;
-    ArrayList snap2;
+    ArrayList snap1 = new ArrayList();
+    ArrayList snap2 = new ArrayList();
     bool isDrop;
 
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -511,6 +512,7 @@ public class ExperimentsATests
     public void PlugSeatsAndThePlungerCanBeDrawn()
     {
         EngineLoop.Reset();
+        Lab3D.labScene = new LabScene();
         var cam = Go("Camera (eye)", typeof(Camera)); cam.tag = "MainCamera";
         var rig = Go("rig");
         var syringe = Child(rig, "zhusheqi");
@@ -832,7 +834,7 @@ public class ExperimentsATests
 
     // 老钟: the hands turn, the minute hand 60 times as fast as the hour hand.
     [Fact]
-    public void ClockHandsTurnAndThePendulumSwings()
+    public void ClockHandsTurn()
     {
         EngineLoop.Reset();
         Go("图标_关切换").AddComponent<_Switch_S>();
@@ -1047,5 +1049,655 @@ public class ExperimentsATests
         Assert.True(s.ds.activeSelf);
         Assert.Equal(1f - 1f / 400, s.gmeWater.transform.localScale.y, 4);
         Assert.Equal("计时提示一", TiShiCtrl.instance.textMessage.text);
+    }
+
+    // The scene language tables are not in the project: a test writes one whose texts are their keys.
+    static void Lang(string scene, params string[] keys)
+    {
+        string dir = System.IO.Path.Combine(Resources.root, "Languages");
+        System.IO.Directory.CreateDirectory(dir);
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Scenes_" + scene + Lab3D.languageStr + ".txt"), string.Concat(keys.Select(k => k + "\t" + k + "\r\n")));
+    }
+
+    // 观察电磁继电器: hovering a part shows its note; in VR the part the controller points at lights up.
+    [Fact]
+    public void RelayPartShowsItsNote()
+    {
+        EngineLoop.Reset();
+        Lang("phy_chu_051", "xianquan");
+        var s = Go("coil").AddComponent<guanchadiancijidianqi>();
+        Child(s.gameObject, "hl", typeof(MeshRenderer));
+        s.txt = Go("txt").AddComponent<Text>(); s.pl = Go("pl").AddComponent<Image>(); s.strKey = "xianquan";
+        EngineLoop.Run(1);
+        s.SendMessage("OnMouseOver");
+        Assert.True(s.pl.enabled);
+        Assert.Equal("xianquan", s.txt.text);
+        s.SendMessage("OnMouseExit");
+        Assert.False(s.pl.enabled);
+        CameraMain_S.IsChange = CameraMain_S.IsVR = true;
+        phy_chu_051_GCDCJDQ.ShotObj = Go("coil");
+        EngineLoop.Run(1);
+        CameraMain_S.IsChange = CameraMain_S.IsVR = false;
+        phy_chu_051_GCDCJDQ.ShotObj = null;
+        Assert.True(s.pl.enabled && s.transform.GetChild(0).gameObject.activeSelf);
+    }
+
+    static huocairanshaotexiao Fuse(string parent)
+    {
+        var s = Child(Go(parent), "piece", typeof(MeshRenderer)).AddComponent<huocairanshaotexiao>();
+        s.bang = Go("bang", typeof(MeshRenderer)).transform; s.texiao = Go("texiao"); s.tmp = T("tmp");
+        s.ef = T("ef"); s.speed = 0.1f;
+        return s;
+    }
+
+    // 火柴燃烧特效: a lit stick fades in a second and burns; burnt out, it lights the lamp piece, which
+    // takes the match (at x -0.15 or less) to itself and starts burning in turn.
+    [Fact]
+    public void BurntStickLightsTheLamp()
+    {
+        EngineLoop.Reset();
+        Go("CenterEyeAnchor", typeof(Camera));
+        var a = Fuse("stick"); var b = Fuse("Sreveal_Lamp_In_Fire_001");
+        b.hc = Go("hc"); b.hc.transform.position = new Vector3(-0.2f, 0, 0); b.hc.SetActive(false);
+        a.h1 = b;
+        EngineLoop.Run(1);
+        a.dianhuo();
+        EngineLoop.Run(55);
+        Assert.True(a.ran);
+        EngineLoop.Run(45);   // _Val climbs 1.2 a second from -0.5
+        Assert.False(a.ran);
+        Assert.Equal(1f, a.bang.GetComponent<Renderer>().material.GetFloat("_Val"));
+        Assert.True(b.hc.activeSelf);
+        EngineLoop.Run(110);
+        Assert.False(b.hc.activeSelf);
+        Assert.True(b.ran);
+    }
+
+    // 镜子 (Jing_2_Plan): the mirror camera stands at the main camera's image across the plane.
+    [Fact]
+    public void MirrorCameraStandsAtTheImage()
+    {
+        EngineLoop.Reset();
+        CameraMain_S.IsVR = CameraMain_S.Is3D = false;
+        var main = Go("Main Camera", typeof(Camera)); main.transform.position = new Vector3(1, 2, 3);
+        var s = Go("mirror", typeof(Camera)).AddComponent<Jing_2_Plan>();
+        s.mirrorPlane = Go("plane"); s.mirrorPlane.transform.position = new Vector3(0, 0.5f, 0);
+        EngineLoop.Run(2);
+        Assert.Equal(new Vector3(1, -1, 3), s.transform.position);
+    }
+
+    // 光是怎样传播的 (离心管): a drop (a particle in DianDi's trigger) starts the spin: the water clears in,
+    // the milk separates and hides, the tube is lifted and set down, the light path shows at 0.7.
+    [Fact]
+    public void DropStartsTheSeparation()
+    {
+        EngineLoop.Reset();
+        Lang("广实-离心管points多语言", "Light_On_Off", "Reset", "Turn_On", "Turn_Off");
+        Go("Main Camera", typeof(Camera));
+        var go = Go("qian_container_all"); go.SetActive(false);
+        var s = go.AddComponent<guangshizhengyangchuanbode>();
+        s.DiGuanXu = Go("DiGuanXu"); s.ShuiMian = Go("ShuiMian", typeof(MeshRenderer)); s.QieMian = Go("QieMian");
+        s.CanMoveDiGuan = Go("tube", typeof(BoxCollider)); s.CanMoveDiGuan.transform.position = new Vector3(0.3f, 0.1f, 0.06f);
+        s.JiaoTou = Go("JiaoTou", typeof(BoxCollider));
+        s.shui = Go("shui", typeof(MeshRenderer)).transform; s.guang = Go("guang", typeof(MeshRenderer)).transform;
+        s.shui.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 0);
+        s.dot = T("dot"); s.dot1 = T("dot1"); s.dot2 = T("dot2"); s.dot3 = T("dot3"); s.niunai = T("niunai");
+        s.anniu = Go("anniu", typeof(MeshRenderer)).transform; s.line = Go("line", typeof(MeshRenderer));
+        s.jiGuangBiXin = Go("bixin", typeof(MeshRenderer)); s.scrbar = Go("scrbar").AddComponent<Scrollbar>();
+        s.Point1 = T("P1"); s.Point2 = T("P2"); s.Point3 = T("P3"); s.Point4 = T("P4");
+        s.matLightLine = Go("ll").AddComponent<MeshRenderer>(); s.textLight = Go("tl").AddComponent<Text>();
+        s.textBtnOpenOff = Go("to").AddComponent<Text>(); s.textBtnReset = Go("tr").AddComponent<Text>();
+        go.SetActive(true);
+        var drop = Go("DianDi", typeof(BoxCollider)).AddComponent<DianDi>();
+        EngineLoop.Run(1);
+        var particle = Go("p", typeof(BoxCollider)); particle.tag = "Particles";
+        drop.SendMessage("OnTriggerEnter", particle.GetComponent<Collider>());
+        Assert.True(s.niunai.gameObject.activeSelf);
+        EngineLoop.Run(300);
+        Assert.False(s.niunai.gameObject.activeSelf);
+        Assert.Equal(0.7f, s.guang.GetComponent<Renderer>().material.color.a);
+        Assert.Equal(new Vector3(0.3051f, 0.0926f, 0.06f), s.CanMoveDiGuan.transform.position);
+        Assert.Equal(new Vector3(0, 0.01f, 0), s.dot.position);
+    }
+
+    // 碘的升华和凝华: in hot water the solid shrinks and the vapour shows 0.25 a second; taken out,
+    // the vapour fades back 0.05 a second.
+    [Fact]
+    public void HotWaterSublimesTheIodine()
+    {
+        EngineLoop.Reset();
+        Lang("phy_chu_036", "30782");
+        Go("1884", typeof(Camera));
+        var go = Go("diandeshenhuahelinghua"); go.SetActive(false);
+        var s = go.AddComponent<diandeshenhuahelinghua>();
+        s.textBtnReset = Go("tr").AddComponent<Text>();
+        s.shenghua = Go("shenghua", typeof(MeshRenderer)); s.linghua = Go("linghua", typeof(MeshRenderer)); s.gutidian = Go("gutidian");
+        s.shenghua.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 0);
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        var hot = Go("36710", typeof(BoxCollider)).GetComponent<Collider>();   // the hot water's name is hidden: its key
+        go.SendMessage("OnTriggerEnter", hot);
+        EngineLoop.Run(100);
+        Assert.Equal(0.96f, s.gutidian.transform.localScale.x, 4);
+        Assert.Equal(0.9f, s.gutidian.transform.localScale.y, 4);
+        Assert.Equal(0.5f, s.shenghua.GetComponent<Renderer>().material.color.a, 3);
+        Assert.Equal(0.5f, s.linghua.GetComponent<Renderer>().material.color.a, 3);
+        go.SendMessage("OnTriggerExit", hot);
+        EngineLoop.Run(100);
+        Assert.Equal(0.4f, s.shenghua.GetComponent<Renderer>().material.color.a, 3);
+    }
+
+    // 对空气和呼出气体的探究: lime water clouds the exhaled-breath bottle (to 0.02) more than the air
+    // bottle (to 0.01); each dropper goes once its bottle is done.
+    [Fact]
+    public void BreathCloudsTheLimeWaterMore()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<duikongqihehuchuqitidetanjiu>();
+        s.shui1 = Go("shui1", typeof(MeshRenderer)).transform; s.shui2 = Go("shui2", typeof(MeshRenderer)).transform;
+        s.jiqiping1 = T("jq1"); s.jiqiping2 = T("jq2"); s.jiqiping4 = T("jq4"); s.jiantou = T("jt"); s.jiantou2 = T("jt2");
+        s.shskq = Go("shskq", typeof(MeshRenderer)).transform; s.shshcqt = Go("shshcqt", typeof(MeshRenderer)).transform;
+        s.dgkq = Go("dgkq"); s.dghcqt = Go("dghcqt"); s.bolip1 = Go("bolip1"); s.bolip4 = Go("bolip4");
+        EngineLoop.Run(1);
+        s.shsyankongqi(); s.shsyanhuchuqiti();
+        EngineLoop.Run(150);
+        Assert.False(s.dgkq.activeSelf);
+        Assert.True(s.dghcqt.activeSelf);
+        EngineLoop.Run(60);
+        Assert.Equal(0.01f, s.shskq.GetComponent<Renderer>().material.GetFloat("_Transparency126"));
+        Assert.Equal(0.02f, s.shshcqt.GetComponent<Renderer>().material.GetFloat("_Transparency126"));
+        Assert.False(s.dghcqt.activeSelf);
+    }
+
+    // 观察蒸发现象: taken out of the water the reading falls 0.03 a second to the cold value, then
+    // goes back to room temperature.
+    [Fact]
+    public void EvaporationCoolsTheThermometerThenItRecovers()
+    {
+        EngineLoop.Reset();
+        Go("Camera", typeof(Camera));
+        var go = Go("wendu", typeof(Rigidbody)); go.SetActive(false);
+        var s = go.AddComponent<guanchazhenfaxianxiang>();
+        s.kedu = T("kedu"); s.changwen = 1; s.lenshuiwendu = 0.99f;
+        s.gmeFollow = Go("follow"); s.gmeCanvasShow = Go("canvas");
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        go.SendMessage("OnTriggerExit", Go("水柱", typeof(BoxCollider)).GetComponent<Collider>());
+        EngineLoop.Run(10);
+        Assert.Equal(0.994f, s.kedu.localScale.y, 4);
+        EngineLoop.Run(40);
+        Assert.Equal(1f, s.kedu.localScale.y);
+    }
+
+    // 电荷间的相互作用 (the rods): rubbed with the cloth (key 37624) the rubber rod turns to mat1 and
+    // keeps its charge for 15 s; the cloth leaving puts mat2 back.
+    [Fact]
+    public void RubbedRodStaysChargedFifteenSeconds()
+    {
+        EngineLoop.Reset();
+        dianhejiangdexianghuzhuoyong.mcxjb = dianhejiangdexianghuzhuoyong.mcblb = false;
+        var s = Go("xiangjiao").AddComponent<dianhejiangdexianghuzhuoyong>();
+        s.xiangjiao = s.transform; s.boli = T("boli");
+        s.mat1 = new Material(Shader.Find("Standard")); s.mat2 = new Material(Shader.Find("Standard"));
+        var cloth = Go("37624", typeof(BoxCollider), typeof(MeshRenderer));
+        s.SendMessage("OnTriggerEnter", cloth.GetComponent<Collider>());
+        Assert.True(dianhejiangdexianghuzhuoyong.mcxjb && !dianhejiangdexianghuzhuoyong.mcblb);
+        Assert.Same(s.mat1, cloth.GetComponent<Renderer>().material);
+        s.SendMessage("OnTriggerExit", cloth.GetComponent<Collider>());
+        Assert.Same(s.mat2, cloth.GetComponent<Renderer>().material);
+        EngineLoop.Run(760);
+        Assert.False(dianhejiangdexianghuzhuoyong.mcxjb);
+    }
+
+    // 两张纸应该怎样运动: blowing pushes the sheets' marks apart with the slider and shrinks the
+    // pressure marks; stopping brings the sheets back in 0.5 s.
+    [Fact]
+    public void BlowingBetweenTheSheetsAndStopping()
+    {
+        EngineLoop.Reset();
+        liangzhangzhiyinggaizhenyangyundong.isChuiQi = false;
+        Go("dBNWn3UTIsg", typeof(Camera));   // the camera's name is hidden: its key
+        var go = Go("Scene"); go.SetActive(false);
+        var s = go.AddComponent<liangzhangzhiyinggaizhenyangyundong>();
+        s.jt = T("jt"); s.dot1_0 = T("d10"); s.dot1_1 = T("d11"); s.dot2_0 = T("d20"); s.dot2_1 = T("d21");
+        s.dot1_0_ShiYi = T("s10"); s.dot1_1_ShiYi = T("s11"); s.dot2_0_ShiYi = T("s20"); s.dot2_1_ShiYi = T("s21");
+        s.txt = Go("txt").AddComponent<Text>(); s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.5f;
+        s.shiYiTu = T("shiyitu"); s.listGmaLine = new List<GameObject>();
+        s.leftDownScale = T("ld"); s.leftMiddleScale = T("lm"); s.leftUpScale = T("lu");
+        s.rightDownScale = T("rd"); s.rightMiddleScale = T("rm"); s.rightUpScale = T("ru");
+        s.JuLi = 0.02f; s.JuLi2 = 0.01f;
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        s.buttonclick();
+        EngineLoop.Run(5);
+        Assert.Equal(0.01f, s.dot1_0_ShiYi.localPosition.x, 5);
+        Assert.Equal(-0.005f, s.dot2_1_ShiYi.localPosition.x, 5);
+        Assert.Equal(0.6f, s.leftMiddleScale.localScale.x, 5);
+        Assert.True(s.dot1_0.position.x > 0);
+        s.buttonclick();
+        Assert.Equal("实时", s.txt.text);
+        EngineLoop.Run(30);
+        Assert.Equal(Vector3.zero, s.dot1_0.position);
+        Assert.Equal(Vector3.one, s.leftMiddleScale.localScale);
+    }
+
+    // 测量纸锥下落的速度: the slider sets the height; released, the cones fall, each leaving a mark every
+    // 0.2 s, the less braked one lands first; a new height lifts both and clears the marks.
+    [Fact]
+    public void ConesFallFromTheSliderHeight()
+    {
+        EngineLoop.Reset();
+        var eye = Go("CameraManager"); eye = Child(Child(Child(Child(eye, "5"), "CameraActionE"), "CameraOculus"), "CenterEyeAnchor", typeof(Camera));
+        var s = Go("Scene").AddComponent<celiangzizuixialuodesudu>();
+        s.T1 = Go("T1", typeof(MeshRenderer)); s.T1.AddComponent<TextMesh>(); s.T2 = Go("T2", typeof(MeshRenderer)); s.T2.AddComponent<TextMesh>();
+        s.Hight = Go("h").AddComponent<Text>(); s.JiShi = Go("js").AddComponent<Text>(); s.totalTimeText = Go("tt").AddComponent<Text>();
+        s.zcp1 = Go("zcp1", typeof(Rigidbody)).transform; s.zcp2 = Go("zcp2", typeof(Rigidbody)).transform;
+        foreach (var n in new[] { "perp1", "perp2" })
+        {
+            var p = Go(n); Child(Child(p, "a"), "t", typeof(MeshRenderer)).AddComponent<TextMesh>();
+            if (n == "perp1") s.perp1 = p.transform; else s.perp2 = p.transform;
+        }
+        s.line = T("line"); s.sd = Go("sd").AddComponent<Slider>();
+        s.downLeftText = Go("dl", typeof(MeshRenderer)).AddComponent<TextMesh>(); s.downRightText = Go("dr", typeof(MeshRenderer)).AddComponent<TextMesh>();
+        s.downLeftText.gameObject.SetActive(false); s.downRightText.gameObject.SetActive(false);
+        s.listText = new List<Text>();
+        EngineLoop.Run(1);
+        s.sd.value = 0.5f;
+        s.buttonclick();
+        EngineLoop.Run(80);
+        Assert.True(s.downLeftText.gameObject.activeSelf && s.downRightText.gameObject.activeSelf);
+        Assert.True(float.Parse(s.downRightText.text.TrimEnd('S')) < float.Parse(s.downLeftText.text.TrimEnd('S')));
+        Assert.True(GameObject.Find("perp1(Clone)") != null);
+        s.sd.value = 0.4f;
+        Assert.Equal(new Vector3(-0.1f, 0.4f, 0), s.zcp1.position);
+        Assert.False(s.downLeftText.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("perp1(Clone)"));
+    }
+
+    // 比较不同物质的吸热能力: choosing the second substance shows its tag and resets the run at 30x; the
+    // heating start locks the choice. maxscaley is set nowhere (0), so both columns stop at once: the
+    // run ends on its first frame with the boiled-dry tip, paused.
+    [Fact]
+    public void ChoosingASubstanceResetsTheRun()
+    {
+        EngineLoop.Reset();
+        TiShi(); Go("1884", typeof(Camera));
+        var go = Go("Scene"); go.SetActive(false);
+        var s = go.AddComponent<bijiaobutongwuzhidexirenengli>();
+        s.Shui = Go("Shui"); s.zhengqi = Go("zhengqi").AddComponent<ParticleSystem>();
+        s.txt = Go("txt").AddComponent<Text>(); s.JR_Time_Text = Go("jr").AddComponent<Text>();
+        s.kedu = T("kedu"); s.kedu2 = T("kedu2"); s.textPauseBtn = Go("tp").AddComponent<Text>(); s.textKind = Go("tk").AddComponent<Text>();
+        s.sliderKind = Go("kind").AddComponent<Slider>(); s.gmeCanvas1 = Go("c1"); s.gmeCanvas2 = Go("c2");
+        s.ListGmeTag = new List<GameObject> { Go("tag0"), Go("tag1") };
+        s.ListGmeMesh = new List<GameObject> { Go("m0", typeof(MeshRenderer)), Go("m1", typeof(MeshRenderer)) };
+        s._Message = Go("msg", typeof(RectTransform)).transform; s.timeScaletext = Go("ts").AddComponent<Text>();
+        s.timeScaleSlider = Go("tss").AddComponent<Slider>(); s.timeScaleSlider.maxValue = 60;
+        s.meshReShui = Go("shui").AddComponent<MeshRenderer>();
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        s.sliderKind.value = 1;
+        s.ChangeKind();
+        Assert.Equal(new[] { false, true }, s.ListGmeTag.Select(t => t.activeSelf));
+        Assert.Equal(5.44f, s.kedu2.localScale.y);
+        Assert.Equal(30f, s.timeScale);
+        s.buttonclick();
+        Assert.False(s.sliderKind.interactable);
+        Assert.Equal("47804", TiShiCtrl.instance.textMessage.text);
+        EngineLoop.Run(1);
+        Assert.Equal(0f, s.kedu.localScale.y);
+        Assert.Equal("47788", TiShiCtrl.instance.textMessage.text);
+        Assert.Equal("38850", s.textPauseBtn.text);
+        Assert.True(s.sliderKind.interactable);
+    }
+
+    // 比较纸锥下落的快慢: the rings close into two cones in a second; set to a height and released, each
+    // falls by ½·a·t² with its own a and its label keeps its time of fall.
+    [Fact]
+    public void ConesMadeAndDroppedAreTimed()
+    {
+        EngineLoop.Reset();
+        Go("Main Camera", typeof(Camera));
+        Child(Child(Go("自由落体"), "desk"), "top", typeof(BoxCollider));
+        var s = Go("Scene").AddComponent<bijiaozhichuixialuodekuaiman>();
+        s.prefab = Go("seg", typeof(MeshRenderer)).transform;
+        s.gmeZhiZhui1 = Go("z1", typeof(Rigidbody), typeof(MeshCollider)).transform;
+        s.gmeZhiZhui2 = Go("z2", typeof(Rigidbody), typeof(MeshCollider)).transform;
+        s.gmeZCP1 = Go("zcp1"); s.gmeZCP2 = Go("zcp2"); s.gmeBtnMake = Go("make");
+        s.sliderHigh = Go("high").AddComponent<Slider>(); s.playSlider = Go("play").AddComponent<Slider>();
+        s.textmesh1 = Go("t1", typeof(MeshRenderer)).AddComponent<TextMesh>(); s.textmesh2 = Go("t2", typeof(MeshRenderer)).AddComponent<TextMesh>();
+        s.textRelease = Go("tr").AddComponent<Text>(); s.playText = Go("pt").AddComponent<Text>();
+        s.gmeShadow1 = Go("sh1"); s.gmeShadow2 = Go("sh2");
+        s.speedAdd1 = 2; s.speedAdd2 = 1;
+        EngineLoop.Run(1);
+        s.buttonclick();
+        EngineLoop.Run(55);
+        Assert.True(s.IsMade && s.gmeZhiZhui1.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("seg(Clone)"));
+        s.playSlider.value = 1;
+        s.sliderHigh.value = 0.5f;
+        s.HighSliderOnValueChange();
+        s.buttonclick2();
+        Assert.Equal("暂停", s.textRelease.text);
+        EngineLoop.Run(60);
+        Assert.True(float.Parse(s.textmesh1.text.Replace("<unit>", "")) < float.Parse(s.textmesh2.text.Replace("<unit>", "")));
+        Assert.Equal("开始", s.textRelease.text);
+    }
+
+    // 电磁波是怎样传播的 (真空罩): the phone rings after half a second; pumping the air out fades the ring
+    // 60 % a second, letting air in brings it back.
+    [Fact]
+    public void PumpingTheAirOutFadesTheRing()
+    {
+        EngineLoop.Reset();
+        Lang("dianciboshizhenyangchuanbodedianciboshizhenyangchuanbode", "ChouChuKongQi", "FangRuKongQi", "Reset", "Phone1", "Phone2", "HaveOpen1", "HaveOpen2");
+        Go("Camera (eye)", typeof(Camera));
+        var go = Go("Scene", typeof(AudioSource)); go.SetActive(false);
+        var s = go.AddComponent<dianciboshizhenyangchuanbode>();
+        s.PingMu = Go("PingMu", typeof(MeshRenderer));
+        s.PingMu.GetComponent<Renderer>().sharedMaterials = Enumerable.Range(0, 16).Select(i => new Material(Shader.Find("Standard"))).ToArray();
+        s.jt = T("jt"); s.mat = new Material(Shader.Find("Standard")); s.zds = Go("zds").AddComponent<AudioSource>(); s.shouji = Go("shouji");
+        s.textBtnChouChuKongQi = Go("a").AddComponent<Text>(); s.textBtnFangRuKongQi = Go("b").AddComponent<Text>();
+        s.textBtnReset = Go("c").AddComponent<Text>(); s.textBtnPhone = Go("d").AddComponent<Text>();
+        s.textMeshHaveOpen = Go("e", typeof(MeshRenderer)).AddComponent<TextMesh>();
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        Assert.Equal("Phone1", s.textBtnPhone.text);
+        s.buttonclick3();
+        Assert.Equal("Phone2", s.textBtnPhone.text);
+        EngineLoop.Run(30);
+        Assert.False(s.zds.mute);
+        Assert.True(s.mat.color.r >= 0.2f);
+        var ads = go.GetComponent<AudioSource>();
+        s.buttonclick1();
+        EngineLoop.Run(50);
+        Assert.InRange(ads.volume, 0.54f, 0.56f);
+        s.buttonclick2();
+        EngineLoop.Run(50);
+        Assert.True(ads.volume > 0.9f);
+    }
+
+    // 电流产生热量与电阻的关系: pausing shows the pause tip; once column 1 is down to 1 the switch is forced
+    // off. speed5 and speed10 are set nowhere (0), so the columns themselves never move.
+    [Fact]
+    public void LowColumnForcesTheSwitchOff()
+    {
+        EngineLoop.Reset();
+        Lang("dianliuchanshenreliangyudianzhudeguanxi", "开/关", "重置", "暂停", "继续", "加热暂停", "正在加热中");
+        TiShi(); Go("Main Camera", typeof(Camera));
+        var go = Go("Scene"); go.SetActive(false);
+        var s = go.AddComponent<dianliuchanshenreliangyudianzhudeguanxi>();
+        s.Z_Light = Go("light"); s.KaiGuan = Go("kg").AddComponent<Scrollbar>(); s.KaiGuan.value = 1;
+        s.youzhu1 = T("y1"); s.youzhu2 = T("y2"); s.youzhu3 = T("y3"); s.youzhu4 = T("y4");
+        s.textPause = Go("tp").AddComponent<Text>(); s.textBtnOpenOff = Go("to").AddComponent<Text>(); s.textBtnReset = Go("tr").AddComponent<Text>();
+        s.scriptOpenOff = Go("oo").AddComponent<OpenOffCtrl>(); s.scriptOpenOff.IsOpen = true;
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        s.Pause();
+        Assert.Equal("继续", s.textPause.text);
+        Assert.Equal("加热暂停", TiShiCtrl.instance.textMessage.text);
+        s.Pause();
+        EngineLoop.Run(2);
+        Assert.True(s.DDBK);
+        Assert.Equal("正在加热中", TiShiCtrl.instance.textMessage.text);
+        Assert.Equal(0f, s.KaiGuan.value);
+        Assert.False(s.KaiGuan.interactable || s.Z_Light.activeSelf);
+        Assert.Equal(24f, s.transform.eulerAngles.z, 3);
+    }
+
+    // 分子间有引力: after the cut the lead block drops and is pressed up to the other; the arrows shake,
+    // the force shows, and the joined blocks then hold a weight: hooked on, it snaps to the dot and the
+    // handle's lower limit rises to 0.17.
+    [Fact]
+    public void PressedLeadBlocksHoldTheWeight()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        Go("Camera", typeof(Camera));
+        var go = Go("lead", typeof(Rigidbody)); go.SetActive(false);
+        go.GetComponent<Rigidbody>().useGravity = false;
+        var s = go.AddComponent<fenzijianyouyingli>();
+        s.qian = Go("qian", typeof(BoxCollider)).transform; s.qian.gameObject.AddComponent<TCControler>(); s.qian.tag = "DG0";
+        s.qian1 = Child(s.qian.gameObject, "qian1", typeof(Rigidbody), typeof(BoxCollider)).transform; s.qian1.GetComponent<Rigidbody>().useGravity = false;
+        s.qian2 = Child(s.qian.gameObject, "qian2").transform; s.transQian1 = s.qian1;
+        s.jt1 = T("jt1"); s.jt2 = T("jt2"); s.fm = T("fm"); s.d = T("d"); s.up = Go("up"); s.down = Go("down");
+        s.force = Go("force"); s.forceMoveUp = Go("fu"); s.forceMoveDown = Go("fd");
+        go.SetActive(true);
+        var w = Go("fama", typeof(Rigidbody)); w.SetActive(false);
+        var f = w.AddComponent<fenzijianyouyingli_fama>(); f.gz = s; f.dot = T("dot"); f.dot.position = new Vector3(0.05f, 0.1f, 0);
+        w.SetActive(true);
+        var hook = Go("bofang_tishi_151_03", typeof(BoxCollider)).GetComponent<Collider>();
+        EngineLoop.Run(1);
+        s.isFlash = true;   // as phy_chu_076's cut does
+        EngineLoop.Run(180);
+        s.buttonclick();
+        EngineLoop.Run(50);
+        Assert.True(s.jt1.gameObject.activeSelf && s.force.activeSelf);
+        w.SendMessage("OnTriggerEnter", hook);
+        Assert.Equal(Vector3.zero, s.qian.GetComponent<TCControler>().min);   // not yet held
+        EngineLoop.Run(150);
+        Assert.True(s.b);
+        Assert.Same(s.qian, s.qian1.parent);
+        w.SendMessage("OnTriggerEnter", hook);
+        EngineLoop.Run(1);
+        Assert.Equal(f.dot.position, w.transform.position);
+        Assert.Equal(new Vector3(-1, 0.17f, 0), s.qian.GetComponent<TCControler>().min);
+    }
+
+    // 观察电火花爆炸现象: the spark waits for the gas; the lid opens, gas goes in, the lid closes; then the
+    // spark blows the lid off.
+    [Fact]
+    public void SparkBlowsTheLidOffOnceGasIsIn()
+    {
+        EngineLoop.Reset();
+        Lang("03 气罐电火花爆炸现象", "speed", "Add Gas", "reset", "off the fire");
+        Go("MainCamera", typeof(Camera));
+        var go = Go("Scene"); go.SetActive(false);
+        var s = go.AddComponent<guanchadianhuobaozaxianxiang>();
+        s.diguan = Go("diguan"); s.jj1 = Go("jj1"); s.gaizi = Go("gaizi", typeof(Rigidbody)); s.dgjiujing = Go("dg");
+        s.gaizi.transform.position = new Vector3(0.1f, 0.3f, 0); s.gaizi.GetComponent<Rigidbody>().isKinematic = true;
+        s.jiujing = Go("jiujing", typeof(MeshRenderer)).transform; s.yeti = Go("yeti"); s.yeti.SetActive(false);
+        s.GasPS = Go("gas").AddComponent<ParticleSystem>(); s.firePs = Go("fire").AddComponent<ParticleSystem>();
+        s.psFire = Go("psFire"); s.psBomb = Go("psBomb"); s.psFire.SetActive(false); s.psBomb.SetActive(false);
+        s.timeSlider = Go("ts").AddComponent<Slider>(); s.timeSlider.maxValue = 10; s.timeSlider.value = 10;
+        s.timeText = Go("tt").AddComponent<Text>(); s.textBtnAdd = Go("a").AddComponent<Text>();
+        s.textBtnFire = Go("f").AddComponent<Text>(); s.textBtnReset = Go("r").AddComponent<Text>();
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        s.SliderValueChange();
+        Assert.Equal("speed：1.0", s.timeText.text);
+        s.buttonclick2();
+        Assert.False(s.psFire.activeSelf);   // no gas yet
+        s.buttonclick1();
+        EngineLoop.Run(80);
+        Assert.True(s.yeti.activeSelf && s.GasPS.gameObject.activeSelf);
+        EngineLoop.Run(150);
+        Assert.Equal(new Vector3(0.1f, 0.3f, 0), s.gaizi.transform.position, new Vec(0.002f));
+        s.buttonclick2();
+        Assert.True(s.psFire.activeSelf && s.firePs.isPlaying);
+        Assert.False(s.yeti.activeSelf);
+        EngineLoop.Run(10);
+        Assert.True(s.psBomb.activeSelf);
+        Assert.False(s.gaizi.GetComponent<Rigidbody>().isKinematic);
+        Assert.True(s.gaizi.transform.position.x > 0.2f);
+    }
+
+    class Vec : IEqualityComparer<Vector3>
+    {
+        readonly float e; public Vec(float e) { this.e = e; }
+        public bool Equals(Vector3 a, Vector3 b) { return Vector3.Distance(a, b) <= e; }
+        public int GetHashCode(Vector3 v) { return 0; }
+    }
+
+    // 加热氯酸钾和二氧化锰制取氧气: the spoon pours the powder; the next steps wait for the animation events
+    // that set their flags (no script calls zy1 or jr2, so the test sends them); once collecting, the bottle
+    // fills to 0.17 in 17 s and is then covered and lifted.
+    [Fact]
+    public void OxygenFillsTheBottleStepByStep()
+    {
+        EngineLoop.Reset();
+        Path("jiqiping1", Vector3.zero, Vector3.up);
+        var s = Go("Scene").AddComponent<jiarelvsuanjiahemno2zhiquo>();
+        s.jiaosai = T("jiaosai"); s.shiguanzhu = T("shiguanzhu"); s.yaoshao = T("yaoshao"); s.jiujingden = T("jjd");
+        s.jiqiping = T("jiqiping"); s.yeti = Go("yeti", typeof(MeshRenderer)).transform; s.sg_hunhewu = T("hhw");
+        s.mutou = T("mutou"); s.bolipian = T("bolipian"); s.denggai = T("denggai");
+        s.qipao = Go("qipao").AddComponent<ParticleSystem>(); s.daoyan = Go("daoyan").AddComponent<ParticleSystem>();
+        s.huomiao = Go("huomiao").AddComponent<ParticleSystem>();
+        s.yaoshao.gameObject.SetActive(false); s.sg_hunhewu.gameObject.SetActive(false); s.bolipian.gameObject.SetActive(false);
+        EngineLoop.Run(1);
+        Assert.Equal(0.08f, s.denggai.position.y, 5);
+        s.zhuangyao();
+        s.saijingsaizi();
+        EngineLoop.Run(40);
+        Assert.Equal(new Vector3(0, 180, 315), s.yaoshao.eulerAngles, new Vec(0.01f));
+        Assert.Equal(Quaternion.identity, s.shiguanzhu.rotation);
+        s.SendMessage("zy1");
+        Assert.True(s.sg_hunhewu.gameObject.activeSelf && !s.yaoshao.gameObject.activeSelf);
+        s.saijingsaizi();
+        EngineLoop.Run(30);
+        Assert.Equal(270f, s.shiguanzhu.eulerAngles.y, 2);
+        s.SendMessage("jr2");
+        EngineLoop.Run(860);
+        Assert.Equal(0.17f, s.yeti.GetComponent<Renderer>().material.GetFloat("_Progress"));
+        Assert.True(s.bolipian.gameObject.activeSelf);
+        Assert.False(s.qipao.gameObject.activeSelf);
+    }
+
+    // 镜式眼镜器照镜: with the concave mirror on, moving the slider past the focus draws the four rays to
+    // the image; moving it in front hides them and extends the rays back behind the mirror.
+    [Fact]
+    public void MirrorRaysFollowTheSlider()
+    {
+        EngineLoop.Reset();
+        Lang("jingshiyanjiqizhaozhen", "danjiyidong_jingshiyanjiqizhaozhen", "suofangjuzhong", "dot1_mess", "dot4_mess", "buSiJiao", "adjust");
+        TiShi(); Child(Go("VRPlayer"), "Camera (eye)", typeof(Camera));
+        var go = Go("Scene"); go.SetActive(false);
+        var s = go.AddComponent<jingshiyanjiqizhaozhen>();
+        s.Line_YanChang = new[] { Go("y0"), Go("y1"), Go("y2"), Go("y3") };
+        s.Line1 = Go("L1"); s.Line2 = Go("L2"); s.Line3 = Go("L3"); s.Line4 = Go("L4");
+        s.dot1_2 = T("a"); s.dot2_2 = T("b"); s.dot3_2 = T("c"); s.dot4_2 = T("d");
+        s.dot1_2_1 = T("a1"); s.dot2_2_1 = T("b1"); s.dot3_2_1 = T("c1"); s.dot4_2_1 = T("d1");
+        s.dot1_3 = T("a3"); s.dot2_3 = T("b3"); s.dot3_3 = T("c3"); s.dot4_3 = T("d3");
+        s.aotoujing = T("aotoujing"); s.aotoujing.gameObject.SetActive(false);
+        s.judian = T("judian"); s.judian.position = new Vector3(0, 0.15f, 0);
+        s.houjudian = T("houjudian"); s.houjudian.position = new Vector3(0.05f, 0.15f, 0);
+        s.txt = Go("txt").AddComponent<Text>(); s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.02f;
+        s.jingZhuangTi = T("jzt"); s.render = Go("r0").AddComponent<MeshRenderer>(); s.render1 = Go("r1").AddComponent<MeshRenderer>();
+        s.textAdjust = Go("adj").AddComponent<Text>();
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        Assert.Equal(0.175f, s.aotoujing.localScale.y, 5);
+        s.buttonclick();
+        Assert.Equal("suofangjuzhong", s.txt.text);
+        s.sd.value = 0.05f;
+        EngineLoop.Run(1);
+        Assert.True(s.Line1.activeSelf && s.Line4.activeSelf);
+        Assert.Equal(0.1174f, s.dot1_3.position.x, 5);
+        Assert.Equal("dot4_mess", TiShiCtrl.instance.textMessage.text);
+        Assert.False(s.Line_YanChang[0].activeSelf);
+        s.sd.value = 0.01f;
+        EngineLoop.Run(1);
+        Assert.False(s.Line1.activeSelf);
+        Assert.Equal("dot1_mess", TiShiCtrl.instance.textMessage.text);
+        Assert.True(s.Line_YanChang[0].activeSelf);
+        Assert.Equal(-0.01f, s.Line_YanChang[0].transform.position.x, 5);
+    }
+
+    // 空气推动塞子时内能减少: shaken ten times (0.2 s a stroke with the particles hidden), the cork pops
+    // out and the water mist shows; the particles speed up meanwhile.
+    [Fact]
+    public void ShakingPopsTheCork()
+    {
+        EngineLoop.Reset();
+        Go("MainCamera1", typeof(Camera));
+        var s = Go("Scene").AddComponent<kongqituidongsaizishileinengjianshao>();
+        s.pingsai = Go("pingsai", typeof(Rigidbody)).transform; s.pingsai.GetComponent<Rigidbody>().isKinematic = true;
+        s.suiqi = Go("suiqi"); s.dot1 = T("dot1"); s.dot2 = T("dot2"); s.dot3 = T("dot3"); s.dot = T("dot");
+        s.dot15 = T("dot15"); s.dot17 = T("dot17"); s.dotA = T("dotA"); s.dotB = T("dotB");
+        s.roomBtnText = Go("rb").AddComponent<Text>(); s.showBtnText = Go("sb").AddComponent<Text>(); s.corkPosition = T("cork");
+        s.shaobei = Go("shaobei", typeof(MeshRenderer)); s.water = Go("water"); s.qiu = Go("qiu");
+        for (int i = 0; i < 6; i++) Child(s.qiu, "q" + i, typeof(MeshRenderer));
+        s.weiguan = Go("weiguan");
+        var a = Child(s.weiguan, "a"); var b = Child(s.weiguan, "b");
+        for (int i = 0; i < 4; i++) Child(a, "a" + i, typeof(MeshRenderer));
+        for (int i = 0; i < 120; i++) Child(b, "b" + i, typeof(MeshRenderer));
+        var move = s.weiguan.AddComponent<WeiGuanDotMove>(); move.enabled = false; move.xSpeedScale = 1;
+        EngineLoop.Run(1);
+        s.OnShowBtnClick(); s.OnShowBtnClick();   // the view on, then off again: 0.2 s strokes
+        Assert.Equal("显示微观", s.showBtnText.text);
+        s.buttonclick();
+        EngineLoop.Run(90);
+        Assert.False(s.suiqi.activeSelf);
+        EngineLoop.Run(30);
+        Assert.True(s.suiqi.activeSelf && s.water.activeSelf);
+        Assert.Equal(new Vector3(0.12f, 0.02f, -0.05f), s.pingsai.position);
+        Assert.True(move.xSpeedScale > 1);
+        Assert.False(b.transform.GetChild(0).GetComponent<MeshRenderer>().enabled);
+    }
+
+    // 空气压缩时内能增大: pressed, the piston drops to 0.2 in `time`, the cotton fires, the piston goes back
+    // up as the cotton chars; a second press does nothing.
+    [Fact]
+    public void PressedPistonFiresTheCotton()
+    {
+        EngineLoop.Reset();
+        Go("VRCamera", typeof(Camera));
+        var s = Go("Scene").AddComponent<kongqiyasuoshileinengzhenda>();
+        s.fireParticleSystem = Go("fire").AddComponent<ParticleSystem>();
+        s.miaoHuaMater = new Material(Shader.Find("Standard")); s.dotMater = new Material(Shader.Find("Standard"));
+        s.dotCutMater = new Material(Shader.Find("Standard")); s.redKongQi = new Material(Shader.Find("Standard"));
+        var piston = Go("huoSai"); piston.transform.localPosition = new Vector3(0, 0.85f, 0);
+        s.huoSai = piston.transform; s.huoSaiTc = piston.AddComponent<TCControler>(); s.time = 0.5f;
+        s.playerSpeedSlider = Go("ps").AddComponent<Slider>(); s.sliderText = Go("st").AddComponent<Text>();
+        s.tiShi = T("tishi"); s.weiGuanButtonText = Go("wg").AddComponent<Text>();
+        s.weiGuanShiYiTuTra = T("dots"); var dot = Child(Child(s.weiGuanShiYiTuTra.gameObject, "g"), "d", typeof(MeshRenderer));
+        s.dotMoveScript = Go("move").AddComponent<WeiGuanDotMove>(); s.dotMoveScript.enabled = false;
+        s.kongQiScale = T("kq");
+        EngineLoop.Run(1);
+        s.buttonclick();
+        EngineLoop.Run(26);
+        Assert.Equal(0.2f, s.huoSai.localPosition.y, 4);
+        Assert.True(s.fireParticleSystem.isPlaying);
+        EngineLoop.Run(30);
+        Assert.Equal(new Vector3(0, 0.85f, 0), s.huoSai.localPosition);
+        Assert.Equal(50f / 255, s.miaoHuaMater.color.r, 4);
+        Assert.Same(s.dotCutMater, dot.GetComponent<MeshRenderer>().sharedMaterial);
+        s.buttonclick();
+        EngineLoop.Run(5);
+        Assert.Equal(0.85f, s.huoSai.localPosition.y, 4);
+    }
+
+    // 060 (密度与温度) 的流线: the markers sit along their rays; an arrow is put every 12 path points and
+    // walks one point each 5 steps; one past the colour line shows red at its fading alpha (the arrows'
+    // own speedAdd and speedDele are set nowhere, so their colours do not change further).
+    [Fact]
+    public void StreamlineArrowsWalkTheirPath()
+    {
+        EngineLoop.Reset();
+        var mid = Go("midu"); mid.SetActive(false);
+        var m = mid.AddComponent<miduyuwendu>(); miduyuwendu.instance = m;
+        m.isAllow = true; m.changeColorY = 0.2f; m.isShowShiYiTu = true;
+        m.gmeCubeAllParent = Go("cubes"); m.gmeJianTouAllParent = Go("arrows");
+        var path = Child(m.gmeCubeAllParent, "path0", typeof(SplinePathCloneBuilder));
+        for (int j = 0; j < 30; j++) Child(path, j.ToString("0000")).transform.position = new Vector3(0, j * 0.01f, 0);
+        Child(m.gmeJianTouAllParent, "arrows0");
+        var tpl = Go("ARROW_TEMPLATE"); Child(tpl, "a", typeof(MeshRenderer)); Child(tpl, "b", typeof(MeshRenderer));
+        tpl.AddComponent<JianTouCtrl060>();
+        for (int i = 0; i < 6; i++) Go("GameObject0" + i).transform.position = new Vector3(0, 0.1f * i, 0);
+        var sp = Child(Go("splines"), "spline0");
+        for (int i = 0; i < 6; i++) Child(sp, "CubeA_0" + i);
+        var l = sp.AddComponent<LineCtrl060>();
+        l.gmeInFengCheLeft = Go("left"); l.gmeInFengCheRight = Go("right"); l.dis0 = 0.01f;
+        EngineLoop.Run(1);
+        Assert.Equal(new Vector3(0.01f, 0, 0), sp.transform.Find("CubeA_00").position);
+        Assert.Equal(new Vector3(0.06f, 0.4f, 0), sp.transform.Find("CubeA_04").position);
+        Assert.Equal(3, l.listGmeJianTou.Count);
+        Assert.Equal("0000", l.listGmeJianTou[0].transform.parent.name);
+        EngineLoop.Run(1);
+        Assert.Equal(new Color(1, 0, 0, 0.5f), l.listGmeJianTou[2].transform.GetChild(0).GetComponent<Renderer>().material.GetColor("_Color"));
+        EngineLoop.Run(4);
+        Assert.Equal("0001", l.listGmeJianTou[0].transform.parent.name);
+        m.isAllow = false;
+        EngineLoop.Run(1);
+        Assert.Equal(0.5f, sp.transform.Find("CubeA_04").position.y);
     }
 }

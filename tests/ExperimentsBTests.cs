@@ -1196,4 +1196,30 @@ public class ExperimentsBTests
         Assert.False(s.isMove);
         Near(new Vector3(0.6f, 0.5f, -0.3f), cam.transform.position);
     }
+
+    [Fact]
+    public void Phy_Chu_Labs_InitListsTheScenesAndLooksThemUpByUnityName()
+    {
+        Phy_Chu_Labs.init();
+        Assert.Equal(107, Phy_Chu_Labs.labCount);
+        Assert.Equal(5, Phy_Chu_Labs.SceneNameToIndex("phy_chu_097"));
+        Assert.Equal(Phy_Chu_Labs.strLabName[6].Substring(3), Phy_Chu_Labs.GetLabNameFromUnityNO("phy_chu_011"));
+        Assert.Equal(Phy_Chu_Labs.strLabName[6].Substring(3), Phy_Chu_Labs.SceneNameToLabName("phy_chu_011"));
+        Assert.Equal(-1, Phy_Chu_Labs.SceneNameToIndex("none"));
+        Assert.True(Phy_Chu_Labs.isDemo[106]);
+    }
+
+    [Fact]
+    public void Phy_chu_003_BallHittingTheTableSoundsOnlyForTheFirstThreeBounces()
+    {
+        var s = Make<phy_chu_003_PP>();
+        s.theSound.clip = new AudioClip { samples = 44100 };
+        s.gameObject.AddComponent<Rigidbody>().velocity = new Vector3(0, -0.6f, 0);
+        var hit = new Collision();
+        typeof(Collision).GetProperty("collider").SetValue(hit, Col("phy_chu_003_jianzuo"));
+        for (int i = 0; i < 4; i++) s.SendMessage("OnCollisionEnter", hit);
+        Assert.Equal(3, s.countPlay);
+        Assert.True(s.theSound.isPlaying);
+        Assert.Equal(0.6f, s.theSound.volume, 4);
+    }
 }

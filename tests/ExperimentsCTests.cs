@@ -684,4 +684,383 @@ public class ExperimentsCTests
         Assert.Equal(Color.red, main.materialTong.color);
         Assert.NotSame(main.gmeTongPian.GetComponent<MeshRenderer>().material, main.materialTong);
     }
+
+    // 铁钉生锈条件的探究: water fills both tubes to 0.08; only then oil floats up to 0.11 and the nail
+    // starts to rust; the drying agent's cotton and then the stopper drop into place.
+    [Fact]
+    public void NailTubesFillThenOilAndDryingAgentGoIn()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<tedeshengxiutiaojiandetanjiu>();
+        s.shui1 = T("shui1", typeof(MeshRenderer)); s.shui2 = T("shui2", typeof(MeshRenderer));
+        s.ding1 = T("ding1", typeof(MeshRenderer)); s.ding2 = T("ding2"); s.ding3 = T("ding3");
+        s.mat = new Material { color = Color.yellow }; s.mianhua = Go("mianhua"); s.saizi = Go("saizi");
+        s.mianhua.SetActive(false); s.saizi.SetActive(false);
+        EngineLoop.Run(1);
+        s.jiayou();
+        s.jashui();
+        EngineLoop.Run(150);
+        Material m1 = s.shui1.GetComponent<Renderer>().material, m2 = s.shui2.GetComponent<Renderer>().material;
+        Assert.Equal(0.08f, m1.GetFloat("_FullAmount"));
+        Assert.Equal(0.08f, m2.GetFloat("_ColorPosition"));
+        s.jiayou();
+        EngineLoop.Run(50);
+        Assert.Equal(0.11f, m2.GetFloat("_ColorPosition"));
+        Assert.NotNull(s.ding1.GetComponent<iTween>());
+        s.jiaganzhaoji();
+        Assert.True(s.mianhua.activeSelf);
+        EngineLoop.Run(60);
+        Assert.True(s.saizi.activeSelf);
+        Assert.Equal(0f, s.mianhua.transform.position.y, 4);
+    }
+
+    // 氧气的实验室制取: the spoon loads the tube, the stopper goes in, heating lights the lamp; the
+    // collected jar's liquid then sinks to 0.17 and the glass plate covers it. The steps between are
+    // the scene's animation events (zy1, ssz2, jr2, jqp1), sent here by name.
+    [Fact]
+    public void OxygenIsMadeAndCollected()
+    {
+        EngineLoop.Reset();
+        Path("jiqiping", new Vector3(0, 0.2f, 0), new Vector3(0.1f, 0.2f, 0)); Path("jiujingden1", Vector3.zero, new Vector3(0, 0.05f, 0));
+        var s = Go("Scene").AddComponent<yangqideshiyanshizhiqu>();
+        foreach (var f in new[] { "jiaosai", "shiguanzhu", "yaoshao", "jiujingden", "jiqiping", "sg_hunhewu", "mutou", "bolipian", "denggai", "mianhua" })
+            typeof(yangqideshiyanshizhiqu).GetField(f).SetValue(s, T(f, typeof(MeshRenderer)));
+        s.yeti = T("yeti", typeof(MeshRenderer)); s.yeti.GetComponent<Renderer>().material.SetFloat("_Cutoff", 0.07f);
+        s.qipao = P("qipao"); s.daoyan = P("daoyan"); s.huomiao = P("huomiao");
+        s.huomiao.gameObject.SetActive(false); s.sg_hunhewu.gameObject.SetActive(false);
+        EngineLoop.Run(1);
+        Assert.Equal(0.08f, s.denggai.position.y, 4);
+        s.zhuangyao();
+        Assert.True(s.daoyan.isPlaying);
+        s.SendMessage("zy1");
+        Assert.True(s.sg_hunhewu.gameObject.activeSelf);
+        s.jiare();
+        Assert.False(s.huomiao.gameObject.activeSelf);
+        s.saijingsaizi();
+        s.SendMessage("ssz2");
+        s.jiare();
+        Assert.True(s.huomiao.gameObject.activeSelf);
+        s.SendMessage("jr2");
+        s.SendMessage("jqp1");
+        Assert.False(s.bolipian.gameObject.activeSelf);
+        EngineLoop.Run(520);
+        Assert.Equal(0.17f, s.yeti.GetComponent<Renderer>().material.GetFloat("_Cutoff"));
+        Assert.True(s.bolipian.gameObject.activeSelf);
+    }
+
+    // 用铅笔芯控制小灯泡的亮度: the switch closes by click and the bulb lights, brighter the nearer the clip
+    // sits to the lead's end; the clip's wire ends follow it.
+    [Fact]
+    public void PencilLeadDimsTheBulbWithDistance()
+    {
+        EngineLoop.Reset();
+        Go("Camera", typeof(Camera));
+        var s = Go("kaiguan").AddComponent<yongqianbixingkongzhixiaodenpaodeliangdu>();
+        s.dengpao = Go("deng").AddComponent<LensFlare>(); s.pointLight = Go("light").AddComponent<Light>();
+        var clip = Go("eyj"); clip.SetActive(false);
+        var e = clip.AddComponent<yongqianbixingkongzhixiaodengpaodeliangdu_eyj>();
+        e.dot = T("dot"); e.cry = T("cry"); e.cry1 = T("cry1"); e.cry1.position = new Vector3(0, 1, 0);
+        clip.SetActive(true);
+        s.eyj = e.transform; s.eyj2 = T("eyj2"); s.zz = T("zz");
+        s.eyj.position = s.eyj2.position = new Vector3(-0.29f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.False(s.dengpao.enabled);
+        s.SendMessage("OnMouseUp");
+        EngineLoop.Run(1);
+        Assert.True(s.dengpao.enabled);
+        Assert.Equal(0.7f, s.dengpao.brightness, 4);
+        Assert.Equal(4.5f, s.pointLight.intensity, 4);
+        s.eyj.position = new Vector3(-0.1f, 0, 0);
+        e.dot.position = new Vector3(0.1f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(1.08f, s.pointLight.intensity, 4);
+        Near(e.dot.position, e.cry.position);
+        Near(new Vector3(0.1f, 1, 0), e.cry1.position);
+        s.SendMessage("OnMouseUp");
+        EngineLoop.Run(1);
+        Assert.Equal(0f, s.pointLight.intensity);
+    }
+
+    // 什么情况下磁可以生电: the magnet moving in the coil swings the pointer, which settles back; a slider
+    // move ends, on release, with the base gliding back to its start, the sliders following; the dots ride
+    // on the base.
+    [Fact]
+    public void MovingMagnetSwingsThePointerAndTheBaseGlidesBack()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        var s = Go("dizuo").AddComponent<shengmeqingkuangxiacikeyishengdian>();
+        Slider Sd(string n) { var sd = Go(n).AddComponent<Slider>(); sd.minValue = -1; sd.maxValue = 1; return sd; }
+        s.sdx = Sd("sdx"); s.sdy = Sd("sdy"); s.sdz = Sd("sdz");
+        s.zhizhen = T("zhizhen"); s.gmeCylinder = Go("cylinder"); s.ButtonText = Go("bt").AddComponent<Text>(); s.gmeShowLine = Go("line");
+        var d = Go("d").AddComponent<shengmeqingkuangxiacikeyishengdian_dot>();
+        d.transform.SetParent(s.transform); d.dot1 = T("dot1"); d.dot2 = T("dot2");
+        EngineLoop.Run(1);
+        s.gmeCylinder.transform.localPosition = new Vector3(0, 0, -0.01f);
+        EngineLoop.Run(3);
+        Assert.True(s.angleS > 1);
+        EngineLoop.Run(200);
+        Assert.Equal(0f, s.angleS, 2);
+        s.sdx.value = 0.05f; s.SliderValueChange(0.05f);
+        Lab3D.mouseState = 1;
+        EngineLoop.Run(2);
+        Near(new Vector3(0.05f, 0, 0), d.dot2.position);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(60);
+        Assert.Equal(0f, s.sdx.value, 4);
+        Assert.Equal(0f, s.transform.position.x, 4);
+    }
+
+    // 验电器可以显示物体是否带电: touched by the hand the electroscope moves to its place; the charged rod
+    // touching it then spreads the leaves, and the button folds them back.
+    [Fact]
+    public void ChargedRodSpreadsTheLeaves()
+    {
+        EngineLoop.Reset();
+        yandianqikeyixianshiwutishifoudaidian.mcblb = false;
+        var s = Go("ydq", typeof(Rigidbody)).AddComponent<yandianqikeyixianshiwutishifoudaidian>();
+        s.p1 = Go("p1"); s.p2 = Go("p2");
+        EngineLoop.Run(1);
+        s.SendMessage("OnCollisionEnter", Hit("XH_zijunWBYHZXG_01"));
+        Assert.False(yandianqikeyixianshiwutishifoudaidian.ydqdaidian);
+        s.SendMessage("OnTriggerEnter", Go("NodeVR", typeof(BoxCollider)).GetComponent<Collider>());
+        EngineLoop.Run(15);
+        Near(new Vector3(-0.4f, 0.05f, -0.187f), s.transform.position);
+        s.SendMessage("OnCollisionEnter", Hit("XH_zijunWBYHZXG_01"));
+        EngineLoop.Run(110);
+        Assert.True(yandianqikeyixianshiwutishifoudaidian.ydqdaidian);
+        Assert.Equal(30f, s.p1.transform.eulerAngles.z, 2);
+        Assert.Equal(330f, s.p2.transform.eulerAngles.z, 2);
+        s.buttonclick();
+        EngineLoop.Run(30);
+        Assert.False(yandianqikeyixianshiwutishifoudaidian.mcblb);
+        Assert.Equal(0f, Ang(s.p1.transform.eulerAngles.z), 2);
+    }
+
+    // 研究气泡的运动规律: after the tube turns, the clock runs, each mark the bubble passes takes the time,
+    // at the top the bubble stops and the button to show the gaps appears.
+    [Fact]
+    public void BubbleIsTimedPastTheMarks()
+    {
+        EngineLoop.Reset();
+        Go("camera", typeof(Camera));
+        var s = Go("tube").AddComponent<yanjiuqipaodeyundongguilv>();
+        s.qipao = Go("qipao").AddComponent<Rigidbody>(); s.qipao.useGravity = false;
+        s.txtTime = Go("time").AddComponent<Text>(); s.gmeBtnShow = Go("btn");
+        s.Text3DMesh = new TextMesh[2]; s.listMesh = new List<TextMesh> { Go("gap").AddComponent<TextMesh>() };
+        for (int i = 0; i < 2; i++) { s.Text3DMesh[i] = Go("m" + i).AddComponent<TextMesh>(); s.Text3DMesh[i].transform.position = new Vector3(0, 0.3f * (i + 1), 0); }
+        EngineLoop.Run(1);
+        s.buttonclick1();
+        Assert.False(s.gmeBtnShow.activeSelf);
+        EngineLoop.Run(52);
+        s.qipao.velocity = Vector3.up;
+        EngineLoop.Run(60);
+        Assert.Equal("0.340s", s.Text3DMesh[0].text);
+        Assert.Equal("0.640s", s.Text3DMesh[1].text);
+        Assert.True(s.gmeBtnShow.activeSelf);
+        Assert.Equal(Vector3.zero, s.qipao.velocity);
+        s.ShowDiffer();
+        Assert.Equal("0.300s", s.listMesh[0].text);
+    }
+
+    // 学会使用秒表: pressing the start button runs the hands (12 degrees a second), the reset button stops
+    // them at zero; the view button shows the big view.
+    [Fact]
+    public void StopwatchStartsAndResets()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        Go("Camera", typeof(Camera));
+        var s = Go("miaobiao").AddComponent<xuehuishiyongmiaobiao1>();
+        foreach (var f in new[] { "gmeZhiZhenBig", "gmeZhiZhenSmall", "gmeView1", "gmeView2", "gmeCamera1", "gmeCameraFollow1", "gmeCameraReset1",
+            "gmeCamera2", "gmeCameraFollow2", "gmeCameraReset2", "gmeFinger1", "gmeFinger2", "gmeRawImageMin", "gmeRawImageSec" })
+            typeof(xuehuishiyongmiaobiao1).GetField(f).SetValue(s, Go(f));
+        s.gmeOpenOff = Go("openoff", typeof(TCControler)); s.gmeReset = Go("reset", typeof(TCControler));
+        s.gmeCameraReset1.transform.position = new Vector3(0, 1, 0);
+        s.textBigView = Go("tv").AddComponent<Text>();
+        EngineLoop.Run(1);
+        s.gmeOpenOff.layer = 8; Lab3D.mouseState = 1;
+        EngineLoop.Run(1);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(50);
+        Assert.Equal(348f, s.gmeZhiZhenBig.transform.localEulerAngles.z, 0);
+        s.gmeReset.layer = 8; Lab3D.mouseState = 1;
+        EngineLoop.Run(1);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(5);
+        Assert.Equal(Vector3.zero, s.gmeZhiZhenBig.transform.localEulerAngles);
+        Assert.Equal(new Vector3(0, 1, 0), s.gmeCamera1.transform.position);
+        s.ShowView();
+        Assert.Equal("查看小景", s.textBigView.text);
+        Assert.True(s.gmeView1.activeSelf);
+    }
+
+    // 液体内部压强的特点: the probe's guide points follow it, the assist-line button names its next act and,
+    // on release, the probe snaps to the check height within 0.02. (qs, the gauge factor, is never set, so
+    // the U-tube columns stay at 2.25.)
+    [Fact]
+    public void PressureProbeSnapsToTheCheckHeight()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        var go = Go("探头右"); go.SetActive(false);
+        var s = go.AddComponent<yetileibuyaqiangdetedian>();
+        s.gmePanelControl = Go("panel"); for (int i = 0; i < 5; i++) T("b" + i).SetParent(s.gmePanelControl.transform);
+        s.gmeCheck1 = Go("check1"); s.gmeCheck1.transform.position = new Vector3(0, 0.1f, 0); s.gmeCheck3 = Go("check3");
+        foreach (var f in new[] { "dot", "curydot", "l", "r", "tb", "dot2", "curydot2", "cp0", "cp1" })
+            typeof(yetileibuyaqiangdetedian).GetField(f).SetValue(s, T(f));
+        s.gmeRotote = Go("rot"); s.gmeAssistLine = Go("assist"); s.textAssistLine = Go("ta").AddComponent<Text>();
+        s.Yeti = new GameObject[0]; s.rou = 1;
+        go.SetActive(true);
+        go.transform.position = new Vector3(0, 0.115f, 0); go.layer = 8;
+        s.tb.position = new Vector3(0, 0.3f, 0); s.dot.position = new Vector3(1, 2, 3);
+        s.AssistLine();
+        Assert.Equal("关闭辅助线", s.textAssistLine.text);
+        Lab3D.mouseState = 1;
+        EngineLoop.Run(1);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(1);
+        Assert.Equal(0.1f, go.transform.position.y);
+        Near(new Vector3(0, 0.4f, 0), s.cp1.position);
+        Near(s.dot.position, s.curydot.position);
+        Assert.Equal(2.25f, s.l.localScale.y);
+        s.AssistLine();
+        Assert.False(s.gmeAssistLine.activeSelf);
+    }
+
+    // 探究影响浮力大小的因素: the block in the water raises the level by its depth (0.2 at 0.02 deep) and the
+    // level falls back when it leaves; the spring over a beaker may go lower, and over the water the water's
+    // collider is off. (disScale, the pointer's factor, is never set, so the pointer stays put.)
+    [Fact]
+    public void BlockInWaterRaisesTheLevel()
+    {
+        EngineLoop.Reset();
+        Go("bbbCamrea", typeof(Camera));
+        var go = Go("wukuai", typeof(Rigidbody)); go.SetActive(false); go.GetComponent<Rigidbody>().useGravity = false;
+        var s = go.AddComponent<tanjiuyingxiangfulidaxiaodeyingsu>();
+        s.zhizhen = T("zhizhen"); s.shui = T("shui"); s.yanshui = T("yanshui"); s.tanHuang = T("tanhuang");
+        s.tanHuangTc = Go("tc").AddComponent<TCControler>();
+        s.shuiTra = T("shuiTra", typeof(MeshCollider)); s.yanShuiTra = T("yanShuiTra", typeof(MeshCollider));
+        go.SetActive(true);
+        go.transform.position = new Vector3(0, 0.31f, 0);
+        s.tanHuang.position = new Vector3(-0.05f, 0, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(0.4f, s.tanHuangTc.min.y);
+        Assert.False(s.shuiTra.GetComponent<MeshCollider>().enabled);
+        var water = Go("DaBTianPingParent", typeof(BoxCollider)).GetComponent<Collider>();
+        s.SendMessage("OnTriggerEnter", water);
+        EngineLoop.Run(1);
+        Assert.Equal(1.1f, s.shui.localScale.z, 4);
+        s.SendMessage("OnTriggerExit", water);
+        EngineLoop.Run(1);
+        Assert.Equal(1f, s.shui.localScale.z);
+    }
+
+    // 探究不同物质吸热升温的现象: Start puts the flames out and the thermometers rest at the start mark; the
+    // start button does nothing, as its step counter u is never 1 and speed never set (not reachable).
+    [Fact]
+    public void HeatingSceneRestsAtTheStartMark()
+    {
+        EngineLoop.Reset();
+        Go("iniTCameraExperiment1", typeof(Camera));
+        var s = Go("Scene").AddComponent<tanjiubutongwuzhixireshengwendexianxiang>();
+        s.Boli1 = Go("b1"); s.Boli2 = Go("b2"); s.dot1 = T("d1"); s.dot2 = T("d2"); s.txt = Go("txt").AddComponent<Text>();
+        s.kedu = T("kedu"); s.kedu2 = T("kedu2"); s.qipao = P("qipao"); s.huomiao = P("h1"); s.huomiao2 = P("h2");
+        s.huoChai = Go("hc1"); s.huoChai2 = Go("hc2");
+        s.huomiao.Play();
+        EngineLoop.Run(2);
+        Assert.False(s.huomiao.isPlaying);
+        Assert.Equal(2.2f, s.kedu.localScale.y);
+        s.buttonclick1();
+        Assert.Equal("", s.txt.text);
+    }
+
+    static GameObject Arrow(string name, System.Type walker)
+    {
+        var a = Go(name, walker);
+        for (int i = 0; i < 2; i++) { var c = T(name + i, typeof(MeshRenderer)); c.SetParent(a.transform); T(name + i + "0", typeof(MeshRenderer)).SetParent(c); }
+        return a;
+    }
+
+    // 探究通电螺线管的外部磁场: the switch lights the lamp; with the field shown, reversing the current flips
+    // the arrows and their walk, and the compass needle (on the field circle) swings round; the needle's
+    // piece keeps only vertical motion.
+    [Fact]
+    public void ReversingTheCurrentFlipsTheArrowsAndTheNeedle()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0; xiaocizhen104.ischanged = false;
+        Go("searchView", typeof(Camera));
+        var s = Go("Scene").AddComponent<tanjiutongdianluocianguandewaibucichang>();
+        s.script = Go("kaiguan").AddComponent<OpenOffCtrl>();
+        s.gmeDengPaoLight = Go("light"); s.ButtonTest = Go("bt").AddComponent<Text>();
+        foreach (var f in new[] { "gmeLine1", "gmeLine2", "gmeLine11", "gmeLine22" })
+            typeof(tanjiutongdianluocianguandewaibucichang).GetField(f).SetValue(s, Go(f).AddComponent<MeshRenderer>());
+        s.gmeCylinder1 = Go("c1"); s.gmeCylinder2 = Go("c2"); s.gmeCylinder3 = Go("c3");
+        s.gmeJianTouParent = Go("arrows"); var arrow = Arrow("arrow", typeof(SplineWalkerDistance)); arrow.transform.SetParent(s.gmeJianTouParent.transform);
+        s.listGme1 = new List<GameObject> { Go("g1") }; s.listGme2 = new List<GameObject> { Go("g2") };
+        Go("Point_1"); Go("Point_2");
+        var needle = Go("needle", typeof(Rigidbody)); T("xiaocizheng").SetParent(needle.transform);
+        var n = needle.AddComponent<xiaocizhen104>(); n.scriptOpenOff = s.script; n.scriptMain = s;
+        var cz = Go("cizhen", typeof(Rigidbody)).AddComponent<tanjiutongdianluoxianguandewaibucichang_cizhen>();
+        cz.GetComponent<Rigidbody>().useGravity = false;
+        EngineLoop.Run(1);
+        Assert.False(s.gmeDengPaoLight.activeSelf);
+        s.script.IsOpen = true;
+        s.Button2();
+        EngineLoop.Run(1);
+        Assert.True(s.gmeDengPaoLight.activeSelf);
+        Assert.True(arrow.transform.GetChild(1).GetComponent<MeshRenderer>().enabled);
+        Assert.False(arrow.transform.GetChild(0).GetComponent<MeshRenderer>().enabled);
+        s.buttonclick();
+        Assert.False(arrow.transform.GetChild(1).GetComponent<MeshRenderer>().enabled);
+        Assert.True(arrow.GetComponent<SplineWalkerDistance>().Forward);
+        Assert.False(s.gmeCylinder1.activeSelf);
+        Assert.True(s.listGme2[0].activeSelf);
+        cz.GetComponent<Rigidbody>().velocity = new Vector3(1, 0, 1);
+        EngineLoop.Run(100);
+        Assert.Equal(180f, n.cizheng.localEulerAngles.y, 0);
+        Assert.Equal(Vector3.zero, cz.GetComponent<Rigidbody>().velocity);
+        Assert.Contains(Lab3D.labObjs, o => o.gmeObj == cz.gameObject);
+    }
+
+    // 通电螺线管的磁场: 2500 filings are strewn; knocking (the button, or layer 8) with the switch closed shakes
+    // them once; with it open knocking does nothing; the field arrows show and hide; the student supply's
+    // switch flips by click.
+    [Fact]
+    public void FilingsShakeOnlyWithTheSwitchClosed()
+    {
+        EngineLoop.Reset();
+        Go("Leyf_Camera", typeof(Camera));
+        var prefab = Go("tiexe").AddComponent<tongdianluoxianguandecichang_tiexe>(); prefab.canmove = true;
+        var s = Go("Scene").AddComponent<tongdianluoxianguandecichang>();
+        s.prefab = prefab.transform; s.kg = T("kg"); s.QiJianZuHe = T("zuhe");
+        s.tmpSwitch = Go("switch", typeof(Image), typeof(Scrollbar)).AddComponent<_Switch_S>();
+        s.gmeJianTouParent = Go("arrows"); s.gmeJianTouMain = Arrow("main", typeof(TextSplineWalkerDistanceMain));
+        s.gmeJianTouFollow = Arrow("follow", typeof(TextSplineWalkerDistance));
+        s.ListCylinderLeft = new List<MeshRenderer>(); s.l = new Material();
+        s.tmpKaiGuan = Go("dianyuan").AddComponent<xueshengdianyuan048>(); s.tmpKaiGuan.zhishideng = Go("deng"); s.tmpKaiGuan.script = s;
+        s.tmpKaiGuan.guikg = Go("guikg").AddComponent<Scrollbar>();
+        s.gmeExamTheory = Go("exam"); s.ShowDian = Go("sd").AddComponent<Text>();
+        EngineLoop.Run(1);
+        Assert.Equal(2500, s.ListTieXieCtrl.Count);
+        Assert.Equal(26, s.ListCylinderLeft.Count);
+        s.ShowD();
+        Assert.True(s.ListCylinderLeft[25].enabled);
+        Assert.True(s.gmeJianTouMain.GetComponent<TextSplineWalkerDistanceMain>().enabled);
+        s.gameObject.layer = 8;
+        EngineLoop.Run(1);
+        Assert.True(s.ListTieXieCtrl[0].gomove);
+        EngineLoop.Run(6);
+        Assert.False(s.ListTieXieCtrl[0].gomove);
+        s.kg.rotation = Quaternion.Euler(0, 0, 24);
+        s.buttonclick2();
+        Assert.False(s.ListTieXieCtrl[0].gomove);
+        s.tmpKaiGuan.SendMessage("OnMouseDown");
+        Assert.Equal(24f, s.tmpKaiGuan.transform.eulerAngles.z, 3);
+        Assert.False(s.tmpKaiGuan.zhishideng.activeSelf);
+        Assert.Equal(0f, s.tmpKaiGuan.guikg.value);
+        s.tmpKaiGuan.SendMessage("OnMouseDown");
+        Assert.True(s.tmpKaiGuan.zhishideng.activeSelf);
+    }
 }

@@ -408,4 +408,31 @@ public class OpticsTests
         Assert.False(ray.gameObject.activeInHierarchy);
         Assert.Null(GameObject.Find(candle.name + "..XuLaZhu0"));
     }
+
+    [Fact]
+    public void BenchCandleImageIsSharpOnTheScreenAtTheLensImageDistance()
+    {
+        Scene();
+        var bench = new GameObject("Bench");
+        foreach (var n in new[] { "FanDaBiaoJi", "WeiTiao", "GuangYuan", "DengJia", "ZhaiFenTou", "Guang_red", "Guang_orange", "Guang_yellow",
+            "Guang_green", "Guang_cyne", "Guang_blue", "Guang_purple", "LaZhu", "RayStar", "ZhuTai", "ZhuFire", "S_1", "S_2", "SanLengJing",
+            "SanLengJingJia", "YiZiBan", "YiZiBanZuo", "ZhaiFengBan", "ZhaiFengBanZuo", "MoShaBoLi", "MoShaBoLiZuo", "GuangPing", "GuangPingZuo",
+            "Ping_", "HuoMiao", "HuoMiaoPlan", "YuanPian_", "YuanPian_ ", "TuTouJing", "TuTouJingZuo", "JingPian", "JiaoDianSphere_0",
+            "JiaoDianSphere_1", "AoTouJing", "AoTouJingZuo" })
+            new GameObject(n, typeof(MeshRenderer)).transform.SetParent(bench.transform);
+        bench.transform.Find("S_1").gameObject.AddComponent<S_1>();
+        bench.transform.Find("S_2").gameObject.AddComponent<S_1>();
+        // Candle at 0, lens at 0.1515, screen at 0.5015: u = 15, the code's f = 10.5, v = 35 = the
+        // screen's distance, so the flame image is at its sharpest tint, 30/255.
+        Transform candle = bench.transform.Find("LaZhu"), lens = bench.transform.Find("TuTouJing");
+        lens.localPosition = new Vector3(0.1515f, 0, 0);
+        bench.transform.Find("GuangPing").localPosition = new Vector3(0.5015f, 0, 0);
+        var guangJuZuo = bench.AddComponent<_GuangJuZuo_S>();
+        EngineLoop.Run(1);
+        Assert.Equal(30 / 255f, bench.transform.Find("HuoMiaoPlan").GetComponent<MeshRenderer>().material.GetColor("_TintColor").a, 4);
+        // Inside u = 10.7 the lens makes no real image: the flame image goes.
+        candle.localPosition = new Vector3(0.06f, 0, 0);
+        guangJuZuo.SettingGuangPing();
+        Assert.False(bench.transform.Find("HuoMiao").gameObject.activeSelf);
+    }
 }

@@ -43,7 +43,7 @@ namespace UnityEngine
             foreach (var go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); toDestroy.Clear();
             fixedAccumulator = 0; frame = 0; mouseOver = mousePressed = null;
-            Time.Reset(); Input.Reset(); Screen.Reset(); SceneManager.Reset(); PlayerPrefs.DeleteAll();
+            Time.Reset(); Input.Reset(); Screen.Reset(); LayerMask.Reset(); SceneManager.Reset(); PlayerPrefs.DeleteAll();
         }
 
         static void Frame()

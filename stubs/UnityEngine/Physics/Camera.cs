@@ -8,7 +8,10 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+        public float fieldOfView = 60f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+        float m_near = 0.3f;
+        // As in the engine, the near plane is never closer than 0.01.
+        public float nearClipPlane { get { return m_near; } set { m_near = Mathf.Max(value, 0.01f); } }
         public bool orthographic;
         public int cullingMask = -1, targetDisplay;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;

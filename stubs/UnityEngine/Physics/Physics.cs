@@ -43,6 +43,7 @@ namespace UnityEngine
                 return -1;
             }
         }
+        internal static void Reset() { lock (names) for (int i = 8; i < 32; i++) names[i] = ""; }
         public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] : ""; }
         public static int GetMask(params string[] layerNames)
         {
