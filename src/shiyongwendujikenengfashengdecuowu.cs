@@ -21,7 +21,7 @@ public class shiyongwendujikenengfashengdecuowu : MonoBehaviour
 
 	public string cldname2;
 
-	private System.Collections.ArrayList lst;
+	private System.Collections.ArrayList lst = new System.Collections.ArrayList();
 
 	private float reshuiwendu;
 

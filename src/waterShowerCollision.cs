@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class waterShowerCollision : MonoBehaviour {
 	Vector3 LightSoptPos;
 	public ParticleSystem part;
-	private List<ParticleCollisionEvent> collisionEvent;
+	private List<ParticleCollisionEvent> collisionEvent = new List<ParticleCollisionEvent>();
 	public Transform LightSpot;
 	public bool isStartMove;
 	void Start () {

@@ -1457,7 +1457,7 @@ public class ExperimentsATests
         go.GetComponent<Rigidbody>().useGravity = false;
         var s = go.AddComponent<fenzijianyouyingli>();
         s.qian = Go("qian", typeof(BoxCollider)).transform; s.qian.gameObject.AddComponent<TCControler>(); s.qian.tag = "DG0";
-        s.qian1 = Child(s.qian.gameObject, "qian1", typeof(Rigidbody), typeof(BoxCollider)).transform; s.qian1.GetComponent<Rigidbody>().useGravity = false;
+        s.qian1 = Child(s.qian.gameObject, "qian1", typeof(Rigidbody), typeof(BoxCollider)).transform; s.qian1.GetComponent<Rigidbody>().useGravity = false; s.qian1.GetComponent<Rigidbody>().isKinematic = true;
         s.qian2 = Child(s.qian.gameObject, "qian2").transform; s.transQian1 = s.qian1;
         s.jt1 = T("jt1"); s.jt2 = T("jt2"); s.fm = T("fm"); s.d = T("d"); s.up = Go("up"); s.down = Go("down");
         s.force = Go("force"); s.forceMoveUp = Go("fu"); s.forceMoveDown = Go("fd");

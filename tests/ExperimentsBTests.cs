@@ -531,8 +531,7 @@ public class ExperimentsBTests
         Camera cam = Cam("1884");
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -1);
-        Lab3D.labScene.near1 = 0.01f;
-        Lab3D.labScene.far1 = 100f;
+        Lab3D.labScene = new LabScene { far1 = 100f };
         var s = Make<phy_chu_057>();
         s.dc = dc;
         s.gameObject.AddComponent<BoxCollider>();
@@ -1221,5 +1220,178 @@ public class ExperimentsBTests
         Assert.Equal(3, s.countPlay);
         Assert.True(s.theSound.isPlaying);
         Assert.Equal(0.6f, s.theSound.volume, 4);
+    }
+
+    // The scene language tables are not in the project: a test writes one whose texts are their keys.
+    static void Lang(string scene, params string[] keys)
+    {
+        string dir = System.IO.Path.Combine(Resources.root, "Languages");
+        System.IO.Directory.CreateDirectory(dir);
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Scenes_" + scene + Lab3D.languageStr + ".txt"), string.Concat(System.Array.ConvertAll(keys, k => k + "\t" + k + "\r\n")));
+    }
+
+    [Fact]
+    public void Phy_chu_001_DroppedBeakerPoursAndTheBubblesGrowThenDieAway()
+    {
+        var s = Make<phy_chu_001_shiyanxiaoguo>(null, x =>
+        {
+            x.flag = x.daoshui;
+            x.qipao.emissionRate = 0;
+            Rend(x.daoshui); Rend(x.daoshuishaobei);
+            var pour = x.daoshui.gameObject.AddComponent<Animation>();
+            pour.defaultClipName = "shaoping";
+            pour["shaoping"].length = 1f;
+        });
+        EngineLoop.Run(1);
+        s.shaobei1.transform.position = new Vector3(0.3f, 0.2f, 0);
+        EngineLoop.Run(1);
+        Assert.False(s.shaobei1.activeSelf);
+        Assert.True(s.shaobei2.activeSelf);
+        EngineLoop.Run(100);
+        Assert.True(s.shuizhu.gameObject.activeSelf);
+        Assert.True(s.qipao.emissionRate > 70);
+        EngineLoop.Run(200);
+        Assert.False(s.qipao.gameObject.activeSelf);
+        Assert.False(s.daoshui.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MuoChaQiDian_RubbingPullsThePaperBitsOntoTheRodAndTheNextRubPutsThemBack()
+    {
+        Cam("Main Camera");
+        var s = Make<muochaqidian>("mainscripts", x => { x.mbz.lifetime = 1f; x.mbz.gameObject.SetActive(false); x.gmeZX.name = "shape_cube"; });
+        new GameObject("handle").transform.SetParent(s.transform);
+        var paper = new GameObject("paper").AddComponent<SuiZiPianCtrl>();
+        paper.transform.position = new Vector3(0.02f, 0, 0);
+        EngineLoop.Run(1);
+        s.SendMessage("OnTriggerEnter", Col("TnRMonoculozsuaj"));
+        EngineLoop.Run(1);
+        Assert.Same(s.gmeZX.transform, paper.transform.parent);
+        Assert.Equal(0.044f, s.Dis, 4);
+        EngineLoop.Run(60);
+        Assert.True(s.gmeZX.activeSelf);
+        s.SendMessage("OnTriggerEnter", Col("TnRMonoculozsuaj"));
+        Assert.Null(paper.transform.parent);
+        Near(new Vector3(0.02f, 0, 0), paper.transform.position);
+    }
+
+    [Fact]
+    public void PingMianJing_TheImageMirrorsTheCandleAndTheSecondCandleSnapsOntoIt()
+    {
+        new GameObject("Camera_main", typeof(Camera));
+        var s = Make<pingmianjingchenxiangdetedian>(null, x =>
+        {
+            x.lazhu2Tc = x.lazhu2.gameObject.AddComponent<TCControler>();
+            foreach (Transform t in new[] { x.lazhu1, x.lazhu2, x.virtualLaZhuAnotherCamera, x.virtualLaZhuLayer })
+                for (int i = 0; i < 2; i++) new GameObject("c" + i).transform.SetParent(t);
+            x.lazhu1.gameObject.AddComponent<BoxCollider>();
+            x.lazhu2.gameObject.AddComponent<BoxCollider>();
+            x.lineobject.gameObject.AddComponent<LineRenderer>();
+            x.lazhu1.localPosition = new Vector3(0.1f, 0, -0.2f);
+            x.lazhu2.localPosition = new Vector3(0.11f, 0, 0.215f);
+        });
+        EngineLoop.Run(2);
+        Near(new Vector3(0.1f, 0, 0.2f), s.virtualLaZhuAnotherCamera.localPosition);
+        Near(new Vector3(0.1f, 0, 0.2f), s.lazhu2.localPosition);
+        s.buttonclick1();
+        Near(new Vector3(0.1f, 0.001f, 0.2f), s.yanShiQi.GetChild(0).GetComponent<LineRenderer>().GetPosition(1));
+        Assert.False(s.lazhu1.GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void RuHeShiYongKeDuChi_TheRulerSnapsSquareAndToTheBookEdgeAndTheViewButtonZoomsIn()
+    {
+        Lab3D.labScene = new LabScene();
+        Cam("LookAtPoint").tag = "MainCamera";
+        var s = Make<ruheshiyongkeduchi>(null, x =>
+        {
+            new GameObject("canvas").transform.SetParent(x.fangDaLookAt);
+            for (int i = 0; i < 5; i++) new GameObject("p" + i).transform.SetParent(x.gmePanelControl.transform);
+            new GameObject("end").transform.SetParent(x.zhichi);
+            x.bookLeft = 0.2f;
+            x.zhichi.localEulerAngles = new Vector3(0, 93, 0);
+            x.zhichi.position = new Vector3(0.205f, 0, 0);
+        });
+        EngineLoop.Run(1);
+        Assert.Equal(90f, s.zhichi.localEulerAngles.y, 3);
+        Assert.Equal(0.2f, s.zhichi.position.x, 5);
+        s.OnClickViewButton();
+        EngineLoop.Run(150);
+        Assert.False(s.isCameraMove);
+        Near(s.zhichi.position + s.zhichi.right * 0.01f + Vector3.up * 0.2f, Camera.main.transform.position);
+    }
+
+    [Fact]
+    public void RangXianQuan_ClosedSwitchSpinsTheCoilAndReversingSwapsTheContactsAndTheArrow()
+    {
+        Lang("c模型扭转起来", "showDirOff", "分步游戏界面/游戏界面/表演/show dir on", "textTui", "分步游戏界面/游戏界面/表演/text pause",
+            "text start", "PlaySpeed", "OpenOff", "changeDirMinus", "changeDirAdd", "Reset");
+        Cam("Main  Camera");
+        var s = Make<rangxianquanzuanqilai>(null, x =>
+        {
+            x.speed = 9; x.flg = 1; x.sliderSpeed.value = 1;
+            x.tmpSwitch.gameObject.AddComponent<Scrollbar>();
+            x.tmpSwitch.gameObject.AddComponent<Image>();
+            x.tmpSwitch.switchState = true;
+            x.dot1.position = Vector3.right; x.dot2.position = Vector3.left;
+            x.canKao1.position = Vector3.up;
+            new GameObject("中底座02-1-2-2jt1").transform.SetParent(x.transform);
+            new GameObject("中底座02-1-2-2jt2").transform.SetParent(x.transform);
+        });
+        s.buttonclick5();
+        EngineLoop.Run(10);
+        Assert.Equal(90f, s.currentSpeed);
+        Assert.True(s.transform.Find("中底座02-1-2-2jt2").gameObject.activeSelf);
+        s.buttonclick3();
+        Near(Vector3.left, s.dot1.position);
+        EngineLoop.Run(1);
+        Assert.Equal(81f, s.currentSpeed);
+        Assert.True(s.transform.Find("中底座02-1-2-2jt1").gameObject.activeSelf);
+        Assert.False(s.transform.Find("中底座02-1-2-2jt2").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Scn_xiao_004_TheBallIsKeptOnTheDeskAndLosesItsSidewaysSpeed()
+    {
+        Lab3D.labScene = new LabScene { desktopMin = new Vector3(-0.5f, 0, -0.3f), desktopMax = new Vector3(0.5f, 1, 0.3f) };
+        var ball = new GameObject("qiu");
+        ball.transform.position = new Vector3(0.8f, 0.5f, 0);
+        Rigidbody body = ball.AddComponent<Rigidbody>();
+        body.velocity = new Vector3(0.3f, -1, 0.2f);
+        ball.AddComponent<scn_xiao_004_qiu>();
+        EngineLoop.Run(1);
+        Assert.Contains(Lab3D.labObjs, o => o.gmeObj == ball);
+        Assert.Equal(0.5f, ball.transform.position.x, 4);
+        Assert.Equal(0f, body.velocity.x);
+        Assert.Equal(0f, body.velocity.z);
+        Assert.True(body.velocity.y < 0);
+    }
+
+    [Fact]
+    public void Phy_chu_003_WhileBlowingTheReleasedBallHoversAndWhenTheAirStopsItFalls()
+    {
+        Lang("phy_chu_003", "btnFangShou", "btnFuWei", "btnReset", "btnChuiQi", "btnChuiQiEnd", "btnShiYiTuEnd", "btnShiYiTu");
+        phy_chu_003_jiantou.fangshouing = phy_chu_003_jiantou.isChuiQi = false;
+        Cam("Main Camera");
+        new GameObject("hand");
+        var ball = Make<phy_chu_003_PP>("QIUZHONGXIN");
+        ball.gameObject.AddComponent<SphereCollider>();
+        ball.gameObject.AddComponent<Rigidbody>();
+        ball.transform.SetParent(new GameObject("平抛_弹丸").transform);
+        ball.transform.localPosition = new Vector3(0, 0.3f, 0);
+        var stand = new GameObject("stand", typeof(BoxCollider));
+        stand.GetComponent<BoxCollider>().isTrigger = true;
+        var s = Make<phy_chu_003_jiantou>(null, x => x.transform.SetParent(stand.transform));
+        EngineLoop.Run(2);
+        s.buttonclick_chuiqi();
+        s.buttonclick_fangshou();
+        EngineLoop.Run(50);
+        Assert.Equal(0.49f, s.transform.position.y, 4);
+        Assert.True(Vector3.Distance(new Vector3(0, 0.3f, 0), ball.transform.localPosition) < 0.01f);
+        Assert.Equal("btnChuiQiEnd", s.chuiQiText.text);
+        s.buttonclick_chuiqi();
+        EngineLoop.Run(20);
+        Assert.Equal(100f, s.transform.position.y, 4);
+        Assert.True(ball.transform.localPosition.y < 0.29f);
     }
 }

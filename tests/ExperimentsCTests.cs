@@ -303,7 +303,7 @@ public class ExperimentsCTests
     }
 
     // 影响扩散快慢的因素: the drops go in, the molecules start moving after 1.5 s, and the particle
-    // view shows them in place of the coloured water.
+    // view shows them in place of the coloured water; the water dots get their speed from WaterMoveCtrl075.
     [Fact]
     public void DiffusionDropsGoInAndTheParticleViewShowsTheMolecules()
     {
@@ -334,6 +334,14 @@ public class ExperimentsCTests
         Assert.True(s.listDotMesh[0].enabled);
         Assert.False(s.gmeNeiDan1.GetComponent<MeshRenderer>().enabled);
         Assert.True(s.gmeNeiDanAwake1.gameObject.activeSelf);
+        var water = Go("water"); water.SetActive(false);
+        var wd = Go("wd", typeof(MeshRenderer), typeof(Rigidbody)); wd.transform.SetParent(water.transform);
+        wd.GetComponent<Rigidbody>().useGravity = false; wd.AddComponent<SphereDotMove075>();
+        var w = water.AddComponent<WaterMoveCtrl075>(); w.waterMoveSpeed = 2; w.waterScaleSpeed = 0.5f;
+        water.SetActive(true);
+        EngineLoop.Run(15);
+        var v = wd.GetComponent<Rigidbody>().velocity;
+        Assert.True(v != Vector3.zero && Mathf.Abs(v.x) <= 1 && Mathf.Abs(v.y) <= 1 && Mathf.Abs(v.z) <= 1);
     }
 
     static float Ang(float a) { a = (a % 360 + 360) % 360; return a > 180 ? a - 360 : a; }
@@ -1062,5 +1070,519 @@ public class ExperimentsCTests
         Assert.Equal(0f, s.tmpKaiGuan.guikg.value);
         s.tmpKaiGuan.SendMessage("OnMouseDown");
         Assert.True(s.tmpKaiGuan.zhishideng.activeSelf);
+    }
+
+    // 线圈不能连续转动: the balance presets pin the coil (and close the switch); the current and force
+    // buttons show their markers only while the switch is closed; the arrows ride crossed on the anchors.
+    // (speed, the coil's drive, is never set, so the free coil does not swing.)
+    [Fact]
+    public void CoilPresetsPinItAndShowTheCurrent()
+    {
+        EngineLoop.Reset();
+        Go("1-Cam1", typeof(Camera));
+        var s = Go("xianquan").AddComponent<xiangquanbunenglianxuzhuandong>();
+        foreach (var f in new[] { "dianyuan", "kaiguan", "l1", "l2", "l1dot", "l2dot", "JT1", "JT2" })
+            typeof(xiangquanbunenglianxuzhuandong).GetField(f).SetValue(s, T(f));
+        foreach (var f in new[] { "xianShiShouLi", "xianShiDianLiu", "State_Z", "State_C", "State_S" })
+            typeof(xiangquanbunenglianxuzhuandong).GetField(f).SetValue(s, Go(f).AddComponent<Text>());
+        s.dl = Go("dl");
+        var d = Go("d").AddComponent<xianquanbunenglianxuzhuandong_dot>(); d.curydot = s.l1dot;
+        d.transform.position = new Vector3(0.1f, 0.2f, 0);
+        s.kaiguan.rotation = Quaternion.Euler(315, 270, 270);
+        EngineLoop.Run(1);
+        s.buttonclick2(); s.buttonclick3();
+        EngineLoop.Run(1);
+        Assert.False(s.dl.activeSelf);
+        Near(new Vector3(0.1f, 0.2f, 0), s.l1.position);
+        Near(new Vector3(0.115f, 0.2f, 0), s.JT2.position);
+        s.buttonclick5();
+        EngineLoop.Run(1);
+        Assert.Equal(270f, s.transform.eulerAngles.z, 3);
+        Assert.True(s.dl.activeSelf);
+        Assert.True(s.l1.gameObject.activeSelf);
+        Assert.True(s.blance);
+        s.buttonclick6();
+        EngineLoop.Run(1);
+        Assert.Equal(225f, s.transform.eulerAngles.z, 3);
+    }
+
+    // 真空罩中的闹钟: with the alarm on, its sound under the jar rises to 0.6; pumping the air out (the
+    // arrow shows) fades it to silence, letting air in brings it back, the alarm off mutes it; the hands
+    // show the time and the pump arrow bobs. (Scene names come from hidden strings: here their keys.)
+    [Fact]
+    public void AlarmFadesAsTheJarIsPumped()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        Go("1884", typeof(Camera));
+        var sw = Go("31756", typeof(Image), typeof(Scrollbar)).AddComponent<_Switch_S>(); sw.switchState = true;
+        var s = Go("naozhong", typeof(AudioSource)).AddComponent<zhengkongzhaozhongdelaozhong>();
+        s.transform.position = new Vector3(0.043f, 0.1f, 0);
+        s.jt = Go("jt").AddComponent<zhengkongzhaozhongdelaozhongjiantou>().transform;
+        s.famen = T("famen"); s.zhaozi = T("zhaozi", typeof(Rigidbody), typeof(BoxCollider)); s.fz = T("fz"); s.sz = T("sz");
+        s.zhaozi.GetComponent<Rigidbody>().useGravity = false;
+        s.zhaozi.position = new Vector3(0.043f, 0.27f, 0);
+        s.GetComponent<AudioSource>().clip = new AudioClip();
+        EngineLoop.Run(350);
+        var ads = s.GetComponent<AudioSource>();
+        Assert.Equal(0.6f, ads.volume, 4);
+        Assert.Equal(80f + System.DateTime.Now.Minute * 6, s.fz.localEulerAngles.z, 0);
+        s.buttonclick1();
+        float y = s.jt.position.y;
+        EngineLoop.Run(5);
+        Assert.Equal(y + 0.0025f, s.jt.position.y, 5);
+        EngineLoop.Run(350);
+        Assert.Equal(0f, ads.volume);
+        s.buttonclick4();
+        Assert.False(s.jt.gameObject.activeSelf);
+        EngineLoop.Run(50);
+        Assert.Equal(0.1f, ads.volume, 3);
+        sw.GetComponent<Scrollbar>().value = 0;
+        EngineLoop.Run(1);
+        Assert.Equal(0f, ads.volume);
+    }
+
+    // 探究二力平衡的条件: a weight dragged onto the left hook hangs there; the card let go slides toward the
+    // heavier side, the hooks and the hung weight following it.
+    [Fact]
+    public void CardSlidesTowardTheHeavierHook()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        tanjiuerlipinghendetiaojian_gz Hook(string n, float x)
+        {
+            var h = Go(n, typeof(BoxCollider)).AddComponent<tanjiuerlipinghendetiaojian_gz>();
+            h.GetComponent<BoxCollider>().isTrigger = true; h.GetComponent<BoxCollider>().size = Vector3.one * 0.02f;
+            h.transform.position = new Vector3(x, 0.2f, -0.021f); T("tft").SetParent(h.transform, false);
+            return h;
+        }
+        var s = Go("kapian").AddComponent<tanjiuerlipinghendetiaojian>();
+        s.gzL = Hook("JDStartPos", -0.2f); s.gzR = Hook("JDStartPos1", 0.2f);
+        foreach (var f in new[] { "PaperR", "dot1_2", "PaperL", "dot2_2", "crydot1_1", "crydot1_2", "crydot2_1", "crydot2_2", "cddot", "gm1", "gm2", "gm3", "gm4" })
+            typeof(tanjiuerlipinghendetiaojian).GetField(f).SetValue(s, T(f));
+        s.Hand = Go("Hand");
+        var w = Go("gm", typeof(BoxCollider), typeof(Rigidbody)); w.GetComponent<BoxCollider>().size = Vector3.one * 0.02f;
+        w.transform.position = new Vector3(0, 0.2f, -0.021f); T("tft").SetParent(w.transform, false);
+        var gm = w.AddComponent<tanjiuerlipinghendetiaojian_gm>();
+        EngineLoop.Run(1);
+        w.layer = 8; Lab3D.mouseState = 1;
+        EngineLoop.Run(1);
+        w.transform.position = new Vector3(-0.2f, 0.2f, -0.021f);
+        EngineLoop.Run(2);
+        Assert.Same(w.transform, s.gzL.linkobj);
+        Lab3D.mouseState = 0; w.layer = 0;
+        s.buttonclick1();
+        EngineLoop.Run(60);
+        Assert.Equal(1, s.mL); Assert.Equal(0, s.mR);
+        Assert.False(s.Hand.activeSelf);
+        Assert.True(s.transform.position.x < -0.04f);
+        Assert.Equal(0.2f + s.transform.position.x, s.gzL.transform.position.y, 4);
+        Near(s.gzL.transform.position, w.transform.position);
+    }
+
+    // 小球的惯性: the button draws the springy paddle back, it swings and knocks the ball off at the set
+    // speed, then springs back to rest; the scene button swaps in the egg-and-cup version.
+    [Fact]
+    public void PaddleKnocksTheBallAway()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        Cam();
+        var s = Go("qiupai", typeof(MegaBend)).AddComponent<xiaoqiudeguanxing>();
+        s.gp = Go("ball").AddComponent<Rigidbody>(); s.gp.useGravity = false;
+        s.xq = T("xq", typeof(Rigidbody)); s.xq.GetComponent<Rigidbody>().useGravity = false;
+        s.gmeQP = Go("qp"); s.gmeXQ = s.xq.gameObject; s.gmeDebugText = Go("dbg", typeof(Text));
+        s.slider1 = Go("s1").AddComponent<Slider>(); s.timeSlider = Go("ts").AddComponent<Slider>(); s.timeSlider.value = 1;
+        s.timeText = Go("tt").AddComponent<Text>(); s.sceneText = Go("st").AddComponent<Text>();
+        s.xiaoQiuYiQi1 = T("y1"); s.xiaoQiuYiQi2 = T("y2"); s.jiDan = T("jidan", typeof(Rigidbody)); s.beiZi = T("beizi"); s.dir = T("dir");
+        s.jiDan.GetComponent<Rigidbody>().useGravity = false; s.jiDan.position = Vector3.up;
+        s.waterMater = new Material(); s.speed = 200; s.baseVelocity = 0.5f; s.forceScaleZiDong = 1;
+        EngineLoop.Run(1);
+        s.buttonclick();
+        EngineLoop.Run(50);
+        Assert.True(s.tan);
+        EngineLoop.Run(20);
+        Assert.Equal(0.5f, s.gp.velocity.x, 4);
+        EngineLoop.Run(30);
+        Assert.False(s.tan);
+        Assert.Equal(0f, s.GetComponent<MegaBend>().angle);
+        s.OnClickSceneButton();
+        Assert.Equal("防空鸡蛋", s.sceneText.text);
+        Assert.False(s.xq.gameObject.activeSelf);
+        Assert.Equal(0.2713f, s.jiDan.position.y);
+        Assert.Equal(Vector3.zero, s.gp.velocity);
+    }
+
+    // 换向器: the reversing button swaps the supply's leads and the current arrows turn with it; the
+    // current and force markers show on request while the coil is upright. (speed, the coil's drive, is
+    // never set, so the coil does not turn.)
+    [Fact]
+    public void CommutatorButtonReversesTheCurrentArrows()
+    {
+        EngineLoop.Reset();
+        Go("1884", typeof(Camera));
+        var s = Go("zhuanxiangqi").AddComponent<zhuanxiangqi>();
+        foreach (var f in new[] { "xianquan", "l1", "l2", "l1dot", "l2dot", "jt1", "jt2", "dot1", "dot2" })
+            typeof(zhuanxiangqi).GetField(f).SetValue(s, T(f));
+        s.sd = Go("sd").AddComponent<Slider>(); s.dl = Go("dl");
+        s.showDianLiuText = Go("t1").AddComponent<Text>(); s.showLiText = Go("t2").AddComponent<Text>();
+        s.dot2.position = new Vector3(0.1f, 0, 0); s.l1dot.position = new Vector3(0, 0.3f, 0);
+        EngineLoop.Run(1);
+        s.buttonclick2();
+        Near(new Vector3(0.1f, 0, 0), s.dot1.position);
+        EngineLoop.Run(1);
+        Assert.Equal(180f, s.jt1.localEulerAngles.z, 3);
+        s.buttonclick2();
+        Near(Vector3.zero, s.dot1.position);
+        EngineLoop.Run(1);
+        Assert.Equal(0f, Ang(s.jt1.localEulerAngles.z), 3);
+        Assert.Equal(180f, s.l2.eulerAngles.z, 3);
+        s.buttonclick3(); s.buttonclick4();
+        EngineLoop.Run(1);
+        Assert.True(s.dl.activeSelf);
+        Assert.True(s.l1.gameObject.activeSelf);
+        Near(new Vector3(0, 0.3f, 0), s.l1.position);
+        s.transform.rotation = Quaternion.Euler(0, 0, 30);
+        EngineLoop.Run(1);
+        Assert.False(s.dl.activeSelf);
+    }
+
+    static TiShiCtrl Tip()
+    {
+        var tip = Go("TiShi", typeof(RectTransform), typeof(Image));
+        Go("body").transform.SetParent(tip.transform);
+        Go("tishiMessage", typeof(Text)).transform.SetParent(tip.transform);
+        var img = Go("tishiImage", typeof(RectTransform), typeof(Image)).transform; img.SetParent(tip.transform);
+        for (int i = 0; i < 3; i++) Go("i" + i).transform.SetParent(img);
+        return tip.AddComponent<TiShiCtrl>();
+    }
+
+    // 自制太阳能热水器: the thermometer held down in the hot-water pipe reads towards 60 degrees, easing a
+    // third of the gap a second; with the covers closed the sun button turns the lamp sun on and locks the
+    // covers.
+    [Fact]
+    public void SolarHeaterThermometerReadsTheHotWater()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        var tip = Tip();
+        Go("默认摄像机", typeof(Camera));
+        var go = Go("wenduji", typeof(Rigidbody)); go.SetActive(false);
+        var s = go.AddComponent<zizitaiyangnengresuiqi>();
+        s.kedu = T("kedu"); s.kedu.localScale = new Vector3(1, 37, 1);
+        s.shuiw = T("shuiw"); s.shuib = T("shuib"); s.sun = Go("sun");
+        s.boli1 = T("boli1", typeof(TCControler)); s.boli2 = T("boli2", typeof(TCControler));
+        s.boli1.position = new Vector3(-0.22f, 0, 0); s.boli2.position = new Vector3(0.22f, 0, 0);
+        go.transform.position = new Vector3(-0.2f, 0.012f, 0);
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        Assert.StartsWith("模型", go.name);
+        s.SendMessage("OnTriggerEnter", Go("baibanguanxx4", typeof(BoxCollider)).GetComponent<Collider>());
+        go.layer = 8; Lab3D.mouseState = 1;
+        EngineLoop.Run(1);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(49);
+        Assert.Equal(60 - 23 * Mathf.Pow(1 - 0.02f / 3, 50), s.kedu.localScale.y, 2);
+        s.buttonclick();
+        Assert.True(s.sun.activeSelf);
+        Assert.Equal("自动旋转的太阳已关闭！", tip.textMessage.text);
+        Assert.Equal(-0.22f, s.boli1.GetComponent<TCControler>().min.x);
+        Assert.Equal(-0.22f, s.boli1.GetComponent<TCControler>().max.x);
+    }
+
+    // 液体扩散的实验 (osmosis): the beaker set above the funnel pours; the coloured liquid spreads, the
+    // water climbs the funnel, the funnel and beaker are moved away and the hints follow the level; the
+    // concentration button shows the coloured layers.
+    [Fact]
+    public void OsmosisRunsOnceTheBeakerIsPlaced()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        var tip = Tip();
+        Go("MainCamera", typeof(Camera));
+        var s = Go("Scene").AddComponent<yetikuosandeshiyan>();
+        s.ShaoBei = Go("shaobei", typeof(BoxCollider)); s.PingMian = Go("pingmian"); s.GaiZi = Go("gaizi", typeof(Rigidbody), typeof(BoxCollider));
+        s.GaiZi.GetComponent<Rigidbody>().useGravity = false; s.GaiZi.transform.position = Vector3.up * 5;
+        s.ytboot = T("ytboot"); s.yt = T("yt", typeof(MeshRenderer)); s.daoshui = T("daoshui", typeof(MeshRenderer), typeof(Animation));
+        s.daoshuishaobei = T("dsb", typeof(MeshRenderer)); s.changjingloudou = T("loudou"); s.lddan = T("lddan", typeof(MeshRenderer));
+        s.ps = P("ps"); s.text = Go("text").AddComponent<Text>(); s.showButton = Go("show"); s.water = Go("water"); s.bule = Go("bule");
+        s.floor = Go("floor"); s.waterCylider = Go("cyl"); s.speed = 0.1f;
+        T("w0", typeof(MeshRenderer)).SetParent(s.water.transform);
+        EngineLoop.Run(1);
+        Assert.True(s.PingMian.activeSelf);
+        s.ShaoBei.transform.position = new Vector3(0, 0.3f, 0);
+        EngineLoop.Run(1);
+        Assert.False(s.PingMian.activeSelf);
+        Assert.True(s.b);
+        Assert.True(s.daoshui.GetComponent<Animation>().isPlaying);
+        EngineLoop.Run(35);
+        Assert.True(s.showButton.activeSelf);
+        Assert.False(s.floor.activeSelf);
+        EngineLoop.Run(500);
+        Assert.False(s.b);
+        Assert.Equal(0.15f, s.yt.GetComponent<Renderer>().material.GetFloat("_DECAY1"), 2);
+        Assert.Equal("盖上盖子", tip.textMessage.text);
+        Near(new Vector3(-0.23f, 0.14f, 0), s.ShaoBei.transform.position);
+        s.OnShowClick();
+        Assert.Equal("关闭液体变色", s.text.text);
+        Assert.True(s.water.transform.GetChild(0).GetComponent<MeshRenderer>().enabled);
+        Assert.False(s.waterCylider.activeSelf);
+    }
+
+    // 托里拆利实验: the start button turns the filled tube over into the trough; the mercury settles at 76
+    // cm, tilting the tube lengthens the column by 1/cos, the readings show angle and pressure, and the
+    // knock breaks the tube.
+    [Fact]
+    public void TorricelliColumnKeepsItsHeightWhenTilted()
+    {
+        EngineLoop.Reset();
+        Cam();
+        var holder = T("holder");
+        var s = Go("tube").AddComponent<tuolichalishiyan>(); s.transform.SetParent(holder);
+        foreach (var f in new[] { "shiguanshuiying", "shuiying", "box", "dot", "zhiChi1m", "kongQiButton", "shiGuanTra", "shuiYingCao", "chuiZi", "analyzeTra", "handTwo", "transShiGuan", "transChuiZiPos" })
+            typeof(tuolichalishiyan).GetField(f).SetValue(s, T(f));
+        var glass = T("glass"); glass.SetParent(s.shiGuanTra); T("mesh", typeof(MeshFilter), typeof(BoxCollider)).SetParent(glass);
+        s.shuiYingCao.SetParent(T("cao", typeof(BoxCollider))); s.handTwo.SetParent(T("hand"));
+        s.handmesh = Go("handmesh"); s.btn = Go("btn"); s.gmeLine = Go("line");
+        s.sd = Go("sd").AddComponent<Slider>(); s.sd.maxValue = 90; s.sd2 = Go("sd2").AddComponent<Slider>(); s.sd2.minValue = -1;
+        s.Tsd = Go("tsd").AddComponent<Text>(); s.Tsd2 = Go("tsd2").AddComponent<Text>(); s.knockButtonText = Go("kb").AddComponent<Text>();
+        s.poShiGuan = new Mesh(); s.haoShiGuan = new Mesh();
+        s.shiGuanTra.position = new Vector3(0, 0.25f, 0);
+        EngineLoop.Run(1);
+        s.buttonclick();
+        Assert.False(s.btn.activeSelf);
+        EngineLoop.Run(320);
+        Near(new Vector3(0, 0.25f, 0), holder.position);
+        Assert.Equal(0.7545f, s.shuiying.localScale.y, 3);
+        s.sd.value = 30;
+        EngineLoop.Run(1);
+        Assert.Equal(0.7545f / Mathf.Cos(30 * Mathf.Deg2Rad), s.shuiying.localScale.y, 3);
+        Assert.Equal("30度", s.Tsd.text);
+        Assert.Equal("1.01 cmHg", s.Tsd2.text);
+        s.OnClickKnockButton();
+        EngineLoop.Run(20);
+        Assert.True(s.isPo);
+        Assert.Same(s.poShiGuan, glass.GetChild(0).GetComponent<MeshFilter>().mesh);
+    }
+
+    // 磁体周围的磁场 (scene 045): both compass needles start at a random spot away from the magnet and
+    // point along the field circle through the poles (one at once, one easing round); an open switch
+    // turns the first back; the button swaps the magnet in.
+    [Fact]
+    public void CompassNeedlesFollowTheFieldCircle()
+    {
+        EngineLoop.Reset();
+        xiaocizheng.ischanged = false;
+        var magnet = Go("citie"); var bu = Go("bu");
+        var n1 = Go("n1"); n1.SetActive(false);
+        var a = n1.AddComponent<xiaocizheng>();
+        a.cizheng = T("cz1"); a.dot1 = T("dot1"); a.dot2 = T("dot2"); a.gmeCiTie = magnet; a.bu = bu; a.kg = T("kg");
+        a.textOpen = Go("to").AddComponent<Text>();
+        a.dot1.position = new Vector3(0, 0, 1); a.dot2.position = new Vector3(1, 0, 0);
+        n1.SetActive(true);
+        var n2 = Go("n2"); n2.SetActive(false);
+        var b = n2.AddComponent<xiaocizhen045>();
+        b.cizheng = T("cz2"); b.dot1 = a.dot1; b.dot2 = a.dot2; b.gmeCiTie = magnet; b.bu = bu;
+        n2.SetActive(true);
+        EngineLoop.Run(1);
+        Assert.True(Vector3.Distance(magnet.transform.position, n1.transform.position) > 0.25f);
+        Assert.True(Vector3.Distance(magnet.transform.position, n2.transform.position) > 0.25f);
+        n1.transform.position = n2.transform.position = new Vector3(-1, 0, 0);
+        EngineLoop.Run(100);
+        Assert.Equal(270f, a.cizheng.eulerAngles.y, 2);
+        Assert.Equal(270f, b.cizheng.eulerAngles.y, 1);
+        a.kg.rotation = Quaternion.Euler(0, 0, 24);
+        EngineLoop.Run(60);
+        Assert.Equal(0f, Ang(a.cizheng.eulerAngles.y), 2);
+        a.buttonclick2();
+        Assert.True(magnet.activeSelf);
+        Assert.False(bu.activeSelf);
+    }
+
+    // 奥斯特实验 (scene 046): with current the needle turns to the circle round the wire, without it back
+    // to north; the button swaps the wire and the magnet.
+    [Fact]
+    public void NeedleTurnsRoundTheWireWithCurrent()
+    {
+        EngineLoop.Reset();
+        var kexue = Go("kexue").AddComponent<phy_chu_046>();
+        kexue.c = T("c"); T("dot1").SetParent(kexue.c); T("dot2").SetParent(kexue.c);
+        kexue.c.Find("dot1").position = new Vector3(0, 0, 1); kexue.c.Find("dot2").position = new Vector3(1, 0, 0);
+        var go = Go("needle"); T("xiaocizheng").SetParent(go.transform); go.transform.position = new Vector3(-1, 0, 0);
+        var s = go.AddComponent<xiaocizheng046>();
+        s.ct = Go("ct"); s.bu = Go("bu");
+        s.ischanged = true;
+        EngineLoop.Run(100);
+        Assert.Equal(270f, s.cizheng.eulerAngles.y, 1);
+        s.ischanged = false;
+        EngineLoop.Run(100);
+        Assert.Equal(0f, Ang(s.cizheng.eulerAngles.y), 1);
+        s.buttonclick2();
+        Assert.True(s.ct.activeSelf);
+        Assert.False(s.bu.activeSelf);
+    }
+
+    // 探究通电螺线管磁场: reversing the current swaps the wire ends, the arrows' walk and the shown
+    // arrows, and the compass needle by the coil turns to the field circle, and half round when reversed.
+    [Fact]
+    public void ReversingTheCoilCurrentTurnsTheNeedle()
+    {
+        EngineLoop.Reset();
+        xiaocizheng049.ischanged = false;
+        Go("AR Camera", typeof(Camera));
+        var pp = Go("pp"); pp.SetActive(false);
+        var s = pp.AddComponent<tanjiutongdianluoxianguancichang>();
+        foreach (var f in new[] { "Line1CP000", "Line1CP001", "Line2CP000", "Line2CP001", "Road1CP000", "Road1CP001", "Road2CP000", "Road2CP001", "kg" })
+            typeof(tanjiutongdianluoxianguancichang).GetField(f).SetValue(s, T(f));
+        s.Line2CP000.position = new Vector3(0.1f, 0, 0);
+        var arrows = T("arrows"); s.gmeJianTouMain = Arrow("main", typeof(TextSplineWalkerDistanceMain)); s.gmeJianTouMain.transform.SetParent(arrows);
+        Arrow("f1", typeof(TextSplineWalkerDistance)).transform.SetParent(arrows);
+        s.ListCylinderLeft = new List<MeshRenderer> { Go("l").AddComponent<MeshRenderer>() }; s.ListCylinderRight = new List<MeshRenderer> { Go("r").AddComponent<MeshRenderer>() };
+        s.ButtonTest = Go("bt").AddComponent<Text>();
+        s.cizheng = T("cz"); s.cizheng.SetParent(T("czp"));
+        foreach (var n in new[] { "DianLiu3Ldot1", "DianLiu3Ldot2" }) T(n).SetParent(pp.transform);
+        pp.transform.Find("DianLiu3Ldot1").position = new Vector3(0, 0, 1); pp.transform.Find("DianLiu3Ldot2").position = new Vector3(1, 0, 0);
+        pp.SetActive(true);
+        var needle = Go("needle"); T("xiaocizheng").SetParent(needle.transform); needle.transform.position = new Vector3(-1, 0, 0);
+        var n049 = needle.AddComponent<xiaocizheng049>(); n049.ct = Go("ct"); n049.bu = Go("bu");
+        s.IsYouDian = true;
+        EngineLoop.Run(100);
+        Assert.Equal(1, s.gmeJianTouMain.GetComponent<TextSplineWalkerDistanceMain>().listWalkerDistance.Count);
+        Assert.Equal(90f, n049.cizheng.eulerAngles.y, 1);
+        s.Button2();
+        Assert.True(s.ListCylinderLeft[0].enabled);
+        s.ChangeTheDir();
+        Assert.Equal(0.1f, s.Line1CP000.position.x);
+        Assert.False(s.gmeJianTouMain.GetComponent<TextSplineWalkerDistanceMain>().Forward);
+        Assert.True(s.ListCylinderRight[0].enabled);
+        Assert.False(s.ListCylinderLeft[0].enabled);
+        EngineLoop.Run(100);
+        Assert.Equal(270f, n049.cizheng.eulerAngles.y, 1);
+        n049.buttonclick2();
+        Assert.True(n049.ct.activeSelf);
+    }
+
+    // 探究通电直导线周围的磁场: switched on, the needle under the wire and the diagram's needles turn
+    // across it and the lamp lights; reversing turns them the other way; the current arrows show on request.
+    [Fact]
+    public void NeedleTurnsAcrossTheStraightWire()
+    {
+        EngineLoop.Reset();
+        Cam();
+        var s = Go("Scene").AddComponent<tanjiutongdianzhidaoxianzhouweidecichang>();
+        foreach (var f in new[] { "kaiguan", "dir", "pointLight", "dianYuan", "xiaoCiZhenRot", "jianTouTra", "shiYiTuJianTouTra", "huanTra", "shiYiTu",
+            "shiYiTuCiZhen1", "shiYiTuCiZhen2", "shiYiTuCiZhen3", "shiYiTuCiZhen4" })
+            typeof(tanjiutongdianzhidaoxianzhouweidecichang).GetField(f).SetValue(s, T(f));
+        s.scriptOpenOff = Go("kg").AddComponent<OpenOffCtrl>(); s.ButtonTest = Go("bt").AddComponent<Text>(); s.speed = 5;
+        EngineLoop.Run(1);
+        Assert.False(s.pointLight.gameObject.activeSelf);
+        s.scriptOpenOff.IsOpen = true;
+        EngineLoop.Run(100);
+        Assert.True(s.pointLight.gameObject.activeSelf);
+        Assert.Equal(90f, s.xiaoCiZhenRot.localEulerAngles.y, 1);
+        Assert.Equal(180f, s.shiYiTuCiZhen1.localEulerAngles.y, 1);
+        Assert.False(s.jianTouTra.gameObject.activeSelf);
+        s.OnClickShowIDirButton();
+        s.OnClickChangeIButton();
+        Assert.Equal("显示反向电流", s.ButtonTest.text);
+        EngineLoop.Run(100);
+        Assert.True(s.jianTouTra.gameObject.activeSelf);
+        Assert.Equal(270f, s.xiaoCiZhenRot.localEulerAngles.y, 1);
+        Assert.Equal(180f, s.dianYuan.localEulerAngles.y, 3);
+        s.scriptOpenOff.IsOpen = false;
+        EngineLoop.Run(100);
+        Assert.Equal(0f, Ang(s.xiaoCiZhenRot.localEulerAngles.y), 1);
+    }
+
+    // 探究冰的熔化特点: at 0 degrees the button starts melting: the ice shrinks, the water level rises
+    // and the graph gets a point each half second. (The heating speed is never set, so the reading only
+    // creeps; the level's shader name and the tip are hidden strings, here their keys.)
+    [Fact]
+    public void IceMeltsAtZeroAndTheGraphGrows()
+    {
+        EngineLoop.Reset();
+        var tip = Tip();
+        var s = Go("Scene").AddComponent<tanjiubingderonghuatedian>();
+        var ice = T("ice", typeof(Rigidbody)); ice.GetComponent<Rigidbody>().isKinematic = true; ice.position = Vector3.up;
+        s.ices = new[] { ice }; s.yspos = new Vector3[1]; s.f1 = 0.5f;
+        s.shui = T("shui", typeof(MeshRenderer)); s.ShuiWei = T("shuiwei"); s.kedu = T("kedu"); s.kedu.localScale = new Vector3(1, 3.7f, 1);
+        s.yuandian = T("yuandian", typeof(LineRenderer));
+        s.gmeCanvasRawImage = Go("canvas"); T("img").SetParent(s.gmeCanvasRawImage.transform); s.gmeRawImageFollow = Go("follow");
+        EngineLoop.Run(1);
+        s.buttonclick();
+        Assert.Equal(EncryptedStrings.Get(47428), tip.textMessage.text);
+        EngineLoop.Run(15);
+        Assert.Equal(0.3f / 4.5f, s.shui.GetComponent<Renderer>().material.GetFloat(EncryptedStrings.Get(28004)), 4);
+        Assert.Equal(1 - 0.5f * 0.3f, ice.localScale.x, 4);
+        Assert.Equal(0f, s.WenDu);
+        EngineLoop.Run(40);
+        Assert.Equal(2, s.lr.positionCount);
+    }
+
+    // 探究蜡烛的熔化特点: the button brings the match to the lamp, which lights, the match goes and the
+    // bubbles start; the graph gets a point each half second. (speed and the top mark are never set, so
+    // the reading does not rise; the tip is a hidden string, here its key.)
+    [Fact]
+    public void WaxSceneLampIsLitByTheMatch()
+    {
+        EngineLoop.Reset();
+        var tip = Tip();
+        Go("1884", typeof(Camera));
+        var s = Go("Scene").AddComponent<tanjiulazhuderonghuatedian>();
+        s.ices = new[] { T("la", typeof(Rigidbody)) }; s.yspos = new Vector3[1];
+        s.shui = T("shui", typeof(MeshRenderer)); s.ShuiWei = T("shuiwei"); s.kedu = T("kedu");
+        s.qipao = P("qipao"); s.huomiao = P("huomiao"); s.yuandian = T("yuandian", typeof(LineRenderer)); s.gmeHuoChai = Go("huochai");
+        s.gmeCanvasRawImage = Go("canvas"); T("img").SetParent(s.gmeCanvasRawImage.transform); s.gmeRawImageFollow = Go("follow");
+        EngineLoop.Run(1);
+        Assert.False(s.gmeHuoChai.activeSelf);
+        s.buttonclick();
+        Assert.True(s.gmeHuoChai.activeSelf);
+        Assert.Equal(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(47428), tip.textMessage.text);
+        EngineLoop.Run(60);
+        Assert.True(s.huomiao.isPlaying);
+        Assert.True(s.qipao.isPlaying);
+        Assert.False(s.gmeHuoChai.activeSelf);
+        EngineLoop.Run(30);
+        Assert.Equal(2, s.lr.positionCount);
+    }
+
+    // 使用温度计可能发生的错误: with the thermometer at a fit height and the reading settled, the button shows
+    // the three eye positions (level, above, below) looking at the column's top; moving it hides them.
+    // (Its list of touched liquids was never made, so each frame failed: mended. The liquid temperatures
+    // and the messages are never set in the code, so the reading settles at 0.)
+    [Fact]
+    public void EyesShowTheReadingPositions()
+    {
+        EngineLoop.Reset();
+        Cam();
+        var s = Go("wenduji").AddComponent<shiyongwendujikenengfashengdecuowu>();
+        s.eye_center = Go("ec"); s.eye_up = Go("eu"); s.eye_down = Go("ed");
+        s.shuizhu = T("shuizhu", typeof(MeshRenderer)); s.kedu = T("kedu"); s.biao = T("biao");
+        s.gmeFollow = Go("follow"); s.gmeCanvasShow = Go("show"); s.textDuShu = Go("ds").AddComponent<Text>();
+        s.kedu.localScale = new Vector3(1, 0, 1); s.shuizhu.position = new Vector3(0, 0.1f, 0);
+        s.transform.position = new Vector3(0, 0.03f, 0);
+        EngineLoop.Run(1);
+        s.SendMessage("OnTriggerEnter", Go("water", typeof(BoxCollider)).GetComponent<Collider>());
+        s.buttonclick();
+        Assert.True(s.eye_up.activeSelf);
+        EngineLoop.Run(1);
+        Near(new Vector3(0, 0.0975f, 0), s.biao.position);
+        Near(s.biao.position + new Vector3(0.05f, 0.03f, 0), s.eye_up.transform.position);
+        s.transform.position = new Vector3(0, 0.05f, 0);
+        EngineLoop.Run(1);
+        Assert.False(s.eye_up.activeSelf);
+    }
+
+    // 光沿水流传播: the light spot stays hidden until the stream reports a hit; particle collisions are not
+    // simulated by the stand-in, so only that runs here. (Its list of collision events was never made: mended.)
+    [Fact]
+    public void LightSpotWaitsForTheStreamToHit()
+    {
+        EngineLoop.Reset();
+        var s = P("shuiliu").gameObject.AddComponent<waterShowerCollision>();
+        s.LightSpot = T("spot"); s.LightSpot.gameObject.SetActive(false); s.isStartMove = true;
+        EngineLoop.Run(2);
+        Assert.Same(s.GetComponent<ParticleSystem>(), s.part);
+        Assert.False(s.LightSpot.gameObject.activeSelf);
     }
 }

@@ -36,6 +36,8 @@ namespace UnityEngine
             set { m_Material = value; m_OwnsMaterial = value != null; }
         }
 
+        internal float Bounciness { get { return m_Material != null ? m_Material.bounciness : 0f; } }
+
         public Bounds bounds { get { GetAabb(out var min, out var max); return new Bounds((min + max) * 0.5f, max - min); } }
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)

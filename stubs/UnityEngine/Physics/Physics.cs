@@ -113,7 +113,49 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 foreach (var c in go.components) if (c is Rigidbody rb && !rb.destroyed) rb.Step(step);
             }
+            ResolveCollisions();
             SendTriggerEvents();
+        }
+
+        // Plain collision response: a moving body that overlaps another collider's bounds is pushed out along the axis of
+        // least overlap and loses its speed into it (kept in part by bounciness); OnCollisionEnter/Stay/Exit follow.
+        static HashSet<(Collider, Collider)> colliding = new HashSet<(Collider, Collider)>();
+        static void ResolveCollisions()
+        {
+            var all = new List<Collider>(Colliders(-1, QueryTriggerInteraction.Ignore));
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (var a in all)
+            {
+                var rb = a.GetComponentInParent<Rigidbody>();
+                if (rb == null || rb.isKinematic) continue;
+                foreach (var b in all)
+                {
+                    if (b == a || b.GetComponentInParent<Rigidbody>() == rb) continue;
+                    a.GetAabb(out var amin, out var amax); b.GetAabb(out var bmin, out var bmax);
+                    int k = -1; float least = float.MaxValue;
+                    for (int i = 0; i < 3; i++)
+                    {
+                        float o = Mathf.Min(amax[i], bmax[i]) - Mathf.Max(amin[i], bmin[i]);
+                        if (o <= 0f) { k = -1; break; }
+                        if (o < least) { least = o; k = i; }
+                    }
+                    if (k < 0) continue;
+                    Vector3 n = Vector3.zero;
+                    n[k] = amin[k] + amax[k] < bmin[k] + bmax[k] ? -1f : 1f;
+                    rb.transform.position += n * least;
+                    float vn = Vector3.Dot(rb.velocity, n);
+                    if (vn < 0f) rb.velocity -= (1f + Mathf.Max(a.Bounciness, b.Bounciness)) * vn * n;
+                    now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                }
+            }
+            foreach (var p in now) SendCollision(p, colliding.Contains(p) ? "OnCollisionStay" : "OnCollisionEnter");
+            foreach (var p in colliding) if (!now.Contains(p) && p.Item1 && p.Item2) SendCollision(p, "OnCollisionExit");
+            colliding = now;
+        }
+        static void SendCollision((Collider, Collider) p, string message)
+        {
+            p.Item1.gameObject.SendMessage(message, new Collision { collider = p.Item2 }, SendMessageOptions.DontRequireReceiver);
+            p.Item2.gameObject.SendMessage(message, new Collision { collider = p.Item1 }, SendMessageOptions.DontRequireReceiver);
         }
 
         // OnTriggerEnter/Stay/Exit for pairs whose bounds overlap, where one is a trigger and one has a Rigidbody.
