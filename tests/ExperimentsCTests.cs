@@ -825,7 +825,7 @@ public class ExperimentsCTests
     public void ChargedRodSpreadsTheLeaves()
     {
         EngineLoop.Reset();
-        yandianqikeyixianshiwutishifoudaidian.mcblb = false;
+        yandianqikeyixianshiwutishifoudaidian.mcblb = yandianqikeyixianshiwutishifoudaidian.ydqdaidian = false;
         var s = Go("ydq", typeof(Rigidbody)).AddComponent<yandianqikeyixianshiwutishifoudaidian>();
         s.p1 = Go("p1"); s.p2 = Go("p2");
         EngineLoop.Run(1);
@@ -1584,5 +1584,405 @@ public class ExperimentsCTests
         EngineLoop.Run(2);
         Assert.Same(s.GetComponent<ParticleSystem>(), s.part);
         Assert.False(s.LightSpot.gameObject.activeSelf);
+    }
+
+    // 注射器吸液: the syringe set on the bottle's face goes to the draw point, the plunger comes off; drawn
+    // above 0.54 the liquid shows and the confirm button appears; confirmed, the syringe goes to the ready
+    // point, the hand shows, and pushing the end down fills the column and deepens its colour.
+    [Fact]
+    public void SyringeDrawsThenFillsTheColumn()
+    {
+        EngineLoop.Reset();
+        Cam("Main Camera_sheshiyi");
+        var tube = Go("Tube", typeof(BoxCollider), typeof(Rigidbody)); tube.GetComponent<Rigidbody>().isKinematic = true;
+        var sgo = Go("YeHua", typeof(BoxCollider)); sgo.transform.SetParent(tube.transform);
+        var s = sgo.AddComponent<yehuayimi>();
+        s.ZhuSheQi = Go("ZhuSheQi", typeof(BoxCollider), typeof(TCControler)); s.ZhuSheQi.tag = "ZhuSheQi";
+        s.ZhuSheQi.transform.position = new Vector3(0.5f, 0.1f, 0);
+        s.LaChou = Go("LaChou"); s.LaChou.transform.SetParent(s.ZhuSheQi.transform, false);
+        s.GaiZi = Go("GaiZi"); s.GaiZi.transform.SetParent(tube.transform);
+        foreach (var f in new[] { "Btn", "ZhuSheQiEnd", "YiMi", "YiMi2", "SaiZi", "hand" })
+            typeof(yehuayimi).GetField(f).SetValue(s, Go(f));
+        s.ShuiZhu = Go("ShuiZhu", typeof(MeshRenderer)); s.hand.SetActive(false);
+        s.LuoDian = T("LuoDian"); s.LuoDian.position = new Vector3(-0.5f, 0, 0);
+        s.XiQuPos = T("XiQuPos"); s.XiQuPos.position = new Vector3(-0.1849228f, 0.45f, 0);
+        s.ReadyPos = T("ReadyPos"); s.ReadyPos.position = new Vector3(0.2f, 0.45f, 0);
+        s.SaiZiPos = T("SaiZiPos"); s.SaiZiPos.position = new Vector3(0.3f, 0.5f, 0);
+        EngineLoop.Run(1);
+        var face = Go("TestFaceUp", typeof(BoxCollider)); face.GetComponent<Collider>().isTrigger = true;
+        EngineLoop.Run(10);
+        Assert.Null(s.GaiZi.transform.parent);
+        Near(s.LuoDian.position, s.GaiZi.transform.position);
+        Assert.Null(s.LaChou.transform.parent);
+        Assert.Equal(0.1857423f, s.ZhuSheQi.GetComponent<TCControler>().min.y);
+        s.LaChou.transform.position = new Vector3(-0.1849228f, 0.6f, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(0.26f, s.YiMi.transform.localScale.z, 4);
+        Assert.True(s.Btn.activeSelf);
+        s.QueRen();
+        EngineLoop.Run(10);
+        Assert.True(s.hand.activeSelf);
+        Assert.Same(tube.transform, s.GaiZi.transform.parent);
+        Assert.Equal(0.6f, s.ZhuSheQiEnd.transform.position.y, 4);
+        s.ZhuSheQiEnd.transform.position = new Vector3(0.459f, 0.5f, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(0.45f, s.ShuiZhu.GetComponent<Renderer>().material.color.a, 4);
+        Assert.Equal(1 - 0.034f / 0.084f * 0.5f, s.ShuiZhu.GetComponent<Renderer>().material.GetTextureScale("_MainTex").y, 4);
+        Near(s.SaiZiPos.position, s.SaiZi.transform.position);
+    }
+
+    // 探究影响电流热效应的因素: with the switch closed the ammeter reads the speed-scaled time and the needle
+    // follows the current set by the slider's travel; opened, it rests. (maxscaley, the columns' top, is
+    // never set, so both columns pin at 0 at once with the over-range tip and the switch bar set back.)
+    [Fact]
+    public void JouleHeatingAmmeterFollowsTheSlider()
+    {
+        EngineLoop.Reset();
+        Go("Canvas1", typeof(Camera));
+        var go = Go("huapian"); go.SetActive(false); go.transform.position = new Vector3(0.1f, 0.2f, 0);
+        var s = go.AddComponent<tanjiuyingxiangdianliurexiaoyingdeyingsu>();
+        foreach (var f in new[] { "zxp1", "zxp2", "kedu", "kedu2" }) typeof(tanjiuyingxiangdianliurexiaoyingdeyingsu).GetField(f).SetValue(s, T(f, typeof(MeshRenderer)));
+        s.kedu.localScale = s.kedu2.localScale = new Vector3(1, 4.25f, 1);
+        s.TimeSpeed = Go("ts").AddComponent<Slider>(); s.TimeSpeed.maxValue = 10; s.TimeSpeed.value = 2;
+        foreach (var f in new[] { "ShowTimeSpeed", "txt", "txtWarning", "TipMess" }) typeof(tanjiuyingxiangdianliurexiaoyingdeyingsu).GetField(f).SetValue(s, Go(f).AddComponent<Text>());
+        s.kaig = T("kaig"); s.zhen = Go("zhen").AddComponent<DianLiuBiaoZhiZhenCtrl>(); s._OpenOffCtrl = Go("kg").AddComponent<OpenOffCtrl>();
+        s.tmpSwitch = Go("switch", typeof(Scrollbar), typeof(Image)).AddComponent<_Switch_S>(); s.tmpSwitch.switchState = true;
+        s.kaiguan = Go("xsdy").AddComponent<xueshengdianyuan_kaiguan>();
+        s.gmeCanvas1 = Go("c1"); s.gmeCanvas2 = Go("c2"); s._Message = T("msg", typeof(RectTransform)); s._Message.gameObject.SetActive(false);
+        go.SetActive(true);
+        s._OpenOffCtrl.IsOpen = true;
+        EngineLoop.Run(50);
+        Assert.Equal("电流计示数：2.0A", s.txt.text);
+        Assert.Equal("倍速：2", s.ShowTimeSpeed.text);
+        Assert.Equal(0f, s.zhen.anglePH, 3);
+        Assert.Equal(0f, s.kedu.localScale.y);
+        Assert.Equal("超过电流计最大值，停止增加", s.TipMess.text);
+        Assert.Equal(0f, s.tmpSwitch.GetComponent<Scrollbar>().value);
+        Assert.Equal(0.206f - 4.25f / 40, s.gmeCanvas1.transform.position.y, 4);
+        go.transform.position += new Vector3(0.172f, 0, 0);
+        s.Jia();
+        EngineLoop.Run(1);
+        Assert.Equal(3f, s.TimeSpeed.value);
+        Assert.Equal(-37.5f, s.zhen.anglePH, 3);
+        s._OpenOffCtrl.IsOpen = false;
+        EngineLoop.Run(1);
+        Assert.Equal(22.5f, s.zhen.anglePH);
+    }
+
+    // 验电器间电荷流动: the rod resting with the suspended needle and another rod on it, with the electroscope
+    // charged, spreads both electroscopes' leaves to the mean of their angles; taking the needle off folds
+    // the second pair back. (The contacts come from the stand-in's collisions: the two lie on the rod.)
+    [Fact]
+    public void ChargeFlowsAlongTheRodToTheSecondElectroscope()
+    {
+        EngineLoop.Reset();
+        yandianqikeyixianshiwutishifoudaidian.ydqdaidian = true;
+        var rod = Go("rod", typeof(BoxCollider), typeof(Rigidbody)); rod.GetComponent<Rigidbody>().isKinematic = true;
+        rod.transform.position = new Vector3(0, 0.5f, 0); rod.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+        var s = rod.AddComponent<yandianqijiandianheliudong>();
+        s.jingshubang = rod.transform;
+        foreach (var f in new[] { "p1", "p2", "p3", "p4" }) typeof(yandianqijiandianheliudong).GetField(f).SetValue(s, Go(f));
+        s.p1.transform.eulerAngles = new Vector3(0, 0, 30); s.p3.transform.eulerAngles = new Vector3(0, 0, 10);
+        GameObject needle = null;
+        foreach (var n in new[] { "xuanfuzhizhenyandianqi01", "jingshubang" })
+        {
+            var o = Go(n, typeof(BoxCollider), typeof(Rigidbody)); o.transform.localScale = new Vector3(0.05f, 0.1f, 0.1f);
+            o.transform.position = new Vector3(needle == null ? -0.03f : 0.03f, 0.58f, 0);
+            needle = needle ?? o;
+        }
+        EngineLoop.Run(110);
+        Assert.Equal(20f, s.p1.transform.eulerAngles.z, 2);
+        Assert.Equal(340f, s.p2.transform.eulerAngles.z, 2);
+        Assert.Equal(20f, s.p3.transform.eulerAngles.z, 2);
+        needle.transform.position = new Vector3(0.5f, 2, 0);
+        EngineLoop.Run(30);
+        Assert.Equal(0f, Ang(s.p4.transform.eulerAngles.z), 2);
+        Assert.Equal(20f, s.p1.transform.eulerAngles.z, 2);
+    }
+
+    // 响度与什么有关: the ball resting on the tile (a stand-in collision) is pushed once by the knock, at a
+    // strength set by the slider; the knock sounds, shakes the tile and, after 0.3 s, the stand moves in;
+    // knocking again stops the sound and puts the hand back. (The button texts come from a language table
+    // that is not in the project: Start stops there and the texts stay empty.)
+    [Fact]
+    public void KnockedTilePushesTheBallOnce()
+    {
+        EngineLoop.Reset();
+        Cam();
+        var tile = Go("cizhuan2", typeof(BoxCollider)); tile.transform.localScale = new Vector3(1, 0.02f, 1);
+        var ball = Go("pingpangqiu", typeof(SphereCollider), typeof(Rigidbody));
+        ball.transform.position = new Vector3(0, 0.1f, 0); ball.transform.localScale = Vector3.one * 0.04f;
+        var s = ball.AddComponent<xiangduyushengmeyouguan>();
+        s.pingpangqiu = ball.transform; s.dot = T("dot"); s.chuzi = T("chuzi"); s.Hand = Go("Hand");
+        var stand = T("stand"); stand.position = new Vector3(0.0407f, 0, 0);
+        var holder = T("holder"); holder.SetParent(stand, false); s.yingcha = T("yingcha"); s.yingcha.SetParent(holder, false);
+        s.Dian = Go("Dian").AddComponent<Text>(); s.sd = Go("sd").AddComponent<Slider>();
+        s.ads = Go("ads").AddComponent<AudioSource>(); s.theSound = new AudioClip { samples = 441000 };
+        EngineLoop.Run(30);
+        Assert.True(s.isjiechu);
+        s.sd.value = 0.5f; s.valuechange();
+        s.buttonclick1();
+        EngineLoop.Run(2);
+        Assert.False(s.canTan);
+        Assert.Equal(2f, s.force);
+        Assert.True(ball.GetComponent<Rigidbody>().velocity.x < 0);
+        Assert.True(s.ads.isPlaying);
+        Assert.Equal(0.5f, s.ads.volume);
+        EngineLoop.Run(24);
+        Assert.True(stand.position.x < 0.04f);
+        s.Hand.SetActive(false);
+        s.buttonclick1();
+        Assert.False(s.ads.isPlaying);
+        Assert.True(s.Hand.activeSelf);
+        EngineLoop.Run(20);
+        Assert.False(s.Hand.activeSelf);
+        Assert.Equal(Quaternion.identity, s.yingcha.rotation);
+    }
+
+    // 压力的作用效果: the weight set on the upright table presses it into the sponge (it sinks to 0.035) and
+    // rides with it; picked up, it comes off and the table rises; the table button turns the table over
+    // (legs up, picture and button text follow), where the weight shows the fourth mark.
+    [Fact]
+    public void WeightOnTheTablePressesIntoTheSponge()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0; CameraMain_S.IsChange = false;
+        var body = Go("body"); body.transform.position = new Vector3(0, 0.1f, 0);
+        var s = body.AddComponent<yilidezhuoyongxiaoguo>();
+        foreach (var f in new[] { "hm1", "hm2", "hm3", "hm4", "zz", "zm", "yanShiQi" }) typeof(yilidezhuoyongxiaoguo).GetField(f).SetValue(s, T(f));
+        s.zz.position = new Vector3(0, 0.055f, 0);
+        foreach (var f in new[] { "zhengWu", "zhengYou", "daoWu", "daoYou" }) typeof(yilidezhuoyongxiaoguo).GetField(f).SetValue(s, Sprite.Create(null, new Rect(), Vector2.zero));
+        s.shiYiTuImg = Go("img").AddComponent<Image>(); s.zhuoZiButtonText = Go("txt").AddComponent<Text>();
+        s.vrMoveInstance = Go("vr").AddComponent<phy_chu_VRMove>(); s.vrMoveInstance.moveObjs = new phy_chu_VRMove.MoveObjects[0];
+        EngineLoop.Run(6);
+        Assert.True(s.hm2.gameObject.activeSelf);
+        Assert.False(s.hm1.gameObject.activeSelf);
+        Assert.Equal(0.035f, s.zz.position.y, 4);
+        Assert.Same(s.zhengYou, s.shiYiTuImg.sprite);
+        Assert.Same(s.yanShiQi, body.transform.parent);
+        body.layer = 8; Lab3D.mouseState = 1;
+        EngineLoop.Run(1);
+        Assert.Null(body.transform.parent);
+        Assert.True(s.hm1.gameObject.activeSelf);
+        Assert.Equal(0.045f, s.zz.position.y, 4);
+        body.layer = 0; Lab3D.mouseState = 0;
+        s.OnClickZhuoButton();
+        Assert.Equal("复 位", s.zhuoZiButtonText.text);
+        Assert.Equal(0.524f, body.transform.position.x);
+        Assert.Equal(0.445f, s.zz.position.y);
+        body.transform.position = new Vector3(0, 0.1f, 0);
+        EngineLoop.Run(1);
+        Assert.True(s.hm4.gameObject.activeSelf);
+        Assert.False(s.hm3.gameObject.activeSelf);
+        Assert.Same(s.daoYou, s.shiYiTuImg.sprite);
+        s.OnClickZhuoButton();
+        Assert.Equal("实验测试", s.zhuoZiButtonText.text);
+        Assert.Same(s.zhengWu, s.shiYiTuImg.sprite);
+    }
+
+    // 硬币跳高比赛: with the needle tilted the button only tips; level, it starts the run: the coin spins along
+    // the road (its walker), lands flat past the mark with a sound, and the needle comes back; a second press
+    // tips to hold the needle; the reset puts the coin back and drops the walker; the speed slider sets time.
+    [Fact]
+    public void CoinJumpsAlongTheRoadAndLands()
+    {
+        EngineLoop.Reset();
+        var tip = Tip();
+        Cam("CameraAct");
+        var coin = Go("yingbi"); coin.transform.position = new Vector3(0, 0.05f, 0);
+        var s = coin.AddComponent<yingbitiaogaobisai>();
+        s.gmeYingBi = coin; s.transJianTou = T("jiantou"); s.jianTouMove1 = T("m1"); s.jianTouMove2 = T("m2");
+        s.sd = Go("sd").AddComponent<Slider>(); s.sd.maxValue = 90; s.sd.value = 20;
+        s.playSpeedSlider = Go("ps").AddComponent<Slider>(); s.playSpeedSlider.maxValue = 4;
+        s.playerSpeedText = Go("pt").AddComponent<Text>();
+        s.dropSound = Go("drop").AddComponent<AudioSource>(); s.dropSound.clip = new AudioClip { samples = 44100 };
+        s.splineRoad = Go("road").AddComponent<CurvySpline>();
+        s.splineRoad.Add(new Vector3(0, 0.05f, 0), new Vector3(0, 0, 0.05f), new Vector3(0, 0, 0.2f));
+        EngineLoop.Run(1);
+        s.buttonclick();
+        Assert.StartsWith("把", tip.textMessage.text);
+        s.sd.value = 0;
+        EngineLoop.Run(1);
+        s.buttonclick();
+        s.buttonclick();
+        Assert.StartsWith("现在请用手托住", tip.textMessage.text);
+        Assert.Equal(0.5f, coin.GetComponent<SplineWalkerDistance>().Speed);
+        EngineLoop.Run(15);
+        Assert.Equal(90f, coin.transform.eulerAngles.x, 2);
+        Assert.True(s.dropSound.isPlaying);
+        Assert.True(s.transJianTou.position.z > 0.1f);
+        EngineLoop.Run(25);
+        Assert.Equal(Vector3.zero, s.transJianTou.localPosition);
+        s.OnClickResetButton();
+        Assert.Equal(new Vector3(0, 0.05f, 0), coin.transform.localPosition);
+        Assert.Null(coin.GetComponent<SplineWalkerDistance>());
+        s.playSpeedSlider.value = 2;
+        Assert.Equal("x2", s.playerSpeedText.text);
+        Assert.Equal(2f, Time.timeScale);
+    }
+
+    // 远视眼及其矫正: without the lens the four rays from the object's corners cross x = 0.1174 on their way
+    // to the point behind the retina that the slider sets, the lines sit there and the lens widens with the
+    // slider; the lens button hides the dashed line, gathers the ends on the focus and narrows the source.
+    // (The hints and button texts are hidden strings in a language table that is not in the project, so
+    // Start stops at it, and with the lens in each frame stops at the hint.)
+    [Fact]
+    public void RaysMeetBehindTheRetinaUntilTheLensIsIn()
+    {
+        EngineLoop.Reset();
+        var tip = Tip();
+        Cam();
+        var s = Go("Scene").AddComponent<yuanshiyanjiqijiaozhen>();
+        foreach (var f in typeof(yuanshiyanjiqijiaozhen).GetFields())
+            if (f.FieldType == typeof(Transform)) f.SetValue(s, T(f.Name));
+            else if (f.FieldType == typeof(GameObject)) f.SetValue(s, Go(f.Name));
+        s.Line_YanChang = new[] { Go("y0"), Go("y1"), Go("y2"), Go("y3") };
+        s.render1 = Go("r1").AddComponent<MeshRenderer>(); s.render2 = Go("r2").AddComponent<MeshRenderer>();
+        s.txt = Go("txt").AddComponent<Text>(); s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.1f;
+        s.judian.position = new Vector3(0.2f, 0.15f, 0); s.houjudian.position = new Vector3(0.3f, 0.15f, 0);
+        s.aotoujing.gameObject.SetActive(false);
+        EngineLoop.Run(1);
+        Near(new Vector3(2.75f, 1, 3.5f), s.jingZhuangTi.localScale);
+        float t = (0.1174f + 0.095f) / 0.495f;
+        Near(new Vector3(0.1174f, 0.179f - 0.029f * t, 0.025f - 0.025f * t), s.dot1_3.position);
+        Near(s.dot1_3.position, s.Line1.transform.position);
+        Assert.False(s.Line_YanChang[0].activeSelf);
+        Assert.Equal(0.625f, s.aotoujing.localScale.x, 4);
+        Assert.False(tip.gmePanelBody.activeSelf);
+        s.buttonclick();
+        Assert.False(s.Xuline.activeSelf);
+        Near(s.judian.position, s.dot4_3.position);
+        EngineLoop.Run(1);
+        Near(new Vector3(-0.095f, 0.175f, 0.021f), s.dot1_2.position);
+        Assert.True(tip.gmePanelBody.activeSelf);
+    }
+
+    // 探究影响导体电阻大小的因素: both probes dragged onto the ends of one wire (triggers tagged with its number)
+    // snap there and, with the switch closed, the ammeter needle swings to that wire's reading; one probe
+    // off, it returns to rest; let go (mouse state 0), a snapped probe goes back home.
+    [Fact]
+    public void ProbesOnOneWireSwingTheNeedle()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 1; ShowLine.ShotObj = null;
+        Go("1-1-2", typeof(Camera));
+        var kg = Go("kgs").AddComponent<tanjiuyingxiangdaotidianzhudaxiaodeyingsu_kg>();
+        var open = Go("kg").AddComponent<OpenOffCtrl>(); open.IsOpen = true;
+        var probes = new List<tanjiuyingxiangdaotidianzhudaxiaodeyingsu>();
+        foreach (var x in new[] { 0.1f, 0.3f })
+        {
+            var end = Go("J", typeof(BoxCollider)); end.GetComponent<Collider>().isTrigger = true; end.tag = "1";
+            end.transform.localScale = Vector3.one * 0.01f; end.transform.position = new Vector3(x, 0.1f, 0);
+            var go = Go(probes.Count == 0 ? "tp_probe" : "tp_probe2", typeof(BoxCollider), typeof(Rigidbody)); go.SetActive(false);
+            go.GetComponent<Rigidbody>().isKinematic = true; go.transform.localScale = Vector3.one * 0.01f; go.transform.position = new Vector3(x, 0.3f, 0);
+            var p = go.AddComponent<tanjiuyingxiangdaotidianzhudaxiaodeyingsu>();
+            p.othername = "J"; p.script = kg; p._OpenOffCtrl = open; p.zizhen = Go("zizhen"); p.gmeShou = Go("shou");
+            p.dot = T("dot"); p.cydot = T("cydot"); p.transStay = T("stay");
+            go.SetActive(true); probes.Add(p);
+        }
+        EngineLoop.Run(1);
+        foreach (var p in probes) p.transform.position += new Vector3(0.001f, -0.2f, 0);
+        EngineLoop.Run(150);
+        Assert.Equal("1", kg.tp); Assert.Equal("1", kg.tp2);
+        Near(new Vector3(0.1f, 0.1f, 0), probes[0].transform.position);
+        Assert.Equal(-31.5f, probes[0].anglePH);
+        Assert.Equal(360 - 32.13f, probes[0].zizhen.transform.localEulerAngles.z, 2);
+        probes[1].transform.position = new Vector3(0.3f, 0.3f, 0);
+        EngineLoop.Run(1);
+        Assert.Equal("", kg.tp2);
+        Assert.Equal(22.5f, probes[0].anglePH);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(1);
+        Near(new Vector3(0.1f, 0.3f, 0), probes[0].transform.position);
+        Assert.False(probes[0].b);
+    }
+
+    // 水的沸腾: the light button brings the match to the lamp, which lights with the bubbles, and the match
+    // goes back; the thermometer column rises while it burns; pressed again, the cap puts the flame out and
+    // the column falls (to no lower than 5). (The button texts come from a language table that is not in the project: Start stops
+    // there and the texts stay empty.)
+    [Fact]
+    public void LampHeatsTheWaterUntilCapped()
+    {
+        EngineLoop.Reset();
+        Go("GameManager", typeof(Camera));
+        var s = Go("Scene").AddComponent<shuidefeiteng>();
+        foreach (var f in new[] { "Pos_DianHuo", "Pos_HuoWai", "Pos_HuoChai", "Pos_GaiDian", "kedu", "biao" })
+            typeof(shuidefeiteng).GetField(f).SetValue(s, T(f));
+        s.Pos_DianHuo.position = new Vector3(0, 0.1f, 0); s.Pos_HuoChai.position = new Vector3(0.3f, 0.1f, 0);
+        s.Pos_HuoWai.position = new Vector3(0, 0.3f, 0); s.Pos_GaiDian.position = new Vector3(-0.2f, 0, 0);
+        s.shuizhu = T("shuizhu", typeof(MeshRenderer)); s.kedu.localScale = new Vector3(1, 6, 1);
+        s.qipao = P("qipao"); s.huomiao = P("huomiao"); s.yuandian = T("yuandian", typeof(LineRenderer));
+        s.gmeHuoChai = Go("huochai"); s.gmeHuoChai.transform.position = new Vector3(0.3f, 0.3f, 0); s.gmeDengGai = Go("denggai");
+        s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.5f; s.textBtnDianRan = Go("btn").AddComponent<Text>();
+        s.gmeFollow = Go("follow"); s.gmeCanvasShow = Go("show"); T("img").SetParent(s.gmeCanvasShow.transform);
+        EngineLoop.Run(1);
+        Assert.False(s.gmeHuoChai.activeSelf);
+        s.buttonclick1();
+        Assert.True(s.gmeHuoChai.activeSelf);
+        EngineLoop.Run(55);
+        Assert.True(s.huomiao.isPlaying);
+        Assert.True(s.qipao.isPlaying);
+        EngineLoop.Run(55);
+        Assert.False(s.gmeHuoChai.activeSelf);
+        Assert.Equal(new Vector3(0.3f, 0.3f, 0), s.gmeHuoChai.transform.position);
+        float hot = s.kedu.localScale.y;
+        Assert.True(hot > 6 && s.fWenDu > 60);
+        s.buttonclick1();
+        EngineLoop.Run(60);
+        Assert.False(s.huomiao.isPlaying);
+        Near(s.Pos_GaiDian.position, s.gmeDengGai.transform.position);
+        float capped = s.kedu.localScale.y;
+        EngineLoop.Run(10);
+        Assert.True(s.kedu.localScale.y < capped);
+    }
+
+    // 液体内部不只有向下的压强: a hole punched in the side shows its jet and drop point, both at once both;
+    // the top view shows its slider, which sets the tube's depth (through its holder) and scale, and the
+    // camera moves there; the bottom view's slider scales its tube; the side view resets the holes.
+    // (speed, the level's fall, is never set, so the liquid column stays full and the jets stay at full reach.)
+    [Fact]
+    public void HolesJetAndTheViewsSetTheTubes()
+    {
+        EngineLoop.Reset();
+        var cam = Cam(); Lab3D.mouseState = 0; Lab3D.labScene.lookAtPositionNow1 = Vector3.zero;
+        Go("CSVScene2", typeof(Camera));
+        var s = Go("Scene").AddComponent<yetileibuzhiyouxiangxiadeyaqiang>();
+        foreach (var f in typeof(yetileibuzhiyouxiangxiadeyaqiang).GetFields())
+        {
+            if (f.FieldType == typeof(Transform)) f.SetValue(s, T(f.Name));
+            else if (f.FieldType == typeof(GameObject)) f.SetValue(s, Go(f.Name, typeof(MeshRenderer), typeof(Animation)));
+            else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(TCControler)) f.SetValue(s, Go(f.Name).AddComponent(f.FieldType));
+        }
+        s.shiGuan1TC = s.shiGuan1.gameObject.AddComponent<TCControler>();
+        s.slider1.maxValue = 0.1f;
+        s.Zhui1.SetActive(false); s.Zhui2.SetActive(false); s.diMian.gameObject.SetActive(false); s.dingMian.gameObject.SetActive(false);
+        s.yeti.localScale = new Vector3(1, 1.67f, 1); s.start1 = new Vector3(0, 1, -1);
+        EngineLoop.Run(1);
+        Assert.False(s.line1.gameObject.activeSelf);
+        s.buttonclick3();
+        EngineLoop.Run(2);
+        Assert.True(s.line1.gameObject.activeSelf && s.line2.gameObject.activeSelf);
+        Assert.Equal(-0.26f, s.xiaoguo1.position.x, 4);
+        Assert.Equal(-0.348f, s.xiaoguo2.position.x, 4);
+        Assert.Equal(1.67f, s.yeti.localScale.y);
+        s.OnClickDingMianButton();
+        Assert.True(s.slider1.gameObject.activeSelf);
+        Assert.False(s.daKong1Button.gameObject.activeSelf);
+        s.slider1.value = 0.05f;
+        EngineLoop.Run(100);
+        Assert.Equal(0.51f, s.shiGuan1Scale.localScale.y, 4);
+        Assert.Equal(0.085f, s.shiGuan1.localPosition.y, 4);
+        Near(s.start1, cam.transform.position);
+        Assert.False(s.isMoveCamera);
+        s.OnClickDiMianButton();
+        s.slider2.value = 0.5f;
+        EngineLoop.Run(1);
+        Assert.Equal(2f, s.shiGuan2Scale2.localScale.y, 4);
+        s.OnClickCeMianButton();
+        EngineLoop.Run(1);
+        Assert.False(s.Zhui1.activeSelf);
+        Assert.False(s.line1.gameObject.activeSelf);
+        Assert.True(s.daKong12Button.gameObject.activeSelf);
     }
 }
