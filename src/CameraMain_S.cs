@@ -132,7 +132,7 @@ public partial class CameraMain_S : MonoBehaviour
     bool isFirstUpdate;
     bool isPanelBottomLocked;
     bool isPanelBottomShowed;
-    bool isGloabCreating;
+    public bool isGloabCreating;
     bool isRaycastObject;
     bool isTmpUseGravity;
     bool isTmpKinematic;

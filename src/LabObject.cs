@@ -95,6 +95,12 @@ public class LabObject
 	public float fSwitch1;
 	public float fSwitch2;
 
+	//速度分量投影（删除物体时一并删除）
+	public LabObjectBxivProject bxivProject;
+	public LabObject vectorXCross;
+	public LabObject vectorYCross;
+	public LabObject vectorZCross;
+
 	//文字
 	public string textString = string.Empty;
 	public float textSize;
@@ -405,4 +411,13 @@ public class LabObject
 	public virtual void SubCopy(LabObject from)
 	{
 	}
+}
+
+//物体的速度分量投影：X、Y、Z分量与合速度
+public class LabObjectBxivProject : LabObject
+{
+	public GameObject gmeXV;
+	public GameObject gmeYV;
+	public GameObject gmeZV;
+	public GameObject gmeResultantV;
 }

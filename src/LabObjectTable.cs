@@ -27,6 +27,17 @@ public class LabObjectTable : LabObject
 	public Vector2 anchoredPosition; //用来确定最上最左边的标题行首位置
 
 	public List<Column> columns;
+
+	//预输出的量：名称到listForPreOut序号
+	public Dictionary<string, int> dicForPreOut = new Dictionary<string, int>();
+	public List<PreOut> listForPreOut = new List<PreOut>();
+	public double dRecordStepTime;
+
+	public class PreOut
+	{
+		public string name;
+		public LabObject originalLabObj;
+	}
 	
 	/// <summary>
 	/// Builds new columns and records instead of sharing the source's, so later edits to either

@@ -23,6 +23,7 @@ public class _CanvasMain_S : MonoBehaviour
     public GameObject gmePanelShowModel_3D = null;
     public GameObject gmePanelShowModel_VR = null;
     public GameObject gmePanelShowModel_MIX = null;
+    public GameObject gmePanelModuleButtons = null;
 
     public GameObject gmeHintHome = null;
     public GameObject gmeHintInitCamera = null;

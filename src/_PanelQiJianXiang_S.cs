@@ -221,4 +221,13 @@ public class _PanelQiJianXiang_S : MonoBehaviour
         Lab3D.isMouseCtrlButton = true;
         CreatButtons();
     }
+
+    //力学
+    public void OnButton_MovingObject()
+    {
+        Lab3D.labQJX.currentSubPanelQJX = "NewtonElectricPanel1";
+        currentPanelQJXIndex = 0;
+        Lab3D.isMouseCtrlButton = true;
+        CreatButtons();
+    }
 }

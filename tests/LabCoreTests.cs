@@ -123,4 +123,32 @@ public class LabCoreTests
         Assert.Equal("g", placed.linkedBys[0].linkByGuid);
         Assert.Equal(320, placed.fWidth);
     }
+
+    [Fact]
+    public void TimeScaleSettingRescalesRunningBodiesAndRefusesANonPositiveScale()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        new GameObject("CanvasOUT", typeof(RectTransform));
+        new GameObject("-Panel").AddComponent<Canvas_S>();
+        (NewtonCommon.dScale, NewtonCommon.dTimeScale, Lab3D.iPlayStation) = (2, 1, 1);
+        var ball = new LabObjectNewton { name = "_MovingObject1", gmeObj = new GameObject("_MovingObject1", typeof(Rigidbody)), vx = 6 };
+        Lab3D.labObjs.Add(ball);
+        var panel = new GameObject("TimeScale").AddComponent<_TimeScaleSetting_S>();
+        panel.InputFieldTimeScale = new GameObject("Field", typeof(RectTransform), typeof(InputField)).GetComponent<InputField>();
+        EngineLoop.Run(1);
+        Assert.Equal("1", panel.InputFieldTimeScale.text);
+
+        panel.InputFieldTimeScale.text = "-1";
+        panel.OnButtonOKClick();
+        Assert.Equal(1, NewtonCommon.dTimeScale);
+        panel.InputFieldTimeScale.text = "3";
+        panel.OnButtonOKClick();
+        Lab3D.iPlayStation = 0;
+        Assert.Equal(4.5, NewtonCommon.dFDTime_TS);
+        Assert.Equal(9f, ball.gmeObj.GetComponent<Rigidbody>().velocity.x, 4);
+        EngineLoop.Run(1);
+        Assert.False(panel);
+        (NewtonCommon.dScale, NewtonCommon.dTimeScale, NewtonCommon.dFDTime_TS, NewtonCommon.d_dScale_dTimeScale) = (1, 1, 1, 1);
+    }
 }

@@ -435,4 +435,27 @@ public class OpticsTests
         guangJuZuo.SettingGuangPing();
         Assert.False(bench.transform.Find("HuoMiao").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void EquipotentialSurfaceShadesByThePotentialOfACharge()
+    {
+        Scene();
+        NewtonCommon.labObjNewtons.Clear();
+        // A point charge of 1e-9 C at the origin: V = 9e9 · 1e-9 / r.
+        var charge = new LabObjectNewton { iNewtonType = 1100, gmeObj = new GameObject("Charge") };
+        charge.dNewtonDatas.Add(1e-9);
+        NewtonCommon.labObjNewtons.Add(charge);
+        var surface = new GameObject("Surface");
+        foreach (var n in new[] { "_Body", "Corner_LBB_XY", "Corner_RTB_XY", "Corner_LBB_XY_OtherSide", "Corner_RTB_XY_OtherSide" })
+            new GameObject(n, typeof(MeshRenderer), typeof(BoxCollider)).transform.SetParent(surface.transform);
+        surface.transform.position = new Vector3(1.5f, 0, 0);
+        var dengShiMian = surface.AddComponent<_DengShiMian_S>();
+        dengShiMian.gmeQuad = new GameObject("Quad", typeof(MeshRenderer));
+        dengShiMian.gmeQuad.transform.SetParent(surface.transform, false);
+        dengShiMian.gmeQuadBack = new GameObject("QuadBack", typeof(MeshRenderer));
+        EngineLoop.Run(1);
+        // At the centre r = 1.5, V = 6: with lines every 5 (its default) the shade is 6 % 5 / 5 = 0.2.
+        var texture = (Texture2D)dengShiMian.gmeQuad.GetComponent<MeshRenderer>().material.GetTexture("_MainTex");
+        Assert.Equal(0.2f, texture.GetPixel(256, 256).a, 3);
+    }
 }

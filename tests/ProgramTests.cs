@@ -286,4 +286,31 @@ public class ProgramTests
         Assert.Equal(0.25, Assert.IsType<LabObjectOptics>(Assert.Single(Lab3D.labObjs)).x0);
         Assert.False(load);
     }
+
+    [Fact]
+    public void ButtonClickRunsItsProgramOverTheVariables()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        AddBL("n", "1");
+        foreach (string font in new[] { "Arial", "simhei", "simkai" })
+            new GameObject(font, typeof(Text));
+        new GameObject("_CameraMain");
+        new GameObject("Canvas", typeof(RectTransform));
+        var go = new GameObject("Button2D", typeof(RectTransform), typeof(Image), typeof(Button), typeof(Outline));
+        go.SetActive(false);
+        var button = go.AddComponent<_Panel2DButtonObject_S>();
+        button.gmeText = new GameObject("Text", typeof(RectTransform), typeof(Text), typeof(Shadow));
+        button.gmeText.transform.SetParent(go.transform);
+        (button.uiText, button.outLine, button.button) = (button.gmeText.GetComponent<Text>(), go.GetComponent<Outline>(), go.GetComponent<Button>());
+        go.SetActive(true);
+        button.labObj.strCXs_Click = new List<string> { "n = n * 2 + 1" };
+        EngineLoop.Run(2);
+
+        button.OnButtonClick();
+        button.OnButtonClick();
+        Assert.Equal("7", LabProgram.BLs[1].strValue);
+        Assert.False(LabProgram.hasError);
+    }
 }

@@ -1,5 +1,5 @@
 // Stand-in for MegaFiers' MegaSoft2D (the 2D soft-body modifier): its point masses (the lab's own Mass2D,
-// src/Mass2D.cs) that the lab's Spring2D pulls on. Named .wip until src/Mass2D.cs is in the build.
+// src/Mass2D.cs) that the lab's Spring2D pulls on.
 using System.Collections.Generic;
 using UnityEngine;
 
