@@ -103,8 +103,9 @@ public partial class _MovingObject : MonoBehaviour
         {
             return false;
         }
+        // 两端都取本步开始时的位置（x_old），两端算出的绳/杆长度相同，受力才大小相等
         List<Vector3> path = new List<Vector3>();
-        path.Add(new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z));
+        path.Add(new Vector3((float)labObj.x_old, (float)labObj.y_old, (float)labObj.z_old));
         LabObjectNewton[] hls = isStart ? new[] { other.labObjHuaLun1, other.labObjHuaLun2 } : new[] { other.labObjHuaLun2, other.labObjHuaLun1 };
         foreach (LabObjectNewton hl in hls)
         {
@@ -113,7 +114,7 @@ public partial class _MovingObject : MonoBehaviour
                 path.Add(new Vector3((float)hl.x, (float)hl.y, (float)hl.z));
             }
         }
-        path.Add(new Vector3((float)labObjEnd.x, (float)labObjEnd.y, (float)labObjEnd.z));
+        path.Add(new Vector3((float)labObjEnd.x_old, (float)labObjEnd.y_old, (float)labObjEnd.z_old));
         dRestLength = other.dNewtonDatas[0];
         for (int i = 1; i < path.Count - 1; i++)
         {
@@ -129,9 +130,9 @@ public partial class _MovingObject : MonoBehaviour
         {
             return;
         }
-        double dDirX = vctAnchor.x - labObj.x;
-        double dDirY = vctAnchor.y - labObj.y;
-        double dDirZ = vctAnchor.z - labObj.z;
+        double dDirX = vctAnchor.x - (float)labObj.x_old;
+        double dDirY = vctAnchor.y - (float)labObj.y_old;
+        double dDirZ = vctAnchor.z - (float)labObj.z_old;
         double dLength = Math.Sqrt(dDirX * dDirX + dDirY * dDirY + dDirZ * dDirZ);
         // 绳子只在拉长时有拉力，杆伸长拉、缩短推
         if (dLength == 0 || (labObjNewtonOther.iNewtonType == 602 && !(dLength > dRestLength)))
@@ -168,9 +169,9 @@ public partial class _MovingObject : MonoBehaviour
         {
             return;
         }
-        double pXGang = vctAnchor.x - labObj.x;
-        double pYGang = vctAnchor.y - labObj.y;
-        double pZGang = vctAnchor.z - labObj.z;
+        double pXGang = vctAnchor.x - (float)labObj.x_old;
+        double pYGang = vctAnchor.y - (float)labObj.y_old;
+        double pZGang = vctAnchor.z - (float)labObj.z_old;
         if (labObjNewtonOther.iNewtonType == 602 && !(Math.Sqrt(pXGang * pXGang + pYGang * pYGang + pZGang * pZGang) > dRestLength))
         {
             return;
@@ -178,7 +179,7 @@ public partial class _MovingObject : MonoBehaviour
         // 相对速度（对方取本步开始时的速度）沿绳/杆方向的分量按质量分给两端；绳子只减离开的分量
         double dVx = labObj.vx, dVy = labObj.vy, dVz = labObj.vz;
         double bili = 1.0;
-        if (vctAnchor == new Vector3((float)labObjEnd.x, (float)labObjEnd.y, (float)labObjEnd.z))
+        if (vctAnchor == new Vector3((float)labObjEnd.x_old, (float)labObjEnd.y_old, (float)labObjEnd.z_old))
         {
             dVx -= labObjEnd.vx_old;
             dVy -= labObjEnd.vy_old;

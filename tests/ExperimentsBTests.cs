@@ -13,6 +13,7 @@ public class ExperimentsBTests
         EngineLoop.Reset();
         Lab3D.labObjs.Clear();
         Lab3D.mouseState = 0;
+        CameraMain_S.IsChange = CameraMain_S.IsVR = false;
     }
 
     // Adds T to a new object after filling each of its unset public GameObject/Transform/component

@@ -154,8 +154,15 @@ namespace UnityEngine
         }
         static void SendCollision((Collider, Collider) p, string message)
         {
-            p.Item1.gameObject.SendMessage(message, new Collision { collider = p.Item2 }, SendMessageOptions.DontRequireReceiver);
-            p.Item2.gameObject.SendMessage(message, new Collision { collider = p.Item1 }, SendMessageOptions.DontRequireReceiver);
+            SendToBody(p.Item1, message, new Collision { collider = p.Item2 });
+            SendToBody(p.Item2, message, new Collision { collider = p.Item1 });
+        }
+        // As in the engine, the message goes to the collider's object and to its Rigidbody's object when that is another one.
+        static void SendToBody(Collider c, string message, object value)
+        {
+            c.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+            var rb = c.GetComponentInParent<Rigidbody>();
+            if (rb != null && rb.gameObject != c.gameObject) rb.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
         }
 
         // OnTriggerEnter/Stay/Exit for pairs whose bounds overlap, where one is a trigger and one has a Rigidbody.
@@ -180,8 +187,8 @@ namespace UnityEngine
         }
         static void SendPair((Collider, Collider) p, string message)
         {
-            p.Item1.gameObject.SendMessage(message, p.Item2, SendMessageOptions.DontRequireReceiver);
-            p.Item2.gameObject.SendMessage(message, p.Item1, SendMessageOptions.DontRequireReceiver);
+            SendToBody(p.Item1, message, p.Item2);
+            SendToBody(p.Item2, message, p.Item1);
         }
     }
 }

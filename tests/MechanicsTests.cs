@@ -1,0 +1,344 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MechanicsTests
+{
+    // A mechanics lab: the runner, and steps of 0.02 s both for the engine and for the step rule.
+    static RunNewton_S Lab()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        NewtonCommon.labObjNewtons.Clear();
+        NewtonCommon.Init();
+        Lab3D.iPlayStation = 0;
+        Lab3D.isUnlocked = false;
+        Time.fixedDeltaTime = 0.02f;
+        NewtonCommon.dFixedDeltaTime = 0.02;
+        new GameObject("Camera", typeof(Camera)).tag = "MainCamera";
+        return new GameObject("RunNewton").AddComponent<RunNewton_S>();
+    }
+
+    // A ball from its prefab, named as a lab file names its bodies.
+    static LabObjectNewton Ball(string name, Vector3 position)
+    {
+        var go = Object.Instantiate(Resources.Load("Prefabs/Pioneer_Prefabs/xiaoqiu_S"), position, Quaternion.identity) as GameObject;
+        LabObjectNewton labObj = go.GetComponent<_MovingObject>().labObj;
+        go.name = labObj.name = name;
+        return labObj;
+    }
+
+    // Lets the scene start, runs the simulation and plays the given frames.
+    static void RunFor(RunNewton_S run, int frames)
+    {
+        EngineLoop.Run(1);
+        run.RunNewton();
+        EngineLoop.Run(frames);
+    }
+
+    // A link object (spring, rope, force) as its component registers it: at a place, acting on a body.
+    static LabObjectNewton Link(int iNewtonType, string name, Vector3 position, string body, double[] datas, Vector3[] vectors)
+    {
+        var labObj = new LabObjectNewton { iNewtonType = iNewtonType, name = name, x = position.x, y = position.y, z = position.z };
+        labObj.strDates.Add(body);
+        labObj.intDates.Add(0);
+        labObj.boolDates.Add(false);
+        labObj.boolDates.Add(false);
+        labObj.dNewtonDatas.AddRange(datas);
+        labObj.dNewtonVector.AddRange(vectors);
+        labObj.InitNewtonObject(new GameObject(name));
+        Lab3D.labObjs.Add(labObj);
+        return labObj;
+    }
+
+    // A ground or wall block as its prefab holds it: the collider body of the given size and the corner handles.
+    static T Block<T>(Vector3 position, Vector3 size) where T : _CubeArea_S
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        go.transform.position = position;
+        var body = new GameObject("BodyCollider", typeof(MeshRenderer), typeof(BoxCollider));
+        body.transform.SetParent(go.transform, false);
+        body.transform.localScale = size;
+        foreach (string corner in new[] { "LBB_XY", "RTB_XY", "RBB_YZ", "RTF_YZ", "LTB_XZ", "RTF_XZ" })
+            foreach (string side in new[] { "", "_OtherSide" })
+                new GameObject("Corner_" + corner + side, typeof(MeshRenderer)).transform.SetParent(go.transform, false);
+        T block = go.AddComponent<T>();
+        go.SetActive(true);
+        return block;
+    }
+
+    [Fact]
+    public void BodyReleasedFallsAsTheStepRuleComputes()
+    {
+        RunNewton_S run = Lab();
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 10, 0));
+
+        RunFor(run, 50);
+
+        // v = n·g·dt = 50·(-10)·0.02 = -10; y = y0 + g·dt²·n(n+1)/2 = 10 - 10·0.0004·1275 = 4.9
+        Assert.Equal(-10, ball.vy, 3);
+        Assert.Equal(4.9, ball.y, 3);
+        Assert.Equal(0, ball.x, 6);
+        Assert.Equal(1.0, NewtonCommon.dNewtonTimeNow, 6);
+    }
+
+    [Fact]
+    public void BodyOnASpringOscillatesWithThePeriodOfKAndM()
+    {
+        RunNewton_S run = Lab();
+        NewtonCommon.isG = false;
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(1.5f, 0, 0));
+        // k = 4π² N/m, m = 1 kg: T = 2π·sqrt(m/k) = 1 s; rest length 1, stretched by 0.5
+        Link(501, "_TanHuang1", Vector3.zero, "_MovingObject1", new[] { 4 * System.Math.PI * System.Math.PI, 1, 0, 0 }, new[] { Vector3.zero });
+
+        RunFor(run, 0);
+        double tTurn = -1;
+        for (int i = 0; i < 40 && tTurn < 0; i++)
+        {
+            EngineLoop.Run(1);
+            if (ball.vx > 0) tTurn = NewtonCommon.dNewtonTimeNow;   // the far turning point: half a period
+        }
+        Assert.Equal(0.5, tTurn, 1);
+        Assert.Equal(0.5, ball.x, 1);
+        EngineLoop.Run(50 - (int)System.Math.Round(tTurn / 0.02));
+        Assert.Equal(1.5, ball.x, 1);
+    }
+
+    [Fact]
+    public void RopeHoldsTheBodyAtItsLength()
+    {
+        RunNewton_S run = Lab();
+        Time.fixedDeltaTime = 0.001f;       // the stiff rope needs the lab's own step of 1 ms
+        NewtonCommon.dFixedDeltaTime = 0.001;
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 8, 0));
+        // a rope of length 2 fixed at (0, 10, 0): without it the ball would fall 5.1 in 1 s
+        Link(601, "_ShengZi1_1", new Vector3(0, 10, 0), "_MovingObject1", new double[] { 2 }, new Vector3[0]);
+
+        RunFor(run, 50);
+
+        Assert.InRange(10 - ball.y, 1.99, 2.01);
+        Assert.InRange(ball.vy, -0.1, 0.1);
+    }
+
+    [Fact]
+    public void RodHoldsTwoBodiesAtItsLength()
+    {
+        RunNewton_S run = Lab();
+        NewtonCommon.isG = false;
+        Time.fixedDeltaTime = 0.001f;
+        NewtonCommon.dFixedDeltaTime = 0.001;
+        LabObjectNewton first = Ball("_MovingObject1", Vector3.zero);
+        LabObjectNewton second = Ball("_MovingObject2", new Vector3(2, 0, 0));
+        first.vx0 = 1;
+        // a rod of length 2 between the two 1 kg balls: the push is shared, both go on at 0.5 m/s
+        Link(702, "_GangXingGan1", Vector3.zero, "_MovingObject1", new double[] { 2 }, new Vector3[0]).strDates.Add("_MovingObject2");
+
+        RunFor(run, 50);
+
+        Assert.Equal(2, second.x - first.x, 2);
+        Assert.Equal(0.5, first.vx, 2);
+        Assert.Equal(0.5, second.vx, 2);
+    }
+
+    [Fact]
+    public void UserForceAcceleratesTheBodyByFOverM()
+    {
+        RunNewton_S run = Lab();
+        NewtonCommon.isG = false;
+        LabObjectNewton ball = Ball("_MovingObjectBall", Vector3.zero);
+        ball.dMass0 = 2;
+        var go = new GameObject("Force");
+        go.SetActive(false);
+        var arrow = go.AddComponent<_NewtonVector_S>();
+        var force = go.AddComponent<_ForceByUser_S>();
+        force.gmeArrow = arrow.gmeArrow = new GameObject("Arrow");
+        force.gmeShapeArrow = arrow.gmeShapeArrow = new GameObject("ShapeArrow", typeof(MeshRenderer));
+        force.gmeLine = arrow.gmeLine = new GameObject("Line");
+        force.gmeShapeLine = arrow.gmeShapeLine = new GameObject("ShapeLine", typeof(MeshRenderer));
+        go.SetActive(true);
+        // F = (4, 0, 0) N on the 2 kg body: a = F/m = 2 m/s²
+        force.labObj.strDates[0] = "_MovingObjectBall";
+        force.labObj.dNewtonVector0[1] = new Vector3(4, 0, 0);
+
+        RunFor(run, 50);
+
+        // v = a·t = 2; x = a·dt²·n(n+1)/2 = 2·0.0004·1275 = 1.02
+        Assert.Equal(2, ball.vx, 3);
+        Assert.Equal(1.02, ball.x, 3);
+        Assert.Equal(4, ball.fx, 3);
+    }
+
+    [Fact]
+    public void ForceAndVelocityVectorsShowOnTheBody()
+    {
+        RunNewton_S run = Lab();
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 10, 0));
+        var gravity = new LabObjectNewton.VectorNewton { strType = Lab3D.USER_VECTOR_ZL_TYPE };
+        var velocity = new LabObjectNewton.VectorNewton { strType = Lab3D.USER_VECTOR_V_TYPE };
+        ball.vectorNewtons.Add(gravity);
+        ball.vectorNewtons.Add(velocity);
+
+        RunFor(run, 50);
+
+        // m·g = 10 N at dVectorFScale 0.1 and |v| = 10 m/s at dVectorVScale 0.1: both 1 long (a shaft
+        // of 1 - 0.2759), at the body, pointing down
+        foreach (var vector in new[] { gravity, velocity })
+        {
+            GameObject arrow = vector.gmeVectors[0];
+            Assert.True(arrow.activeSelf);
+            Assert.Equal(ball.gmeObj.transform.position, arrow.transform.position);
+            Assert.Equal(0.7241f, vector.scripts[0].gmeLine.transform.localScale.x, 3);
+            Assert.True((arrow.transform.forward - Vector3.down).magnitude < 1e-4f);
+        }
+    }
+
+    [Fact]
+    public void PauseKeepsAndStopRestoresTheState()
+    {
+        RunNewton_S run = Lab();
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 10, 0));
+        RunFor(run, 25);
+
+        run.PauseNewton();
+        double y = ball.y;
+        EngineLoop.Run(10);
+        Assert.Equal(y, ball.y_pause);
+        Assert.Equal(y, ball.y);
+        Assert.Equal(0.5, NewtonCommon.dNewtonTimeNow, 6);
+
+        run.StopNewton();
+        Assert.Equal(0, Lab3D.iPlayStation);
+        Assert.Equal(10, ball.y, 6);
+        Assert.Equal(0, ball.vy, 6);
+        Assert.Equal(10f, ball.gmeObj.transform.position.y, 5);
+    }
+
+    [Fact]
+    public void RunPausesWhenThePauseTimeIsReached()
+    {
+        RunNewton_S run = Lab();
+        NewtonCommon.dPauseTime = 0.3;
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 10, 0));
+        RunFor(run, 40);
+
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(0.3, NewtonCommon.dNewtonTimeNow, 6);
+        double y = ball.y;
+        EngineLoop.Run(10);
+        Assert.Equal(y, ball.y);
+    }
+
+    [Fact]
+    public void FrictionAndCollisionGoToTheBodysCollider()
+    {
+        Lab();
+        LabObjectNewton ball = Ball("_MovingObject1", Vector3.zero);
+        var script = ball.gmeObj.GetComponent<_MovingObject>();
+        SphereCollider collider = ball.gmeBody.GetComponent<SphereCollider>();
+        ball.dJFC = 0.4;
+        ball.dDFC = 0.3;
+        ball.dFC_Adjust = 2;
+        script.SetPhysicalMaterial();
+        Assert.Equal(0.8f, collider.material.staticFriction, 5);
+        Assert.Equal(0.6f, collider.material.dynamicFriction, 5);
+        Assert.False(collider.isTrigger);
+
+        ball.dFC_Adjust = 0;              // friction off
+        ball.isEnableCollision = false;   // collision off: others pass through
+        script.SetPhysicalMaterial();
+        Assert.Equal(0f, collider.material.staticFriction);
+        Assert.True(collider.isTrigger);
+    }
+
+    [Fact]
+    public void MechanicsFileSavedLoadsBack()
+    {
+        RunNewton_S run = Lab();
+        new GameObject("Canvas", typeof(RectTransform), typeof(_CanvasMain_S));
+        new GameObject("Canvas_SYSTEM_UI_ENGLISH", typeof(Canvas_S));
+        Lab3D.isUnlocked = true;
+        run.ClearAll();
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(1, 2, 3));
+        ball.dMass0 = 3;
+        NewtonCommon.dPauseTime = 0.7;
+        Lab3D.currentSceneName = "Newton";
+        Lab3D.labScene = new LabScene { name = "Newton", instruction = "", sType = "", desktopName = "", panelTopProperty = new LabScene.PanelProperty(), panelBottomProperty = new LabScene.PanelProperty() };
+        EngineLoop.Run(1);
+        string file = Path.Combine(Path.GetTempPath(), "mechanics_test.lab");
+        run.SaveToFileKernel(file);
+
+        run.ClearAll();
+        NewtonCommon.Init();
+        EngineLoop.Run(1);
+        Assert.Empty(Lab3D.labObjs);
+
+        run.LoadFromFileKernel(file);
+        EngineLoop.Run(1);
+        var loaded = Lab3D.FindLabObjectByName("_MovingObject1") as LabObjectNewton;
+        Assert.NotNull(loaded);
+        Assert.Equal(3, loaded.dMass0);
+        Assert.Equal(new Vector3(1, 2, 3), loaded.gmeObj.transform.position);
+        Assert.Equal(0.7, NewtonCommon.dPauseTime);
+        Lab3D.isUnlocked = false;
+    }
+    [Fact]
+    public void BodyFallsAndStopsOnTheGround()
+    {
+        RunNewton_S run = Lab();
+        // ground top at y = 0; the ball (radius 0.5) starts 1 above it; no bounce
+        var ground = Block<_Ground_S>(new Vector3(0, -0.5f, 0), new Vector3(10, 1, 10));
+        ground.labObj.dTXXS0 = 0;
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 1.5f, 0));
+        ball.dTXXS0 = 0;
+
+        RunFor(run, 100);   // free fall would take sqrt(2·1/10) = 0.45 s of the 2 s
+
+        Assert.Equal(0.5, ball.y, 2);
+        Assert.Equal(0, ball.vy, 2);
+    }
+
+    [Fact]
+    public void BodyRunsAlongAStraightTrack()
+    {
+        RunNewton_S run = Lab();
+        var go = new GameObject("Track");
+        go.SetActive(false);
+        var track = go.AddComponent<_GuiDaoZhiXian_S>();
+        foreach (string name in new[] { "gmeCube", "gmeEdge_L", "gmeEdge_R", "gmeBi1", "gmeBi2" })
+        {
+            var part = new GameObject(name, typeof(MeshRenderer), typeof(BoxCollider));
+            part.transform.SetParent(go.transform, false);
+            typeof(_GuiDaoZhiXian_S).GetField(name).SetValue(track, part);
+        }
+        go.SetActive(true);
+        track.labObj.dNewtonDatas0[0] = 10;   // a track 10 long, 0.1 high: its top at y = 0.05
+        track.labObj.dNewtonDatas0[4] = 0;    // no bounce
+        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(-2, 0.55f, 0));
+        ball.dTXXS0 = 0;
+        ball.vx0 = 2;
+
+        RunFor(run, 50);
+
+        // along the track at 2 m/s for 1 s, held on its top
+        Assert.Equal(0, ball.x, 2);
+        Assert.Equal(0.55, ball.y, 2);
+        Assert.Equal(2, ball.vx, 3);
+    }
+
+    [Fact]
+    public void BodyBouncesBackFromTheWall()
+    {
+        RunNewton_S run = Lab();
+        NewtonCommon.isG = false;
+        // wall face at x = 2; the ball moves towards it at 2 m/s; a wall is fully elastic at first
+        Block<_Wall_S>(new Vector3(2.5f, 0, 0), new Vector3(1, 10, 10));
+        LabObjectNewton ball = Ball("_MovingObject1", Vector3.zero);
+        ball.vx0 = 2;
+
+        RunFor(run, 75);   // hits after (2 - 0.5)/2 = 0.75 s, then comes back for 0.75 s
+
+        Assert.Equal(-2, ball.vx, 2);
+        Assert.Equal(0, ball.x, 1);
+    }
+}
