@@ -1126,7 +1126,7 @@ public class ExperimentsCTests
         EngineLoop.Run(350);
         var ads = s.GetComponent<AudioSource>();
         Assert.Equal(0.6f, ads.volume, 4);
-        Assert.Equal(80f + System.DateTime.Now.Minute * 6, s.fz.localEulerAngles.z, 0);
+        Assert.Equal((80f + System.DateTime.Now.Minute * 6) % 360f, s.fz.localEulerAngles.z, 0);
         s.buttonclick1();
         float y = s.jt.position.y;
         EngineLoop.Run(5);

@@ -5,8 +5,8 @@ using Xunit;
 
 public class LabCoreTests
 {
-    // A lab object as the objects' scripts write it: SetPropertyPanel fills Lab3D.propertySets,
-    // ApplyPropertyPanel takes the panel's values back.
+    // A lab object with one double row that may be left empty, as the objects' scripts write it:
+    // SetPropertyPanel fills Lab3D.propertySets, ApplyPropertyPanel takes the panel's values back.
     class PanelObject : MonoBehaviour
     {
         public LabObject labObj = new LabObject();
@@ -37,14 +37,9 @@ public class LabCoreTests
         }
     }
 
-    static LabObject ApplyInPanel(bool isStrCannotEmpty, string typed)
+    // The common property panel, opened on the object named by Lab3D.lastSelectedGmeObjName.
+    static _CommonPropertySetting_S OpenPanel()
     {
-        EngineLoop.Reset();
-        Lab3D.labObjs.Clear();
-        var obj = new GameObject("Box7").AddComponent<PanelObject>();
-        obj.SetPropertyPanel(isStrCannotEmpty);
-        Lab3D.lastSelectedGmeObjName = "Box7";
-
         var panel = new GameObject("PanelSetting", typeof(RectTransform));
         var content = new GameObject("Content", typeof(RectTransform));
         var title = new GameObject("Title", typeof(RectTransform), typeof(Text));
@@ -55,13 +50,11 @@ public class LabCoreTests
         cps.gmeButtonInit = new GameObject("Init");
         cps.gmeButtonBL = new GameObject("BL");
         EngineLoop.Run(1);
-
-        var input = Lab3D.GetChildGameObjectByName(content, "Sl_Input_Property").GetComponent<InputField>();
-        Assert.Equal("1", input.text);
-        input.text = typed;
-        cps.OnButtonApplyClick();
-        return obj.labObj;
+        return cps;
     }
+
+    static InputField Row(_CommonPropertySetting_S cps, int i) =>
+        Lab3D.GetChildGameObjectByName(cps.gmeContent.transform.GetChild(i).gameObject, "Sl_Input_Property").GetComponent<InputField>();
 
     [Fact]
     public void ObjectMadeByItsScriptIsRegisteredAndFoundByNameAndShowName()
@@ -80,14 +73,36 @@ public class LabCoreTests
     [Fact]
     public void PropertyPanelApplyReachesTheObject()
     {
-        Assert.Equal(2.5f, ApplyInPanel(true, "2.5").floatDates[0]);
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        new GameObject("CircuitRun").AddComponent<RunElectrics_S>();
+        var source = ((GameObject)Object.Instantiate(Resources.Load(Lab3D.ResPath_ElectricsObjects + "/DianYuan_LiXiang"))).GetComponent<_DianYuan_LiXiang_S>();
+        EngineLoop.Run(1);
+        source.SendMessage("SetPropertyPanel");   // the rows: name, voltage, resistance, show flag
+        Lab3D.lastSelectedGmeObjName = source.labObj.name;
+        var cps = OpenPanel();
+        Assert.Equal("6", Row(cps, 1).text);
+
+        Row(cps, 0).text = "电源A";
+        Row(cps, 1).text = "9";
+        cps.OnButtonApplyClick();
+        Assert.Equal("电源A", source.labObj.showName);
+        Assert.Equal(-9f, source.cells[0].value);
     }
 
     [Fact]
     public void PropertyPanelReadsARowThatMayBeEmpty()
     {
         // The typed text was read only for rows that must not be empty.
-        Assert.Equal(4f, ApplyInPanel(false, "4").floatDates[0]);
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        var obj = new GameObject("Box7").AddComponent<PanelObject>();
+        obj.SetPropertyPanel(false);
+        Lab3D.lastSelectedGmeObjName = "Box7";
+        var cps = OpenPanel();
+        Row(cps, 0).text = "4";
+        cps.OnButtonApplyClick();
+        Assert.Equal(4f, obj.labObj.floatDates[0]);
     }
 
     [Fact]
@@ -122,6 +137,126 @@ public class LabCoreTests
         Assert.Equal(saved.textColor, placed.textColor);
         Assert.Equal("g", placed.linkedBys[0].linkByGuid);
         Assert.Equal(320, placed.fWidth);
+    }
+
+    [Fact]
+    public void RotateHandleTurnsTheObjectAsThePointerTurnsAroundIt()
+    {
+        EngineLoop.Reset();
+        var cam = new GameObject("MainCamera", typeof(Camera)).GetComponent<Camera>();
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -10);
+        var obj = new GameObject("Box1");
+        var gizmo = new GameObject("Gizmo1");
+        // The handles' names are hidden strings: rings 43888..43936, colliders 43960 (x), 43988 (y), 44016 (z).
+        foreach (var n in new[] { "43888", "43912", "43936" })
+            new GameObject(n, typeof(MeshRenderer)).transform.SetParent(gizmo.transform);
+        var zHandle = new GameObject("44016", typeof(BoxCollider));
+        zHandle.transform.SetParent(gizmo.transform);
+        zHandle.transform.position = new Vector3(1, 0, 0);
+        zHandle.transform.localScale = Vector3.one * 0.2f;
+        var yiDong = gizmo.AddComponent<_YiDong_S>();
+        yiDong.xuanZhuan = gizmo;
+        yiDong.obj = obj;
+        EngineLoop.Run(1);
+
+        Vector3 centre = cam.WorldToScreenPoint(Vector3.zero);
+        Input.mousePosition = cam.WorldToScreenPoint(zHandle.transform.position);
+        Input.SetMouseButton(0, true);
+        EngineLoop.Run(1);
+        Input.mousePosition = centre + new Vector3(0, Input.mousePosition.x - centre.x, 0);   // a quarter turn anticlockwise
+        EngineLoop.Run(1);
+        Input.SetMouseButton(0, false);
+        EngineLoop.Run(1);
+        Lab3D.isMouseCtrlButton = false;
+
+        Assert.Equal(90f, obj.transform.eulerAngles.z, 2);
+    }
+
+    [Fact]
+    public void MovedObjectIsKeptInsideItsLimits()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        var go = new GameObject("Model1", typeof(Rigidbody));
+        go.GetComponent<Rigidbody>().isKinematic = true;
+        var tc = go.AddComponent<_translatecontrol>();
+        (tc.minx, tc.maxx, tc.maxy, tc.maxz) = (-2, 2, 1, 1);
+        EngineLoop.Run(1);
+
+        go.transform.position = new Vector3(5, 0.5f, -3);
+        EngineLoop.Run(1);
+        Assert.Equal(new Vector3(2, 0.5f, 0), go.transform.position);
+        Assert.Same(go, Lab3D.FindLabObjectByName("Model1").gmeObj);
+    }
+
+    [Fact]
+    public void ObjectListSelectsARowAndDeletesItsObject()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        foreach (var n in new[] { "A", "B" })
+            Lab3D.labObjs.Add(new LabObject { name = n, showName = "物体" + n, gmeObj = new GameObject(n) });
+        var list = new GameObject("ObjectList").AddComponent<_PanelObjectList_S>();
+        list.gmeContent = new GameObject("Content", typeof(RectTransform));
+        EngineLoop.Run(1);
+        Assert.Equal(2, list.gmeContent.transform.childCount);
+        Assert.Equal("物体A", list.strNowShowName);
+
+        list.gmeContent.transform.GetChild(1).GetComponent<_Panel_Object_Line_S>().OnPointDown();
+        var b = Lab3D.labObjs[1].gmeObj;
+        list.DeleteObject();
+        EngineLoop.Run(1);
+        Assert.False(b);
+        Assert.Equal("A", Assert.Single(Lab3D.labObjs).name);
+        Assert.Equal("物体A", list.gmeContent.transform.GetChild(0).GetComponentInChildren<Text>().text);
+        Assert.Equal(1, list.gmeContent.transform.childCount);
+    }
+
+    [Fact]
+    public void PopMenuDeleteRemovesTheSelectedObjectAndItsHandle()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        Lab3D.tranCtrls.Clear();
+        Lab3D.isShowingDialog = false;
+        var box = new GameObject("Box1", typeof(TCControler));
+        var labObj = new LabObject { name = "Box1", showName = "物体1", gmeObj = box, labMenu = new LabMenu { isShowing = true } };
+        Lab3D.labObjs.Add(labObj);
+        var popMenu = new GameObject("_PanelPopMenu");
+        new GameObject("PanelButtonGroup", typeof(Camera)).AddComponent<CameraMain_S>().gmePanelPopMenu_VR = new GameObject("PopMenuVR");
+        var delete = new GameObject("删除").AddComponent<PanelButtonDelete_S>();
+        EngineLoop.Run(1);
+        Assert.NotNull(Lab3D.FindTCByGameObject(box));
+
+        Lab3D.lastSelectedGmeObjName = "Box1";
+        delete.OnButtonDeleteDown();
+        Assert.Empty(Lab3D.labObjs);
+        Assert.Empty(Lab3D.tranCtrls);
+        Assert.False(box);
+        Assert.False(labObj.labMenu.isShowing);
+        Assert.False(popMenu.activeSelf);
+    }
+
+    [Fact]
+    public void ColourSettingReturnsTheChosenColourToItsImage()
+    {
+        EngineLoop.Reset();
+        var canvas = new GameObject("Canvas", typeof(RectTransform));
+        var row = new GameObject("Sl_Color").AddComponent<_CommonPropertySetting_Color>();
+        var image = new GameObject("Image_Color", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+        image.transform.SetParent(row.transform);
+        image.color = Color.white;
+
+        row.OnImageColorDown();
+        EngineLoop.Run(1);
+        var setting = canvas.GetComponentInChildren<_ColorSetting_S>();
+        Assert.Equal(1f, setting.sliderG.value);
+        setting.OnColorButton2_4Click();
+        setting.OnButtonOkClick();
+        EngineLoop.Run(1);
+        Assert.Equal(new Color(1, 0, 0), image.color);
+        Assert.False(setting);
     }
 
     [Fact]

@@ -140,14 +140,12 @@ public class NotesNetworkTests
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
         using var server = new LicenceServer(0, "HELLO", "REFUSED");
         var tcp = new GameObject("TcpClient").AddComponent<TcpClient_S>();
-        tcp.strIP = "192.168.2.2";
-        tcp.strPort = "10004";
         var setting = new GameObject("IP_Port_Setting").AddComponent<_IP_Port_Setting_S>();
         setting.gmeTcpClient = tcp.gameObject;
         setting.InputFieldIP = Make<InputField>("IP");
         setting.InputFieldPort = Make<InputField>("Port");
         EngineLoop.Run(1);
-        Assert.Equal("192.168.2.2", setting.InputFieldIP.text);
+        Assert.Equal(tcp.strIP, setting.InputFieldIP.text);
 
         setting.InputFieldIP.text = "127.0.0.1";
         setting.InputFieldPort.text = server.Port.ToString();

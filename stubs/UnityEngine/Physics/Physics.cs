@@ -28,8 +28,9 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
 
-        // The project's layers: the engine's built-in names, then each further name on the next free layer from 8 as first asked.
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
+        // The project's layers: the engine's built-in names, "Scene" on 3 (CameraMain_S picks scene objects with mask 59, layers
+        // 0, 1, 3, 4, 5), then each further name on the next free layer from 8 as first asked.
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "Scene", "Water", "UI", "", "",
             "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 
         public static int NameToLayer(string layerName)
