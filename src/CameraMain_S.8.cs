@@ -122,6 +122,8 @@ public partial class CameraMain_S : MonoBehaviour {
     }
 
     void Start() {
+        ShowText = GameObject.Find("ShowText");   //UI显示框
+        isFirstUpdate = true;                     //第一帧初始化场景摄像机
         Init_Frame();
     }
 
