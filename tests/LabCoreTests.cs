@@ -286,4 +286,30 @@ public class LabCoreTests
         Assert.False(panel);
         (NewtonCommon.dScale, NewtonCommon.dTimeScale, NewtonCommon.dFDTime_TS, NewtonCommon.d_dScale_dTimeScale) = (1, 1, 1, 1);
     }
+
+    [Fact]
+    public void ClickOnALabObjectSelectsIt()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        Lab3D.labScene = new LabScene { initCameraPosition1 = new Vector3(0, 0, -10), initfieldOfView1 = 60, near1 = 0.3f, far1 = 1000 };
+        new GameObject("ShowText");
+        var cam = new GameObject("CameraMain", typeof(Camera));
+        cam.tag = "MainCamera";
+        cam.AddComponent<CameraMain_S>();
+        var box = new GameObject("Box7", typeof(BoxCollider)) { tag = "UI" };
+        Lab3D.labObjs.Add(new LabObject { name = "Box7", gmeObj = box });
+        Lab3D.UpdatePlayerAndPlayerControl();
+        (Lab3D.isUnlocked, Lab3D.isFreeze, Lab3D.lastSelectedGmeObjName) = (true, false, "");
+        EngineLoop.Run(1);
+
+        Input.mousePosition = cam.GetComponent<Camera>().WorldToScreenPoint(box.transform.position);
+        Input.SetMouseButton(0, true);
+        EngineLoop.Run(1);
+        Input.SetMouseButton(0, false);
+        EngineLoop.Run(1);
+        Assert.Equal("Box7", Lab3D.lastSelectedGmeObjName);
+        Assert.True(Lab3D.isMouseSelected);
+        Assert.Equal(LayerMask.NameToLayer("Selected"), box.layer);
+    }
 }
