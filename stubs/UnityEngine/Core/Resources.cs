@@ -27,20 +27,20 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
-            string file = Path.Combine(root, path + ".json");
-            if (File.Exists(file) && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance)))
+            string file = Locate(path + ".json");
+            if (file != null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance)))
             {
-                if (!loaded.TryGetValue(path, out var prefab))
-                    loaded[path] = prefab = LoadPrefab(file);
+                if (!loaded.TryGetValue(file, out var prefab))
+                    loaded[file] = prefab = LoadPrefab(file);
                 return systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) ? prefab : ((GameObject)prefab).GetComponent(systemTypeInstance);
             }
             if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset))
             {
                 // Text ships as a .txt file; a blank placeholder for art asked for with no type names its kind by its extension.
-                string text = Path.Combine(root, path + ".txt");
-                if (File.Exists(text)) return new TextAsset(File.ReadAllBytes(text)) { name = Path.GetFileName(path) };
-                string dir = Path.GetDirectoryName(Path.Combine(root, path));
-                string marker = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+                string text = Locate(path + ".txt");
+                if (text != null) return new TextAsset(File.ReadAllBytes(text)) { name = Path.GetFileName(path) };
+                string dir = Locate(Path.GetDirectoryName(path));
+                string marker = dir != null && Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) : null;
                 if (marker != null && artTypes.TryGetValue(Path.GetExtension(marker), out var artType)) systemTypeInstance = artType;
             }
             if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance.IsAbstract)
@@ -53,12 +53,27 @@ namespace UnityEngine
         public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static Object[] LoadAll(string path, Type type)
         {
-            string dir = Path.Combine(root, path);
-            if (!Directory.Exists(dir)) return new Object[0];
+            string dir = Locate(path);
+            if (dir == null || !Directory.Exists(dir)) return new Object[0];
             return Directory.GetFiles(dir, "*.json").Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), type)).Where(o => o != null).ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
         public static void UnloadAsset(Object assetToUnload) { }
+
+        /// <summary>The file or folder under root at this path, its names matched ignoring case as in the engine; null if none.</summary>
+        static string Locate(string path)
+        {
+            string found = root;
+            foreach (string part in path.Replace('\\', '/').Split('/', StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (!Directory.Exists(found)) return null;
+                string exact = Path.Combine(found, part);
+                found = File.Exists(exact) || Directory.Exists(exact) ? exact
+                    : Directory.EnumerateFileSystemEntries(found).FirstOrDefault(f => string.Equals(Path.GetFileName(f), part, StringComparison.OrdinalIgnoreCase));
+                if (found == null) return null;
+            }
+            return found;
+        }
 
         static GameObject LoadPrefab(string file)
         {
