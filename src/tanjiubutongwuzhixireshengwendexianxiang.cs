@@ -186,7 +186,7 @@ public class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 	float yskd;
 
 	bool isDianHuo;
-	float maxscaley;
+	[SerializeField] float maxscaley;
 	float tmpt;//记录初始时间
 
 	IEnumerator DelayTime(){

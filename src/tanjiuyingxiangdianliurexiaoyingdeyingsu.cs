@@ -35,7 +35,7 @@ public partial class tanjiuyingxiangdianliurexiaoyingdeyingsu : MonoBehaviour {
     private float currentSpeed1;
     private float currentSpeed2;
 
-    private float maxscaley;
+    [SerializeField] private float maxscaley;
     public Text txt;
     public Text txtWarning;
     public float framet;

@@ -10,6 +10,31 @@ public class ExperimentsCTests
     static ParticleSystem P(string name) { return Go(name).AddComponent<ParticleSystem>(); }
     static void Near(Vector3 e, Vector3 a) { Assert.True(Vector3.Distance(e, a) < 1e-4f, "expected " + e.ToString("F4") + ", got " + a.ToString("F4")); }
 
+    // Gives a script the UI texts that its scene links to it (each public Text or TextMesh field left empty).
+    static void Texts(MonoBehaviour s)
+    {
+        foreach (var f in s.GetType().GetFields())
+            if ((f.FieldType == typeof(Text) || f.FieldType == typeof(TextMesh)) && f.GetValue(s) == null) f.SetValue(s, Go(f.Name).AddComponent(f.FieldType));
+    }
+
+    // Sets a field as the scene does: only one that the engine serializes (public, or marked [SerializeField]).
+    static void Serialized(MonoBehaviour s, string name, object value)
+    {
+        var f = s.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+        Assert.True(f.IsPublic || f.IsDefined(typeof(SerializeField), false), name + " is not serialized: the scene cannot set it");
+        f.SetValue(s, value);
+    }
+
+    // Runs frames and checks that no callback threw (the stand-in logs each exception as "Exception: ..."
+    // on the error stream and goes on): used for the frames that run the scripts' Start.
+    static void RunClean(int frames)
+    {
+        var err = System.Console.Error; var log = new System.IO.StringWriter();
+        System.Console.SetError(log);
+        try { EngineLoop.Run(frames); } finally { System.Console.SetError(err); }
+        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
+    }
+
     // 提示框: a timed tip shows its text, sized to it, and hides when the time is up.
     [Fact]
     public void TipShowsThenHidesAfterItsTime()
@@ -26,7 +51,7 @@ public class ExperimentsCTests
         Assert.Equal("0123456789", s.textMessage.text);
         Assert.Equal(new Vector2(196, 50), tip.GetComponent<RectTransform>().sizeDelta);
         Assert.True(s.gmePanelBody.activeSelf);
-        EngineLoop.Run(55);
+        RunClean(55);
         Assert.False(s.gmePanelBody.activeSelf);
     }
 
@@ -44,7 +69,7 @@ public class ExperimentsCTests
         s.Hshuifa.gameObject.AddComponent<suidedianjieshiyan_suifa>();
         s.Oqipao = P("Oqipao"); s.Hqipao = P("Hqipao"); s.Hhuomiao = P("Hhuomiao"); s.Mhuomiao = P("Mhuomiao");
         s.topqipaoH = P("topqipaoH"); s.topqipaoO = P("topqipaoO");
-        EngineLoop.Run(50);   // 1 s
+        RunClean(50);   // 1 s
         Assert.True(s.Hqipao.gameObject.activeSelf);
         Assert.Equal(0.105f, s.Hshui.GetComponent<Renderer>().material.GetFloat("_Size"), 4);
         Assert.Equal(0.1075f, s.Oshui.GetComponent<Renderer>().material.GetFloat("_Size"), 4);
@@ -65,7 +90,7 @@ public class ExperimentsCTests
         var s = Go("Scene").AddComponent<shuidefeiteng_>();
         s.qipao = P("qipao"); s.shuiqininjie = P("shuiqininjie"); s.shuidi = P("shuidi");
         s.huomiao = Go("huomiao");
-        EngineLoop.Run(300);
+        RunClean(300);
         Assert.Equal(36f, s.qipao.emissionRate, 3);
         Assert.Equal(100f, s.shuiqininjie.emissionRate, 3);
         s.huomiao.SetActive(false);
@@ -84,7 +109,7 @@ public class ExperimentsCTests
         s.tang.SetActive(false);
         s.jiatang();
         Assert.True(s.daoyan.gameObject.activeSelf);
-        EngineLoop.Run(55);
+        RunClean(55);
         Assert.False(s.yaoshao.gameObject.activeSelf);
         Assert.True(s.tang.activeSelf);
         EngineLoop.Run(400);
@@ -109,7 +134,7 @@ public class ExperimentsCTests
         s.huocai = T("huocai", typeof(MeshRenderer)); s.tiesi = T("tiesi", typeof(MeshRenderer));
         s.huocaitou = T("huocaitou", typeof(MeshRenderer));
         s.ranshao.SetActive(false);
-        EngineLoop.Run(1);
+        RunClean(1);
         s.dianhuo();
         EngineLoop.Run(600);
         Assert.True(s.ranshao.activeSelf);
@@ -132,7 +157,7 @@ public class ExperimentsCTests
             typeof(yangqidexingzhi).GetField(f).SetValue(s, Go(f, typeof(MeshRenderer)));
         s.daoshui.parent.gameObject.SetActive(false);
         s.shuizhu.SetActive(false);
-        EngineLoop.Run(1);
+        RunClean(1);
         s.mutanjianyan();
         EngineLoop.Run(400);   // 7.2 s: the charcoal is burning down
         Assert.True(s.mutanhuo.activeSelf);
@@ -159,7 +184,7 @@ public class ExperimentsCTests
         s.yeti = T("yeti", typeof(MeshRenderer));
         s.qipao = P("qipao"); s.daoyan = P("daoyan"); s.diye = P("diye"); s.huomiao = P("huomiao");
         s.huomiao.gameObject.SetActive(false);
-        EngineLoop.Run(1);
+        RunClean(1);
         s.jiarumno2();
         s.dijiah2o2();
         EngineLoop.Run(350);
@@ -181,7 +206,7 @@ public class ExperimentsCTests
         var s = Go("gaizi").AddComponent<shuidefeiten_jjd>();
         s.transform.position = new Vector3(1, 0.8f, 0);
         s.huomiao = Go("huomiao");
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.False(s.huomiao.activeSelf);
         s.opengaizi();
         EngineLoop.Run(30);
@@ -194,21 +219,24 @@ public class ExperimentsCTests
         Assert.False(s.huomiao.activeSelf);
     }
 
-    // 显微镜的结构: hovering a part shows its name from the language table; leaving clears it.
+    // 显微镜的结构: hovering a part shows its name, from the language table that the scene's main script
+    // (phy_chu_030) loads, half a second in; leaving clears it. The parts' keys (info) are the scene's data and
+    // not in the project: a key of the common table, loaded with it, stands in.
     [Fact]
     public void MicroscopePartShowsItsNameOnHover()
     {
         EngineLoop.Reset();
-        Lab3D.languagesDic["mujing"] = "目镜";
+        Cam();
+        Go("phy_chu_030").AddComponent<phy_chu_030>();
         var go = Go("mujing");
         Go("outline", typeof(MeshRenderer)).transform.SetParent(go.transform);
         var s = go.AddComponent<xianweijingdejiegou>();
-        s.info = "mujing"; s.txt = Go("txt").AddComponent<Text>(); s.pl = Go("pl").AddComponent<Image>();
-        EngineLoop.Run(30);
+        s.info = "Player_Chinese"; s.strLanguage1 = "mujing"; s.txt = Go("txt").AddComponent<Text>(); s.pl = Go("pl").AddComponent<Image>();
+        RunClean(30);
         Assert.False(s.pl.enabled);
         go.SendMessage("OnMouseOver");
         Assert.True(s.pl.enabled);
-        Assert.Equal("目镜", s.txt.text);
+        Assert.Equal("Player_Chinese", s.txt.text);
         go.SendMessage("OnMouseExit");
         Assert.Equal("", s.txt.text);
     }
@@ -218,14 +246,17 @@ public class ExperimentsCTests
     public void MeterShowsItsNoteOnHover()
     {
         EngineLoop.Reset();
+        Go("Camera", typeof(Camera));
         var s = Go("dianbiao").AddComponent<zhuanpanshidiannengbiao>();
         s.txt = Go("txt").AddComponent<Text>(); s.pl = Go("pl").AddComponent<Image>();
-        s.info = "电能表";
-        EngineLoop.Run(1);
+        // The meters' keys are the scene's data and not in the project (its table ships empty): a key of the
+        // common table, loaded with it, stands in.
+        s.strQianZhui = "电能表"; s.strKeyWord = "Player_Chinese";
+        RunClean(1);
         Assert.False(s.pl.enabled);
         s.SendMessage("OnMouseOver");
         Assert.True(s.pl.enabled);
-        Assert.Equal("电能表", s.txt.text);
+        Assert.Equal("电能表 Player_Chinese", s.txt.text);
     }
 
     // 用简易装置制取蒸馏水: the scraps go into the flask one after another; only then does heating
@@ -241,7 +272,7 @@ public class ExperimentsCTests
         s.fs1 = Go("fs1"); s.fs2 = Go("fs2"); s.ps = Go("ps");
         s.huomiao.SetActive(false); s.psshuidi.gameObject.SetActive(false);
         s.psqipao.emissionRate = 0;
-        EngineLoop.Run(1);
+        RunClean(1);
         s.jiare();
         Assert.False(s.huomiao.activeSelf);
         s.jiarufeisi();
@@ -259,6 +290,7 @@ public class ExperimentsCTests
     public void HomemadeThermometerRisesInHotWater()
     {
         EngineLoop.Reset();
+        Cam();
         var go = Go("wenduji", typeof(BoxCollider), typeof(Rigidbody));
         go.GetComponent<Rigidbody>().isKinematic = true;
         var s = go.AddComponent<zizhiwenduji>();
@@ -266,7 +298,7 @@ public class ExperimentsCTests
         s.min = 0.002f; s.max = 0.008f;
         var hot = Go("ReShui_Trigger", typeof(BoxCollider));
         hot.GetComponent<BoxCollider>().isTrigger = true;
-        EngineLoop.Run(50);
+        RunClean(50);
         Assert.Equal(0.0058f, s.shuizhu.localScale.y, 4);
         hot.transform.position = new Vector3(5, 0, 0);
         EngineLoop.Run(1);
@@ -289,7 +321,7 @@ public class ExperimentsCTests
         s.sl = Go("sl").AddComponent<Scrollbar>(); s.sd = Go("sd").AddComponent<Slider>();
         s.theSound = new[] { new AudioClip() };
         s.sl.value = 1; s.sd.value = 0.5f;
-        EngineLoop.Run(2);
+        RunClean(2);
         Assert.True(s.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(0.5f, s.GetComponent<AudioSource>().volume);
         s.buttonclick1();
@@ -308,12 +340,13 @@ public class ExperimentsCTests
     public void DiffusionDropsGoInAndTheParticleViewShowsTheMolecules()
     {
         EngineLoop.Reset();
+        Go("Main Camera", typeof(Camera)).transform.SetParent(T("CameraTable"));
         var s = Go("Scene").AddComponent<yingxiangkuosankuaimandeyingsu>();
         s.dg1 = T("dg1"); s.dg2 = T("dg2"); s.dg1_1 = T("dg1_1"); s.dg2_1 = T("dg2_1");
         s.ps1 = P("ps1"); s.ps2 = P("ps2"); s.mat = new Material();
         s.gmeNeiDan1 = T("NeiDan1", typeof(MeshRenderer)); s.gmeNeiDan2 = T("NeiDan2", typeof(MeshRenderer));
         s.gmeNeiDanAwake1 = T("Awake1"); s.gmeNeiDanAwake2 = T("Awake2");
-        s.MiniBtn = Go("MiniBtn"); s.MiniBtnText = Go("MiniBtnText").AddComponent<Text>();
+        s.MiniBtn = Go("MiniBtn"); Texts(s);
         s.listWaterMesh1 = new List<MeshRenderer>(); s.listWaterMesh2 = new List<MeshRenderer>(); s.listDotMesh = new List<MeshRenderer>();
         var dot = Go("dot", typeof(MeshRenderer), typeof(Rigidbody)); dot.AddComponent<SphereDotMove075>();
         foreach (var n in new[] { "ctrl1", "ctrl2" })
@@ -322,7 +355,8 @@ public class ExperimentsCTests
             c.enabled = false; c.perfabSphere = dot; c.Spherecount = 5; c.CreateSpherePos = Go(n + "pos");
             if (n == "ctrl1") s.DotCtrl1 = c; else s.DotCtrl2 = c;
         }
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("YiJianChongZhi", s.textBtnReset.text);
         Assert.False(s.dg1.gameObject.activeSelf);
         s.buttonclick();
         Assert.True(s.dg1.gameObject.activeSelf);
@@ -360,10 +394,11 @@ public class ExperimentsCTests
         Cam();
         var gb = Go("gb", typeof(LineRenderer)).AddComponent<phy_chu_097>();
         gb.chuzi = T("chuzi"); gb.paomo = T("paomo"); gb.lineIndex = 5;
+        gb.zongxiangfangdabili = new[] { 1f }; gb.zongxiangzhongjian = new[] { 0f };
         var s = Go("chuizi", typeof(AudioSource)).AddComponent<tanjiushengyingdeqiangruoyushengmeyingsuyouguan>();
         s.sd = Go("sd").AddComponent<Slider>(); s.sd.minValue = -50; s.sd.maxValue = 50; s.sd.value = 25;
         s.gb = gb; s.theSound = new AudioClip();
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.Equal(335f, s.transform.eulerAngles.z, 3);
         s.buttonclick();
         Assert.Equal(0, gb.lineIndex);
@@ -381,7 +416,7 @@ public class ExperimentsCTests
     {
         EngineLoop.Reset();
         var go = Go("deng", typeof(HighlighterController), typeof(Shine_014));
-        EngineLoop.Run(2);
+        RunClean(2);
         Assert.True(go.GetComponent<HighlightingSystem.Highlighter>().highlightedOnce);
     }
 
@@ -394,7 +429,7 @@ public class ExperimentsCTests
         var s = Go("show").AddComponent<showtext>();
         s.positionReShui = T("re"); s.positionLengShui = T("leng"); s.textReShui = T("reText"); s.textLengShui = T("lengText");
         s.positionLengShui.position = new Vector3(0.1f, 0, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
         Near(cam.WorldToScreenPoint(Vector3.zero) + new Vector3(-100, 0, 0), s.textReShui.position);
         Near(cam.WorldToScreenPoint(new Vector3(0.1f, 0, 0)) + new Vector3(100, 0, 0), s.textLengShui.position);
     }
@@ -409,7 +444,7 @@ public class ExperimentsCTests
         src.mesh = new Mesh { vertices = new[] { Vector3.up, Vector3.right, Vector3.forward }, triangles = new[] { 0, 1, 2 } };
         var s = Go("pic", typeof(MeshFilter)).AddComponent<SingleParticleControl>();
         s.pars = P("pars"); s.pars.Emit(2);
-        EngineLoop.Run(2);
+        RunClean(2);
         Assert.Equal(3, s.GetComponent<MeshFilter>().mesh.vertexCount);
         var ps = new ParticleSystem.Particle[2];
         s.pars.GetParticles(ps);
@@ -426,7 +461,7 @@ public class ExperimentsCTests
         var g = T("group"); g.SetParent(s.transform);
         var dot = Go("dot", typeof(Rigidbody)); dot.transform.SetParent(g);
         dot.GetComponent<Rigidbody>().useGravity = false;
-        EngineLoop.Run(14);
+        RunClean(14);
         var v = dot.GetComponent<Rigidbody>().velocity;
         Assert.True(v != Vector3.zero && Mathf.Abs(v.x) <= 1 && v.y == 0 && Mathf.Abs(v.z) <= 2);
     }
@@ -436,12 +471,13 @@ public class ExperimentsCTests
     public void ChainReactionLightsTheFirstMatch()
     {
         EngineLoop.Reset();
+        Go("CenterEyeAnchor", typeof(Camera));
         var s = Go("Scene").AddComponent<yonghuocaimonilianshifanyin>();
         var h = Go("h", typeof(MeshRenderer)).AddComponent<huocairanshaotexiao>();
         h.transform.SetParent(T("row"));
         h.bang = T("bang", typeof(MeshRenderer)); h.tmp = T("tmp"); h.texiao = Go("texiao"); h.ef = T("ef"); h.speed = 1;
         s.h = h; s.hcobj = Go("hcobj"); s.hc = new[] { h.transform }; s.bang = new[] { h.bang }; s.tex = new[] { Go("tex") };
-        EngineLoop.Run(1);
+        RunClean(1);
         s.buttonclick();
         Near(new Vector3(-0.176f, 0.073f, 0f), s.hcobj.transform.position);
         Assert.False(s.tex[0].activeSelf);
@@ -455,11 +491,13 @@ public class ExperimentsCTests
     public void PaperBitSnapsToTheRubbedRod()
     {
         EngineLoop.Reset();
+        Cam();
         var main = Go("mainscripts").AddComponent<muochaqidian>();
+        main.prefab = T("suizi");
         var rod = Go("shape_cube");
         var bit = Go("bit").AddComponent<SuiZiPianCtrl>();
         bit.transform.position = new Vector3(0.01f, 0, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
         main.isDo = true; main.Dis = 0.045f;
         EngineLoop.Run(1);
         Assert.Same(rod.transform, bit.transform.parent);
@@ -480,7 +518,7 @@ public class ExperimentsCTests
         s.cizheng = T("cizheng"); s.dot1 = T("dot1"); s.dot2 = T("dot2"); s.dotmin = T("dotmin"); s.dotmax = T("dotmax");
         s.dot1.position = new Vector3(0, 0, 1); s.dot2.position = new Vector3(1, 0, 0);
         s.dotmin.position = new Vector3(-0.1f, 0, 0.1f); s.dotmax.position = new Vector3(0.1f, 0, -0.1f);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.Equal(270f, s.cizheng.eulerAngles.y, 3);
         s.transform.position = new Vector3(-1, 0, 0);
         s.cizheng.rotation = Quaternion.identity;
@@ -500,7 +538,7 @@ public class ExperimentsCTests
         var s = Go("lens").AddComponent<toujingduiguangdezhuoyong>();
         s.light = Go("light").AddComponent<Light>(); s.pointLight = Go("point").AddComponent<Light>();
         s.transform.localPosition = new Vector3(0.1f, 0, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.Equal(10f, s.light.intensity, 4);
         Assert.Equal(4.5f, s.pointLight.intensity, 4);
         Assert.Equal(-15f, s.light.transform.localPosition.y, 3);
@@ -522,7 +560,7 @@ public class ExperimentsCTests
         s.shui = new Material { color = Color.blue }; s.moshui = new Material { color = Color.red };
         s.dimoshui = Go("dimoshui"); s.diyichun = Go("diyichun");
         s.dimoshui.SetActive(false); s.diyichun.SetActive(false);
-        EngineLoop.Run(1);
+        RunClean(1);
         s.jiayichun();
         Assert.False(s.diyichun.activeSelf);
         s.hongmoshui();
@@ -564,7 +602,7 @@ public class ExperimentsCTests
         s.gmeNieZi = Go("niezi"); T("xxx").SetParent(T("famaxiang"));
         s.tiShiPC = T("tishiPC"); s.tiShiVR = T("tishiVR"); s.tiShiTextPC = Go("tpc").AddComponent<Text>(); s.viewText = Go("view").AddComponent<Text>();
         s.tuoPanTianPing = T("tuopan"); s.tuoPanTianPing.position = new Vector3(0.3f, 0.1f, 0);
-        EngineLoop.Run(2);
+        RunClean(2);
         Assert.Equal(0.7f, xpn.transform.position.x, 4);
         Assert.Equal(-0.7f, ice.transform.position.x, 4);
         s.SendMessage("OnCollisionEnter", Hit("xpn"));
@@ -590,13 +628,15 @@ public class ExperimentsCTests
     public void EvaporationCoolsTheThermometer()
     {
         EngineLoop.Reset();
+        Go("1884", typeof(Camera));
         var s = Go("wenduji").AddComponent<zhengfazhilen>();
         s.shuizhu = T("shuizhu"); s.kedu = T("kedu"); s.shanzi = T("shanzi");
         s.changwen = 1; s.lenshuiwendu = 0.9f; s.shanshanzishudu = 100;
         s.gmeFollow = Go("follow"); s.gmeCanvasShow = Go("canvas"); s.textBtnReset = Go("btn").AddComponent<Text>();
         s.gmeFollow.transform.position = new Vector3(0, 0.3f, 0);
         s.transform.position = new Vector3(0.05f, 0, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("30782", s.textBtnReset.text);
         Assert.Equal(1f, s.kedu.localScale.y);
         s.SendMessage("OnTriggerExit", Go("36710", typeof(BoxCollider)).GetComponent<Collider>());
         EngineLoop.Run(10);
@@ -627,7 +667,8 @@ public class ExperimentsCTests
         s.sd.value = 0.5f; s.valuechange();
         Assert.Equal(0.5f, s.ads.volume);
         s.scrbar.value = 1;
-        EngineLoop.Run(3);
+        RunClean(3);
+        Assert.Equal("0220_pao_mo", s.textBtn1.text);
         Assert.True(s.ads.isPlaying);
         Assert.Equal(-0.0975f, s.transform.position.x, 4);
         var parts = new ParticleSystem.Particle[3];
@@ -649,7 +690,7 @@ public class ExperimentsCTests
         Cam(); Input.mousePosition = new Vector3(640, 400, 0);
         var s = Go("gan", typeof(BoxCollider), typeof(AudioSource)).AddComponent<shengyingshizhengyangchanshengde>();
         s.sp = T("sp"); s.ctrlpt = T("ctrlpt"); s.theSound = new AudioClip();
-        EngineLoop.Run(1);
+        RunClean(1);
         Lab3D.mouseState = 1;
         EngineLoop.Run(1);
         Assert.True(s.dwn);
@@ -686,7 +727,7 @@ public class ExperimentsCTests
         var a = Plate("a", 0); var b = Plate("b", 0.05f);
         a.tp = b; b.tp = a; a.oth = b.gameObject; b.oth = a.gameObject;
         a.gameObject.SetActive(true); b.gameObject.SetActive(true);
-        EngineLoop.Run(60);
+        RunClean(60);
         Assert.Equal("1", a.cs);
         Assert.Equal(8f, zizhen.transform.eulerAngles.z, 2);
         Assert.Equal(Color.red, main.materialTong.color);
@@ -704,7 +745,7 @@ public class ExperimentsCTests
         s.ding1 = T("ding1", typeof(MeshRenderer)); s.ding2 = T("ding2"); s.ding3 = T("ding3");
         s.mat = new Material { color = Color.yellow }; s.mianhua = Go("mianhua"); s.saizi = Go("saizi");
         s.mianhua.SetActive(false); s.saizi.SetActive(false);
-        EngineLoop.Run(1);
+        RunClean(1);
         s.jiayou();
         s.jashui();
         EngineLoop.Run(150);
@@ -736,7 +777,7 @@ public class ExperimentsCTests
         s.yeti = T("yeti", typeof(MeshRenderer)); s.yeti.GetComponent<Renderer>().material.SetFloat("_Cutoff", 0.07f);
         s.qipao = P("qipao"); s.daoyan = P("daoyan"); s.huomiao = P("huomiao");
         s.huomiao.gameObject.SetActive(false); s.sg_hunhewu.gameObject.SetActive(false);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.Equal(0.08f, s.denggai.position.y, 4);
         s.zhuangyao();
         Assert.True(s.daoyan.isPlaying);
@@ -771,7 +812,7 @@ public class ExperimentsCTests
         clip.SetActive(true);
         s.eyj = e.transform; s.eyj2 = T("eyj2"); s.zz = T("zz");
         s.eyj.position = s.eyj2.position = new Vector3(-0.29f, 0, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.False(s.dengpao.enabled);
         s.SendMessage("OnMouseUp");
         EngineLoop.Run(1);
@@ -797,13 +838,15 @@ public class ExperimentsCTests
     {
         EngineLoop.Reset();
         Lab3D.mouseState = 0;
+        Go("1884", typeof(Camera));
         var s = Go("dizuo").AddComponent<shengmeqingkuangxiacikeyishengdian>();
         Slider Sd(string n) { var sd = Go(n).AddComponent<Slider>(); sd.minValue = -1; sd.maxValue = 1; return sd; }
         s.sdx = Sd("sdx"); s.sdy = Sd("sdy"); s.sdz = Sd("sdz");
-        s.zhizhen = T("zhizhen"); s.gmeCylinder = Go("cylinder"); s.ButtonText = Go("bt").AddComponent<Text>(); s.gmeShowLine = Go("line");
+        s.zhizhen = T("zhizhen"); s.gmeCylinder = Go("cylinder"); s.ButtonText = Go("bt").AddComponent<Text>(); s.gmeShowLine = Go("line"); Texts(s);
         var d = Go("d").AddComponent<shengmeqingkuangxiacikeyishengdian_dot>();
         d.transform.SetParent(s.transform); d.dot1 = T("dot1"); d.dot2 = T("dot2");
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("39460", s.ButtonText.text);
         s.gmeCylinder.transform.localPosition = new Vector3(0, 0, -0.01f);
         EngineLoop.Run(3);
         Assert.True(s.angleS > 1);
@@ -828,7 +871,7 @@ public class ExperimentsCTests
         yandianqikeyixianshiwutishifoudaidian.mcblb = yandianqikeyixianshiwutishifoudaidian.ydqdaidian = false;
         var s = Go("ydq", typeof(Rigidbody)).AddComponent<yandianqikeyixianshiwutishifoudaidian>();
         s.p1 = Go("p1"); s.p2 = Go("p2");
-        EngineLoop.Run(1);
+        RunClean(1);
         s.SendMessage("OnCollisionEnter", Hit("XH_zijunWBYHZXG_01"));
         Assert.False(yandianqikeyixianshiwutishifoudaidian.ydqdaidian);
         s.SendMessage("OnTriggerEnter", Go("NodeVR", typeof(BoxCollider)).GetComponent<Collider>());
@@ -857,7 +900,7 @@ public class ExperimentsCTests
         s.txtTime = Go("time").AddComponent<Text>(); s.gmeBtnShow = Go("btn");
         s.Text3DMesh = new TextMesh[2]; s.listMesh = new List<TextMesh> { Go("gap").AddComponent<TextMesh>() };
         for (int i = 0; i < 2; i++) { s.Text3DMesh[i] = Go("m" + i).AddComponent<TextMesh>(); s.Text3DMesh[i].transform.position = new Vector3(0, 0.3f * (i + 1), 0); }
-        EngineLoop.Run(1);
+        RunClean(1);
         s.buttonclick1();
         Assert.False(s.gmeBtnShow.activeSelf);
         EngineLoop.Run(52);
@@ -886,7 +929,7 @@ public class ExperimentsCTests
         s.gmeOpenOff = Go("openoff", typeof(TCControler)); s.gmeReset = Go("reset", typeof(TCControler));
         s.gmeCameraReset1.transform.position = new Vector3(0, 1, 0);
         s.textBigView = Go("tv").AddComponent<Text>();
-        EngineLoop.Run(1);
+        RunClean(1);
         s.gmeOpenOff.layer = 8; Lab3D.mouseState = 1;
         EngineLoop.Run(1);
         Lab3D.mouseState = 0;
@@ -925,7 +968,7 @@ public class ExperimentsCTests
         s.AssistLine();
         Assert.Equal("关闭辅助线", s.textAssistLine.text);
         Lab3D.mouseState = 1;
-        EngineLoop.Run(1);
+        RunClean(1);
         Lab3D.mouseState = 0;
         EngineLoop.Run(1);
         Assert.Equal(0.1f, go.transform.position.y);
@@ -952,7 +995,7 @@ public class ExperimentsCTests
         go.SetActive(true);
         go.transform.position = new Vector3(0, 0.31f, 0);
         s.tanHuang.position = new Vector3(-0.05f, 0, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.Equal(0.4f, s.tanHuangTc.min.y);
         Assert.False(s.shuiTra.GetComponent<MeshCollider>().enabled);
         var water = Go("DaBTianPingParent", typeof(BoxCollider)).GetComponent<Collider>();
@@ -965,7 +1008,8 @@ public class ExperimentsCTests
     }
 
     // 探究不同物质吸热升温的现象: Start puts the flames out and the thermometers rest at the start mark; the
-    // start button does nothing, as its step counter u is never 1 and speed never set (not reachable).
+    // start button does nothing, as its step counter u is never 1 and speed never set, so the heating (held at
+    // maxscaley, which the scene sets) is not reachable.
     [Fact]
     public void HeatingSceneRestsAtTheStartMark()
     {
@@ -974,9 +1018,9 @@ public class ExperimentsCTests
         var s = Go("Scene").AddComponent<tanjiubutongwuzhixireshengwendexianxiang>();
         s.Boli1 = Go("b1"); s.Boli2 = Go("b2"); s.dot1 = T("d1"); s.dot2 = T("d2"); s.txt = Go("txt").AddComponent<Text>();
         s.kedu = T("kedu"); s.kedu2 = T("kedu2"); s.qipao = P("qipao"); s.huomiao = P("h1"); s.huomiao2 = P("h2");
-        s.huoChai = Go("hc1"); s.huoChai2 = Go("hc2");
+        s.huoChai = Go("hc1"); s.huoChai2 = Go("hc2"); Serialized(s, "maxscaley", 11.24f);
         s.huomiao.Play();
-        EngineLoop.Run(2);
+        RunClean(2);
         Assert.False(s.huomiao.isPlaying);
         Assert.Equal(2.2f, s.kedu.localScale.y);
         s.buttonclick1();
@@ -1012,7 +1056,7 @@ public class ExperimentsCTests
         var n = needle.AddComponent<xiaocizhen104>(); n.scriptOpenOff = s.script; n.scriptMain = s;
         var cz = Go("cizhen", typeof(Rigidbody)).AddComponent<tanjiutongdianluoxianguandewaibucichang_cizhen>();
         cz.GetComponent<Rigidbody>().useGravity = false;
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.False(s.gmeDengPaoLight.activeSelf);
         s.script.IsOpen = true;
         s.Button2();
@@ -1049,8 +1093,9 @@ public class ExperimentsCTests
         s.ListCylinderLeft = new List<MeshRenderer>(); s.l = new Material();
         s.tmpKaiGuan = Go("dianyuan").AddComponent<xueshengdianyuan048>(); s.tmpKaiGuan.zhishideng = Go("deng"); s.tmpKaiGuan.script = s;
         s.tmpKaiGuan.guikg = Go("guikg").AddComponent<Scrollbar>();
-        s.gmeExamTheory = Go("exam"); s.ShowDian = Go("sd").AddComponent<Text>();
-        EngineLoop.Run(1);
+        s.gmeExamTheory = Go("exam"); Texts(s);
+        RunClean(1);
+        Assert.Equal("回位按钮", s.textBtnReset.text);
         Assert.Equal(2500, s.ListTieXieCtrl.Count);
         Assert.Equal(26, s.ListCylinderLeft.Count);
         s.ShowD();
@@ -1085,11 +1130,12 @@ public class ExperimentsCTests
             typeof(xiangquanbunenglianxuzhuandong).GetField(f).SetValue(s, T(f));
         foreach (var f in new[] { "xianShiShouLi", "xianShiDianLiu", "State_Z", "State_C", "State_S" })
             typeof(xiangquanbunenglianxuzhuandong).GetField(f).SetValue(s, Go(f).AddComponent<Text>());
-        s.dl = Go("dl");
+        s.dl = Go("dl"); Texts(s);
         var d = Go("d").AddComponent<xianquanbunenglianxuzhuandong_dot>(); d.curydot = s.l1dot;
         d.transform.position = new Vector3(0.1f, 0.2f, 0);
         s.kaiguan.rotation = Quaternion.Euler(315, 270, 270);
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("resetScene", s.textBtnReset.text);
         s.buttonclick2(); s.buttonclick3();
         EngineLoop.Run(1);
         Assert.False(s.dl.activeSelf);
@@ -1122,8 +1168,9 @@ public class ExperimentsCTests
         s.famen = T("famen"); s.zhaozi = T("zhaozi", typeof(Rigidbody), typeof(BoxCollider)); s.fz = T("fz"); s.sz = T("sz");
         s.zhaozi.GetComponent<Rigidbody>().useGravity = false;
         s.zhaozi.position = new Vector3(0.043f, 0.27f, 0);
-        s.GetComponent<AudioSource>().clip = new AudioClip();
-        EngineLoop.Run(350);
+        s.GetComponent<AudioSource>().clip = new AudioClip(); Texts(s);
+        RunClean(350);
+        Assert.Equal("30782", s.textBtn4.text);
         var ads = s.GetComponent<AudioSource>();
         Assert.Equal(0.6f, ads.volume, 4);
         Assert.Equal((80f + System.DateTime.Now.Minute * 6) % 360f, s.fz.localEulerAngles.z, 0);
@@ -1164,7 +1211,7 @@ public class ExperimentsCTests
         var w = Go("gm", typeof(BoxCollider), typeof(Rigidbody)); w.GetComponent<BoxCollider>().size = Vector3.one * 0.02f;
         w.transform.position = new Vector3(0, 0.2f, -0.021f); T("tft").SetParent(w.transform, false);
         var gm = w.AddComponent<tanjiuerlipinghendetiaojian_gm>();
-        EngineLoop.Run(1);
+        RunClean(1);
         w.layer = 8; Lab3D.mouseState = 1;
         EngineLoop.Run(1);
         w.transform.position = new Vector3(-0.2f, 0.2f, -0.021f);
@@ -1197,7 +1244,7 @@ public class ExperimentsCTests
         s.xiaoQiuYiQi1 = T("y1"); s.xiaoQiuYiQi2 = T("y2"); s.jiDan = T("jidan", typeof(Rigidbody)); s.beiZi = T("beizi"); s.dir = T("dir");
         s.jiDan.GetComponent<Rigidbody>().useGravity = false; s.jiDan.position = Vector3.up;
         s.waterMater = new Material(); s.speed = 200; s.baseVelocity = 0.5f; s.forceScaleZiDong = 1;
-        EngineLoop.Run(1);
+        RunClean(1);
         s.buttonclick();
         EngineLoop.Run(50);
         Assert.True(s.tan);
@@ -1225,9 +1272,10 @@ public class ExperimentsCTests
         foreach (var f in new[] { "xianquan", "l1", "l2", "l1dot", "l2dot", "jt1", "jt2", "dot1", "dot2" })
             typeof(zhuanxiangqi).GetField(f).SetValue(s, T(f));
         s.sd = Go("sd").AddComponent<Slider>(); s.dl = Go("dl");
-        s.showDianLiuText = Go("t1").AddComponent<Text>(); s.showLiText = Go("t2").AddComponent<Text>();
+        Texts(s);
         s.dot2.position = new Vector3(0.1f, 0, 0); s.l1dot.position = new Vector3(0, 0.3f, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("30782", s.textBtnReset.text);
         s.buttonclick2();
         Near(new Vector3(0.1f, 0, 0), s.dot1.position);
         EngineLoop.Run(1);
@@ -1275,7 +1323,7 @@ public class ExperimentsCTests
         s.boli1.position = new Vector3(-0.22f, 0, 0); s.boli2.position = new Vector3(0.22f, 0, 0);
         go.transform.position = new Vector3(-0.2f, 0.012f, 0);
         go.SetActive(true);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.StartsWith("模型", go.name);
         s.SendMessage("OnTriggerEnter", Go("baibanguanxx4", typeof(BoxCollider)).GetComponent<Collider>());
         go.layer = 8; Lab3D.mouseState = 1;
@@ -1308,7 +1356,7 @@ public class ExperimentsCTests
         s.ps = P("ps"); s.text = Go("text").AddComponent<Text>(); s.showButton = Go("show"); s.water = Go("water"); s.bule = Go("bule");
         s.floor = Go("floor"); s.waterCylider = Go("cyl"); s.speed = 0.1f;
         T("w0", typeof(MeshRenderer)).SetParent(s.water.transform);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.True(s.PingMian.activeSelf);
         s.ShaoBei.transform.position = new Vector3(0, 0.3f, 0);
         EngineLoop.Run(1);
@@ -1345,10 +1393,11 @@ public class ExperimentsCTests
         s.shuiYingCao.SetParent(T("cao", typeof(BoxCollider))); s.handTwo.SetParent(T("hand"));
         s.handmesh = Go("handmesh"); s.btn = Go("btn"); s.gmeLine = Go("line");
         s.sd = Go("sd").AddComponent<Slider>(); s.sd.maxValue = 90; s.sd2 = Go("sd2").AddComponent<Slider>(); s.sd2.minValue = -1;
-        s.Tsd = Go("tsd").AddComponent<Text>(); s.Tsd2 = Go("tsd2").AddComponent<Text>(); s.knockButtonText = Go("kb").AddComponent<Text>();
+        Texts(s);
         s.poShiGuan = new Mesh(); s.haoShiGuan = new Mesh();
         s.shiGuanTra.position = new Vector3(0, 0.25f, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("IdString14", s.textBtnReset.text);
         s.buttonclick();
         Assert.False(s.btn.activeSelf);
         EngineLoop.Run(320);
@@ -1384,7 +1433,7 @@ public class ExperimentsCTests
         var b = n2.AddComponent<xiaocizhen045>();
         b.cizheng = T("cz2"); b.dot1 = a.dot1; b.dot2 = a.dot2; b.gmeCiTie = magnet; b.bu = bu;
         n2.SetActive(true);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.True(Vector3.Distance(magnet.transform.position, n1.transform.position) > 0.25f);
         Assert.True(Vector3.Distance(magnet.transform.position, n2.transform.position) > 0.25f);
         n1.transform.position = n2.transform.position = new Vector3(-1, 0, 0);
@@ -1406,13 +1455,14 @@ public class ExperimentsCTests
     {
         EngineLoop.Reset();
         var kexue = Go("kexue").AddComponent<phy_chu_046>();
+        kexue.enabled = false;   // the scene's main script (another part's, tested there): here it only holds the magnet
         kexue.c = T("c"); T("dot1").SetParent(kexue.c); T("dot2").SetParent(kexue.c);
         kexue.c.Find("dot1").position = new Vector3(0, 0, 1); kexue.c.Find("dot2").position = new Vector3(1, 0, 0);
         var go = Go("needle"); T("xiaocizheng").SetParent(go.transform); go.transform.position = new Vector3(-1, 0, 0);
         var s = go.AddComponent<xiaocizheng046>();
         s.ct = Go("ct"); s.bu = Go("bu");
         s.ischanged = true;
-        EngineLoop.Run(100);
+        RunClean(100);
         Assert.Equal(270f, s.cizheng.eulerAngles.y, 1);
         s.ischanged = false;
         EngineLoop.Run(100);
@@ -1438,7 +1488,7 @@ public class ExperimentsCTests
         var arrows = T("arrows"); s.gmeJianTouMain = Arrow("main", typeof(TextSplineWalkerDistanceMain)); s.gmeJianTouMain.transform.SetParent(arrows);
         Arrow("f1", typeof(TextSplineWalkerDistance)).transform.SetParent(arrows);
         s.ListCylinderLeft = new List<MeshRenderer> { Go("l").AddComponent<MeshRenderer>() }; s.ListCylinderRight = new List<MeshRenderer> { Go("r").AddComponent<MeshRenderer>() };
-        s.ButtonTest = Go("bt").AddComponent<Text>();
+        Texts(s);
         s.cizheng = T("cz"); s.cizheng.SetParent(T("czp"));
         foreach (var n in new[] { "DianLiu3Ldot1", "DianLiu3Ldot2" }) T(n).SetParent(pp.transform);
         pp.transform.Find("DianLiu3Ldot1").position = new Vector3(0, 0, 1); pp.transform.Find("DianLiu3Ldot2").position = new Vector3(1, 0, 0);
@@ -1446,7 +1496,8 @@ public class ExperimentsCTests
         var needle = Go("needle"); T("xiaocizheng").SetParent(needle.transform); needle.transform.position = new Vector3(-1, 0, 0);
         var n049 = needle.AddComponent<xiaocizheng049>(); n049.ct = Go("ct"); n049.bu = Go("bu");
         s.IsYouDian = true;
-        EngineLoop.Run(100);
+        RunClean(100);
+        Assert.Equal("backup", s.textBtnReset.text);
         Assert.Equal(1, s.gmeJianTouMain.GetComponent<TextSplineWalkerDistanceMain>().listWalkerDistance.Count);
         Assert.Equal(90f, n049.cizheng.eulerAngles.y, 1);
         s.Button2();
@@ -1474,7 +1525,7 @@ public class ExperimentsCTests
             "shiYiTuCiZhen1", "shiYiTuCiZhen2", "shiYiTuCiZhen3", "shiYiTuCiZhen4" })
             typeof(tanjiutongdianzhidaoxianzhouweidecichang).GetField(f).SetValue(s, T(f));
         s.scriptOpenOff = Go("kg").AddComponent<OpenOffCtrl>(); s.ButtonTest = Go("bt").AddComponent<Text>(); s.speed = 5;
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.False(s.pointLight.gameObject.activeSelf);
         s.scriptOpenOff.IsOpen = true;
         EngineLoop.Run(100);
@@ -1508,7 +1559,7 @@ public class ExperimentsCTests
         s.shui = T("shui", typeof(MeshRenderer)); s.ShuiWei = T("shuiwei"); s.kedu = T("kedu"); s.kedu.localScale = new Vector3(1, 3.7f, 1);
         s.yuandian = T("yuandian", typeof(LineRenderer));
         s.gmeCanvasRawImage = Go("canvas"); T("img").SetParent(s.gmeCanvasRawImage.transform); s.gmeRawImageFollow = Go("follow");
-        EngineLoop.Run(1);
+        RunClean(1);
         s.buttonclick();
         Assert.Equal(EncryptedStrings.Get(47428), tip.textMessage.text);
         EngineLoop.Run(15);
@@ -1533,7 +1584,7 @@ public class ExperimentsCTests
         s.shui = T("shui", typeof(MeshRenderer)); s.ShuiWei = T("shuiwei"); s.kedu = T("kedu");
         s.qipao = P("qipao"); s.huomiao = P("huomiao"); s.yuandian = T("yuandian", typeof(LineRenderer)); s.gmeHuoChai = Go("huochai");
         s.gmeCanvasRawImage = Go("canvas"); T("img").SetParent(s.gmeCanvasRawImage.transform); s.gmeRawImageFollow = Go("follow");
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.False(s.gmeHuoChai.activeSelf);
         s.buttonclick();
         Assert.True(s.gmeHuoChai.activeSelf);
@@ -1561,7 +1612,8 @@ public class ExperimentsCTests
         s.gmeFollow = Go("follow"); s.gmeCanvasShow = Go("show"); s.textDuShu = Go("ds").AddComponent<Text>();
         s.kedu.localScale = new Vector3(1, 0, 1); s.shuizhu.position = new Vector3(0, 0.1f, 0);
         s.transform.position = new Vector3(0, 0.03f, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("DegreeofConfusion", s.textDuShu.text);
         s.SendMessage("OnTriggerEnter", Go("water", typeof(BoxCollider)).GetComponent<Collider>());
         s.buttonclick();
         Assert.True(s.eye_up.activeSelf);
@@ -1581,7 +1633,7 @@ public class ExperimentsCTests
         EngineLoop.Reset();
         var s = P("shuiliu").gameObject.AddComponent<waterShowerCollision>();
         s.LightSpot = T("spot"); s.LightSpot.gameObject.SetActive(false); s.isStartMove = true;
-        EngineLoop.Run(2);
+        RunClean(2);
         Assert.Same(s.GetComponent<ParticleSystem>(), s.part);
         Assert.False(s.LightSpot.gameObject.activeSelf);
     }
@@ -1608,7 +1660,7 @@ public class ExperimentsCTests
         s.XiQuPos = T("XiQuPos"); s.XiQuPos.position = new Vector3(-0.1849228f, 0.45f, 0);
         s.ReadyPos = T("ReadyPos"); s.ReadyPos.position = new Vector3(0.2f, 0.45f, 0);
         s.SaiZiPos = T("SaiZiPos"); s.SaiZiPos.position = new Vector3(0.3f, 0.5f, 0);
-        EngineLoop.Run(1);
+        RunClean(1);
         var face = Go("TestFaceUp", typeof(BoxCollider)); face.GetComponent<Collider>().isTrigger = true;
         EngineLoop.Run(10);
         Assert.Null(s.GaiZi.transform.parent);
@@ -1631,11 +1683,12 @@ public class ExperimentsCTests
         Near(s.SaiZiPos.position, s.SaiZi.transform.position);
     }
 
-    // 探究影响电流热效应的因素: with the switch closed the ammeter reads the speed-scaled time and the needle
-    // follows the current set by the slider's travel; opened, it rests. (maxscaley, the columns' top, is
-    // never set, so both columns pin at 0 at once with the over-range tip and the switch bar set back.)
+    // 探究影响电流热效应的因素: with the switch closed the ammeter reads the speed-scaled time, the needle follows
+    // the current set by the slider's travel, and both columns rise, the second twice as fast, their labels
+    // following; a column at the top (maxscaley, set by the scene) is held there with the over-range tip, the
+    // switch bar goes back and the switch opens, which stops the heating.
     [Fact]
-    public void JouleHeatingAmmeterFollowsTheSlider()
+    public void JouleHeatingColumnsRiseUntilTheTopOpensTheSwitch()
     {
         EngineLoop.Reset();
         Go("Canvas1", typeof(Camera));
@@ -1643,30 +1696,37 @@ public class ExperimentsCTests
         var s = go.AddComponent<tanjiuyingxiangdianliurexiaoyingdeyingsu>();
         foreach (var f in new[] { "zxp1", "zxp2", "kedu", "kedu2" }) typeof(tanjiuyingxiangdianliurexiaoyingdeyingsu).GetField(f).SetValue(s, T(f, typeof(MeshRenderer)));
         s.kedu.localScale = s.kedu2.localScale = new Vector3(1, 4.25f, 1);
+        Serialized(s, "maxscaley", 4.26f);
         s.TimeSpeed = Go("ts").AddComponent<Slider>(); s.TimeSpeed.maxValue = 10; s.TimeSpeed.value = 2;
-        foreach (var f in new[] { "ShowTimeSpeed", "txt", "txtWarning", "TipMess" }) typeof(tanjiuyingxiangdianliurexiaoyingdeyingsu).GetField(f).SetValue(s, Go(f).AddComponent<Text>());
-        s.kaig = T("kaig"); s.zhen = Go("zhen").AddComponent<DianLiuBiaoZhiZhenCtrl>(); s._OpenOffCtrl = Go("kg").AddComponent<OpenOffCtrl>();
+        Texts(s);
+        s.zhen = Go("zhen").AddComponent<DianLiuBiaoZhiZhenCtrl>(); s._OpenOffCtrl = Go("kg").AddComponent<OpenOffCtrl>();
         s.tmpSwitch = Go("switch", typeof(Scrollbar), typeof(Image)).AddComponent<_Switch_S>(); s.tmpSwitch.switchState = true;
-        s.kaiguan = Go("xsdy").AddComponent<xueshengdianyuan_kaiguan>();
+        s.kaiguan = Go("xsdy").AddComponent<xueshengdianyuan_kaiguan>(); s.kaig = s.kaiguan.transform;
         s.gmeCanvas1 = Go("c1"); s.gmeCanvas2 = Go("c2"); s._Message = T("msg", typeof(RectTransform)); s._Message.gameObject.SetActive(false);
         go.SetActive(true);
         s._OpenOffCtrl.IsOpen = true;
-        EngineLoop.Run(50);
+        RunClean(50);
         Assert.Equal("电流计示数：2.0A", s.txt.text);
         Assert.Equal("倍速：2", s.ShowTimeSpeed.text);
         Assert.Equal(0f, s.zhen.anglePH, 3);
-        Assert.Equal(0f, s.kedu.localScale.y);
-        Assert.Equal("超过电流计最大值，停止增加", s.TipMess.text);
-        Assert.Equal(0f, s.tmpSwitch.GetComponent<Scrollbar>().value);
-        Assert.Equal(0.206f - 4.25f / 40, s.gmeCanvas1.transform.position.y, 4);
+        Assert.Equal(4.2502f, s.kedu.localScale.y, 4);
+        Assert.Equal(4.2503f, s.kedu2.localScale.y, 4);
+        Assert.Equal(0.206f + (s.kedu.localScale.y - 4.25f) / 40, s.gmeCanvas1.transform.position.y, 5);
+        Assert.False(s._Message.gameObject.activeSelf);
         go.transform.position += new Vector3(0.172f, 0, 0);
         s.Jia();
         EngineLoop.Run(1);
         Assert.Equal(3f, s.TimeSpeed.value);
         Assert.Equal(-37.5f, s.zhen.anglePH, 3);
-        s._OpenOffCtrl.IsOpen = false;
+        s.kedu2.localScale = new Vector3(1, 4.26f, 1);
+        EngineLoop.Run(1);
+        Assert.Equal(4.26f, s.kedu2.localScale.y);
+        Assert.True(s._Message.gameObject.activeSelf);
+        Assert.Equal("超过电流计最大值，停止增加", s.TipMess.text);
+        Assert.Equal(0f, s.tmpSwitch.GetComponent<Scrollbar>().value);
         EngineLoop.Run(1);
         Assert.Equal(22.5f, s.zhen.anglePH);
+        Assert.True(s.kedu.localScale.y < 4.26f);
     }
 
     // 验电器间电荷流动: the rod resting with the suspended needle and another rod on it, with the electroscope
@@ -1690,7 +1750,7 @@ public class ExperimentsCTests
             o.transform.position = new Vector3(needle == null ? -0.03f : 0.03f, 0.58f, 0);
             needle = needle ?? o;
         }
-        EngineLoop.Run(110);
+        RunClean(110);
         Assert.Equal(20f, s.p1.transform.eulerAngles.z, 2);
         Assert.Equal(340f, s.p2.transform.eulerAngles.z, 2);
         Assert.Equal(20f, s.p3.transform.eulerAngles.z, 2);
@@ -1702,8 +1762,7 @@ public class ExperimentsCTests
 
     // 响度与什么有关: the ball resting on the tile (a stand-in collision) is pushed once by the knock, at a
     // strength set by the slider; the knock sounds, shakes the tile and, after 0.3 s, the stand moves in;
-    // knocking again stops the sound and puts the hand back. (The button texts come from a language table
-    // that is not in the project: Start stops there and the texts stay empty.)
+    // knocking again stops the sound and puts the hand back; the button texts come from the scene's table.
     [Fact]
     public void KnockedTilePushesTheBallOnce()
     {
@@ -1716,9 +1775,10 @@ public class ExperimentsCTests
         s.pingpangqiu = ball.transform; s.dot = T("dot"); s.chuzi = T("chuzi"); s.Hand = Go("Hand");
         var stand = T("stand"); stand.position = new Vector3(0.0407f, 0, 0);
         var holder = T("holder"); holder.SetParent(stand, false); s.yingcha = T("yingcha"); s.yingcha.SetParent(holder, false);
-        s.Dian = Go("Dian").AddComponent<Text>(); s.sd = Go("sd").AddComponent<Slider>();
+        Texts(s); s.sd = Go("sd").AddComponent<Slider>();
         s.ads = Go("ads").AddComponent<AudioSource>(); s.theSound = new AudioClip { samples = 441000 };
-        EngineLoop.Run(30);
+        RunClean(30);
+        Assert.Equal("重置", s.textBtnReset.text);
         Assert.True(s.isjiechu);
         s.sd.value = 0.5f; s.valuechange();
         s.buttonclick1();
@@ -1747,14 +1807,15 @@ public class ExperimentsCTests
     {
         EngineLoop.Reset();
         Lab3D.mouseState = 0; CameraMain_S.IsChange = false;
+        Cam();
         var body = Go("body"); body.transform.position = new Vector3(0, 0.1f, 0);
         var s = body.AddComponent<yilidezhuoyongxiaoguo>();
         foreach (var f in new[] { "hm1", "hm2", "hm3", "hm4", "zz", "zm", "yanShiQi" }) typeof(yilidezhuoyongxiaoguo).GetField(f).SetValue(s, T(f));
         s.zz.position = new Vector3(0, 0.055f, 0);
         foreach (var f in new[] { "zhengWu", "zhengYou", "daoWu", "daoYou" }) typeof(yilidezhuoyongxiaoguo).GetField(f).SetValue(s, Sprite.Create(null, new Rect(), Vector2.zero));
         s.shiYiTuImg = Go("img").AddComponent<Image>(); s.zhuoZiButtonText = Go("txt").AddComponent<Text>();
-        s.vrMoveInstance = Go("vr").AddComponent<phy_chu_VRMove>(); s.vrMoveInstance.moveObjs = new phy_chu_VRMove.MoveObjects[0];
-        EngineLoop.Run(6);
+        s.vrMoveInstance = Go("vr").AddComponent<phy_chu_VRMove>(); s.vrMoveInstance.moveObjs = new[] { new phy_chu_VRMove.MoveObjects { moveTra = T("zhuozi") } };
+        RunClean(6);
         Assert.True(s.hm2.gameObject.activeSelf);
         Assert.False(s.hm1.gameObject.activeSelf);
         Assert.Equal(0.035f, s.zz.position.y, 4);
@@ -1798,7 +1859,7 @@ public class ExperimentsCTests
         s.dropSound = Go("drop").AddComponent<AudioSource>(); s.dropSound.clip = new AudioClip { samples = 44100 };
         s.splineRoad = Go("road").AddComponent<CurvySpline>();
         s.splineRoad.Add(new Vector3(0, 0.05f, 0), new Vector3(0, 0, 0.05f), new Vector3(0, 0, 0.2f));
-        EngineLoop.Run(1);
+        RunClean(1);
         s.buttonclick();
         Assert.StartsWith("把", tip.textMessage.text);
         s.sd.value = 0;
@@ -1824,8 +1885,7 @@ public class ExperimentsCTests
     // 远视眼及其矫正: without the lens the four rays from the object's corners cross x = 0.1174 on their way
     // to the point behind the retina that the slider sets, the lines sit there and the lens widens with the
     // slider; the lens button hides the dashed line, gathers the ends on the focus and narrows the source.
-    // (The hints and button texts are hidden strings in a language table that is not in the project, so
-    // Start stops at it, and with the lens in each frame stops at the hint.)
+    // (The hints and button texts are hidden strings: here their keys, from the scene's table.)
     [Fact]
     public void RaysMeetBehindTheRetinaUntilTheLensIsIn()
     {
@@ -1838,10 +1898,11 @@ public class ExperimentsCTests
             else if (f.FieldType == typeof(GameObject)) f.SetValue(s, Go(f.Name));
         s.Line_YanChang = new[] { Go("y0"), Go("y1"), Go("y2"), Go("y3") };
         s.render1 = Go("r1").AddComponent<MeshRenderer>(); s.render2 = Go("r2").AddComponent<MeshRenderer>();
-        s.txt = Go("txt").AddComponent<Text>(); s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.1f;
+        Texts(s); s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.1f;
         s.judian.position = new Vector3(0.2f, 0.15f, 0); s.houjudian.position = new Vector3(0.3f, 0.15f, 0);
         s.aotoujing.gameObject.SetActive(false);
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("36230", s.textAdjust.text);
         Near(new Vector3(2.75f, 1, 3.5f), s.jingZhuangTi.localScale);
         float t = (0.1174f + 0.095f) / 0.495f;
         Near(new Vector3(0.1174f, 0.179f - 0.029f * t, 0.025f - 0.025f * t), s.dot1_3.position);
@@ -1880,7 +1941,7 @@ public class ExperimentsCTests
             p.dot = T("dot"); p.cydot = T("cydot"); p.transStay = T("stay");
             go.SetActive(true); probes.Add(p);
         }
-        EngineLoop.Run(1);
+        RunClean(1);
         foreach (var p in probes) p.transform.position += new Vector3(0.001f, -0.2f, 0);
         EngineLoop.Run(150);
         Assert.Equal("1", kg.tp); Assert.Equal("1", kg.tp2);
@@ -1899,8 +1960,7 @@ public class ExperimentsCTests
 
     // 水的沸腾: the light button brings the match to the lamp, which lights with the bubbles, and the match
     // goes back; the thermometer column rises while it burns; pressed again, the cap puts the flame out and
-    // the column falls (to no lower than 5). (The button texts come from a language table that is not in the project: Start stops
-    // there and the texts stay empty.)
+    // the column falls (to no lower than 5). The labels come from the scene's table.
     [Fact]
     public void LampHeatsTheWaterUntilCapped()
     {
@@ -1914,9 +1974,10 @@ public class ExperimentsCTests
         s.shuizhu = T("shuizhu", typeof(MeshRenderer)); s.kedu.localScale = new Vector3(1, 6, 1);
         s.qipao = P("qipao"); s.huomiao = P("huomiao"); s.yuandian = T("yuandian", typeof(LineRenderer));
         s.gmeHuoChai = Go("huochai"); s.gmeHuoChai.transform.position = new Vector3(0.3f, 0.3f, 0); s.gmeDengGai = Go("denggai");
-        s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.5f; s.textBtnDianRan = Go("btn").AddComponent<Text>();
+        s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.5f; Texts(s);
         s.gmeFollow = Go("follow"); s.gmeCanvasShow = Go("show"); T("img").SetParent(s.gmeCanvasShow.transform);
-        EngineLoop.Run(1);
+        RunClean(1);
+        Assert.Equal("textBtnReset", s.textBtnReset.text);
         Assert.False(s.gmeHuoChai.activeSelf);
         s.buttonclick1();
         Assert.True(s.gmeHuoChai.activeSelf);
@@ -1958,7 +2019,7 @@ public class ExperimentsCTests
         s.slider1.maxValue = 0.1f;
         s.Zhui1.SetActive(false); s.Zhui2.SetActive(false); s.diMian.gameObject.SetActive(false); s.dingMian.gameObject.SetActive(false);
         s.yeti.localScale = new Vector3(1, 1.67f, 1); s.start1 = new Vector3(0, 1, -1);
-        EngineLoop.Run(1);
+        RunClean(1);
         Assert.False(s.line1.gameObject.activeSelf);
         s.buttonclick3();
         EngineLoop.Run(2);
