@@ -177,6 +177,8 @@ public class SellaViaHomeServer_S : MonoBehaviour
 
     void Start()
     {
+        strIP = Lab3D.strTemp22;
+        strPort = Lab3D.strTemp23;
         InitSocket();
         
     }

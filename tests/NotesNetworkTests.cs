@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -92,14 +91,11 @@ public class NotesNetworkTests
         Assert.False(client.gameObject.activeSelf);
     }
 
-    static SellaViaHomeServer_S HomeClient(int port)
+    // The client takes its address from the settings (Lab3D.strTemp22/strTemp23: 127.0.0.1).
+    static SellaViaHomeServer_S HomeClient()
     {
         new GameObject("CanvasOUT", typeof(RectTransform));
-        var client = new GameObject("HomeServer").AddComponent<SellaViaHomeServer_S>();
-        // The client's address fields are private and nothing in the code sets them.
-        typeof(SellaViaHomeServer_S).GetField("strIP", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, "127.0.0.1");
-        typeof(SellaViaHomeServer_S).GetField("strPort", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, port.ToString());
-        return client;
+        return new GameObject("HomeServer").AddComponent<SellaViaHomeServer_S>();
     }
 
     [Fact]
@@ -107,8 +103,8 @@ public class NotesNetworkTests
     {
         EngineLoop.Reset();
         Lab3D.isShowingDialog = false;
-        using var server = new LicenceServer(0, "END", "ERR1\n未授权\n");
-        HomeClient(server.Port);
+        using var server = new LicenceServer(int.Parse(Lab3D.strTemp23), "END", "ERR1\n未授权\n");
+        HomeClient();
 
         RunUntil(() => GameObject.Find("MessageBox(Clone)") != null);
 
@@ -122,8 +118,8 @@ public class NotesNetworkTests
     public void HomeServer_MalformedAnswer_ShowsNothing()
     {
         EngineLoop.Reset();
-        using var server = new LicenceServer(0, "END", "VERSION\nno date");
-        HomeClient(server.Port);
+        using var server = new LicenceServer(int.Parse(Lab3D.strTemp23), "END", "VERSION\nno date");
+        HomeClient();
 
         RunUntil(() => server.Received.Count > 0);
         EngineLoop.Run(10);
@@ -193,6 +189,50 @@ public class NotesNetworkTests
         Assert.Equal(new Color(0.45f, 0.45f, 0.45f), board.gmeSYMD.GetComponent<Text>().color);
     }
 
+    [Fact]
+    public void Blackboard_OfAnExperimentScene_ShowsItsSections()
+    {
+        EngineLoop.Reset();
+        new GameObject("Main Camera").AddComponent<Camera>();
+        new GameObject("scene").AddComponent<phy_chu_030>();
+        var go = new GameObject("CanvasBlackboard", typeof(RectTransform));
+        go.SetActive(false);
+        var board = go.AddComponent<_CanvasBlackboard_S>();
+        board.gmeNameOfShiYan = Make<Text>("Name");
+        board.gmeSYMD = Make<Text>("SYMD").gameObject;
+        board.gmeSYYL = Make<Text>("SYYL").gameObject;
+        board.gmeSYQC = Make<Text>("SYQC").gameObject;
+        board.gmeSYBZ = Make<Text>("SYBZ").gameObject;
+        board.gmeSYJL = Make<Text>("SYJL").gameObject;
+        board.gmeTextNote = Make<Text>("TextNote").gameObject;
+        board.gmeScrollBar = Make<Scrollbar>("ScrollBar").gameObject;
+        board.list_AddMouseCtrl = new System.Collections.Generic.List<GameObject>();
+        go.SetActive(true);
+        EngineLoop.Run(1);
+
+        Assert.Equal("phy_chu_030", Lab3D.currentSceneNotesName);
+        // The notes' texts are not in the project: each section holds only its heading.
+        foreach (string tab in new[] { "实验目的", "实验原理", "实验器材", "实验步骤", "实验结论" })
+        {
+            board.Btn_blackboard(tab);
+            Assert.Equal(tab + "\n", board.gmeTextNote.GetComponent<Text>().text);
+        }
+    }
+
+    [Fact]
+    public void SyncCanvas_StartsWithTheDefaultScenesNotice()
+    {
+        EngineLoop.Reset();
+        Phy_Chu_Labs.currentScene = string.Empty;
+        var home = ExperimentList();
+
+        Assert.Equal("LPZTB", Phy_Chu_Labs.currentScene);
+        Assert.Equal("<color=#B26A28>实验简介</color>", home.gmeTextNote.GetComponent<Text>().text);
+        home.strCurrentNoteType = "JieLun";
+        home.RefreshNotes();
+        Assert.Equal("<color=#B26A28>实验记录</color>", home.gmeTextNote.GetComponent<Text>().text);
+    }
+
     static _CanvasHomeTongBu_S ExperimentList()
     {
         Lab3D.languageStr = string.Empty;
@@ -222,6 +262,7 @@ public class NotesNetworkTests
         home.slidrValue = Make<Slider>("Progress");
         home.textValue = Make<Text>("ProgressText");
         home.SeachInput = Make<InputField>("Search");
+        home.strCurrentNoteType = "JianJie";
         go.SetActive(true);
         EngineLoop.Run(1);
         // The catalogue's scene codes and topics are hidden strings: the test gives three labs.

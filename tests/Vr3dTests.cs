@@ -170,6 +170,27 @@ public class Vr3dTests
         Assert.True(sound.isPlaying);
     }
     [Fact]
+    public void ThePlatformLocksAndUnlocksTheSceneThroughThePauseCanvas()
+    {
+        EngineLoop.Reset();
+        var canvas = new GameObject("PauseCanvas").AddComponent<PauseCanvas_>();
+        canvas.text = new GameObject("Text", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+        var pause = new GameObject("Pause").AddComponent<VRXPauseBase>();
+        pause.TextWhileStoped = "locked";
+
+        Assert.Equal(SolveStartPlayerResult.Ignored, pause.OnStartPlay(new VRXTarget { sceneName = "LockScene2" }));
+        Assert.Equal(IVRXPause.PauseStatus.Lock, pause.Status);
+        Assert.True(canvas.gameObject.activeSelf);
+        Assert.Equal("locked", canvas.text.text);
+        Assert.Equal(0f, Time.timeScale);
+
+        Assert.Equal(SolveStartPlayerResult.Blocked, pause.OnStartPlay(new VRXTarget { sceneName = "phy_chu_026" }));
+        Assert.Equal(IVRXPause.PauseStatus.Playing, pause.Status);
+        Assert.False(canvas.gameObject.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
     public void VRSwitchWithVRNotEnabledClosesThePanelAndKeepsTheModel()
     {
         EngineLoop.Reset();

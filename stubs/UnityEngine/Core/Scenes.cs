@@ -14,7 +14,7 @@ namespace UnityEngine.SceneManagement
         readonly int m_index;
         internal Scene(string name, int index) { m_name = name; m_index = index; }
         public string name { get { return m_name ?? ""; } }
-        public int buildIndex { get { return m_index; } }
+        public int buildIndex { get { return m_name != null ? m_index : -1; } }
         public string path { get { return "Assets/Scenes/" + name + ".unity"; } }
         public bool isLoaded { get { return m_name != null; } }
         public bool IsValid() { return m_name != null; }
