@@ -153,6 +153,24 @@ public class NotesNetworkTests
         Assert.Equal(new[] { "127.0.0.1", server.Port.ToString() }, File.ReadAllLines(Path.Combine(config, "Ip_Port.txt")));
     }
 
+    [Fact]
+    public void AndroidClient_OpensItsIpPortDialogOnTheCanvas()
+    {
+        EngineLoop.Reset();
+        Lab3D.strLoadingMessage = string.Empty;
+        Lab3D.isMouseCtrlButton = false;
+        var canvas = new GameObject("Canvas_Zhifa3D", typeof(RectTransform));
+        var go = new GameObject("XW_Client");
+        var tcp = go.AddComponent<TcpClient_S>();
+        go.AddComponent<TcpClientForXWAndroid_S>();
+        EngineLoop.Run(2);
+
+        var dialog = canvas.transform.Find("XW_Canvas");
+        Assert.Equal("已打开", dialog.Find("Question").GetComponent<Text>().text);
+        Assert.Equal(tcp.strPort, dialog.GetComponent<_IP_Port_Setting_S>().InputFieldPort.text);
+        Assert.True(Lab3D.isMouseCtrlButton);
+    }
+
     static GameObject Tab(string name)
     {
         var go = new GameObject(name, typeof(RectTransform), typeof(Button));

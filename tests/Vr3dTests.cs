@@ -191,6 +191,44 @@ public class Vr3dTests
     }
 
     [Fact]
+    public void TheTimeButtonOpensItsPanelAtTheScreenCentre()
+    {
+        EngineLoop.Reset();
+        CameraMain_S.Is3D = CameraMain_S.IsVR = false;
+        Lab3D.isMouseCtrlButton = false;
+        var sun = new GameObject("Canvas_S (2023)_Button_Sun", typeof(RectTransform));
+        new GameObject("Canvas").AddComponent<Canvas_S>().OnButtonTimeClick();
+
+        Assert.Equal(new Vector3(640, 400, 0), sun.transform.GetChild(0).position);
+        Assert.Equal(Vector3.one * (1.75f / 1.5f), sun.transform.GetChild(0).localScale);
+        Assert.True(Lab3D.isMouseCtrlButton);
+    }
+
+    [Fact]
+    public void APanelWithoutAFollowCubeMakesOneOnItsTitle()
+    {
+        EngineLoop.Reset();
+        CameraMain_S.IsChange = false;
+        var panel = new GameObject("Panel");
+        panel.transform.position = new Vector3(1, 2, 3);
+        var title = new GameObject("PanelTitle", typeof(RectTransform));
+        title.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 40);
+        title.transform.SetParent(new GameObject("PanelRect").transform);
+        title.transform.parent.SetParent(new GameObject("Canvas").transform);
+        title.transform.parent.parent.SetParent(panel.transform);
+        var ctrl = panel.AddComponent<TBVRMoveCtrl>();
+        EngineLoop.Run(1);
+        Assert.Equal(1.4f, ctrl.CubeFollow.transform.localScale.x, 4);
+        Assert.Equal(0.14f, ctrl.CubeFollow.transform.localScale.y, 4);
+
+        Input.SetMouseButton(0, true);
+        EngineLoop.Run(1);
+        Input.SetMouseButton(0, false);
+        EngineLoop.Run(1);
+        Assert.Equal(new Vector3(1, 2, 3), ctrl.CubeFollow.GetComponent<TCControler>().localPosition);
+    }
+
+    [Fact]
     public void VRSwitchWithVRNotEnabledClosesThePanelAndKeepsTheModel()
     {
         EngineLoop.Reset();
