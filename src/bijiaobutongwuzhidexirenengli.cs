@@ -16,7 +16,7 @@ public partial class bijiaobutongwuzhidexirenengli : MonoBehaviour
 
     private float speed = 200;
     private float tmpt = 0;
-    private float maxscaley;
+    [SerializeField] private float maxscaley;
 
     public Transform kedu;
     public Transform kedu2;

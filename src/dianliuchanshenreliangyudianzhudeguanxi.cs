@@ -19,8 +19,8 @@ public class dianliuchanshenreliangyudianzhudeguanxi : MonoBehaviour
     float initf2;
     float initf3;
     float initf4;
-    float speed5;
-    float speed10;
+    [SerializeField] float speed5;
+    [SerializeField] float speed10;
     float R_H;
     public bool DDBK = false;
     bool IsPause;

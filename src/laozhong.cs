@@ -8,7 +8,7 @@ public class laozhong : MonoBehaviour {
     public Transform xiaochui;
     public float speed;
 	private float tmp;
-	private float flg;
+	private float flg = -1f;
 
 
 	// Use this for initialization

@@ -8,6 +8,15 @@ public class ExperimentsATests
 {
     static GameObject Go(string name, params System.Type[] types) { return new GameObject(name, types); }
 
+    // Runs frames and fails if the engine logged an exception meanwhile (a Start or a callback stopped).
+    static void Run(int frames)
+    {
+        var log = new System.IO.StringWriter(); var err = System.Console.Error;
+        System.Console.SetError(log);
+        try { EngineLoop.Run(frames); } finally { System.Console.SetError(err); }
+        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
+    }
+
     // 二氧化碳倾倒熄灭蜡烛: the beaker pours, the lower flame goes out first, then the upper one.
     [Fact]
     public void PouringCo2PutsOutTheCandlesInTurn()
@@ -19,10 +28,10 @@ public class ExperimentsATests
         s.yanwu1 = Go("yanwu1"); s.yanwu2 = Go("yanwu2");
         s.yanwu1.SetActive(false); s.yanwu2.SetActive(false);
         s.qindao();
-        EngineLoop.Run(160);   // 1 s move, then 2 s to 90°: qidao2 has run
+        Run(160);   // 1 s move, then 2 s to 90°: qidao2 has run
         Assert.False(s.huomiao1.activeSelf);
         Assert.True(s.huomiao2.activeSelf);
-        EngineLoop.Run(110);   // the 2 s pour to 150° ends
+        Run(110);   // the 2 s pour to 150° ends
         Assert.False(s.huomiao2.activeSelf);
         Assert.True(s.yanwu2.activeSelf);
         Assert.Equal(150f, s.shaobei.transform.eulerAngles.z, 0);
@@ -40,7 +49,7 @@ public class ExperimentsATests
         s.yanwu = Go("yanwu").AddComponent<ParticleSystem>();
         s.yanwu.gameObject.SetActive(false);
         s.yanman();
-        EngineLoop.Run(160);
+        Run(160);
         Assert.Equal(new Vector3(0.022f, 0.165f, 0), s.mutiao.position);
         Assert.False(s.huomiao.gameObject.activeSelf);
         Assert.True(s.yanwu.gameObject.activeSelf);
@@ -60,12 +69,12 @@ public class ExperimentsATests
         s.penshui = Go("penshui").AddComponent<ParticleSystem>();
         s.penshui.gameObject.SetActive(false);
         s.h1 = s.h2 = 0.0149f;   // Update sets the level to h2 each frame before it rises
-        EngineLoop.Run(1);
+        Run(1);
         s.kaishi();
-        EngineLoop.Run(5);
+        Run(5);
         Assert.False(s.shengzi.activeSelf);
         Assert.Equal(0.0149f, s.shui2.GetComponent<Renderer>().material.GetFloat("_Height"));
-        EngineLoop.Run(10);   // the 0.2 s flip ends, the spray runs and the level tops out
+        Run(10);   // the 0.2 s flip ends, the spray runs and the level tops out
         Assert.False(s.penshui.gameObject.activeSelf);
     }
 
@@ -83,11 +92,11 @@ public class ExperimentsATests
         s.gdeng = Go("gdeng").AddComponent<LensFlare>();
         s.sd = Go("sd").AddComponent<Slider>();
         s.sd.maxValue = 50; s.sd.value = 10;
-        EngineLoop.Run(2);
+        Run(2);
         Assert.True(s.gdeng.enabled);
         Assert.False(s.rdeng.enabled);
         s.kaiguanr.rotation = Quaternion.Euler(0, 0, 30);   // right switch open: both off
-        EngineLoop.Run(1);
+        Run(1);
         Assert.False(s.rdeng.enabled || s.gdeng.enabled);
     }
 
@@ -112,9 +121,9 @@ public class ExperimentsATests
         s.dot2 = Go("dot2"); s.dot3 = Go("dot3"); s.huahen1 = Go("huahen1"); s.jinshu1 = Go("jinshu1");
         s.dot2.SetActive(false); s.huahen1.SetActive(false);
         s.huangtongketong();
-        EngineLoop.Run(50);
+        Run(50);
         Assert.False(s.jinshu1.activeSelf);
-        EngineLoop.Run(60);
+        Run(60);
         Assert.True(s.jinshu1.activeSelf);
         Assert.False(s.dot2.activeSelf);
         Assert.True(s.huahen1.activeSelf);
@@ -149,9 +158,9 @@ public class ExperimentsATests
         var s = NailScene(0.004f);
         s.fangdingzi();
         Assert.False(s.dz1.GetChild(0).GetComponent<Renderer>().enabled);
-        EngineLoop.Run(120);
+        Run(120);
         Assert.True(s.dzi1.gameObject.activeSelf);
-        EngineLoop.Run(200);
+        Run(200);
         Assert.True(s.dzi2.gameObject.activeSelf);
         Assert.Equal(-0.0175f, s.dzi2.localPosition.y, 4);
         Assert.Equal(0f, s.sazi.localPosition.y, 4);
@@ -162,7 +171,7 @@ public class ExperimentsATests
     {
         var s = NailScene(0.012f);
         s.fangdingzi();
-        EngineLoop.Run(60);
+        Run(60);
         Assert.True(s.dz1.GetChild(0).GetComponent<Renderer>().enabled);
         Assert.False(s.dzi1.gameObject.activeSelf);
     }
@@ -183,14 +192,14 @@ public class ExperimentsATests
         s.qiqiu = Go("qiqiu");
         s.zxp = Go("zxp").AddComponent<duizhiliangshouhengdinglvdetanjiu_zxp>();
         s.jiarebolibang();
-        EngineLoop.Run(250);
+        Run(250);
         Assert.False(s.huoyan.activeSelf);   // not on the pan: nothing happens
         s.zxp.b = true;
         s.jiarebolibang();
-        EngineLoop.Run(230);
+        Run(230);
         Assert.True(s.huoyan.activeSelf);
         Assert.Equal(new Vector3(0.0172f, 0.085f, -0.0003f), s.saizi.localPosition);
-        EngineLoop.Run(130);
+        Run(130);
         Assert.Equal(0.9f, s.qiqiu.transform.localScale.x, 2);
     }
 
@@ -206,13 +215,13 @@ public class ExperimentsATests
         s.jiantou = Go("jiantou").transform; s.qp = Go("qp").transform;
         s.textBtn = Go("textBtn").AddComponent<Text>();
         s.gmeRawImage = raw;
-        EngineLoop.Run(1);
+        Run(1);
         s.buttonclick();
-        EngineLoop.Run(150);
+        Run(150);
         Assert.False(s.jiantou.gameObject.activeSelf);
         Assert.Equal(0.015f, s.transform.localScale.y, 4);
         s.buttonclick2();
-        EngineLoop.Run(160);
+        Run(160);
         Assert.Equal("man dian", s.textBtn.text);
         Assert.True(raw.GetComponent<SplineWalkerDistance>().Forward);
         Assert.Equal(0.022f, s.transform.localScale.y, 4);
@@ -226,9 +235,9 @@ public class ExperimentsATests
         var j = Go("jiujing");
         j.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
         j.AddComponent<JiuJingDisappear>();
-        EngineLoop.Run(10);
+        Run(10);
         Assert.Equal(0.006f, j.transform.localScale.x, 4);
-        EngineLoop.Run(20);
+        Run(20);
         Assert.False(j.activeSelf);
         Assert.Equal(0.01f, j.transform.localScale.y, 5);
     }
@@ -248,10 +257,10 @@ public class ExperimentsATests
         s.gmeCanKao1 = a; s.gmeCanKao2 = b;
         h.SetActive(true);
         Assert.Equal(0.23f, h.transform.position.y, 4);
-        EngineLoop.Run(75);
+        Run(75);
         Assert.True(h.activeSelf);
         Assert.True(h.transform.position.z < 0.5f);
-        EngineLoop.Run(30);
+        Run(30);
         Assert.False(h.activeSelf);
         Assert.Equal(new Vector3(0, 0.23f, 0.5f), h.transform.position);
     }
@@ -265,10 +274,10 @@ public class ExperimentsATests
         var s = go.AddComponent<lidezhuoyongxiaoguo01>();
         s.sd = Go("sd").AddComponent<Slider>(); s.sd.maxValue = 90; s.sd.value = 30;
         s.ct = Go("ct").transform;
-        EngineLoop.Run(2);
+        Run(2);
         Assert.False(go.activeSelf);
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(30f, s.ct.eulerAngles.y, 3);
     }
 
@@ -282,14 +291,14 @@ public class ExperimentsATests
         s.shaobei = Go("shaobei"); s.shuizhu = Go("shuizhu"); s.pinggai = Go("pinggai");
         s.shui = Go("shui", typeof(MeshRenderer)); s.pingzi = Go("pingzi"); s.shaobeidan = Go("shaobeidan");
         s.mb = Go("mb").AddComponent<MegaBubble>();
-        EngineLoop.Run(1);
+        Run(1);
         s.kaishi();
-        EngineLoop.Run(150);
+        Run(150);
         Assert.Equal(-0.04f, s.shui.GetComponent<Renderer>().material.GetFloat("_Level"), 3);
-        EngineLoop.Run(110);
+        Run(110);
         Assert.Equal(-0.02f, s.shui.GetComponent<Renderer>().material.GetFloat("_Level"));
         Assert.False(s.shaobei.activeSelf);
-        EngineLoop.Run(400);   // lid 1 s, lift 1 s, shake 1.5 s, then the bubble shrinks to -0.19
+        Run(400);   // lid 1 s, lift 1 s, shake 1.5 s, then the bubble shrinks to -0.19
         Assert.Equal(0.1f, s.pingzi.transform.position.y, 3);
         Assert.True(s.mb.radius <= -0.19f);
     }
@@ -308,15 +317,15 @@ public class ExperimentsATests
         s.psshihuishui = Go("psshihuishui").AddComponent<ParticleSystem>();
         s.psfentai.gameObject.SetActive(false);
         s.tjfengtai();
-        EngineLoop.Run(120);
+        Run(120);
         Assert.Equal(Vector3.zero, s.dg_fengtai.position);
         s.tjshihuishui();
-        EngineLoop.Run(400);
+        Run(400);
         Assert.Equal(2.5f, s.shihuishui.GetComponent<Renderer>().material.GetFloat("_HeightMap"));
         s.tjfengtai();
-        EngineLoop.Run(110);
+        Run(110);
         Assert.True(s.psfentai.gameObject.activeSelf);
-        EngineLoop.Run(160);
+        Run(160);
         Assert.False(s.psfentai.gameObject.activeSelf);
         Assert.Equal(new Color(1f, 0.3f, 0.3f, 0.7f), s.shihuishui.GetComponent<Renderer>().material.color);
     }
@@ -334,7 +343,7 @@ public class ExperimentsATests
         s.zhi = Go("zhi").transform; s.fansheguangxian = Go("fanshe").transform; s.liangjiaoqi = Go("liangjiaoqi").transform;
         s.jiantou = Go("jiantou").transform; Go("arrow", typeof(MeshRenderer)).transform.SetParent(s.jiantou);
         s.line = Go("line", typeof(MeshRenderer)).transform;
-        EngineLoop.Run(2);
+        Run(2);
         Assert.Equal(-0.45f * Mathf.Cos(Mathf.PI / 6), s.transform.position.x, 4);
         Assert.Equal(new Vector3(0.3f, 0.3f * Mathf.Tan(Mathf.PI / 6), -0.001f), s.linedot2.position);
         s.buttonclick2();
@@ -343,11 +352,11 @@ public class ExperimentsATests
         Assert.Equal(s.linedot2.position.x / 2, reflected.position.x, 4);
         s.changevalue2(20);
         s.buttonclick2();
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(2, s.zhi.childCount);
         Assert.Equal(1000f, s.fansheguangxian.position.y);
         s.buttonclick3();
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(0, s.zhi.childCount);
         Assert.Equal(0f, slider.value);
     }
@@ -388,14 +397,14 @@ public class ExperimentsATests
         var x = rubber.AddComponent<dianhejiangdexianghuzhuoyong1>();
         x.mcbang = Go("mcx").AddComponent<mochabangzi>(); x.mcbang.gameObject.SetActive(false);
         s.scriptsBoLiBang1 = r; s.scriptsXiangJiaoBang = x;
-        EngineLoop.Run(1);
+        Run(1);
         rod.SendMessage("OnTriggerEnter", Go("37624", typeof(BoxCollider)).GetComponent<Collider>());
         Assert.True(mc.activeSelf);
         Assert.False(rod.transform.GetChild(0).GetComponent<Renderer>().enabled);
-        EngineLoop.Run(100);
+        Run(100);
         Assert.All(r.ListGmeRealFu, m => Assert.Same(r.Sichou.transform, m.transform.parent));
         r.mcbang.lifetime = 0;
-        EngineLoop.Run(2);
+        Run(2);
         Assert.Equal(new Vector3(0.3f, 0, 0), rod.transform.position);
         Assert.True(r.gmeDianHeParent.activeSelf);
         Assert.False(r.ListGmeSelfFu[0].activeSelf);   // the glass rod is left positive
@@ -419,14 +428,14 @@ public class ExperimentsATests
         d.gmeLine1 = Go("l1"); d.gmeLine2 = Go("l2"); d.gmeLine3 = Go("l3"); d.gmeContent = Go("content");
         var a = Go("a").AddComponent<ImageCtrl>(); a.imageMask = Go("ma");
         var b = Go("b").AddComponent<ImageCtrl>(); b.imageMask = Go("mb");
-        EngineLoop.Run(1);
+        Run(1);
         a.ImageDown(); b.ImageDown();
         Assert.False(a.imageMask.activeSelf);
         Assert.True(b.imageMask.activeSelf);
         Assert.Same(b.gameObject, d.recordClickImage);
-        EngineLoop.Run(1);
+        Run(1);
         Lab3D.mouseState = 1;
-        EngineLoop.Run(1);
+        Run(1);
         Lab3D.mouseState = 0;
         Assert.False(b.imageMask.activeSelf);
         Assert.Null(d.recordClickImage);
@@ -464,24 +473,26 @@ public class ExperimentsATests
         var hook2 = Hook("gzl2", "unreadable_tag", typeof(ganggandepinghentiaojian_gz));
         s.gzl2 = hook2.GetComponent<ganggandepinghentiaojian_gz>();
         s.gzl3 = s.gzl4 = s.gzl1;
-        EngineLoop.Run(1);
+        Run(1);
         var gme7 = Hook("gme7", "gme3");
         thc.SendMessage("OnTriggerEnter", gme7);
         Assert.True(thc.b);
         var w = Go("weight", typeof(ganggandepinghentiaojian_gz));
         var gm = w.AddComponent<ganggangdepinghentiaojian_gm>(); gm.thc = thc;
         w.SendMessage("OnTriggerEnter", hook2);
-        EngineLoop.Run(2);
+        Run(2);
         Assert.Equal(hook2.transform.Find("pppp").position, w.transform.position);
         Assert.Equal(0.392f, thc.m, 4);
         Assert.Equal(-0.5936f + 0.02604f * 0.392f * 0.5f, thc.transform.Find("BodyCoil/zzz").localPosition.y, 5);
         thc.SendMessage("OnTriggerExit", gme7);
-        EngineLoop.Run(100);
+        Run(100);
         Assert.Equal(9.8f, s.transform.eulerAngles.z, 1);
     }
 
     // 电流越大电磁铁磁性越强: with the switch closed and the slider at the right end the pull is 1.2 and
     // a pin of threshold 0.9 is drawn; opening the switch drops the pull and the pin goes back.
+    // Start's last step, ChangeLanguage, stops at Lab3D.labInfo[0]: nothing in the project fills
+    // Lab3D.labInfo, so these frames are not checked for a clean Start.
     [Fact]
     public void ElectromagnetDrawsPinsUntilTheSwitchOpens()
     {
@@ -502,7 +513,7 @@ public class ExperimentsATests
         Assert.Equal(1.2f, dianliuyuedadiancitiecixingyueqiang_huixingzhen.f, 4);
         Assert.False(pin.GetComponent<Rigidbody>().isKinematic);
         s.kaiguan.rotation = Quaternion.Euler(0, 0, 30);
-        EngineLoop.Run(2);
+        Run(2);
         Assert.Equal(0f, dianliuyuedadiancitiecixingyueqiang_huixingzhen.f);
         Assert.Equal(new Vector3(-0.3f, 0, 0), pin.transform.position);
     }
@@ -522,9 +533,9 @@ public class ExperimentsATests
         s.transSaiZi = Child(syringe, "saizi").transform; s.transSaiZi.localPosition = new Vector3(0.05f, 0, 0);
         var plunger = Child(Child(syringe, "tuigan"), "t", typeof(BoxCollider));
         plunger.AddComponent<gucedaqiyadezhi_t>();
-        EngineLoop.Run(1);
+        Run(1);
         s.buttonclick();
-        EngineLoop.Run(150);
+        Run(150);
         Assert.True(s.transSaiZi.localPosition == Vector3.zero);
         Assert.Equal("652", syringe.tag);
         cam.transform.position = new Vector3(-1, 0, 0); cam.transform.rotation = Quaternion.Euler(0, 90, 0);   // z runs across the screen
@@ -533,7 +544,7 @@ public class ExperimentsATests
         Input.SetMouseButton(0, true);
         plunger.SendMessage("OnMouseDown");
         Input.mousePosition = new Vector3(900, 400, 0);
-        EngineLoop.Run(3);
+        Run(3);
         Input.SetMouseButton(0, false);
         Assert.True(plunger.transform.localPosition.z < 0);
     }
@@ -557,16 +568,18 @@ public class ExperimentsATests
         s.yingcha2 = Go("yingcha2"); s.yingcha1 = Go("yc1"); s.yingcha1P = Go("p1"); s.yingcha2P = Go("p2");
         s.chuzi = Go("chuzi").transform; s.yingchaShake1 = Go("s1").transform; s.yingchaShake2 = Go("s2").transform;
         s.obj = Go("line", typeof(LineRenderer)).AddComponent<huibopu>();
-        EngineLoop.Run(1);
+        s.textBtnKnock = Go("tk").AddComponent<Text>(); s.textBtnChange = Go("tc").AddComponent<Text>();
+        Run(1);
+        Assert.Equal("knock", s.textBtnKnock.text);
         s.buttonclick2();
         s.buttonclick1();
         Assert.Equal(500, s.audioState);
         Assert.Equal(2f, s.GetComponent<AudioSource>().pitch);
         Assert.Equal(24f, s.obj.zongxiangfangdabili);
         Assert.Equal(1.8f, s.dots[15].localPosition.x, 4);
-        EngineLoop.Run(3);
+        Run(3);
         Assert.Contains(s.dots, d => Mathf.Abs(d.localPosition.y) > 0.001f);
-        EngineLoop.Run(50);
+        Run(50);
         Assert.All(s.dots, d => Assert.Equal(0f, d.localPosition.y, 5));
     }
 
@@ -593,16 +606,19 @@ public class ExperimentsATests
         s.theSound = new[] { new AudioClip(), new AudioClip() };
         s.hengxiangjiange = new[] { 1f, 1f }; s.zongxiangfangdabili = new[] { 64f, 32f };
         s.zongxiangzhongjian = new[] { 0.2f, 0.2f }; s.hengxiangqidian = new[] { 0f, 0f };
-        s.dataTra = Samples(new[] { 0.01f, 0.02f, 0.03f, 0f }, new[] { 0.01f, 0f });
-        EngineLoop.Run(1);
+        var fork = new float[400]; fork[0] = 0.01f; fork[1] = 0.02f; fork[2] = 0.03f;   // sample 399 is read before any strike
+        s.dataTra = Samples(fork, new[] { 0.01f, 0f });
+        s.textBtn1 = Go("t1").AddComponent<Text>(); s.textBtn2 = Go("t2").AddComponent<Text>();
+        Run(1);
+        Assert.Equal("0220_pao_mo", s.textBtn2.text);
         s.buttonclick1();
-        EngineLoop.Run(5);
+        Run(5);
         var line = s.GetComponent<LineRenderer>();
         Assert.Equal(6, line.positionCount);
         Assert.Equal(0.22f, line.GetPosition(2).y, 5);
         Assert.Equal(0.18f, line.GetPosition(3).y, 5);
         s.buttonclick2();
-        EngineLoop.Run(2);
+        Run(2);
         Assert.Equal(2, s.lineIndex);
         Assert.Equal(0.205f, line.GetPosition(0).y, 5);
     }
@@ -619,10 +635,10 @@ public class ExperimentsATests
         s.zongxiangzhongjian = new[] { 0f, 0f }; s.hengxiangqidian = new[] { 0f, 0f };
         var first = new float[401]; first[399] = 0.01f;
         s.dataTra = Samples(first, new[] { 0.05f, 0.05f, 0f });
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(2, s.GetComponent<LineRenderer>().positionCount);   // sample 399 before any button
         s.buttonclick2();
-        EngineLoop.Run(2);
+        Run(2);
         Assert.True(s.MusicSource.isPlaying);
         Assert.Same(s.theSound[1], s.MusicSource.clip);
         Assert.Equal(4, butongyueqideshengying.lineIndex);
@@ -639,15 +655,23 @@ public class ExperimentsATests
         s.xiangzi = Go("xiangzi").transform; s.xiaoren = Go("xiaoren").transform;
         var music = s.GetComponent<AudioSource>();
         music.clip = new AudioClip { samples = 441000 };
-        EngineLoop.Run(1);
+        Run(1);
         getsound.xiaoren_box = true;
         music.Play();
-        EngineLoop.Run(5);
+        Run(5);
         Assert.Equal(0.5f, music.volume);
         Assert.NotEqual(Vector3.zero, s.xiaoren.position);
     }
 
     static Transform T(string name) { return Go(name).transform; }
+
+    // Sets a private field as the scene does, which it can only if the field is serialized.
+    static void Set(object o, string field, object value)
+    {
+        var f = o.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        Assert.True(f.IsDefined(typeof(SerializeField), false), field + " is not serialized");
+        f.SetValue(o, value);
+    }
 
     // 光的折射 (水与空气): from air into water (n 1 → 1.33) the ray bends toward the normal by Snell's law;
     // from water at 60° there is no refracted ray: it is hidden and the reflected direction comes back.
@@ -686,7 +710,7 @@ public class ExperimentsATests
         s.zhaoshedianLeft = T("left"); s.zhaoshedianLeft.position = new Vector3(-0.1f, 0.3f, 0);
         s.zhaoshedianRight = T("right"); s.rightPen = T("pen"); s.rightDot = T("dot");
         s.ruJT = T("ru"); s.zheJT = T("zhe"); s.chuJT = T("chu"); s.textShowFaXian = Go("t").AddComponent<Text>();
-        EngineLoop.Run(2);
+        Run(2);
         Assert.Equal(0.4f, s.sinAngel2, 4);
         Assert.Equal(0.3f - 0.2f * 0.4f / Mathf.Sqrt(0.84f), s.zhaoshedianRight.position.y, 4);
         Assert.Equal(s.zhaoshedianRight.position.y - 0.2f * 0.75f, s.chushedot2.position.y, 4);
@@ -720,14 +744,14 @@ public class ExperimentsATests
         s.yaoshao = T("yaoshao"); s.daoyan = Go("daoyan"); s.huomiao = Go("huomiao"); s.tang = Go("tang");
         s.bolibang = Go("bolibang"); s.yeti = Go("yeti", typeof(MeshRenderer)).transform;
         s.tang.SetActive(false); s.huomiao.SetActive(false);
-        EngineLoop.Run(1);
+        Run(1);
         s.jiayan();
         Assert.True(s.tang.activeSelf && s.daoyan.activeSelf);
-        EngineLoop.Run(250);
+        Run(250);
         Assert.False(s.yaoshao.gameObject.activeSelf);
         Assert.Equal(0.05f, s.tang.transform.localScale.x, 4);
         s.jiare();
-        EngineLoop.Run(100);
+        Run(100);
         Assert.True(s.huomiao.activeSelf);
         Assert.InRange(s.tang.transform.localScale.x, 0.042f, 0.045f);
         s.stopjiare();
@@ -744,10 +768,10 @@ public class ExperimentsATests
         s.diguan = new GameObject[4]; for (int i = 0; i < 4; i++) s.diguan[i] = Go("diguan" + i);
         s.yeti = new Transform[4]; for (int i = 0; i < 4; i++) s.yeti[i] = Go("yeti" + i, typeof(MeshRenderer)).transform;
         s.jiashui();
-        EngineLoop.Run(60);
+        Run(60);
         Assert.Equal(0f, s.yeti[0].GetComponent<Renderer>().material.GetFloat("_Float0"));
         s.jiarudian(); s.jiaruKMnO4(); s.jiashui();
-        EngineLoop.Run(60);
+        Run(60);
         Assert.Equal(1f, s.yeti[2].GetComponent<Renderer>().material.GetFloat("_Float0"));
         Assert.False(s.diguan[0].activeSelf);
     }
@@ -760,7 +784,7 @@ public class ExperimentsATests
         var b = Go("beaker", typeof(Rigidbody));
         b.transform.position = new Vector3(2f, 0.5f, 0);
         b.AddComponent<chenshuishaobei>();
-        EngineLoop.Run(2);
+        Run(2);
         Assert.StartsWith("chenshuishaobei", b.name);
         Assert.Contains(Lab3D.labObjs, o => o.gmeObj == b);
         Assert.Equal(0.74f, b.transform.position.x, 4);
@@ -779,14 +803,14 @@ public class ExperimentsATests
         s.shiguan = Go("shiguan"); s.yaoshi = Go("yaoshi"); s.gaizi = Go("gaizi");
         s.yaoshifenmo = Go("yaoshifenmo"); s.shiguanfenmo = Go("shiguanfenmo");
         s.yaoshi.SetActive(false); s.yaoshifenmo.SetActive(false); s.shiguanfenmo.SetActive(false);
-        EngineLoop.Run(1);
+        Run(1);
         s.tianjiatansuangai();
-        EngineLoop.Run(60);
+        Run(60);
         Assert.False(s.yaoshi.activeSelf);
         s.qushiguan();
-        EngineLoop.Run(160);
+        Run(160);
         s.tianjiatansuangai();
-        EngineLoop.Run(400);
+        Run(400);
         Assert.True(s.shiguanfenmo.activeSelf);
         Assert.False(s.yaoshi.activeSelf || s.yaoshifenmo.activeSelf);
     }
@@ -803,9 +827,9 @@ public class ExperimentsATests
         s.gaizi = Go("gaizi"); s.p1 = T("p1"); s.p2 = T("p2");
         s.shihuishi.SetActive(false); s.niezi.SetActive(false);
         s.qushiguan();
-        EngineLoop.Run(160);
+        Run(160);
         s.tianjiashihuishi();
-        EngineLoop.Run(520);   // five 2 s moves
+        Run(520);   // five 2 s moves
         Assert.Same(s.shiguan.transform, s.shihuishi.transform.parent);
         Assert.False(s.niezi.activeSelf);
         Assert.Equal(0.1f, s.shiguan.transform.position.y, 4);
@@ -822,9 +846,9 @@ public class ExperimentsATests
         s.huomiao = Go("huomiao"); s.yanwu = Go("yanwu"); s.hcobj2 = Go("hc2");
         s.gzxiaoguo = Go("mist", typeof(MeshRenderer)).transform;
         s.gzxiaoguo.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(1, 1, 1, 0));
-        EngineLoop.Run(1);
+        Run(1);
         s.gzShaobei();
-        EngineLoop.Run(90);   // 0.25 s there, 0.5 s to tip, then 1 s of mist
+        Run(90);   // 0.25 s there, 0.5 s to tip, then 1 s of mist
         float a = s.gzxiaoguo.GetComponent<Renderer>().material.GetColor("_TintColor").a;
         Assert.InRange(a, 0.02f, 0.033f);
         s.ximeihou();
@@ -832,17 +856,35 @@ public class ExperimentsATests
         Assert.True(s.yanwu.activeSelf && s.hcobj2.activeSelf);
     }
 
-    // 老钟: the hands turn, the minute hand 60 times as fast as the hour hand.
+    static laozhong Clock(bool on)
+    {
+        EngineLoop.Reset();
+        Go("图标_关切换", typeof(Image), typeof(Scrollbar)).AddComponent<_Switch_S>().switchState = on;
+        var s = Go("clock").AddComponent<laozhong>();
+        s.shizheng = T("shi"); s.fenzheng = T("fen"); s.xiaochui = T("chui"); s.speed = 20;
+        return s;
+    }
+
+    // 老钟: the hands turn, the minute hand 60 times as fast as the hour hand; switched off, the pendulum hangs still.
     [Fact]
     public void ClockHandsTurn()
     {
-        EngineLoop.Reset();
-        Go("图标_关切换").AddComponent<_Switch_S>();
-        var s = Go("clock").AddComponent<laozhong>();
-        s.shizheng = T("shi"); s.fenzheng = T("fen"); s.xiaochui = T("chui"); s.speed = 20;
-        EngineLoop.Run(50);
+        var s = Clock(false);
+        Run(50);
         Assert.Equal(0.1f, s.fenzheng.eulerAngles.z, 3);
         Assert.Equal(0.1f / 60, s.shizheng.eulerAngles.z, 5);
+        Assert.Equal(Quaternion.identity, s.xiaochui.rotation);
+    }
+
+    // 老钟: switched on, the pendulum swings 20° a second down to -40°, then turns back.
+    [Fact]
+    public void PendulumSwingsWithTheSwitchOn()
+    {
+        var s = Clock(true);
+        Run(100);
+        Assert.Equal(320f, s.xiaochui.eulerAngles.z, 0);
+        Run(50);
+        Assert.InRange(s.xiaochui.eulerAngles.z, 339f, 340.5f);
     }
 
     // 粉尘爆炸: 0.75 s after the start the lid flies along its path.
@@ -854,9 +896,9 @@ public class ExperimentsATests
         var s = Go("Scene").AddComponent<fenchenbaozha>();
         s.yuantong = Go("yuantong");
         s.kaishi();
-        EngineLoop.Run(30);
+        Run(30);
         Assert.Equal(Vector3.zero, s.yuantong.transform.position);
-        EngineLoop.Run(50);
+        Run(50);
         Assert.Equal(0.3f, s.yuantong.transform.position.y, 4);
     }
 
@@ -869,7 +911,7 @@ public class ExperimentsATests
         s.hua1 = Go("hua1", typeof(MeshRenderer)).transform; s.penhu1 = Go("penhu1"); s.penhu1.SetActive(false);
         s.shiyan1();
         Assert.True(s.penhu1.activeSelf);
-        EngineLoop.Run(160);
+        Run(160);
         Assert.Equal(new Color(0.8f, 0.25f, 0.25f, 1), s.hua1.GetComponent<Renderer>().material.color);
     }
 
@@ -906,7 +948,7 @@ public class ExperimentsATests
         s.v1 = T("v1"); s.v2 = T("v2");
         s.v1.position = new Vector3(1, 0, 0); s.v2.position = new Vector3(1, 1, 0);
         Input.SetKey(KeyCode.P, true);
-        EngineLoop.Run(1);
+        Run(1);
         Input.SetKey(KeyCode.P, false);
         Assert.Equal(45f, s.a, 3);
     }
@@ -920,9 +962,9 @@ public class ExperimentsATests
         ball.GetComponent<Rigidbody>().useGravity = false;
         var s = ball.AddComponent<lidezhuoyongxiaoguo02>();
         s.ct = T("magnet"); s.ct.position = new Vector3(0.3f, 0, 0); s.ct.gameObject.SetActive(false);
-        EngineLoop.Run(1);
+        Run(1);
         s.click1();
-        EngineLoop.Run(20);
+        Run(20);
         Assert.True(s.ct.gameObject.activeSelf);
         Assert.True(ball.transform.position.x > 0);
         s.click2();
@@ -939,7 +981,9 @@ public class ExperimentsATests
         s.kaiguan = T("kaiguan"); s.baoxiansi = Go("baoxiansi", typeof(MeshRenderer)).transform;
         s.BS = Go("BS"); s.BS.SetActive(false); s.gmeZhen = Go("zhen");
         s._OpenOffCtrl = Go("open").AddComponent<OpenOffCtrl>(); s._OpenOffCtrl.IsOpen = true;
-        EngineLoop.Run(20);
+        s.textBtnOpenOff = Go("to").AddComponent<Text>(); s.textBtnReset = Go("tr").AddComponent<Text>();
+        Run(20);
+        Assert.Equal("btnOpen", s.textBtnOpenOff.text);
         return s;
     }
 
@@ -973,10 +1017,10 @@ public class ExperimentsATests
         block.SetActive(true);
         var est = Go("est", typeof(BoxCollider)).GetComponent<Collider>();
         block.SendMessage("OnTriggerEnter", est);
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(1.1f, shui.localScale.z, 4);
         block.SendMessage("OnTriggerExit", est);
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(1f, shui.localScale.z);
     }
 
@@ -990,15 +1034,15 @@ public class ExperimentsATests
         s.ftdg = Go("ftdg"); s.ftd = Go("ftd"); s.Arydg = Go("Arydg"); s.Aryd = Go("Aryd"); s.asdg = Go("asdg");
         s.asd1 = Go("asd1"); s.sgyt = Go("sgyt", typeof(MeshRenderer)).transform; s.sbByt = Go("sbByt", typeof(MeshRenderer)).transform;
         foreach (var g in new[] { s.ftd, s.Arydg, s.Aryd, s.asd1 }) g.SetActive(false);
-        EngineLoop.Run(1);
+        Run(1);
         s.csAry();
         Assert.False(s.Arydg.activeSelf);
         s.djft();
-        EngineLoop.Run(60);
+        Run(60);
         Assert.True(s.ftd.activeSelf);
-        EngineLoop.Run(80);
+        Run(80);
         s.csAry();
-        EngineLoop.Run(200);
+        Run(200);
         Assert.True(s.Aryd.activeSelf);
         Assert.InRange(s.sgyt.GetComponent<Renderer>().material.GetFloat("_Emission"), 0.01f, 0.05f);
     }
@@ -1012,14 +1056,16 @@ public class ExperimentsATests
         var s = Go("Scene").AddComponent<bijiao15wji100wdengpao>();
         s.zhuanpan = T("zhuanpan"); s.ZhaDao24 = Go("z24"); s.ZhaDao100 = Go("z100"); s.light24 = Go("l24"); s.light100 = Go("l100");
         s.gmeArc1 = Go("a1"); s.gmeArc11 = Go("a11"); s.gmeArc2 = Go("a2"); s.gmeArc22 = Go("a22");
-        EngineLoop.Run(1);
+        s.textBtn100 = Go("t100").AddComponent<Text>(); s.textBtn24 = Go("t24").AddComponent<Text>(); s.textBtnReset = Go("tr").AddComponent<Text>();
+        Run(1);
+        Assert.Equal("38632", s.textBtn100.text);
         s.buttonclick1();
-        EngineLoop.Run(50);
+        Run(50);
         Assert.True(s.light100.activeSelf && s.gmeArc11.activeSelf);
         Assert.False(s.light24.activeSelf);
         Assert.Equal(310f, s.zhuanpan.eulerAngles.z, 2);
         s.buttonclick1(); s.buttonclick2();
-        EngineLoop.Run(50);
+        Run(50);
         Assert.Equal(298f, s.zhuanpan.eulerAngles.z, 2);
     }
 
@@ -1042,41 +1088,34 @@ public class ExperimentsATests
         s.gmeDot = Go("dot"); s.gmeDot.transform.position = new Vector3(0, 0.08f, 0);
         s.sd = Go("sd").AddComponent<Slider>(); s.sd.value = 0.1f;
         s.sliderTime = Go("st").AddComponent<Slider>(); s.sliderTime.value = 1;
-        EngineLoop.Run(5);
+        Run(5);
         Assert.False(s.ds.activeSelf);
         s.sd.value = 0.05f;
-        EngineLoop.Run(50);
+        Run(50);
         Assert.True(s.ds.activeSelf);
         Assert.Equal(1f - 1f / 400, s.gmeWater.transform.localScale.y, 4);
         Assert.Equal("计时提示一", TiShiCtrl.instance.textMessage.text);
     }
 
-    // The scene language tables are not in the project: a test writes one whose texts are their keys.
-    static void Lang(string scene, params string[] keys)
-    {
-        string dir = System.IO.Path.Combine(Resources.root, "Languages");
-        System.IO.Directory.CreateDirectory(dir);
-        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Scenes_" + scene + Lab3D.languageStr + ".txt"), string.Concat(keys.Select(k => k + "\t" + k + "\r\n")));
-    }
-
     // 观察电磁继电器: hovering a part shows its note; in VR the part the controller points at lights up.
+    // Each part's key (strKey) is scene data that the project lacks, so phy_chu_051's table ships
+    // empty; a key of the common table, which LoadLanguages loads too, stands in.
     [Fact]
     public void RelayPartShowsItsNote()
     {
         EngineLoop.Reset();
-        Lang("phy_chu_051", "xianquan");
         var s = Go("coil").AddComponent<guanchadiancijidianqi>();
         Child(s.gameObject, "hl", typeof(MeshRenderer));
-        s.txt = Go("txt").AddComponent<Text>(); s.pl = Go("pl").AddComponent<Image>(); s.strKey = "xianquan";
-        EngineLoop.Run(1);
+        s.txt = Go("txt").AddComponent<Text>(); s.pl = Go("pl").AddComponent<Image>(); s.strKey = "Player_Chinese";
+        Run(1);
         s.SendMessage("OnMouseOver");
         Assert.True(s.pl.enabled);
-        Assert.Equal("xianquan", s.txt.text);
+        Assert.Equal("Player_Chinese", s.txt.text);
         s.SendMessage("OnMouseExit");
         Assert.False(s.pl.enabled);
         CameraMain_S.IsChange = CameraMain_S.IsVR = true;
         phy_chu_051_GCDCJDQ.ShotObj = Go("coil");
-        EngineLoop.Run(1);
+        Run(1);
         CameraMain_S.IsChange = CameraMain_S.IsVR = false;
         phy_chu_051_GCDCJDQ.ShotObj = null;
         Assert.True(s.pl.enabled && s.transform.GetChild(0).gameObject.activeSelf);
@@ -1100,15 +1139,15 @@ public class ExperimentsATests
         var a = Fuse("stick"); var b = Fuse("Sreveal_Lamp_In_Fire_001");
         b.hc = Go("hc"); b.hc.transform.position = new Vector3(-0.2f, 0, 0); b.hc.SetActive(false);
         a.h1 = b;
-        EngineLoop.Run(1);
+        Run(1);
         a.dianhuo();
-        EngineLoop.Run(55);
+        Run(55);
         Assert.True(a.ran);
-        EngineLoop.Run(45);   // _Val climbs 1.2 a second from -0.5
+        Run(45);   // _Val climbs 1.2 a second from -0.5
         Assert.False(a.ran);
         Assert.Equal(1f, a.bang.GetComponent<Renderer>().material.GetFloat("_Val"));
         Assert.True(b.hc.activeSelf);
-        EngineLoop.Run(110);
+        Run(110);
         Assert.False(b.hc.activeSelf);
         Assert.True(b.ran);
     }
@@ -1122,7 +1161,7 @@ public class ExperimentsATests
         var main = Go("Main Camera", typeof(Camera)); main.transform.position = new Vector3(1, 2, 3);
         var s = Go("mirror", typeof(Camera)).AddComponent<Jing_2_Plan>();
         s.mirrorPlane = Go("plane"); s.mirrorPlane.transform.position = new Vector3(0, 0.5f, 0);
-        EngineLoop.Run(2);
+        Run(2);
         Assert.Equal(new Vector3(1, -1, 3), s.transform.position);
     }
 
@@ -1132,7 +1171,6 @@ public class ExperimentsATests
     public void DropStartsTheSeparation()
     {
         EngineLoop.Reset();
-        Lang("广实-离心管points多语言", "Light_On_Off", "Reset", "Turn_On", "Turn_Off");
         Go("Main Camera", typeof(Camera));
         var go = Go("qian_container_all"); go.SetActive(false);
         var s = go.AddComponent<guangshizhengyangchuanbode>();
@@ -1149,11 +1187,11 @@ public class ExperimentsATests
         s.textBtnOpenOff = Go("to").AddComponent<Text>(); s.textBtnReset = Go("tr").AddComponent<Text>();
         go.SetActive(true);
         var drop = Go("DianDi", typeof(BoxCollider)).AddComponent<DianDi>();
-        EngineLoop.Run(1);
+        Run(1);
         var particle = Go("p", typeof(BoxCollider)); particle.tag = "Particles";
         drop.SendMessage("OnTriggerEnter", particle.GetComponent<Collider>());
         Assert.True(s.niunai.gameObject.activeSelf);
-        EngineLoop.Run(300);
+        Run(300);
         Assert.False(s.niunai.gameObject.activeSelf);
         Assert.Equal(0.7f, s.guang.GetComponent<Renderer>().material.color.a);
         Assert.Equal(new Vector3(0.3051f, 0.0926f, 0.06f), s.CanMoveDiGuan.transform.position);
@@ -1166,7 +1204,6 @@ public class ExperimentsATests
     public void HotWaterSublimesTheIodine()
     {
         EngineLoop.Reset();
-        Lang("phy_chu_036", "30782");
         Go("1884", typeof(Camera));
         var go = Go("diandeshenhuahelinghua"); go.SetActive(false);
         var s = go.AddComponent<diandeshenhuahelinghua>();
@@ -1174,16 +1211,16 @@ public class ExperimentsATests
         s.shenghua = Go("shenghua", typeof(MeshRenderer)); s.linghua = Go("linghua", typeof(MeshRenderer)); s.gutidian = Go("gutidian");
         s.shenghua.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 0);
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(1);
         var hot = Go("36710", typeof(BoxCollider)).GetComponent<Collider>();   // the hot water's name is hidden: its key
         go.SendMessage("OnTriggerEnter", hot);
-        EngineLoop.Run(100);
+        Run(100);
         Assert.Equal(0.96f, s.gutidian.transform.localScale.x, 4);
         Assert.Equal(0.9f, s.gutidian.transform.localScale.y, 4);
         Assert.Equal(0.5f, s.shenghua.GetComponent<Renderer>().material.color.a, 3);
         Assert.Equal(0.5f, s.linghua.GetComponent<Renderer>().material.color.a, 3);
         go.SendMessage("OnTriggerExit", hot);
-        EngineLoop.Run(100);
+        Run(100);
         Assert.Equal(0.4f, s.shenghua.GetComponent<Renderer>().material.color.a, 3);
     }
 
@@ -1198,12 +1235,12 @@ public class ExperimentsATests
         s.jiqiping1 = T("jq1"); s.jiqiping2 = T("jq2"); s.jiqiping4 = T("jq4"); s.jiantou = T("jt"); s.jiantou2 = T("jt2");
         s.shskq = Go("shskq", typeof(MeshRenderer)).transform; s.shshcqt = Go("shshcqt", typeof(MeshRenderer)).transform;
         s.dgkq = Go("dgkq"); s.dghcqt = Go("dghcqt"); s.bolip1 = Go("bolip1"); s.bolip4 = Go("bolip4");
-        EngineLoop.Run(1);
+        Run(1);
         s.shsyankongqi(); s.shsyanhuchuqiti();
-        EngineLoop.Run(150);
+        Run(150);
         Assert.False(s.dgkq.activeSelf);
         Assert.True(s.dghcqt.activeSelf);
-        EngineLoop.Run(60);
+        Run(60);
         Assert.Equal(0.01f, s.shskq.GetComponent<Renderer>().material.GetFloat("_Transparency126"));
         Assert.Equal(0.02f, s.shshcqt.GetComponent<Renderer>().material.GetFloat("_Transparency126"));
         Assert.False(s.dghcqt.activeSelf);
@@ -1221,11 +1258,11 @@ public class ExperimentsATests
         s.kedu = T("kedu"); s.changwen = 1; s.lenshuiwendu = 0.99f;
         s.gmeFollow = Go("follow"); s.gmeCanvasShow = Go("canvas");
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(1);
         go.SendMessage("OnTriggerExit", Go("水柱", typeof(BoxCollider)).GetComponent<Collider>());
-        EngineLoop.Run(10);
+        Run(10);
         Assert.Equal(0.994f, s.kedu.localScale.y, 4);
-        EngineLoop.Run(40);
+        Run(40);
         Assert.Equal(1f, s.kedu.localScale.y);
     }
 
@@ -1245,7 +1282,7 @@ public class ExperimentsATests
         Assert.Same(s.mat1, cloth.GetComponent<Renderer>().material);
         s.SendMessage("OnTriggerExit", cloth.GetComponent<Collider>());
         Assert.Same(s.mat2, cloth.GetComponent<Renderer>().material);
-        EngineLoop.Run(760);
+        Run(760);
         Assert.False(dianhejiangdexianghuzhuoyong.mcxjb);
     }
 
@@ -1267,16 +1304,16 @@ public class ExperimentsATests
         s.rightDownScale = T("rd"); s.rightMiddleScale = T("rm"); s.rightUpScale = T("ru");
         s.JuLi = 0.02f; s.JuLi2 = 0.01f;
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(1);
         s.buttonclick();
-        EngineLoop.Run(5);
+        Run(5);
         Assert.Equal(0.01f, s.dot1_0_ShiYi.localPosition.x, 5);
         Assert.Equal(-0.005f, s.dot2_1_ShiYi.localPosition.x, 5);
         Assert.Equal(0.6f, s.leftMiddleScale.localScale.x, 5);
         Assert.True(s.dot1_0.position.x > 0);
         s.buttonclick();
         Assert.Equal("实时", s.txt.text);
-        EngineLoop.Run(30);
+        Run(30);
         Assert.Equal(Vector3.zero, s.dot1_0.position);
         Assert.Equal(Vector3.one, s.leftMiddleScale.localScale);
     }
@@ -1301,10 +1338,10 @@ public class ExperimentsATests
         s.downLeftText = Go("dl", typeof(MeshRenderer)).AddComponent<TextMesh>(); s.downRightText = Go("dr", typeof(MeshRenderer)).AddComponent<TextMesh>();
         s.downLeftText.gameObject.SetActive(false); s.downRightText.gameObject.SetActive(false);
         s.listText = new List<Text>();
-        EngineLoop.Run(1);
+        Run(1);
         s.sd.value = 0.5f;
         s.buttonclick();
-        EngineLoop.Run(80);
+        Run(80);
         Assert.True(s.downLeftText.gameObject.activeSelf && s.downRightText.gameObject.activeSelf);
         Assert.True(float.Parse(s.downRightText.text.TrimEnd('S')) < float.Parse(s.downLeftText.text.TrimEnd('S')));
         Assert.True(GameObject.Find("perp1(Clone)") != null);
@@ -1314,9 +1351,9 @@ public class ExperimentsATests
         Assert.Null(GameObject.Find("perp1(Clone)"));
     }
 
-    // 比较不同物质的吸热能力: choosing the second substance shows its tag and resets the run at 30x; the
-    // heating start locks the choice. maxscaley is set nowhere (0), so both columns stop at once: the
-    // run ends on its first frame with the boiled-dry tip, paused.
+    // 比较不同物质的吸热能力: choosing the second substance shows its tag and resets the run at 30x; heating
+    // locks the choice and the columns climb, the second twice as fast, until it reaches the boiling mark
+    // (maxscaley, set by the scene: 10.27 reads 100 °C): the run ends there and the choice is free again.
     [Fact]
     public void ChoosingASubstanceResetsTheRun()
     {
@@ -1333,20 +1370,24 @@ public class ExperimentsATests
         s._Message = Go("msg", typeof(RectTransform)).transform; s.timeScaletext = Go("ts").AddComponent<Text>();
         s.timeScaleSlider = Go("tss").AddComponent<Slider>(); s.timeScaleSlider.maxValue = 60;
         s.meshReShui = Go("shui").AddComponent<MeshRenderer>();
+        Set(s, "maxscaley", 10.27f);
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(1);
         s.sliderKind.value = 1;
         s.ChangeKind();
         Assert.Equal(new[] { false, true }, s.ListGmeTag.Select(t => t.activeSelf));
         Assert.Equal(5.44f, s.kedu2.localScale.y);
         Assert.Equal(30f, s.timeScale);
+        s.timeScaleSlider.value = 1;
         s.buttonclick();
         Assert.False(s.sliderKind.interactable);
         Assert.Equal("47804", TiShiCtrl.instance.textMessage.text);
-        EngineLoop.Run(1);
-        Assert.Equal(0f, s.kedu.localScale.y);
-        Assert.Equal("47788", TiShiCtrl.instance.textMessage.text);
-        Assert.Equal("38850", s.textPauseBtn.text);
+        Run(1);
+        Assert.Equal(2 * (s.kedu.localScale.y - 5.44f), s.kedu2.localScale.y - 5.44f, 4);
+        Run(2);
+        Assert.Equal(10.27f, s.kedu2.localScale.y);
+        Assert.True(s.kedu.localScale.y < 10.27f);
+        Assert.Equal("47726", TiShiCtrl.instance.textMessage.text);
         Assert.True(s.sliderKind.interactable);
     }
 
@@ -1368,9 +1409,9 @@ public class ExperimentsATests
         s.textRelease = Go("tr").AddComponent<Text>(); s.playText = Go("pt").AddComponent<Text>();
         s.gmeShadow1 = Go("sh1"); s.gmeShadow2 = Go("sh2");
         s.speedAdd1 = 2; s.speedAdd2 = 1;
-        EngineLoop.Run(1);
+        Run(1);
         s.buttonclick();
-        EngineLoop.Run(55);
+        Run(55);
         Assert.True(s.IsMade && s.gmeZhiZhui1.gameObject.activeSelf);
         Assert.Null(GameObject.Find("seg(Clone)"));
         s.playSlider.value = 1;
@@ -1378,7 +1419,7 @@ public class ExperimentsATests
         s.HighSliderOnValueChange();
         s.buttonclick2();
         Assert.Equal("暂停", s.textRelease.text);
-        EngineLoop.Run(60);
+        Run(60);
         Assert.True(float.Parse(s.textmesh1.text.Replace("<unit>", "")) < float.Parse(s.textmesh2.text.Replace("<unit>", "")));
         Assert.Equal("开始", s.textRelease.text);
     }
@@ -1389,7 +1430,6 @@ public class ExperimentsATests
     public void PumpingTheAirOutFadesTheRing()
     {
         EngineLoop.Reset();
-        Lang("dianciboshizhenyangchuanbodedianciboshizhenyangchuanbode", "ChouChuKongQi", "FangRuKongQi", "Reset", "Phone1", "Phone2", "HaveOpen1", "HaveOpen2");
         Go("Camera (eye)", typeof(Camera));
         var go = Go("Scene", typeof(AudioSource)); go.SetActive(false);
         var s = go.AddComponent<dianciboshizhenyangchuanbode>();
@@ -1400,48 +1440,59 @@ public class ExperimentsATests
         s.textBtnReset = Go("c").AddComponent<Text>(); s.textBtnPhone = Go("d").AddComponent<Text>();
         s.textMeshHaveOpen = Go("e", typeof(MeshRenderer)).AddComponent<TextMesh>();
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal("Phone1", s.textBtnPhone.text);
         s.buttonclick3();
         Assert.Equal("Phone2", s.textBtnPhone.text);
-        EngineLoop.Run(30);
+        Run(30);
         Assert.False(s.zds.mute);
         Assert.True(s.mat.color.r >= 0.2f);
         var ads = go.GetComponent<AudioSource>();
         s.buttonclick1();
-        EngineLoop.Run(50);
+        Run(50);
         Assert.InRange(ads.volume, 0.54f, 0.56f);
         s.buttonclick2();
-        EngineLoop.Run(50);
+        Run(50);
         Assert.True(ads.volume > 0.9f);
     }
 
-    // 电流产生热量与电阻的关系: pausing shows the pause tip; once column 1 is down to 1 the switch is forced
-    // off. speed5 and speed10 are set nowhere (0), so the columns themselves never move.
+    // 电流产生热量与电阻的关系: switched on, the oil columns move, the pair at speed10 twice as fast as at
+    // speed5 (both set by the scene); pausing holds them; once column 1 is down to 1 the switch is forced
+    // off and the columns go back, control returning at 1.5.
     [Fact]
     public void LowColumnForcesTheSwitchOff()
     {
         EngineLoop.Reset();
-        Lang("dianliuchanshenreliangyudianzhudeguanxi", "开/关", "重置", "暂停", "继续", "加热暂停", "正在加热中");
         TiShi(); Go("Main Camera", typeof(Camera));
         var go = Go("Scene"); go.SetActive(false);
         var s = go.AddComponent<dianliuchanshenreliangyudianzhudeguanxi>();
         s.Z_Light = Go("light"); s.KaiGuan = Go("kg").AddComponent<Scrollbar>(); s.KaiGuan.value = 1;
         s.youzhu1 = T("y1"); s.youzhu2 = T("y2"); s.youzhu3 = T("y3"); s.youzhu4 = T("y4");
+        foreach (var y in new[] { s.youzhu1, s.youzhu2, s.youzhu3, s.youzhu4 }) y.localScale = new Vector3(1, 2, 1);
         s.textPause = Go("tp").AddComponent<Text>(); s.textBtnOpenOff = Go("to").AddComponent<Text>(); s.textBtnReset = Go("tr").AddComponent<Text>();
         s.scriptOpenOff = Go("oo").AddComponent<OpenOffCtrl>(); s.scriptOpenOff.IsOpen = true;
+        Set(s, "speed5", 1f); Set(s, "speed10", 2f);
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(25);
+        Assert.Equal("开/关", s.textBtnOpenOff.text);
+        Assert.Equal(0.5f * 0.984f, 2 - s.youzhu1.localScale.y, 4);   // R_H 1: factor 1 - 2/125
+        Assert.Equal(4f, s.youzhu1.localScale.y + s.youzhu2.localScale.y, 4);
+        Assert.Equal(0.984f, 2 - s.youzhu4.localScale.y, 4);
         s.Pause();
+        Run(5);
         Assert.Equal("继续", s.textPause.text);
         Assert.Equal("加热暂停", TiShiCtrl.instance.textMessage.text);
+        Assert.Equal(0.5f * 0.984f, 2 - s.youzhu1.localScale.y, 4);
         s.Pause();
-        EngineLoop.Run(2);
+        Run(40);
         Assert.True(s.DDBK);
         Assert.Equal("正在加热中", TiShiCtrl.instance.textMessage.text);
         Assert.Equal(0f, s.KaiGuan.value);
         Assert.False(s.KaiGuan.interactable || s.Z_Light.activeSelf);
         Assert.Equal(24f, s.transform.eulerAngles.z, 3);
+        Run(40);
+        Assert.False(s.DDBK);
+        Assert.True(s.KaiGuan.interactable && s.youzhu1.localScale.y > 1.5f);
     }
 
     // 分子间有引力: after the cut the lead block drops and is pressed up to the other; the arrows shake,
@@ -1466,19 +1517,19 @@ public class ExperimentsATests
         var f = w.AddComponent<fenzijianyouyingli_fama>(); f.gz = s; f.dot = T("dot"); f.dot.position = new Vector3(0.05f, 0.1f, 0);
         w.SetActive(true);
         var hook = Go("bofang_tishi_151_03", typeof(BoxCollider)).GetComponent<Collider>();
-        EngineLoop.Run(1);
+        Run(1);
         s.isFlash = true;   // as phy_chu_076's cut does
-        EngineLoop.Run(180);
+        Run(180);
         s.buttonclick();
-        EngineLoop.Run(50);
+        Run(50);
         Assert.True(s.jt1.gameObject.activeSelf && s.force.activeSelf);
         w.SendMessage("OnTriggerEnter", hook);
         Assert.Equal(Vector3.zero, s.qian.GetComponent<TCControler>().min);   // not yet held
-        EngineLoop.Run(150);
+        Run(150);
         Assert.True(s.b);
         Assert.Same(s.qian, s.qian1.parent);
         w.SendMessage("OnTriggerEnter", hook);
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(f.dot.position, w.transform.position);
         Assert.Equal(new Vector3(-1, 0.17f, 0), s.qian.GetComponent<TCControler>().min);
     }
@@ -1489,7 +1540,6 @@ public class ExperimentsATests
     public void SparkBlowsTheLidOffOnceGasIsIn()
     {
         EngineLoop.Reset();
-        Lang("03 气罐电火花爆炸现象", "speed", "Add Gas", "reset", "off the fire");
         Go("MainCamera", typeof(Camera));
         var go = Go("Scene"); go.SetActive(false);
         var s = go.AddComponent<guanchadianhuobaozaxianxiang>();
@@ -1502,20 +1552,20 @@ public class ExperimentsATests
         s.timeText = Go("tt").AddComponent<Text>(); s.textBtnAdd = Go("a").AddComponent<Text>();
         s.textBtnFire = Go("f").AddComponent<Text>(); s.textBtnReset = Go("r").AddComponent<Text>();
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(1);
         s.SliderValueChange();
         Assert.Equal("speed：1.0", s.timeText.text);
         s.buttonclick2();
         Assert.False(s.psFire.activeSelf);   // no gas yet
         s.buttonclick1();
-        EngineLoop.Run(80);
+        Run(80);
         Assert.True(s.yeti.activeSelf && s.GasPS.gameObject.activeSelf);
-        EngineLoop.Run(150);
+        Run(150);
         Assert.Equal(new Vector3(0.1f, 0.3f, 0), s.gaizi.transform.position, new Vec(0.002f));
         s.buttonclick2();
         Assert.True(s.psFire.activeSelf && s.firePs.isPlaying);
         Assert.False(s.yeti.activeSelf);
-        EngineLoop.Run(10);
+        Run(10);
         Assert.True(s.psBomb.activeSelf);
         Assert.False(s.gaizi.GetComponent<Rigidbody>().isKinematic);
         Assert.True(s.gaizi.transform.position.x > 0.2f);
@@ -1543,20 +1593,20 @@ public class ExperimentsATests
         s.qipao = Go("qipao").AddComponent<ParticleSystem>(); s.daoyan = Go("daoyan").AddComponent<ParticleSystem>();
         s.huomiao = Go("huomiao").AddComponent<ParticleSystem>();
         s.yaoshao.gameObject.SetActive(false); s.sg_hunhewu.gameObject.SetActive(false); s.bolipian.gameObject.SetActive(false);
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(0.08f, s.denggai.position.y, 5);
         s.zhuangyao();
         s.saijingsaizi();
-        EngineLoop.Run(40);
+        Run(40);
         Assert.Equal(new Vector3(0, 180, 315), s.yaoshao.eulerAngles, new Vec(0.01f));
         Assert.Equal(Quaternion.identity, s.shiguanzhu.rotation);
         s.SendMessage("zy1");
         Assert.True(s.sg_hunhewu.gameObject.activeSelf && !s.yaoshao.gameObject.activeSelf);
         s.saijingsaizi();
-        EngineLoop.Run(30);
+        Run(30);
         Assert.Equal(270f, s.shiguanzhu.eulerAngles.y, 2);
         s.SendMessage("jr2");
-        EngineLoop.Run(860);
+        Run(860);
         Assert.Equal(0.17f, s.yeti.GetComponent<Renderer>().material.GetFloat("_Progress"));
         Assert.True(s.bolipian.gameObject.activeSelf);
         Assert.False(s.qipao.gameObject.activeSelf);
@@ -1568,7 +1618,6 @@ public class ExperimentsATests
     public void MirrorRaysFollowTheSlider()
     {
         EngineLoop.Reset();
-        Lang("jingshiyanjiqizhaozhen", "danjiyidong_jingshiyanjiqizhaozhen", "suofangjuzhong", "dot1_mess", "dot4_mess", "buSiJiao", "adjust");
         TiShi(); Child(Go("VRPlayer"), "Camera (eye)", typeof(Camera));
         var go = Go("Scene"); go.SetActive(false);
         var s = go.AddComponent<jingshiyanjiqizhaozhen>();
@@ -1584,18 +1633,18 @@ public class ExperimentsATests
         s.jingZhuangTi = T("jzt"); s.render = Go("r0").AddComponent<MeshRenderer>(); s.render1 = Go("r1").AddComponent<MeshRenderer>();
         s.textAdjust = Go("adj").AddComponent<Text>();
         go.SetActive(true);
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(0.175f, s.aotoujing.localScale.y, 5);
         s.buttonclick();
         Assert.Equal("suofangjuzhong", s.txt.text);
         s.sd.value = 0.05f;
-        EngineLoop.Run(1);
+        Run(1);
         Assert.True(s.Line1.activeSelf && s.Line4.activeSelf);
         Assert.Equal(0.1174f, s.dot1_3.position.x, 5);
         Assert.Equal("dot4_mess", TiShiCtrl.instance.textMessage.text);
         Assert.False(s.Line_YanChang[0].activeSelf);
         s.sd.value = 0.01f;
-        EngineLoop.Run(1);
+        Run(1);
         Assert.False(s.Line1.activeSelf);
         Assert.Equal("dot1_mess", TiShiCtrl.instance.textMessage.text);
         Assert.True(s.Line_YanChang[0].activeSelf);
@@ -1621,13 +1670,13 @@ public class ExperimentsATests
         for (int i = 0; i < 4; i++) Child(a, "a" + i, typeof(MeshRenderer));
         for (int i = 0; i < 120; i++) Child(b, "b" + i, typeof(MeshRenderer));
         var move = s.weiguan.AddComponent<WeiGuanDotMove>(); move.enabled = false; move.xSpeedScale = 1;
-        EngineLoop.Run(1);
+        Run(1);
         s.OnShowBtnClick(); s.OnShowBtnClick();   // the view on, then off again: 0.2 s strokes
         Assert.Equal("显示微观", s.showBtnText.text);
         s.buttonclick();
-        EngineLoop.Run(90);
+        Run(90);
         Assert.False(s.suiqi.activeSelf);
-        EngineLoop.Run(30);
+        Run(30);
         Assert.True(s.suiqi.activeSelf && s.water.activeSelf);
         Assert.Equal(new Vector3(0.12f, 0.02f, -0.05f), s.pingsai.position);
         Assert.True(move.xSpeedScale > 1);
@@ -1652,17 +1701,17 @@ public class ExperimentsATests
         s.weiGuanShiYiTuTra = T("dots"); var dot = Child(Child(s.weiGuanShiYiTuTra.gameObject, "g"), "d", typeof(MeshRenderer));
         s.dotMoveScript = Go("move").AddComponent<WeiGuanDotMove>(); s.dotMoveScript.enabled = false;
         s.kongQiScale = T("kq");
-        EngineLoop.Run(1);
+        Run(1);
         s.buttonclick();
-        EngineLoop.Run(26);
+        Run(26);
         Assert.Equal(0.2f, s.huoSai.localPosition.y, 4);
         Assert.True(s.fireParticleSystem.isPlaying);
-        EngineLoop.Run(30);
+        Run(30);
         Assert.Equal(new Vector3(0, 0.85f, 0), s.huoSai.localPosition);
         Assert.Equal(50f / 255, s.miaoHuaMater.color.r, 4);
         Assert.Same(s.dotCutMater, dot.GetComponent<MeshRenderer>().sharedMaterial);
         s.buttonclick();
-        EngineLoop.Run(5);
+        Run(5);
         Assert.Equal(0.85f, s.huoSai.localPosition.y, 4);
     }
 
@@ -1687,17 +1736,17 @@ public class ExperimentsATests
         for (int i = 0; i < 6; i++) Child(sp, "CubeA_0" + i);
         var l = sp.AddComponent<LineCtrl060>();
         l.gmeInFengCheLeft = Go("left"); l.gmeInFengCheRight = Go("right"); l.dis0 = 0.01f;
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(new Vector3(0.01f, 0, 0), sp.transform.Find("CubeA_00").position);
         Assert.Equal(new Vector3(0.06f, 0.4f, 0), sp.transform.Find("CubeA_04").position);
         Assert.Equal(3, l.listGmeJianTou.Count);
         Assert.Equal("0000", l.listGmeJianTou[0].transform.parent.name);
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(new Color(1, 0, 0, 0.5f), l.listGmeJianTou[2].transform.GetChild(0).GetComponent<Renderer>().material.GetColor("_Color"));
-        EngineLoop.Run(4);
+        Run(4);
         Assert.Equal("0001", l.listGmeJianTou[0].transform.parent.name);
         m.isAllow = false;
-        EngineLoop.Run(1);
+        Run(1);
         Assert.Equal(0.5f, sp.transform.Find("CubeA_04").position.y);
     }
 }
