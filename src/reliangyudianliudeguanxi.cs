@@ -19,8 +19,8 @@ public class reliangyudianliudeguanxi : MonoBehaviour
    float initf2;
    float initf3;
    float initf4;
-   float speed5;
-   float speed10;
+   [SerializeField] float speed5;
+   [SerializeField] float speed10;
    public bool DDBK;
     public Scrollbar KaiGuan;
     public GameObject Z_Light;
