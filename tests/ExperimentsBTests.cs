@@ -6,10 +6,19 @@ using Xunit;
 
 // Experiment scenes of group b: each test makes the objects a scene script looks up, adds the
 // script, runs frames of 0.02 s and drives the script's own handlers or the input.
-public class ExperimentsBTests
+public class ExperimentsBTests : System.IDisposable
 {
+    readonly System.IO.StringWriter log = new System.IO.StringWriter();
+    readonly System.IO.TextWriter stderr = System.Console.Error;
+    // Start and the frames run through: the engine logged no exception.
+    public void Dispose() { System.Console.SetError(stderr); Assert.False(log.ToString().Contains("Exception:"), log.ToString()); }
+
+    // A callback that the code makes throw: the log names it, and is cleared.
+    void Stopped(string at) { Assert.Contains(" at " + at, log.ToString()); log.GetStringBuilder().Clear(); }
+
     public ExperimentsBTests()
     {
+        System.Console.SetError(log);
         EngineLoop.Reset();
         Lab3D.labObjs.Clear();
         Lab3D.mouseState = 0;
@@ -23,7 +32,15 @@ public class ExperimentsBTests
         var go = new GameObject(name ?? typeof(T).Name);
         go.SetActive(false);
         T script = go.AddComponent<T>();
-        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        Fill(script);
+        setup?.Invoke(script);
+        go.SetActive(true);
+        return script;
+    }
+
+    static void Fill(Component script)
+    {
+        foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             if (f.GetValue(script) is Object o && o != null) continue;
             if (f.FieldType == typeof(GameObject)) f.SetValue(script, new GameObject(f.Name));
@@ -31,9 +48,6 @@ public class ExperimentsBTests
             else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
                 f.SetValue(script, new GameObject(f.Name).AddComponent(f.FieldType));
         }
-        setup?.Invoke(script);
-        go.SetActive(true);
-        return script;
     }
 
     static Camera Cam(string name) { return new GameObject(name, typeof(Camera)).GetComponent<Camera>(); }
@@ -292,7 +306,8 @@ public class ExperimentsBTests
     [Fact]
     public void Phy_chu_076_CutShowsKnivesThenRemovesThem()
     {
-        var s = Make<phy_chu_076>();
+        // The lead block's own script is not part of this job: it stays off.
+        var s = Make<phy_chu_076>(null, x => x.gz.enabled = false);
         EngineLoop.Run(1);
         s.xiao();
         Assert.True(s.gz.isFlash);
@@ -493,7 +508,7 @@ public class ExperimentsBTests
     public void SceneStarts_SetTheSceneNameAndTheirCamera(System.Type script, string camera, string scene)
     {
         Camera cam = Cam(camera);
-        new GameObject("scene").AddComponent(script);
+        Fill(new GameObject("scene").AddComponent(script));
         EngineLoop.Run(1);
         Assert.Equal(scene, Lab3D.currentSceneName);
         Assert.Equal(new Vector3(0, 0.45f, -0.8f), cam.transform.position);
@@ -502,6 +517,7 @@ public class ExperimentsBTests
     [Fact]
     public void Phy_chu_030_051_TheVRPointerPicksOnlyPartsOnTheWaterLayer()
     {
+        Cam("Main Camera");
         var s051 = Make<phy_chu_051_GCDCJDQ>();
         Make<phy_chu_030>();
         var part = new GameObject("xianquan", typeof(BoxCollider));
@@ -533,8 +549,7 @@ public class ExperimentsBTests
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -1);
         Lab3D.labScene = new LabScene { far1 = 100f };
-        var s = Make<phy_chu_057>();
-        s.dc = dc;
+        var s = Make<phy_chu_057>(null, x => { Object.DestroyImmediate(x.dc.gameObject); x.dc = dc; });
         s.gameObject.AddComponent<BoxCollider>();
         EngineLoop.Run(1);
         Assert.Equal("phy_chu_057", Lab3D.currentSceneName);
@@ -551,8 +566,9 @@ public class ExperimentsBTests
     [Fact]
     public void Phy_chu_037_RubbedChargeFliesToTheSilkAndResetReturnsIt()
     {
-        var scene = Make<phy_chu_037_S>();
-        phy_chu_037_S.instance = scene;
+        Cam("Main Camera");
+        // The rods' own scripts are not part of this job: they stay off.
+        var scene = Make<phy_chu_037_S>(null, x => x.scriptsBoLiBang1.enabled = x.scriptsBoLiBang2.enabled = x.scriptsXiangJiaoBang.enabled = false);
         scene.scriptsBoLiBang1.Sichou = new GameObject("Sichou");
         var rod = new GameObject("boli");
         var charge = new GameObject("dianhe");
@@ -572,6 +588,7 @@ public class ExperimentsBTests
     [Fact]
     public void Phy_chu_039_PvcRodTakesTheRubAndTheLeavesSpreadAsItNears()
     {
+        Cam("CameraPivot1");
         var bang = Make<mocabangzi039>();
         bang.lifetime = 1f;
         bang.gameObject.SetActive(false);
@@ -581,12 +598,15 @@ public class ExperimentsBTests
         s.listDianHeFu = new List<MeshRenderer>();
         s.listDianHeZheng = new List<GameObject>();
         s.mcbang = bang;
+        s.textShow = new GameObject("textShow").AddComponent<Text>();
+        s.textReset = new GameObject("textReset").AddComponent<Text>();
         foreach (FieldInfo f in typeof(Phy_chu_039_liu).GetFields())
             if (f.FieldType == typeof(GameObject) || f.FieldType == typeof(Transform) || f.FieldType == typeof(SplineWalkerDistance))
                 if (f.GetValue(s) == null) f.SetValue(s, f.FieldType == typeof(GameObject) ? new GameObject(f.Name)
                     : f.FieldType == typeof(Transform) ? (object)new GameObject(f.Name).transform : new GameObject(f.Name).AddComponent<SplineWalkerDistance>());
         go.SetActive(true);
         EngineLoop.Run(1);
+        Assert.Equal("1476", s.textShow.text);
         s.SendMessage("OnTriggerEnter", Col("帮铺"));
         Assert.True(s.IsHaveBoLiBang);
         Assert.Same(bang.transform, s.transform.parent);
@@ -642,6 +662,7 @@ public class ExperimentsBTests
     [Fact]
     public void Phy_chu_004_EggDroppedNearTheMiddleSitsInTheCupAndPouredWaterRaisesTheLevel()
     {
+        Cam("Main Camera");
         var s = Make<phy_chu_004_New>();
         s.jiDan.gameObject.AddComponent<CapsuleCollider>().isTrigger = true;
         s.jiDan.position = new Vector3(0.03f, 0.05f, 0.01f);
@@ -713,6 +734,8 @@ public class ExperimentsBTests
         s.dingwei2.position = new Vector3(0.3f, 0.2f, -0.05475f);
         s.guangping.position = new Vector3(0.3f, 0, 0);
         EngineLoop.Run(1);
+        // The script sets no scene name: only the common table loads, which lacks its keys.
+        Stopped("phy_chu_021_sesan.ChangeLanguage()");
         s.buttonclick();
         EngineLoop.Run(1);
         Assert.True(s.sanlenjing.gameObject.activeSelf);
@@ -780,6 +803,7 @@ public class ExperimentsBTests
     [Fact]
     public void Phy_chu_038_RubbedRodChargesTheElectroscopeWhenCloseEnough()
     {
+        Cam("mainCamera");
         var s = Make<phy_chu_038>();
         s.listDianHeFu = new List<MeshRenderer>(); s.listDianHeZheng = new List<GameObject>();
         s.listPos = new List<GameObject>();
@@ -807,7 +831,11 @@ public class ExperimentsBTests
     {
         Cam("mainCamera3");
         var needles = new List<xiaocizheng046>();
-        for (int i = 0; i < 7; i++) needles.Add(new GameObject("c" + (i + 1)).AddComponent<xiaocizheng046>());
+        for (int i = 0; i < 7; i++)
+        {
+            needles.Add(new GameObject("c" + (i + 1)).AddComponent<xiaocizheng046>());
+            new GameObject("xiaocizheng").transform.SetParent(needles[i].transform);
+        }
         var s = Make<phy_chu_046>("kexue");
         s.gmeLine.SetActive(false);
         s.c1 = needles[0].transform; s.c2 = needles[1].transform; s.c3 = needles[2].transform; s.c4 = needles[3].transform;
@@ -1115,12 +1143,41 @@ public class ExperimentsBTests
         Near(new Vector3(0.005f, 1, 0.005f), s.buliaohei.transform.localScale);
     }
 
+    // The scene: the switch's own scrollbar, and the column speeds that the scene sets.
+    static reliangyudianliudeguanxi ReLiang()
+    {
+        return Make<reliangyudianliudeguanxi>(null, x =>
+        {
+            x.tmpSwitch.gameObject.AddComponent<Scrollbar>();
+            x.tmpSwitch.gameObject.AddComponent<Image>();
+            typeof(reliangyudianliudeguanxi).GetField("speed5", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(x, 0.5f);
+            typeof(reliangyudianliudeguanxi).GetField("speed10", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(x, 1f);
+        });
+    }
+
+    [Fact]
+    public void ReLiang_ClosedSwitchMovesEachPairOfColumnsAtItsSpeed()
+    {
+        Cam("ThirdPersonController");
+        TiShi();
+        var s = ReLiang();
+        s.youzhu1.localScale = s.youzhu4.localScale = new Vector3(1, 2, 1);
+        s.scriptOpenOff.IsOpen = true;
+        EngineLoop.Run(10);
+        // Start sets R_H = 1: each frame moves a column by speed * 1.30982 * 0.02.
+        Assert.Equal(2 - 0.5f * 1.30982f * 0.2f, s.youzhu1.localScale.y, 4);
+        Assert.Equal(1 + 0.5f * 1.30982f * 0.2f, s.youzhu2.localScale.y, 4);
+        Assert.Equal(2 - 1.30982f * 0.2f, s.youzhu4.localScale.y, 4);
+        Assert.Equal(1 + 1.30982f * 0.2f, s.youzhu3.localScale.y, 4);
+        Assert.Equal("btnOpen", s.textBtnOpenOff.text);
+    }
+
     [Fact]
     public void ReLiang_BrokenCircuitOpensTheSwitchAndPutsOutTheLampUntilTheOilSettles()
     {
         Cam("ThirdPersonController");
         TiShiCtrl tip = TiShi();
-        var s = Make<reliangyudianliudeguanxi>();
+        var s = ReLiang();
         s.youzhu1.localScale = new Vector3(1, 1.6f, 1);
         s.KaiGuan.value = 1;
         s.DDBK = true;
@@ -1152,7 +1209,7 @@ public class ExperimentsBTests
             for (int i = 0; i < 12; i++) new GameObject("p" + i).transform.SetParent(m.gmeListPoint.transform);
             for (int i = 0; i < 5; i++) new GameObject("c" + i).transform.SetParent(m.transform);
             m.denggai.transform.SetParent(new GameObject("dengParent").transform);
-            m.vrMoveInstance.resetPosList = new List<Vector3> { Vector3.zero };
+            m.vrMoveInstance.moveObjs = new[] { new phy_chu_VRMove.MoveObjects { moveTra = m.denggai.transform.parent, moveCp = new Transform[0] } };
         });
         s.speed = 100;
         s.isFire = true;
@@ -1223,14 +1280,6 @@ public class ExperimentsBTests
         Assert.Equal(0.6f, s.theSound.volume, 4);
     }
 
-    // The scene language tables are not in the project: a test writes one whose texts are their keys.
-    static void Lang(string scene, params string[] keys)
-    {
-        string dir = System.IO.Path.Combine(Resources.root, "Languages");
-        System.IO.Directory.CreateDirectory(dir);
-        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Scenes_" + scene + Lab3D.languageStr + ".txt"), string.Concat(System.Array.ConvertAll(keys, k => k + "\t" + k + "\r\n")));
-    }
-
     [Fact]
     public void Phy_chu_001_DroppedBeakerPoursAndTheBubblesGrowThenDieAway()
     {
@@ -1244,6 +1293,9 @@ public class ExperimentsBTests
             pour["shaoping"].length = 1f;
         });
         EngineLoop.Run(1);
+        // The camera's name in the code is blank: Find("") finds nothing and Start stops there,
+        // before its language table.
+        Stopped("phy_chu_001_shiyanxiaoguo.Start()");
         s.shaobei1.transform.position = new Vector3(0.3f, 0.2f, 0);
         EngineLoop.Run(1);
         Assert.False(s.shaobei1.activeSelf);
@@ -1276,12 +1328,15 @@ public class ExperimentsBTests
         Near(new Vector3(0.02f, 0, 0), paper.transform.position);
     }
 
-    [Fact]
-    public void PingMianJing_TheImageMirrorsTheCandleAndTheSecondCandleSnapsOntoIt()
+    [Theory]
+    [InlineData("T-1-2-2", "pingmianjingchenxiangdushiyan21")]
+    [InlineData("T-1-2-1", "pingmianjingchengxiangdushiyan22")]
+    public void PingMianJing_TheImageMirrorsTheCandleAndTheSecondCandleSnapsOntoIt(string shiYanNo, string scene)
     {
         new GameObject("Camera_main", typeof(Camera));
         var s = Make<pingmianjingchenxiangdetedian>(null, x =>
         {
+            x.shiYanNo = shiYanNo;
             x.lazhu2Tc = x.lazhu2.gameObject.AddComponent<TCControler>();
             foreach (Transform t in new[] { x.lazhu1, x.lazhu2, x.virtualLaZhuAnotherCamera, x.virtualLaZhuLayer })
                 for (int i = 0; i < 2; i++) new GameObject("c" + i).transform.SetParent(t);
@@ -1292,6 +1347,8 @@ public class ExperimentsBTests
             x.lazhu2.localPosition = new Vector3(0.11f, 0, 0.215f);
         });
         EngineLoop.Run(2);
+        Assert.Equal(scene, Lab3D.currentSceneName);
+        Assert.Equal("banboliban", s.textBtnBoLiBan.text);
         Near(new Vector3(0.1f, 0, 0.2f), s.virtualLaZhuAnotherCamera.localPosition);
         Near(new Vector3(0.1f, 0, 0.2f), s.lazhu2.localPosition);
         s.buttonclick1();
@@ -1325,8 +1382,6 @@ public class ExperimentsBTests
     [Fact]
     public void RangXianQuan_ClosedSwitchSpinsTheCoilAndReversingSwapsTheContactsAndTheArrow()
     {
-        Lang("c模型扭转起来", "showDirOff", "分步游戏界面/游戏界面/表演/show dir on", "textTui", "分步游戏界面/游戏界面/表演/text pause",
-            "text start", "PlaySpeed", "OpenOff", "changeDirMinus", "changeDirAdd", "Reset");
         Cam("Main  Camera");
         var s = Make<rangxianquanzuanqilai>(null, x =>
         {
@@ -1371,7 +1426,6 @@ public class ExperimentsBTests
     [Fact]
     public void Phy_chu_003_WhileBlowingTheReleasedBallHoversAndWhenTheAirStopsItFalls()
     {
-        Lang("phy_chu_003", "btnFangShou", "btnFuWei", "btnReset", "btnChuiQi", "btnChuiQiEnd", "btnShiYiTuEnd", "btnShiYiTu");
         phy_chu_003_jiantou.fangshouing = phy_chu_003_jiantou.isChuiQi = false;
         Cam("Main Camera");
         new GameObject("hand");
@@ -1382,8 +1436,17 @@ public class ExperimentsBTests
         ball.transform.localPosition = new Vector3(0, 0.3f, 0);
         var stand = new GameObject("stand", typeof(BoxCollider));
         stand.GetComponent<BoxCollider>().isTrigger = true;
-        var s = Make<phy_chu_003_jiantou>(null, x => x.transform.SetParent(stand.transform));
+        var arrow = new GameObject("jiantou").transform;
+        var tips = new[] { new GameObject("a").AddComponent<MeshRenderer>(), new GameObject("b").AddComponent<MeshRenderer>() };
+        foreach (MeshRenderer tip in tips) tip.transform.SetParent(arrow);
+        var s = Make<phy_chu_003_jiantou>(null, x =>
+        {
+            x.transform.SetParent(stand.transform);
+            arrow.SetParent(new GameObject("zu").transform);
+            arrow.parent.SetParent(x.gmeTotalJianTou1.transform);
+        });
         EngineLoop.Run(2);
+        Assert.All(tips, tip => Assert.False(tip.enabled));
         s.buttonclick_chuiqi();
         s.buttonclick_fangshou();
         EngineLoop.Run(50);
