@@ -734,8 +734,12 @@ public class ExperimentsBTests : System.IDisposable
         s.dingwei2.position = new Vector3(0.3f, 0.2f, -0.05475f);
         s.guangping.position = new Vector3(0.3f, 0, 0);
         EngineLoop.Run(1);
-        // The script sets no scene name: only the common table loads, which lacks its keys.
-        Stopped("phy_chu_021_sesan.ChangeLanguage()");
+        // The script sets no scene name: its keys come from the common table.
+        Assert.Equal("l_after_phy_chu_021_sesan", s.textBtnLight.text);
+        // The label starts as "spectrum showing": the first click shows the plain beam, the second puts the prism in.
+        s.buttonclick();
+        EngineLoop.Run(1);
+        Assert.True(s.guangyuan.gameObject.activeSelf);
         s.buttonclick();
         EngineLoop.Run(1);
         Assert.True(s.sanlenjing.gameObject.activeSelf);
