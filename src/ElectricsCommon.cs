@@ -66,6 +66,7 @@ public static class ElectricsCommon
         ElectricsCommon.colBackground = new Color(0.2f, 0.2f, 0.2f);
         ElectricsCommon.colDesktopColor = new Color(0f, 0.3764706f, 0.34901962f, 1f);
         ElectricsCommon.discoveryNotes = new DiscoveryNotes();
+        ElectricsCommon.discoveryNotes.Init();
 
         ElectricsCommon.hasChanged = true;
         ElectricsCommon.hasObjBurnout = false;

@@ -296,6 +296,13 @@ public class ElectricsDevice : MonoBehaviour
     {
     }
     /// <summary>
+    /// 设置对话框打开前收到的消息（RunElectrics_S.ElecSetting）：更新面板显示的值
+    /// </summary>
+    void Refresh()
+    {
+        SetPropertyPanel();
+    }
+    /// <summary>
     /// 应用属性面板属性
     /// </summary>
     protected virtual void ApplyPropertyPanel()

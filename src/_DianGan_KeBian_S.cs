@@ -214,7 +214,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 
             propertySet.strEnd = string.Empty;
 
-            propertySet.strType = "s";
+            propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
             propertySet.strPlaceholder = string.Empty;
             propertySet.strProperty = labObj.showName;
 
@@ -230,7 +230,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 
             propertySet.strEnd = "H";
 
-            propertySet.strType = "f";
+            propertySet.strType = Lab3D.strPropertyDefaultType_Float;
             propertySet.strPlaceholder = string.Empty;
             propertySet.fProperty = henry_min;
 
@@ -250,7 +250,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 
             propertySet.strEnd = "H";
 
-            propertySet.strType = "f";
+            propertySet.strType = Lab3D.strPropertyDefaultType_Float;
             propertySet.strPlaceholder = string.Empty;
             propertySet.fProperty = henry_max;
 
@@ -270,7 +270,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 
             propertySet.strEnd = "%";
 
-            propertySet.strType = "f";
+            propertySet.strType = Lab3D.strPropertyDefaultType_Float;
 
             propertySet.strPlaceholder = string.Empty;
 
@@ -289,7 +289,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 
             propertySet.strName = "显示参数";
 
-            propertySet.strType = "b";
+            propertySet.strType = Lab3D.strPropertyDefaultType_Boolean;
 
             propertySet.bProperty = isShowParam;
 

@@ -10,7 +10,7 @@ public class _DianRong_DingZhi_S : ElectricsDevice
     #region 变量定义
     bool isBreak;       //是否被击穿
     float resistance;   //电容在充电过程中，会出现极小电流流过，因此在电源中为它们增加一个数值极小的并联充电电阻
-    float capacity;     //(F)电容容量
+    float capacity = 0.01f;     //(F)电容容量
     float over_U;       //(V)电容击穿电压
     #endregion
 
@@ -254,7 +254,7 @@ public class _DianRong_DingZhi_S : ElectricsDevice
         ps = new PropertySet();
         ps.isNameOrder = true;
         ps.strName = "_showName";
-        ps.strType = "label";
+        ps.strType = Lab3D.strPropertyDefaultType_Input_String;
         ps.strEnd = string.Empty;
         ps.strPlaceholder = string.Empty;
         ps.strProperty = labObj.showName;
@@ -263,7 +263,7 @@ public class _DianRong_DingZhi_S : ElectricsDevice
 
         ps = new PropertySet();
         ps.strName = "C = ";
-        ps.strType = "label";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strEnd = "F";
         ps.strPlaceholder = string.Empty;
         ps.fProperty = capacity;
@@ -278,7 +278,7 @@ public class _DianRong_DingZhi_S : ElectricsDevice
 
         ps = new PropertySet();
         ps.strName = "参数显示";
-        ps.strType = "label";
+        ps.strType = Lab3D.strPropertyDefaultType_Boolean;
         ps.bProperty = isShowParam;
         Lab3D.propertySets.Add(ps);
     }

@@ -233,7 +233,7 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         var p = new PropertySet();
 
         p = new PropertySet();
-        p.strType = "t";
+        p.strType = Lab3D.strPropertyDefaultType_Input_String;
         p.strName = "名称";
         p.strEnd = "";
         p.strPlaceholder = "";
@@ -243,7 +243,7 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         Lab3D.propertySets.Add(p);
 
         p = new PropertySet();
-        p.strType = "f";
+        p.strType = Lab3D.strPropertyDefaultType_Float;
         p.strName = "电阻";
         p.strEnd = "Ω";
         p.strPlaceholder = "";
@@ -257,7 +257,7 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         Lab3D.propertySets.Add(p);
 
         p = new PropertySet();
-        p.strType = "f";
+        p.strType = Lab3D.strPropertyDefaultType_Float;
         p.strName = "最大电流";
         p.strEnd = "A";
         p.strPlaceholder = "";
@@ -271,7 +271,7 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         Lab3D.propertySets.Add(p);
 
         p = new PropertySet();
-        p.strType = "bl";
+        p.strType = Lab3D.strPropertyDefaultType_Boolean;
         p.strName = "显示参数";
         p.bProperty = isShowParam;
         Lab3D.propertySets.Add(p);

@@ -7,7 +7,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
     private GameObject ZhiZhen;
     private DampedVibrationMotion motion = new DampedVibrationMotion();
     private float rg;
-    private float fIMaxg;
+    private float fIMaxg = 0.004367968f;
     private float r1;
     private float r2;
     private float r3;
@@ -406,7 +406,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         Lab3D.isPropertySetsFormHasBLButton = true;
         Lab3D.isPropertySetsFormHasInitButton = true;
         PropertySet propertySet = new PropertySet();
-        propertySet.strType = "字符串型";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
         propertySet.strName = "名称";
         propertySet.strPlaceholder = string.Empty;
         propertySet.strEnd = string.Empty;
@@ -415,7 +415,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         propertySet.isNameOrder = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
-        propertySet.strType = "浮点型";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strName = "最大量程(imax)";
         propertySet.strEnd = "万用表某个(R×mA)档该档量程。";
         propertySet.strPlaceholder = string.Empty;
@@ -432,7 +432,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         propertySet.isCanInit = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
-        propertySet.strType = "浮点型";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strName = "_r1电阻";
         propertySet.strEnd = "选择相应的阻值，可以扩大电表的量程。";
         propertySet.strPlaceholder = string.Empty;
@@ -447,7 +447,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         propertySet.isCanInit = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
-        propertySet.strType = "浮点型";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strName = "_r2电阻";
         propertySet.strEnd = "选择相应的阻值，可以扩大电表的量程。";
         propertySet.strPlaceholder = string.Empty;
@@ -462,7 +462,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         propertySet.isCanInit = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
-        propertySet.strType = "浮点型";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strName = "_r3电阻";
         propertySet.strEnd = "选择相应的阻值，可以扩大电表的量程。";
         propertySet.strPlaceholder = string.Empty;
@@ -477,7 +477,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         propertySet.isCanInit = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
-        propertySet.strType = "浮点型";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strName = "16分度_r3指针偏转距离";
         propertySet.strEnd = "用类似的方法制成的交、直流（欧姆）两用表。";
         propertySet.strPlaceholder = string.Empty;
@@ -492,7 +492,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         propertySet.isCanInit = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
-        propertySet.strType = "布尔型";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Boolean;
         propertySet.strName = "是否显示参数";
         propertySet.bInitProperty = false;
         propertySet.bProperty = this.isShowParam;
