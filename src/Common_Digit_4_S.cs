@@ -133,7 +133,7 @@ public class Common_Digit_4_S : MonoBehaviour
 		string text;
 		if (this.Value <= -999f)
 		{
-			text = "-";
+			text = "----";
 		}
 		else if (this.Value <= -100f)
 		{
@@ -149,7 +149,7 @@ public class Common_Digit_4_S : MonoBehaviour
 		}
 		else if (this.Value < 0.001)
 		{
-			text = "0.00";
+			text = "0.000";
 		}
 		else if (this.Value < 10f)
 		{
@@ -169,7 +169,7 @@ public class Common_Digit_4_S : MonoBehaviour
 		}
 		else
 		{
-			text = "-";
+			text = "----";
 		}
 		// A dot index of 1, 2 or 3 picks Point3, Point2 or Point1. The dot is then cut out so the
 		// four remaining characters map one to one onto the slots.

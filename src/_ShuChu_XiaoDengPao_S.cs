@@ -43,13 +43,13 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 
 	private float maxIntensity;
 
-	private float[] fUs;
+	private float[] fUs = new float[1000];
 
-	private float[] fIs;
+	private float[] fIs = new float[1000];
 
-	private float[] fPowers;
+	private float[] fPowers = new float[1000];
 
-	private float[] fPowerTimes;
+	private float[] fPowerTimes = new float[1000];
 
 	private int index;
 

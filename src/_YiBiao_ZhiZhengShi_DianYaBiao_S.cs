@@ -5,7 +5,7 @@ using System;
 public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 {
 	GameObject zhi_zhen;
-	DampedVibrationMotion motion;
+	DampedVibrationMotion motion = new DampedVibrationMotion();
 	float rg, fIMaxg;
 	float r1, r2, over_i;
 	float offset;
