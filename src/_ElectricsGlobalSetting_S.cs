@@ -427,5 +427,5 @@ public class _ElectricsGlobalSetting_S : MonoBehaviour
 
 	public GameObject gmePanelLine;
 
-	private DiscoveryNotes discoveryNotes;
+	private DiscoveryNotes discoveryNotes = new DiscoveryNotes();
 }

@@ -1,6 +1,8 @@
 using System.IO;
+using System.Linq;
 using Lab.Electrics.Kernel;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public partial class ElectricsTests
@@ -222,7 +224,16 @@ public partial class ElectricsTests
         Wire(src, 1, r, 0); Wire(r, 1, meter, 1); Wire(meter, 0, src, 0);
         EngineLoop.Run(3);
         // 6 V / 20 Ω, entering at post 1.
-        Assert.Equal(0.3f, meter.transform.Find("Mesh/DigitalYiBiao_DianLiu").GetComponent<Common_Digit_4_S>().Value, 4);
+        Transform display = meter.transform.Find("Mesh/DigitalYiBiao_DianLiu");
+        Assert.Equal(0.3f, display.GetComponent<Common_Digit_4_S>().Value, 4);
+        // "0.300": the digits left to right, the point after the first.
+        Assert.Equal("0300", new string(new[] { "NUMBER_FOURTH", "NUMBER_THIRD", "NUMBER_SECOND", "NUMBER_FIRST" }
+            .Select(n => display.Find(n).GetComponent<Common_Digit_Number_S>().Value).ToArray()));
+        Assert.True(display.Find("POINT_3").gameObject.activeSelf);
+        Assert.False(display.Find("POINT_1").gameObject.activeSelf);
+        // '3' leaves the upper left and lower left slices dark.
+        Transform three = display.Find("NUMBER_THIRD");
+        Assert.Equal(new[] { true, false, true, true, false, true, true }, three.Cast<Transform>().Select(t => t.gameObject.activeSelf).ToArray());
     }
 
     [Fact]
@@ -292,5 +303,110 @@ public partial class ElectricsTests
         Assert.NotSame(r, loaded[0]);
         Assert.Equal(2, Object.FindObjectsOfType<_Wire_S>().Length);
         Assert.Equal(0.3f, loaded[0].cells[0].i, 4);
+    }
+
+    [Fact]
+    public void SavedLabWithAVoltmeterAndACapacitorLoadsWithTheirValues()
+    {
+        var run = Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        var cap = Place<_DianRong_DingZhi_S>("DianRong_DingZhi");
+        var vm = Place<_YiBiao_ShuZiShi_DianYaBiao_S>("YiBiao_ShuZiShi_DianYaBiao");
+        EngineLoop.Run(1);
+        Wire(src, 1, r, 0); Wire(r, 1, cap, 0); Wire(cap, 1, src, 0); Wire(vm, 1, r, 0); Wire(vm, 0, cap, 1);
+        EngineLoop.Run(3);
+        // The capacitor charges from its start capacity, then gets 0.02 F in its panel.
+        Assert.InRange(cap.cells[0].u, 0.01f, 6f);
+        cap.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[1].fProperty = 0.02f;
+        cap.SendMessage("ApplyPropertyPanel");
+        EngineLoop.Run(1);
+        string file = Path.Combine(Path.GetTempPath(), "electrics_meters_test.labscene");
+        run.SaveToFileKernel(file);
+
+        run.LoadFromFileKernel(file);
+        EngineLoop.Run(3);
+        var c = Object.FindObjectsOfType<_DianRong_DingZhi_S>().Single();
+        var v = Object.FindObjectsOfType<_YiBiao_ShuZiShi_DianYaBiao_S>().Single();
+        Assert.NotSame(cap, c);
+        Assert.Equal(0.02f, c.cells[0].value);
+        Assert.Equal("C = 0.02 F", c.strParam);
+        // The voltmeter reads the source across resistor and capacitor; the capacitor charges.
+        Assert.Equal(6f, v.transform.Find("28544").GetComponent<Common_Digit_4_S>().Value, 3);
+        float u = c.cells[0].u;
+        Assert.InRange(u, 0.01f, 6f);
+        EngineLoop.Run(3);
+        Assert.True(c.cells[0].u > u);
+    }
+
+    [Fact]
+    public void ResistorSettingsDialogAppliesTheTypedResistance()
+    {
+        var run = Scene();
+        var r = AcrossSource<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        Assert.Equal(0.3f, r.cells[0].i, 4);
+
+        // The device's menu opens its settings dialog with the device selected.
+        Lab3D.lastSelectedGmeObjName = r.name;
+        run.ElecSetting();
+        EngineLoop.Run(1);
+        var dialog = Object.FindObjectOfType<_CommonPropertySetting_S>();
+        Assert.StartsWith("SettingDialog4", dialog.name);
+        // Rows: name, resistance, maximum current, show parameters.
+        Assert.Equal(4, dialog.gmeContent.transform.childCount);
+        var input = dialog.gmeContent.transform.GetChild(1).Find("Sl_Input_Property").GetComponent<InputField>();
+        Assert.Equal("20", input.text);
+        input.text = "60";
+        dialog.OnButtonOkClick();
+        EngineLoop.Run(3);
+        Assert.Equal(0.1f, r.cells[0].i, 4);
+    }
+
+    [Fact]
+    public void SceneSettingsDialogStoresTheDiscoveryNotes()
+    {
+        var run = Scene();
+        Lab3D.lastSelectedGmeObjName = string.Empty;
+        run.ElecSetting();
+        EngineLoop.Run(1);
+        var panel = Object.FindObjectOfType<_ElectricsGlobalSetting_S>();
+        Assert.Equal(ElectricsCommon.discoveryNotes.strTitle, panel.inputFieldText.text);
+        panel.inputFieldText.text = "Ohm";
+        panel.OnOK();
+        Assert.Equal("Ohm", ElectricsCommon.discoveryNotes.strTitle);
+    }
+
+    [Fact]
+    public void FreshLabSavesAndLoadsBack()
+    {
+        // As at program start: the electrics settings' static constructor runs anew.
+        typeof(ElectricsCommon).TypeInitializer.Invoke(null, null);
+        var run = Scene();
+        string file = Path.Combine(Path.GetTempPath(), "electrics_fresh_test.labscene");
+        run.SaveToFileKernel(file);
+        ElectricsCommon.discoveryNotes.strTitle = "old";
+        run.LoadFromFileKernel(file);
+        Assert.Equal(string.Empty, ElectricsCommon.discoveryNotes.strTitle);
+    }
+
+    [Fact]
+    public void PointerAmmeterNeedleTurnsWithTheCurrent()
+    {
+        Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        var meter = Place<_YiBiao_ZhiZhengShi_DianLiuBiao_S>("YiBiao_ZhiZhengShi_DianLiuBiao");
+        EngineLoop.Run(1);
+        // Its shunts as the panel's start values give them, the full-scale current left as it starts.
+        meter.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[2].fProperty = 65f; Lab3D.propertySets[3].fProperty = 0.44f; Lab3D.propertySets[4].fProperty = 0.11f;
+        meter.SendMessage("ApplyPropertyPanel");
+        Wire(src, 1, r, 0); Wire(r, 1, meter, 0); Wire(meter, 2, src, 0);
+        EngineLoop.Run(10);
+        Assert.NotEqual(0f, meter.cells[2].i);
+        float angle = meter.transform.Find("zhizhen").localEulerAngles.z;
+        Assert.False(float.IsNaN(angle));
+        Assert.NotEqual(0f, angle);
     }
 }
