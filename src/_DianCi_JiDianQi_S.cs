@@ -266,7 +266,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice {
         PropertySet obj;
 
         obj = new PropertySet();
-        obj.strType = "名称";
+        obj.strType = Lab3D.strPropertyDefaultType_Input_String;
         obj.strName = "名称：";
         obj.strEnd = string.Empty;
         obj.strPlaceholder = string.Empty;
@@ -276,7 +276,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice {
         Lab3D.propertySets.Add(obj);
 
         obj = new PropertySet();
-        obj.strType = "电阻";
+        obj.strType = Lab3D.strPropertyDefaultType_Float;
         obj.strName = "电阻：";
         obj.strEnd = "Ω";
         obj.strPlaceholder = string.Empty;
@@ -290,7 +290,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice {
         Lab3D.propertySets.Add(obj);
 
         obj = new PropertySet();
-        obj.strType = "电阻";
+        obj.strType = Lab3D.strPropertyDefaultType_Float;
         obj.strName = "额定电流：";
         obj.strEnd = "A";
         obj.strPlaceholder = string.Empty;
@@ -303,7 +303,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice {
         Lab3D.propertySets.Add(obj);
 
         obj = new PropertySet();
-        obj.strType = "电阻";
+        obj.strType = Lab3D.strPropertyDefaultType_Float;
         obj.strName = "过电流值：";
         obj.strEnd = "A";
         obj.strPlaceholder = string.Empty;
@@ -316,7 +316,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice {
         Lab3D.propertySets.Add(obj);
 
         obj = new PropertySet();
-        obj.strType = "滑流电阻";
+        obj.strType = Lab3D.strPropertyDefaultType_Boolean;
         obj.strName = "显示参数";
         obj.bProperty = isShowParam;
         Lab3D.propertySets.Add(obj);

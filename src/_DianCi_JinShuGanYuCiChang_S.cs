@@ -536,7 +536,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "名称";
         propertySet.strEnd = string.Empty;
-        propertySet.strType = "stringCannotEmpty";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
         propertySet.strPlaceholder = string.Empty;
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;
@@ -602,7 +602,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "箔片状态";
         propertySet.strEnd = string.Empty;
-        propertySet.strType = "dropdown";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Dropdown_String;
         propertySet.strPlaceholder = string.Empty;
         propertySet.dropdownLists.Add("断开");
         propertySet.dropdownLists.Add("接通");

@@ -324,7 +324,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         Lab3D.rectPropertyRect = new Rect(0, 0, 230, 205);
         PropertySet ps;
         ps = new PropertySet();
-        ps.strType = "文本框-只读";
+        ps.strType = Lab3D.strPropertyDefaultType_Input_String;
         ps.strProperty = labObj.showName;
         ps.strName = "名称";
         ps.isNameOrder = true;
@@ -334,7 +334,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
-        ps.strType = "文本框";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strName = "电阻";
         ps.fProperty = resistance;
         ps.isStrCannotEmpty = true;
@@ -348,7 +348,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
-        ps.strType = "文本框";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strName = "功率P（%）";
         ps.isdMinMax = true;
         ps.isdminInclude = true;
@@ -361,7 +361,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
-        ps.strType = "文本框";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strName = "导线根数";
         ps.isdMinMax = true;
         ps.isdminInclude = true;
@@ -374,7 +374,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
-        ps.strType = "下拉列表";
+        ps.strType = Lab3D.strPropertyDefaultType_Dropdown_String;
         ps.strName = "磁铁连接方式";
         ps.dropdownLists.Add("同向");
         ps.dropdownLists.Add("异向");
@@ -391,7 +391,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
-        ps.strType = "下拉列表";
+        ps.strType = Lab3D.strPropertyDefaultType_Dropdown_String;
         ps.strName = "运动方式";
         ps.dropdownLists.Add("向上");
         ps.dropdownLists.Add("向下");

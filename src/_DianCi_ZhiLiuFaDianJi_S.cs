@@ -343,7 +343,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "名称";
         propertySet.strEnd = "";
-        propertySet.strType = "N";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
         propertySet.strPlaceholder = "";
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;
@@ -353,7 +353,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "r=";
         propertySet.strEnd = "Ω";
-        propertySet.strType = "O";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strPlaceholder = "";
         propertySet.fProperty = resistance;
         propertySet.isStrCannotEmpty = true;
@@ -367,7 +367,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "T";
         propertySet.strEnd = "";
-        propertySet.strType = "O";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strPlaceholder = "";
         propertySet.fProperty = fTPower;
         propertySet.isStrCannotEmpty = true;
@@ -381,7 +381,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "转速";
         propertySet.strEnd = "";
-        propertySet.strType = "S";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Slider;
         propertySet.strPlaceholder = "";
         // The slider runs from 0 to 100 and maps to speed through speed*5+50. Slider 0 is speed
         // -10, 50 is 0, and 100 is 10.
@@ -395,7 +395,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
 
         propertySet = new PropertySet();
         propertySet.strName = "显示模块参数";
-        propertySet.strType = "B";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Boolean;
         propertySet.bProperty = isShowParam;
         Lab3D.propertySets.Add(propertySet);
     }

@@ -213,7 +213,7 @@ public class _DianGan_DingZhi_S : ElectricsDevice
         PropertySet propertySet = new PropertySet();
         propertySet.strName = "显示名称";
         propertySet.strEnd = string.Empty;
-        propertySet.strType = "系统:S_P";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
         propertySet.strPlaceholder = string.Empty;
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;
@@ -223,7 +223,7 @@ public class _DianGan_DingZhi_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "L:";
         propertySet.strEnd = "F";
-        propertySet.strType = "参数:F_18E";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strPlaceholder = string.Empty;
         propertySet.fProperty = henry;
         propertySet.isStrCannotEmpty = true;
@@ -237,7 +237,7 @@ public class _DianGan_DingZhi_S : ElectricsDevice
 
         propertySet = new PropertySet();
         propertySet.strName = "是否显示参数";
-        propertySet.strType = "参数:bool";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Boolean;
         propertySet.bProperty = isShowParam;
         Lab3D.propertySets.Add(propertySet);
     }

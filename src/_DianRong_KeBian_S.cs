@@ -199,7 +199,7 @@ public class _DianRong_KeBian_S : ElectricsDevice
         p = new PropertySet();
         p.strName = "名称";
         p.strEnd = string.Empty;
-        p.strType = "Input";
+        p.strType = Lab3D.strPropertyDefaultType_Input_String;
         p.strPlaceholder = string.Empty;
         p.strProperty = labObj.showName;
         p.isStrCannotEmpty = true;
@@ -209,7 +209,7 @@ public class _DianRong_KeBian_S : ElectricsDevice
         p = new PropertySet();
         p.strName = "最小电容";
         p.strEnd = "(F)";
-        p.strType = "Input";
+        p.strType = Lab3D.strPropertyDefaultType_Float;
         p.strPlaceholder = string.Empty;
         p.fProperty = capacity_min;
         p.isStrCannotEmpty = true;
@@ -223,7 +223,7 @@ public class _DianRong_KeBian_S : ElectricsDevice
         p = new PropertySet();
         p.strName = "最大电容";
         p.strEnd = "(F)";
-        p.strType = "Input";
+        p.strType = Lab3D.strPropertyDefaultType_Float;
         p.strPlaceholder = string.Empty;
         p.fProperty = capacity_max;
         p.isStrCannotEmpty = true;
@@ -237,7 +237,7 @@ public class _DianRong_KeBian_S : ElectricsDevice
         p = new PropertySet();
         p.strName = "滑片位置";
         p.strEnd = "(%)";
-        p.strType = "Slide";
+        p.strType = Lab3D.strPropertyDefaultType_Slider;
         p.strPlaceholder = string.Empty;
         p.fProperty = percent * 100;
         p.isdMinMax = true;
@@ -249,7 +249,7 @@ public class _DianRong_KeBian_S : ElectricsDevice
 
         p = new PropertySet();
         p.strName = "显示参数";
-        p.strType = "Toggle";
+        p.strType = Lab3D.strPropertyDefaultType_Boolean;
         p.bProperty = isShowParam;
         Lab3D.propertySets.Add(p);
     }

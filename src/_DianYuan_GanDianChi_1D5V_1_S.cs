@@ -365,7 +365,7 @@ public class _DianYuan_GanDianChi_1D5V_1_S:ElectricsDevice
         pSet.isNameOrder = true;
         Lab3D.propertySets.Add(pSet);
         pSet = new PropertySet();
-        pSet.strType = PropertySetType._Double;
+        pSet.strType = Lab3D.strPropertyDefaultType_Float;
         pSet.strName = "电动势";
         pSet.fProperty = voltage;
         pSet.strEnd = "V";
@@ -379,7 +379,7 @@ public class _DianYuan_GanDianChi_1D5V_1_S:ElectricsDevice
         pSet.isdMinMax = true;
         Lab3D.propertySets.Add(pSet);
         pSet = new PropertySet();
-        pSet.strType = PropertySetType._Double;
+        pSet.strType = Lab3D.strPropertyDefaultType_Float;
         pSet.strName = "等效内阻";
         pSet.fProperty = resistance;
         pSet.strEnd = "Ω";
@@ -392,7 +392,7 @@ public class _DianYuan_GanDianChi_1D5V_1_S:ElectricsDevice
         pSet.isdMinMax = true;
         Lab3D.propertySets.Add(pSet);
         pSet = new PropertySet();
-        pSet.strType = PropertySetType._Double;
+        pSet.strType = Lab3D.strPropertyDefaultType_Float;
         pSet.strName = "过载";
         pSet.fProperty = over_current;
         pSet.strEnd = "A";

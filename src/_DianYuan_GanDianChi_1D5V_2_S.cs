@@ -344,7 +344,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         Lab3D.rectPropertyRect = new Rect(0, 0, 230, 180);
         //以下为定义具体参数属性值
         PropertySet pS = new PropertySet();
-        pS.strType = "标签";
+        pS.strType = Lab3D.strPropertyDefaultType_Input_String;
         pS.strName = "名称:";
         pS.strProperty = labObj.showName;
         pS.strEnd = string.Empty;
@@ -354,7 +354,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         Lab3D.propertySets.Add(pS);
 
         pS = new PropertySet();
-        pS.strType = "浮点";
+        pS.strType = Lab3D.strPropertyDefaultType_Float;
         pS.strName = "设置电动势:";
         pS.fProperty = voltage;
         pS.strEnd = " V";
@@ -368,7 +368,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         Lab3D.propertySets.Add(pS);
 
         pS = new PropertySet();
-        pS.strType = "浮点";
+        pS.strType = Lab3D.strPropertyDefaultType_Float;
         pS.strName = "设定内阻:";
         pS.fProperty =resistance;
         pS.strEnd = " Ω";
@@ -382,7 +382,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         Lab3D.propertySets.Add(pS);
 
         pS = new PropertySet();
-        pS.strType = "浮点";
+        pS.strType = Lab3D.strPropertyDefaultType_Float;
         pS.strName = "设定额定电流:";
         pS.fProperty = over_current;
         pS.strEnd = " mA";
@@ -396,7 +396,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         Lab3D.propertySets.Add(pS);
 
         pS = new PropertySet();
-        pS.strType = "布尔";
+        pS.strType = Lab3D.strPropertyDefaultType_Boolean;
         pS.strName = "是否显示参数值:";
         pS.bProperty = isShowParam;
         Lab3D.propertySets.Add(pS);

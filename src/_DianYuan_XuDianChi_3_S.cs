@@ -388,7 +388,7 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         PropertySet propertySet = new PropertySet();
         propertySet.strName = "设备";
         propertySet.strEnd = "";
-        propertySet.strType = "字符";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
         propertySet.strPlaceholder = "";
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;
@@ -398,7 +398,7 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "电源电压";
         propertySet.strEnd = "V";
-        propertySet.strType = "浮点";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strPlaceholder = "";
         propertySet.fProperty = voltage;
         propertySet.isStrCannotEmpty = true;
@@ -414,7 +414,7 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "电阻";
         propertySet.strEnd = "Ω";
-        propertySet.strType = "浮点";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strPlaceholder = "";
         propertySet.fProperty = resistance;
         propertySet.isStrCannotEmpty = true;
@@ -428,7 +428,7 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "过载电流";
         propertySet.strEnd = "A";
-        propertySet.strType = "浮点";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strPlaceholder = "";
         propertySet.fProperty = over_current;
         propertySet.isStrCannotEmpty = true;
@@ -441,7 +441,7 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
 
         propertySet = new PropertySet();
         propertySet.strName = "显示参数项";
-        propertySet.strType = "布尔";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Boolean;
         propertySet.bProperty = isShowParam;
         Lab3D.propertySets.Add(propertySet);
     }

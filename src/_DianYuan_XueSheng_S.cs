@@ -522,7 +522,7 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
         {
 			strName = "选档",
 			strEnd = "",
-			strType = "dropdown",
+			strType = Lab3D.strPropertyDefaultType_Dropdown_String,
 			strPlaceholder = string.Empty
         };
         gearSet.dropdownLists.AddRange(GEARS);
@@ -533,7 +533,7 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
         {
 			strName = "电源",
 			strEnd = "",
-			strType = "dropdown",
+			strType = Lab3D.strPropertyDefaultType_Dropdown_String,
 			strPlaceholder = string.Empty
         };
         onSet.dropdownLists.Add("开");

@@ -408,7 +408,7 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
         PropertySet nameProperty = new PropertySet();
         nameProperty.strName = "名称";
         nameProperty.strEnd = string.Empty;
-        nameProperty.strType = "输入框";
+        nameProperty.strType = Lab3D.strPropertyDefaultType_Input_String;
         nameProperty.strPlaceholder = string.Empty;
         nameProperty.strProperty = labObj.showName;
         nameProperty.isStrCannotEmpty = true;
@@ -418,7 +418,7 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
         PropertySet pariity = new PropertySet();
         pariity.strName = "设定阻值";
         pariity.strEnd = "Ω";
-        pariity.strType = "输入框";
+        pariity.strType = Lab3D.strPropertyDefaultType_Float;
         pariity.strPlaceholder = string.Empty;
         pariity.fProperty = r;
         pariity.isStrCannotEmpty = true;
@@ -433,7 +433,7 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
         PropertySet overPariity = new PropertySet();
         overPariity.strName = "烧断电流";
         overPariity.strEnd = "A";
-        overPariity.strType = "输入框";
+        overPariity.strType = Lab3D.strPropertyDefaultType_Float;
         overPariity.strPlaceholder = string.Empty;
         overPariity.fProperty = over_i;
         overPariity.isStrCannotEmpty = true;
@@ -445,7 +445,7 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
         Lab3D.propertySets.Add(overPariity);
 
         PropertySet isShowPartiy = new PropertySet();
-        isShowPartiy.strName = "显示参数"; isShowPartiy.strType = "开关";
+        isShowPartiy.strName = "显示参数"; isShowPartiy.strType = Lab3D.strPropertyDefaultType_Boolean;
         isShowPartiy.bProperty = isShowParam;
         Lab3D.propertySets.Add(isShowPartiy);
     }

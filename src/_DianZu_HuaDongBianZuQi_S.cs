@@ -421,7 +421,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
 		PropertySet cmPropertySet = new PropertySet();
 		cmPropertySet.strName = "名字";
 		cmPropertySet.strEnd = "";
-		cmPropertySet.strType = "0123456789.";
+		cmPropertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
 		cmPropertySet.strPlaceholder = "";
 		cmPropertySet.strProperty = labObj.showName;
 		cmPropertySet.isStrCannotEmpty = true;
@@ -431,7 +431,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
 		cmPropertySet = new PropertySet();
 		cmPropertySet.strName = "总电阻";
 		cmPropertySet.strEnd = "Ω";
-		cmPropertySet.strType = "0123456789.";
+		cmPropertySet.strType = Lab3D.strPropertyDefaultType_Float;
 		cmPropertySet.strPlaceholder = "";
 		cmPropertySet.fProperty = resistance;
 		cmPropertySet.isStrCannotEmpty = true;
@@ -445,7 +445,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
 		cmPropertySet = new PropertySet();
 		cmPropertySet.strName = "额定电流";
 		cmPropertySet.strEnd = "A";
-		cmPropertySet.strType = "0123456789.";
+		cmPropertySet.strType = Lab3D.strPropertyDefaultType_Float;
 		cmPropertySet.strPlaceholder = "";
 		cmPropertySet.fProperty = max_current;
 		cmPropertySet.isStrCannotEmpty = true;
@@ -459,7 +459,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
 		cmPropertySet = new PropertySet();
 		cmPropertySet.strName = "滑动变阻器位置%";
 		cmPropertySet.strEnd = "%";
-		cmPropertySet.strType = "0123456789.";
+		cmPropertySet.strType = Lab3D.strPropertyDefaultType_Float;
 		cmPropertySet.strPlaceholder = "";
 		cmPropertySet.fProperty = position * 100;
 		cmPropertySet.isdMinMax = true;

@@ -257,7 +257,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
         PropertySet propertySet = new PropertySet();
         propertySet.strName = "保险丝名称";
         propertySet.strEnd = "";
-        propertySet.strType = "line";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
         propertySet.strPlaceholder = "";
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;
@@ -267,7 +267,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "阻值";
         propertySet.strEnd = "欧";
-        propertySet.strType = "line";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strPlaceholder = "";
         propertySet.fProperty = resistance;
         propertySet.isStrCannotEmpty = true;
@@ -281,7 +281,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "过载电流";
         propertySet.strEnd = "安";
-        propertySet.strType = "line";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Float;
         propertySet.strPlaceholder = "";
         propertySet.fProperty = over_current;
         propertySet.isStrCannotEmpty = true;
@@ -294,7 +294,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
         propertySet = new PropertySet();
         propertySet.strName = "是否显示参数";
-        propertySet.strType = "switch";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Boolean;
         propertySet.bProperty = isShowParam;
         Lab3D.propertySets.Add(propertySet);
     }

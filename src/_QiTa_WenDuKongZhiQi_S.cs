@@ -322,7 +322,7 @@ public class _QiTa_WenDuKongZhiQi_S : ElectricsDevice
         PropertySet propertySet = new PropertySet();
         propertySet.strName = "元件名";
         propertySet.strEnd = "";
-        propertySet.strType = "str";
+        propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
         propertySet.strPlaceholder = "";
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;

@@ -446,7 +446,7 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 		PropertySet propertySet = new PropertySet();
 		propertySet.strName = "设备名";
 		propertySet.strEnd = string.Empty;
-		propertySet.strType = "O";
+		propertySet.strType = Lab3D.strPropertyDefaultType_Input_String;
 		propertySet.strPlaceholder = string.Empty;
 		propertySet.strProperty = labObj.showName;
 		propertySet.isStrCannotEmpty = true;
@@ -455,7 +455,7 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 		propertySet = new PropertySet();
 		propertySet.strName = "额定电压";
 		propertySet.strEnd = "伏";
-		propertySet.strType = "F";
+		propertySet.strType = Lab3D.strPropertyDefaultType_Float;
 		propertySet.strPlaceholder = string.Empty;
 		propertySet.fProperty = rated_voltage;
 		propertySet.isStrCannotEmpty = true;
@@ -468,7 +468,7 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 		propertySet = new PropertySet();
 		propertySet.strName = "额定功率";
 		propertySet.strEnd = "瓦";
-		propertySet.strType = "F";
+		propertySet.strType = Lab3D.strPropertyDefaultType_Float;
 		propertySet.strPlaceholder = string.Empty;
 		propertySet.fProperty = rated_power;
 		propertySet.isStrCannotEmpty = true;
@@ -481,7 +481,7 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 		propertySet = new PropertySet();
 		propertySet.strName = "过载电流";
 		propertySet.strEnd = "安";
-		propertySet.strType = "F";
+		propertySet.strType = Lab3D.strPropertyDefaultType_Float;
 		propertySet.strPlaceholder = string.Empty;
 		propertySet.fProperty = over_i;
 		propertySet.isStrCannotEmpty = true;
@@ -493,7 +493,7 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
 		propertySet.strName = "显示参数";
-		propertySet.strType = "O";
+		propertySet.strType = Lab3D.strPropertyDefaultType_Boolean;
 		propertySet.bProperty = isShowParam;
 		Lab3D.propertySets.Add(propertySet);
 	}

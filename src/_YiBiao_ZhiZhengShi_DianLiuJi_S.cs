@@ -385,7 +385,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
         ps = new PropertySet();
         ps.strName = "检流计满偏值";
         ps.strEnd = "(μA)";
-        ps.strType = "double";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strPlaceholder = string.Empty;
         ps.isCanInit = true;
         ps.fInitProperty = 0.3f;
@@ -401,7 +401,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
         ps = new PropertySet();
         ps.strName = "满偏电流值";
         ps.strEnd = "(Ω)";
-        ps.strType = "double";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strPlaceholder = string.Empty;
         ps.isCanInit = true;
         ps.fInitProperty = 100;
@@ -417,7 +417,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
         ps = new PropertySet();
         ps.strName = "R1[最大值=9999]";
         ps.strEnd = "(Ω)";
-        ps.strType = "double";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strPlaceholder = string.Empty;
         ps.isCanInit = true;
         ps.fInitProperty = 2400;
@@ -433,7 +433,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
         ps = new PropertySet();
         ps.strName = "过载倍数";
         ps.strEnd = "(倍)";
-        ps.strType = "double";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strPlaceholder = string.Empty;
         ps.isCanInit = true;
         ps.fInitProperty = 0.0006f;
@@ -448,7 +448,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
 
         ps = new PropertySet();
         ps.strName = "是否显示调零界面";
-        ps.strType = "main_bool";
+        ps.strType = Lab3D.strPropertyDefaultType_Boolean;
         ps.isCanInit = true;
         ps.bInitProperty = false;
         ps.bProperty = isShowParam;

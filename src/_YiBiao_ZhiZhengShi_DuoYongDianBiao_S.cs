@@ -531,7 +531,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "名称";
         ps.strEnd = string.Empty;
-        ps.strType = "标签";
+        ps.strType = Lab3D.strPropertyDefaultType_Input_String;
         ps.strPlaceholder = string.Empty;
         ps.strProperty = labObj.showName;
         ps.isStrCannotEmpty = true;
@@ -541,7 +541,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "选档";
         ps.strEnd = "";
-        ps.strType = "下拉框";
+        ps.strType = Lab3D.strPropertyDefaultType_Dropdown_String;
         ps.strPlaceholder = string.Empty;
         // These strings must match the ones compared in ApplyPropertyPanel, or a chosen gear is
         // ignored.
@@ -589,7 +589,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "比较电阻";
         ps.strEnd = "Ω上";
-        ps.strType = "输入框";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strPlaceholder = string.Empty;
         ps.isCanInit = true;
         ps.fInitProperty = 0.1f;
@@ -605,7 +605,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "直流电源";
         ps.strEnd = "Ω上";
-        ps.strType = "输入框";
+        ps.strType = Lab3D.strPropertyDefaultType_Float;
         ps.strPlaceholder = string.Empty;
         ps.isCanInit = true;
         ps.fInitProperty = 100000f;
@@ -621,7 +621,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "养发";
         ps.strEnd = string.Empty;
-        ps.strType = "滑动条";
+        ps.strType = Lab3D.strPropertyDefaultType_Slider;
         ps.strPlaceholder = string.Empty;
         ps.isCanInit = true;
         ps.fInitProperty = 1f;
@@ -636,7 +636,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
 
         ps = new PropertySet();
         ps.strName = "电度表显示";
-        ps.strType = "多选";
+        ps.strType = Lab3D.strPropertyDefaultType_Boolean;
         ps.bProperty = isShowParam;
         Lab3D.propertySets.Add(ps);
     }

@@ -333,7 +333,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice
         Lab3D.propertySets.Add(pset);
 
         pset = new PropertySet();
-        pset.strType = "dropdown";
+        pset.strType = Lab3D.strPropertyDefaultType_Dropdown_String;
         pset.strName = "档位";
         pset.strPlaceholder = string.Empty;
         pset.strEnd = string.Empty;
@@ -387,7 +387,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice
 
         //显示参数
         pset = new PropertySet();
-        pset.strType = "boolean";
+        pset.strType = Lab3D.strPropertyDefaultType_Boolean;
         pset.strName = "显示参数";
         pset.bProperty = isShowParam;
         Lab3D.propertySets.Add(pset);
