@@ -44,8 +44,8 @@ public static class OpticCommon{
         // Load reads in this order: flag, two strings, then nine floats for position, look-at
         // point and Euler angles.
         bw.Write(LightBool);
-        // ModuleState and ControlState must be non-null, because BinaryWriter.Write(string) throws
-        // on null.
+        ModuleState = OpticCommon.CameraMain.GetComponent<Camera>().orthographic ? "2D" : "3D";
+        ControlState = Lab3D.strTransFormControlType;
         bw.Write(ModuleState);
         bw.Write(ControlState);
 

@@ -79,7 +79,7 @@ public class _JiGuangBi_S : MonoBehaviour
             else i++;
         }
         labObj.parentName = string.Empty;
-        labObj.prefabName = "Particle/Laser_Red";
+        labObj.prefabName = "_JiGuangBi_S";
         labObj.type = "Laser_Red";
         labObj.iSelectOrder = 0;
         labObj.position0 = transform.position;

@@ -237,4 +237,23 @@ public class FieldsTests : IDisposable
         Assert.Equal(0.0, ball.vy, 6);
         Assert.Equal(0.2, ball.x, 3);
     }
+
+    [Fact]
+    public void ElectricAreaShowsItsFieldArrows()
+    {
+        var area = Area<_AreaObj_DianChang_S>(Vector3.zero, 4);   // E = (10, 0, 0)
+        // Its test panels at the faces x = ±2, which the arrows are cast between.
+        area.gmePanelTest1.transform.position = new Vector3(-2, 0, 0);
+        area.gmePanelTest2.transform.position = new Vector3(2, 0, 0);
+        foreach (var panel in new[] { area.gmePanelTest1, area.gmePanelTest2 })
+            panel.AddComponent<BoxCollider>().size = new Vector3(0.01f, 4, 4);
+        EngineLoop.Run(1);
+
+        // The middle arrow, loaded from its prefab, runs from face to face along E.
+        GameObject arrow = area.gmeArrows[0];
+        Assert.True(Vector3.Distance(new Vector3(-2, 0, 0), arrow.transform.position) < 0.01f, arrow.transform.position.ToString());
+        Assert.True(Vector3.Distance(Vector3.right, arrow.transform.forward) < 0.001f);
+        Assert.NotNull(arrow.GetComponent<_NewtonVector_S>());
+        Assert.True(area.gmeArrows.Count > 1);
+    }
 }

@@ -152,18 +152,21 @@ public class OpticsTests
     }
 
     [Fact]
-    public void WhiteLightSplitsThroughAPrismPurpleMoreThanRed()
+    public void MultiColourPenSplitsItsBeamsThroughAPrismPurpleMoreThanRed()
     {
         Scene();
-        // The colour beams of the multi-colour pen: index by wavelength, n(589.3 nm) = 1.5.
-        // Red 660 nm: n = 1.4975, deviation 36.97°; purple 410 nm: n = 1.5129, deviation 38.31°.
-        var red = Laser(new Vector3(-0.7518f, 0, -1.1978f), 18.59f);
-        red.IsFuSe = true; red.BoChang = 660;
+        // The multi-colour pen from its prefab, aimed as above; each beam's index goes by its
+        // wavelength, n(589.3 nm) = 1.5. Red 660 nm: n = 1.4975, deviation 36.97°; purple 410 nm:
+        // n = 1.5129, deviation 38.31°.
+        var pen = ((GameObject)Object.Instantiate(Resources.Load("双线性偏振筒"))).GetComponent<_FuSeJiGuangBi_S>();
+        EngineLoop.Run(1);
+        pen.transform.position = new Vector3(-0.7518f, 0, -1.1978f);
+        pen.transform.rotation = Quaternion.Euler(0, 18.59f, 0);
         Prism(1.5f);
         EngineLoop.Run(1);
+        beam = pen.ColorGam[0];
         float dRed = Vector3.Angle(Seg(0).forward, Seg(2).forward);
-        red.BoChang = 410;
-        EngineLoop.Run(1);
+        beam = pen.ColorGam[6];
         float dPurple = Vector3.Angle(Seg(0).forward, Seg(2).forward);
         Assert.Equal(36.97f, dRed, 1);
         Assert.Equal(38.31f, dPurple, 1);
@@ -235,39 +238,69 @@ public class OpticsTests
     }
 
     [Fact]
-    public void OpticsFileSavedWithSaveToFileKernelLoadsBackWithLoadFile()
+    public void OpticsLabWithALensAndAPenSavesAndLoadsBack()
     {
         Scene();
         var canvas = new GameObject("Canvas_Main", typeof(RectTransform)).AddComponent<_CanvasMain_S>();
         canvas.gmeButtonLight = new GameObject("ButtonLight", typeof(Toggle));
         var run = new GameObject("scriptSaveLab").AddComponent<RunOptics_S>();
-        var lens = new LabObjectOptics { name = "Lens7", showName = "Lens7", x0 = 0.25, rz0 = 30 };
-        lens.optFloatDates.Add(0.18f);
-        Lab3D.labObjs.Add(lens);
+        // A lens and a pen from their prefabs, set through their panels: the lens's focus
+        // (row 2), the pen's beam width (row 2).
+        var lens = (GameObject)Object.Instantiate(Resources.Load("_TuTouJing_LX_S"), new Vector3(0.25f, 0, 0), Quaternion.identity);
+        var pen = (GameObject)Object.Instantiate(Resources.Load("_JiGuangBi_S"));
+        EngineLoop.Run(1);
+        lens.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[2].dProperty = 0.3f;
+        lens.SendMessage("ApplyPropertyPanel");
+        pen.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[2].fProperty = 0.5f;
+        pen.SendMessage("ApplyPropertyPanel");
+        EngineLoop.Run(1);
         Lab3D.currentSceneName = "Optics";
         OpticCommon.LightBool = false;
-        OpticCommon.ModuleState = "3D";
-        OpticCommon.ControlState = "rotate";
+        Lab3D.strTransFormControlType = "rotate";
         Camera.main.transform.position = new Vector3(1, 2, -3);
         string file = Path.Combine(Path.GetTempPath(), "optics_test.optics");
 
         run.SaveToFileKernel(file);
-        Lab3D.labObjs.Clear();
         Camera.main.transform.position = Vector3.zero;
         canvas.gmeButtonLight.GetComponent<Toggle>().isOn = true;
         Lab3D.strTransFormControlType = "Move";
         run.LoadFile(file);
+        EngineLoop.Run(1);
 
-        var back = Assert.IsType<LabObjectOptics>(Assert.Single(Lab3D.labObjs));
-        Assert.Equal("Lens7", back.showName);
-        Assert.Equal(0.25, back.x0);
-        Assert.Equal(30, back.rz0);
-        Assert.Equal(0.18f, back.optFloatDates[0]);
+        Assert.Equal(2, Lab3D.labObjs.Count);
+        var lensBack = Lab3D.labObjs[0].gmeObj;
+        Assert.Equal(0.3f, Lab3D.labObjs[0].floatDates[0], 4);
+        Near(new Vector3(0.55f, 0, 0), lensBack.transform.Find("JiaoDianSphere_0").position);
+        var penBack = Lab3D.labObjs[1].gmeObj;
+        Assert.NotNull(penBack.GetComponent<_JiGuangBi_S>());
+        Assert.Equal(0.15f, penBack.GetComponentInChildren<_GuangXian_S>().scale, 3);
         // RecoverSet: light toggle, control mode and camera come back from the file.
         Assert.False(canvas.gmeButtonLight.GetComponent<Toggle>().isOn);
         Assert.Equal("rotate", Lab3D.strTransFormControlType);
         Near(new Vector3(1, 2, -3), Camera.main.transform.position);
         Assert.Equal(file, RunOptics_S.strCurrentFileName);
+    }
+
+    [Fact]
+    public void RayShowingItsAnglesMakesItsMarks()
+    {
+        Scene();
+        // A ray of a pen with its angles shown, along +z onto a mirror turned 45° at z = 1.
+        var ray = new GameObject("Ray").AddComponent<_GUangXian_S>();
+        ray.transform.SetParent(new GameObject("Pen").transform);
+        ray.FZXBool = true;
+        Body("Mirror", "Reflecting_Mirror", 1, new Vector3(0, 0, 1), new Vector3(2, 2, 0.001f)).transform.rotation = Quaternion.Euler(0, 45, 0);
+        EngineLoop.Run(2);
+
+        // The arcs of both angles, their labels and the normal, each loaded from its prefab.
+        var arc = GameObject.Find(ray.name + "_AngleLine_R1").GetComponent<LineRenderer>();
+        Assert.Equal(21, arc.positionCount);
+        Assert.Equal("45.0", GameObject.Find(ray.name + "_R_Text1").GetComponentInChildren<TextMesh>().text);
+        Assert.NotNull(GameObject.Find(ray.name + "_AngleLine_F1"));
+        Assert.NotNull(GameObject.Find(ray.name + "_F_Text1"));
+        Near(new Vector3(0, 0, 1), GameObject.Find(ray.name + "_NormalLine1").transform.position);
     }
 
     // A thin box on the "Desktop" layer, which the colour bench's rays see.
