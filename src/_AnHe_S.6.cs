@@ -10,16 +10,16 @@ public partial class _AnHe_S : MonoBehaviour
 {
 
     //用于绘制长方体的每个平面的顶点
-    private Vector3[] MeshVertices_0;
-    private Vector3[] MeshVertices_1;
-    private Vector3[] MeshVertices_2;
-    private Vector3[] MeshVertices_3;
-    private Vector3[] MeshVertices_4;
-    private Vector3[] MeshVertices_5;
-    private Vector3[] MeshVertices_Select;
+    private Vector3[] MeshVertices_0 = new Vector3[8];
+    private Vector3[] MeshVertices_1 = new Vector3[8];
+    private Vector3[] MeshVertices_2 = new Vector3[8];
+    private Vector3[] MeshVertices_3 = new Vector3[8];
+    private Vector3[] MeshVertices_4 = new Vector3[8];
+    private Vector3[] MeshVertices_5 = new Vector3[8];
+    private Vector3[] MeshVertices_Select = new Vector3[8];
     /// <summary>
-    /// Every GameObject field and vertex array must be assigned before this runs. Each array needs
-    /// at least eight slots, because every triangle list below indexes up to 7.
+    /// Every GameObject field must be assigned before this runs. Each vertex array has eight
+    /// slots, because every triangle list below indexes up to 7.
     /// </summary>
     public void CreatMesh()//创建模型的函数
     {

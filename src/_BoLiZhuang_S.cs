@@ -31,7 +31,7 @@ public class _BoLiZhuang_S : MonoBehaviour
     /// visibility in LateUpdate.
     /// </summary>
     private GameObject obj,ParentObj;
-    private Vector3[] MeshVertices_0, MeshVertices_1, MeshVertices_2, MeshVertices_3, MeshVertices_4, MeshVertices_5, MeshVertices_6, MeshVertices_Select;
+    private Vector3[] MeshVertices_0 = new Vector3[8], MeshVertices_1 = new Vector3[8], MeshVertices_2 = new Vector3[8], MeshVertices_3 = new Vector3[8], MeshVertices_4 = new Vector3[8], MeshVertices_5 = new Vector3[8], MeshVertices_6, MeshVertices_Select = new Vector3[8];
     private int[] MeshTriangles_0, MeshTriangles_1, MeshTriangles_2, MeshTriangles_3, MeshTriangles_4, MeshTriangles_5, MeshTriangles_6, MeshTriangles_Select;
 
     /// <summary>

@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> artTypes = new Dictionary<string, Type>
         {
             { ".mat", typeof(Material) }, { ".png", typeof(Texture2D) }, { ".jpg", typeof(Texture2D) },
-            { ".wav", typeof(AudioClip) }, { ".mp3", typeof(AudioClip) }, { ".shader", typeof(Shader) }
+            { ".wav", typeof(AudioClip) }, { ".mp3", typeof(AudioClip) }, { ".shader", typeof(Shader) }, { ".renderTexture", typeof(RenderTexture) }
         };
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
