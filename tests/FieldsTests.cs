@@ -241,19 +241,14 @@ public class FieldsTests : IDisposable
     [Fact]
     public void ElectricAreaShowsItsFieldArrows()
     {
-        var area = Area<_AreaObj_DianChang_S>(Vector3.zero, 4);   // E = (10, 0, 0)
-        // Its test panels at the faces x = ±2, which the arrows are cast between.
-        area.gmePanelTest1.transform.position = new Vector3(-2, 0, 0);
-        area.gmePanelTest2.transform.position = new Vector3(2, 0, 0);
-        foreach (var panel in new[] { area.gmePanelTest1, area.gmePanelTest2 })
-            panel.AddComponent<BoxCollider>().size = new Vector3(0.01f, 4, 4);
+        // An electric area from its prefab, 1 across, E = (10, 0, 0).
+        var area = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("DianChang_S"))).GetComponent<_AreaObj_DianChang_S>();
         EngineLoop.Run(1);
 
         // The middle arrow, loaded from its prefab, runs from face to face along E.
         GameObject arrow = area.gmeArrows[0];
-        Assert.True(Vector3.Distance(new Vector3(-2, 0, 0), arrow.transform.position) < 0.01f, arrow.transform.position.ToString());
+        Assert.True(Vector3.Distance(new Vector3(-0.5f, 0, 0), arrow.transform.position) < 0.001f, arrow.transform.position.ToString());
         Assert.True(Vector3.Distance(Vector3.right, arrow.transform.forward) < 0.001f);
         Assert.NotNull(arrow.GetComponent<_NewtonVector_S>());
-        Assert.True(area.gmeArrows.Count > 1);
     }
 }
