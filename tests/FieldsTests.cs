@@ -237,4 +237,18 @@ public class FieldsTests : IDisposable
         Assert.Equal(0.0, ball.vy, 6);
         Assert.Equal(0.2, ball.x, 3);
     }
+
+    [Fact]
+    public void ElectricAreaShowsItsFieldArrows()
+    {
+        // An electric area from its prefab, 1 across, E = (10, 0, 0).
+        var area = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("DianChang_S"))).GetComponent<_AreaObj_DianChang_S>();
+        EngineLoop.Run(1);
+
+        // The middle arrow, loaded from its prefab, runs from face to face along E.
+        GameObject arrow = area.gmeArrows[0];
+        Assert.True(Vector3.Distance(new Vector3(-0.5f, 0, 0), arrow.transform.position) < 0.001f, arrow.transform.position.ToString());
+        Assert.True(Vector3.Distance(Vector3.right, arrow.transform.forward) < 0.001f);
+        Assert.NotNull(arrow.GetComponent<_NewtonVector_S>());
+    }
 }
