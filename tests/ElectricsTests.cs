@@ -373,7 +373,9 @@ public partial class ElectricsTests
         var panel = Object.FindObjectOfType<_ElectricsGlobalSetting_S>();
         Assert.Equal(ElectricsCommon.discoveryNotes.strTitle, panel.inputFieldText.text);
         panel.inputFieldText.text = "Ohm";
+        string rule = Lab3D.strNumberRule;
         panel.OnOK();
+        Lab3D.strNumberRule = rule; // OK also sets the lab's number format, which the other tests read
         Assert.Equal("Ohm", ElectricsCommon.discoveryNotes.strTitle);
     }
 
