@@ -11,9 +11,9 @@ public class LabObject2DButton : LabObject
     public UnityEngine.Color colHighlight;
     public UnityEngine.Color colPressed;
 
-    public List<string> strCXs_Down;
-    public List<string> strCXs_Up;
-    public List<string> strCXs_Click;
+    public List<string> strCXs_Down = new List<string>();
+    public List<string> strCXs_Up = new List<string>();
+    public List<string> strCXs_Click = new List<string>();
 
     public override void SubSave(BinaryWriter bw)
     {

@@ -67,7 +67,9 @@ public class _CanvasMain_S : MonoBehaviour
     public Text ShowPos = null; 
     public static Vector2 blackBoardAnchorPos;
 
-    private string[] hitText;
+    // One hint per button in Start's order; the hint texts are not in the project, so each is its button's name.
+    private string[] hitText = { "ButtonHome", "ButtonInitCamera", "ButtonShowNotes", "ButtonCameraLock", "ButtonShowModelSetting", "ButtonScreenCapture",
+        "ButtonScreenRecord", "ButtonAbout", "ButtonQuit", "ButtonShowModelMain", "ButtonShowModel3D", "ButtonShowModelVR" };
     private static Dictionary<string, int> gh;
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -26,7 +26,7 @@ public class _PanelProgramEditor_S : MonoBehaviour
     {
         #region Set Up Window 
 
-        gameObject.name = "PanelProgramEditor";
+        gameObject.name = "panelProgramEditor";
 
         gmeContentProgram.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         gmeContentBL.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
@@ -172,8 +172,8 @@ public class _PanelProgramEditor_S : MonoBehaviour
             if (LabProgram.IsBL(strName, inputFiledBL) == false)
                 return;
 
-            // Check value
-            if (float.TryParse(strValue, out fValue) == false)
+            // Check value: True and False are read as 1 and 0, as the interpreter reads them.
+            if (float.TryParse(strValue == "True" || strValue == "true" ? "1" : strValue == "False" || strValue == "false" ? "0" : strValue, out fValue) == false)
             {
                 Lab3D.ShowMessageBox(VIDE_Data.Localization.RunningLocalized.GetText("lab_programsyntax_110"),
                     VIDE_Data.Localization.RunningLocalized.GetText("lab_programsyntax_117") + strName + VIDE_Data.Localization.RunningLocalized.GetText("lab_programsyntax_119"),
@@ -256,21 +256,21 @@ public class _PanelProgramEditor_S : MonoBehaviour
             LabObject2DButton labObj = Lab3D.FindLabObjectByName(strCXObjectName) as LabObject2DButton;
             if (labObj != null)
             {
-                if (strCXType == "ONCLICK")
+                if (string.Equals(strCXType, "Click", System.StringComparison.OrdinalIgnoreCase))
                 {
                     labObj.strCXs_Click.Clear();
 
                     for (int i = 0; i < LabProgram.strCXs_tmp.Count; i++)
                         labObj.strCXs_Click.Add(LabProgram.strCXs_tmp[i]);
                 }
-                else if (strCXType == "ONPOINTERDOWN")
+                else if (string.Equals(strCXType, "Down", System.StringComparison.OrdinalIgnoreCase))
                 {
                     labObj.strCXs_Down.Clear();
 
                     for (int i = 0; i < LabProgram.strCXs_tmp.Count; i++)
                         labObj.strCXs_Down.Add(LabProgram.strCXs_tmp[i]);
                 }
-                else if (strCXType == "ONPOINTERUP")
+                else if (string.Equals(strCXType, "Up", System.StringComparison.OrdinalIgnoreCase))
                 {
                     labObj.strCXs_Up.Clear();
 

@@ -312,4 +312,67 @@ public class LabCoreTests
         Assert.True(Lab3D.isMouseSelected);
         Assert.Equal(LayerMask.NameToLayer("Selected"), box.layer);
     }
+
+    [Fact]
+    public void RightClickOnA2DButtonShowsItsMenuAndItsDeleteEntryDeletesIt()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        Lab3D.isShowingDialog = false;
+        foreach (string font in new[] { "Arial", "simhei", "simkai" })
+            new GameObject(font, typeof(Text));
+        var canvas = new GameObject("Canvas", typeof(RectTransform));
+        var cameraMain = new GameObject("_CameraMain", typeof(Camera)).AddComponent<CameraMain_S>();
+        var popMenu = new GameObject("_PanelPopMenu", typeof(RectTransform)).AddComponent<_PanelPopMenu_S>();
+        popMenu.transform.SetParent(canvas.transform);
+        cameraMain.gmePanelPopMenu = popMenu.gameObject;
+        new GameObject("PanelButtonGroup", typeof(Camera)).AddComponent<CameraMain_S>().gmePanelPopMenu_VR = new GameObject("PopMenuVR");
+        var button = (GameObject)Object.Instantiate(Resources.Load("Panel2DButtonObject"));
+        EngineLoop.Run(1);
+
+        var script = button.GetComponent<_Panel2DButtonObject_S>();
+        script.OnMouseDown();
+        (Lab3D.mouseState, Lab3D.iShowModalLevel) = (2, 0);
+        script.OnMouseUp();
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(1);
+        Assert.Equal(new[] { "属性(Clone)", "删除(Clone)" }, new[] { popMenu.transform.GetChild(0).name, popMenu.transform.GetChild(1).name });
+        Assert.Equal(new Vector2(200, 60), popMenu.GetComponent<RectTransform>().sizeDelta);
+
+        popMenu.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(1);
+        Assert.False(button);
+        Assert.Empty(Lab3D.labObjs);
+        Assert.False(popMenu.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void DeviceBoxTabShowsTheButtonsOfItsPanelInARow()
+    {
+        EngineLoop.Reset();
+        var box = new GameObject("panelQJX", typeof(RectTransform));
+        var strip = new GameObject("Panel_QJXButtons", typeof(RectTransform));
+        strip.transform.SetParent(box.transform);
+        strip.GetComponent<RectTransform>().sizeDelta = new Vector2(1000, 100);
+        new GameObject("Scrollbar_QJX", typeof(RectTransform), typeof(Scrollbar)).transform.SetParent(box.transform);
+        foreach (string tab in new[] { "Button_ElecDianYuan", "Button_ElecDianZu", "Button_ElecDianJian" })
+            new GameObject(tab, typeof(RectTransform), typeof(Button)).transform.SetParent(box.transform);
+        var qjx = box.AddComponent<_PanelQiJianXiang_S>();
+        qjx.scrollCurrentValueQJX = new float[3];
+        var holder = new GameObject("Run");
+        holder.SetActive(false);
+        var run = holder.AddComponent<RunNewton_S>();
+        typeof(RunNewton_S).GetMethod("LoadNewtonQJX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(run, null);
+        EngineLoop.Run(1);
+
+        qjx.OnButton_MovingObject();
+        Assert.Equal(6, strip.transform.childCount);
+        var first = strip.transform.GetChild(0);
+        Assert.StartsWith("NewtonElectricBtn01", first.name);
+        Assert.Equal(new Vector2(-500 + 20 + 50, 53), first.GetComponent<RectTransform>().anchoredPosition);
+        Assert.Equal(new Vector2(-500 + 3 * 20 + 2 * 100 + 50, 53), strip.transform.GetChild(2).GetComponent<RectTransform>().anchoredPosition);
+        Assert.False(first.Find("Image_Empty").GetComponent<Image>().enabled);
+        Assert.True(strip.transform.GetChild(3).Find("Image_Empty").GetComponent<Image>().enabled);   // NewtonElectricBtn04 is a divider
+        Lab3D.labQJX.buttons.Clear();
+    }
 }

@@ -313,4 +313,73 @@ public class ProgramTests
         Assert.Equal("7", LabProgram.BLs[1].strValue);
         Assert.False(LabProgram.hasError);
     }
+
+    static void Click(GameObject go, string child) => go.transform.Find(child).GetComponent<Button>().onClick.Invoke();
+
+    [Fact]
+    public void ButtonProgramWrittenInTheEditorRunsOnItsClickAndAnErrorReopensTheEditor()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        foreach (string font in new[] { "Arial", "simhei", "simkai" })
+            new GameObject(font, typeof(Text));
+        new GameObject("_CameraMain");
+        var canvas = new GameObject("Canvas", typeof(RectTransform));
+        new GameObject("CanvasMain", typeof(RectTransform));
+        new GameObject("CanvasOUT", typeof(RectTransform));
+        var button = (GameObject)Object.Instantiate(Resources.Load("Panel2DButtonObject"));
+        var labObj = button.GetComponent<_Panel2DButtonObject_S>().labObj;
+        Lab3D.lastSelectedGmeObjName = labObj.name;
+        var setting = (GameObject)Object.Instantiate(Resources.Load(labObj.settingDialogName));
+        EngineLoop.Run(1);
+
+        Click(setting, "ButtonProgramClick");
+        EngineLoop.Run(1);
+        var editor = GameObject.Find("panelProgramEditor").GetComponent<_PanelProgramEditor_S>();
+        editor.inputFiledBL.text = "n=1\n";
+        editor.inputFieldProgram.text = "n = n * 2 + 1\n";
+        Click(editor.gameObject, "ButtonOK");
+        EngineLoop.Run(1);
+        Assert.False(editor);
+        Assert.Equal(new List<string> { "n = n * 2 + 1" }, labObj.strCXs_Click);
+
+        button.GetComponent<Button>().onClick.Invoke();
+        button.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("7", Value("n"));
+
+        labObj.strCXs_Click[0] = "n = ";
+        button.GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(1);
+        editor = GameObject.Find("panelProgramEditor").GetComponent<_PanelProgramEditor_S>();
+        Assert.Same(canvas.transform, editor.transform.parent);
+        Assert.Equal("n = \n", editor.inputFieldProgram.text);
+        Assert.True(LabProgram.hasError);
+        Object.Destroy(editor.gameObject);
+        EngineLoop.Run(1);
+    }
+
+    [Fact]
+    public void GeneralEditorAppliesTrueAndFalseVariables()
+    {
+        // A ground, gravity centre or circular track registers variables whose value is True or False.
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        AddBL("地面1.的可用状态", "True");
+        var canvas = new GameObject("Canvas", typeof(RectTransform));
+        var setting = new GameObject("Setting").AddComponent<_NewtonGlobalSetting_S>();
+        setting.OnButtonProgramClick();
+        EngineLoop.Run(1);
+        var editor = canvas.GetComponentInChildren<_PanelProgramEditor_S>();
+        Assert.Contains("地面1.的可用状态=True\n", editor.inputFiledBL.text);
+
+        editor.inputFieldProgram.text = "k = 地面1.的可用状态 + 1\n";
+        editor.inputFiledBL.text += "k=0\n";
+        Click(editor.gameObject, "ButtonOK");
+        EngineLoop.Run(1);
+        Assert.False(editor);
+        Assert.Equal(1, LabProgram.runcx(0));
+        Assert.Equal("2", Value("k"));
+    }
 }

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal interface IInstantiateClone
     {
-        object CloneForInstantiate();
+        object CloneForInstantiate(Dictionary<Object, Object> map);
     }
 
     public class Object
@@ -136,7 +136,7 @@ namespace UnityEngine
                 object v = f.GetValue(comp);
                 if (v == null) continue;
                 if (v is Object o) { if (map.TryGetValue(o, out var n)) f.SetValue(comp, n); }
-                else if (v is IInstantiateClone ic) f.SetValue(comp, ic.CloneForInstantiate());
+                else if (v is IInstantiateClone ic) f.SetValue(comp, ic.CloneForInstantiate(map));
                 else if (v is Array arr && !f.FieldType.GetElementType().IsPrimitive)
                 {
                     var na = (Array)arr.Clone();

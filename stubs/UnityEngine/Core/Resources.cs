@@ -1,6 +1,7 @@
 // Engine stand-in: Resources. A prefab is a JSON file under Resources/ beside the program
 // ({"name", "active", "tag", "layer", "components": [{"type", "fields": {...}}], "children": [...]}; a field
-// that points at an object inside the prefab names its path). Missing art comes back as a blank placeholder
+// that points at an object inside the prefab names its path; an event field lists its persistent calls as
+// [{"target": path, "type": component type, "method": name}]). Missing art comes back as a blank placeholder
 // of the type asked for; a missing prefab gives null.
 using System;
 using System.Collections.Generic;
@@ -153,6 +154,14 @@ namespace UnityEngine
                 var arr = Array.CreateInstance(type.GetElementType(), items.Length);
                 for (int i = 0; i < items.Length; i++) arr.SetValue(items[i], i);
                 return arr;
+            }
+            if (typeof(Events.UnityEventBase).IsAssignableFrom(type) && value.ValueKind == JsonValueKind.Array)
+            {
+                // Persistent calls: [{"target": path, "type": component, "method": name}, ...].
+                var ev = (Events.UnityEventBase)Activator.CreateInstance(type, true);
+                foreach (var call in value.EnumerateArray())
+                    ev.persistent.Add(((Object)Convert(call.GetProperty("target"), FindType(call.GetProperty("type").GetString()), root), call.GetProperty("method").GetString()));
+                return ev;
             }
             if (type.IsEnum) return Enum.Parse(type, value.GetString());
             if (value.ValueKind == JsonValueKind.Array && (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Color) || type == typeof(Quaternion)))
