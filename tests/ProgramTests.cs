@@ -321,6 +321,7 @@ public class ProgramTests
     {
         EngineLoop.Reset();
         Lab3D.labObjs.Clear();
+        Lab3D.iPlayStation = 0;
         LabProgram.Init();
         foreach (string font in new[] { "Arial", "simhei", "simkai" })
             new GameObject(font, typeof(Text));
