@@ -61,6 +61,7 @@ public partial class RunNewton_S : MonoBehaviour
         }
         NewtonCommon.iNeedPreCompute = 0;
         isInPause = false;
+        dNextPauseTime = NewtonCommon.dPauseTime;
         NewtonCommon.dFDTime_TS = 1 / NewtonCommon.dScale * NewtonCommon.dTimeScale * NewtonCommon.dTimeScale;
         NewtonCommon.d_dScale_dTimeScale = NewtonCommon.dScale / NewtonCommon.dTimeScale;
         Lab3D.iPlayStation = 1;

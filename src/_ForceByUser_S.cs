@@ -22,7 +22,7 @@ public class _ForceByUser_S : MonoBehaviour
         labObj.gmeObj = gameObject;
         // The post-increment means the name uses the number before it is advanced. showName starts
         // from that same number.
-        gameObject.name = "_MovingObject" + Lab3D.ObjNameNO++;
+        gameObject.name = "_ForceByUser" + Lab3D.ObjNameNO++;
         labObj.name = gameObject.name;
         int i = 0;
         labObj.showName = "运动物体" + (Lab3D.ObjNameNO - 1 + i);
@@ -40,7 +40,7 @@ public class _ForceByUser_S : MonoBehaviour
             }
         }
         labObj.parentName = string.Empty;
-        labObj.prefabName = "Forms/_Common_PropertySetting_Form";
+        labObj.prefabName = "_ForceByUser_S";
         labObj.type = "_ForceByUser_S";
         labObj.iNewtonType = 200;
         labObj.iSelectOrder = 0;

@@ -16,7 +16,7 @@ public class _MovingObjectTriangle_S : _MovingObject
     {
         base.Awake();
         //name为Pioneer UI界面上的“选择零件”的可选择项名
-        this.gameObject.name = "MovingTriangle_" + Lab3D.ObjNameNO++;
+        this.gameObject.name = "_MovingObject" + Lab3D.ObjNameNO++;
         labObj.name = this.gameObject.name;
         //显示名的序号偏移，保证与其他物体不重名
         int iAdd = 0;

@@ -11,7 +11,7 @@ public class _MovingObjectXiaoQiu_S : _MovingObject
         base.Awake();
 
         // ObjNameNO is shared with other object kinds, so object names stay unique across kinds.
-        this.gameObject.name = "MovingBall_" + Lab3D.ObjNameNO++;
+        this.gameObject.name = "_MovingObject" + Lab3D.ObjNameNO++;
         labObj.name = this.gameObject.name;
         //显示名的序号偏移，保证与其他物体不重名
         int iAdd = 0;

@@ -59,25 +59,25 @@ public partial class _MovingObjectYH_S : _MovingObject
             labObj.iNewtonType = 141;
             // Post-increment: the name takes the current counter and the counter then advances. If
             // it was 5, the name ends in 5 and the counter becomes 6.
-            gameObject.name = Lab3D.strArcName + "Y" + "逆时针" + "1/4" + "圆弧" + Lab3D.ObjNameNO++;
+            gameObject.name = "_MovingObject" + Lab3D.strArcName + "Y" + "逆时针" + "1/4" + "圆弧" + Lab3D.ObjNameNO++;
             labObj.prefabName = Lab3D.strArcName + "Y";
         }
         else if (gameObject.name.Contains(Lab3D.strArcName + "Y" + "逆时针" + "3/4" + "圆弧"))
         {
             labObj.iNewtonType = 142;
-            gameObject.name = Lab3D.strArcName + "Y" + "逆时针" + "3/4" + "圆弧" + Lab3D.ObjNameNO++;
+            gameObject.name = "_MovingObject" + Lab3D.strArcName + "Y" + "逆时针" + "3/4" + "圆弧" + Lab3D.ObjNameNO++;
             labObj.prefabName = Lab3D.strArcName + "Y";
         }
         else if (gameObject.name.Contains(Lab3D.strArcName + "Y" + "逆时针" + "1/2" + "圆弧"))
         {
             labObj.iNewtonType = 143;
-            gameObject.name = Lab3D.strArcName + "Y" + "逆时针" + "1/2" + "圆弧" + Lab3D.ObjNameNO++;
+            gameObject.name = "_MovingObject" + Lab3D.strArcName + "Y" + "逆时针" + "1/2" + "圆弧" + Lab3D.ObjNameNO++;
             labObj.prefabName = Lab3D.strArcName + "Y";
         }
         else if (gameObject.name.Contains(Lab3D.strArcName + "Y" + "圆弧"))
         {
             labObj.iNewtonType = 144;
-            gameObject.name = Lab3D.strArcName + "Y" + "圆弧" + Lab3D.ObjNameNO++;
+            gameObject.name = "_MovingObject" + Lab3D.strArcName + "Y" + "圆弧" + Lab3D.ObjNameNO++;
             labObj.prefabName = Lab3D.strArcName + "Y";
         }
         else { Debug.LogError("物体命名被修改过！！！"); }

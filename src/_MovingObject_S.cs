@@ -10,9 +10,9 @@ public class _MovingObjectCubeMuKuai_S : _MovingObject
         base.Awake();
 
         // The counter is post-incremented, so ObjNameNO - 1 below is the number this object just
-        // took. With ObjNameNO at 5, the name is "物理力学5", the counter becomes 6, and the display
+        // took. With ObjNameNO at 5, the name is "_MovingObject5", the counter becomes 6, and the display
         // name starts at "MuKuai5".
-        gameObject.name = "物理力学" + Lab3D.ObjNameNO++;
+        gameObject.name = "_MovingObject" + Lab3D.ObjNameNO++;
         labObj.name = gameObject.name;
 
         {
@@ -107,7 +107,7 @@ public class _MovingObjectCubePingBan_S : _MovingObject
         base.Awake();
 
         // Same naming scheme as the block, sharing the one counter.
-        gameObject.name = "物理力学" + Lab3D.ObjNameNO++;
+        gameObject.name = "_MovingObject" + Lab3D.ObjNameNO++;
         labObj.name = gameObject.name;
 
         {

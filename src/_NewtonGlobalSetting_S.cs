@@ -128,13 +128,13 @@ public class _NewtonGlobalSetting_S : MonoBehaviour
 		iF_GX.text = NewtonCommon.vctG.x.ToString (Lab3D.strNumberRule);
 		iF_GY.text = NewtonCommon.vctG.y.ToString (Lab3D.strNumberRule);
 		iF_GZ.text = NewtonCommon.vctG.z.ToString (Lab3D.strNumberRule);
-		iF_NT_G.text = NewtonCommon.dG.ToString (Lab3D.strNumberRule);
+		iF_NT_G.text = NewtonCommon.dG.ToString ();
 		iF_K.text = NewtonCommon.dK.ToString (Lab3D.strNumberRule);
 		iF_C.text = NewtonCommon.dC.ToString (Lab3D.strNumberRule);
-		iF_Base_Q.text = NewtonCommon.dQ.ToString (Lab3D.strNumberRule);
-		iF_m_DianZi.text = NewtonCommon.dMassDianZi.ToString (Lab3D.strNumberRule);
-		iF_m_ZhiZi.text = NewtonCommon.dMassZhiZi.ToString (Lab3D.strNumberRule);
-		iF_m_ZhongZi.text = NewtonCommon.dMassZhongZi.ToString (Lab3D.strNumberRule);
+		iF_Base_Q.text = NewtonCommon.dQ.ToString ();
+		iF_m_DianZi.text = NewtonCommon.dMassDianZi.ToString ();
+		iF_m_ZhiZi.text = NewtonCommon.dMassZhiZi.ToString ();
+		iF_m_ZhongZi.text = NewtonCommon.dMassZhongZi.ToString ();
 
 		// Axis settings exist only when a coordinate object is present. Otherwise these controls
 		// keep their prefab values and OK skips them as well.

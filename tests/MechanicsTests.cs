@@ -19,13 +19,11 @@ public class MechanicsTests
         return new GameObject("RunNewton").AddComponent<RunNewton_S>();
     }
 
-    // A ball from its prefab, named as a lab file names its bodies.
-    static LabObjectNewton Ball(string name, Vector3 position)
+    // A ball from its prefab, named by its own script.
+    static LabObjectNewton Ball(Vector3 position)
     {
         var go = Object.Instantiate(Resources.Load("Prefabs/Pioneer_Prefabs/xiaoqiu_S"), position, Quaternion.identity) as GameObject;
-        LabObjectNewton labObj = go.GetComponent<_MovingObject>().labObj;
-        go.name = labObj.name = name;
-        return labObj;
+        return go.GetComponent<_MovingObject>().labObj;
     }
 
     // Lets the scene start, runs the simulation and plays the given frames.
@@ -72,7 +70,7 @@ public class MechanicsTests
     public void BodyReleasedFallsAsTheStepRuleComputes()
     {
         RunNewton_S run = Lab();
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 10, 0));
+        LabObjectNewton ball = Ball(new Vector3(0, 10, 0));
 
         RunFor(run, 50);
 
@@ -88,9 +86,9 @@ public class MechanicsTests
     {
         RunNewton_S run = Lab();
         NewtonCommon.isG = false;
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(1.5f, 0, 0));
+        LabObjectNewton ball = Ball(new Vector3(1.5f, 0, 0));
         // k = 4π² N/m, m = 1 kg: T = 2π·sqrt(m/k) = 1 s; rest length 1, stretched by 0.5
-        Link(501, "_TanHuang1", Vector3.zero, "_MovingObject1", new[] { 4 * System.Math.PI * System.Math.PI, 1, 0, 0 }, new[] { Vector3.zero });
+        Link(501, "_TanHuang1", Vector3.zero, ball.name, new[] { 4 * System.Math.PI * System.Math.PI, 1, 0, 0 }, new[] { Vector3.zero });
 
         RunFor(run, 0);
         double tTurn = -1;
@@ -111,9 +109,9 @@ public class MechanicsTests
         RunNewton_S run = Lab();
         Time.fixedDeltaTime = 0.001f;       // the stiff rope needs the lab's own step of 1 ms
         NewtonCommon.dFixedDeltaTime = 0.001;
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 8, 0));
+        LabObjectNewton ball = Ball(new Vector3(0, 8, 0));
         // a rope of length 2 fixed at (0, 10, 0): without it the ball would fall 5.1 in 1 s
-        Link(601, "_ShengZi1_1", new Vector3(0, 10, 0), "_MovingObject1", new double[] { 2 }, new Vector3[0]);
+        Link(601, "_ShengZi1_1", new Vector3(0, 10, 0), ball.name, new double[] { 2 }, new Vector3[0]);
 
         RunFor(run, 50);
 
@@ -128,11 +126,11 @@ public class MechanicsTests
         NewtonCommon.isG = false;
         Time.fixedDeltaTime = 0.001f;
         NewtonCommon.dFixedDeltaTime = 0.001;
-        LabObjectNewton first = Ball("_MovingObject1", Vector3.zero);
-        LabObjectNewton second = Ball("_MovingObject2", new Vector3(2, 0, 0));
+        LabObjectNewton first = Ball(Vector3.zero);
+        LabObjectNewton second = Ball(new Vector3(2, 0, 0));
         first.vx0 = 1;
         // a rod of length 2 between the two 1 kg balls: the push is shared, both go on at 0.5 m/s
-        Link(702, "_GangXingGan1", Vector3.zero, "_MovingObject1", new double[] { 2 }, new Vector3[0]).strDates.Add("_MovingObject2");
+        Link(702, "_GangXingGan1", Vector3.zero, first.name, new double[] { 2 }, new Vector3[0]).strDates.Add(second.name);
 
         RunFor(run, 50);
 
@@ -146,7 +144,7 @@ public class MechanicsTests
     {
         RunNewton_S run = Lab();
         NewtonCommon.isG = false;
-        LabObjectNewton ball = Ball("_MovingObjectBall", Vector3.zero);
+        LabObjectNewton ball = Ball(Vector3.zero);
         ball.dMass0 = 2;
         var go = new GameObject("Force");
         go.SetActive(false);
@@ -158,7 +156,7 @@ public class MechanicsTests
         force.gmeShapeLine = arrow.gmeShapeLine = new GameObject("ShapeLine", typeof(MeshRenderer));
         go.SetActive(true);
         // F = (4, 0, 0) N on the 2 kg body: a = F/m = 2 m/s²
-        force.labObj.strDates[0] = "_MovingObjectBall";
+        force.labObj.strDates[0] = ball.name;
         force.labObj.dNewtonVector0[1] = new Vector3(4, 0, 0);
 
         RunFor(run, 50);
@@ -173,7 +171,7 @@ public class MechanicsTests
     public void ForceAndVelocityVectorsShowOnTheBody()
     {
         RunNewton_S run = Lab();
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 10, 0));
+        LabObjectNewton ball = Ball(new Vector3(0, 10, 0));
         var gravity = new LabObjectNewton.VectorNewton { strType = Lab3D.USER_VECTOR_ZL_TYPE };
         var velocity = new LabObjectNewton.VectorNewton { strType = Lab3D.USER_VECTOR_V_TYPE };
         ball.vectorNewtons.Add(gravity);
@@ -197,7 +195,7 @@ public class MechanicsTests
     public void PauseKeepsAndStopRestoresTheState()
     {
         RunNewton_S run = Lab();
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 10, 0));
+        LabObjectNewton ball = Ball(new Vector3(0, 10, 0));
         RunFor(run, 25);
 
         run.PauseNewton();
@@ -219,7 +217,7 @@ public class MechanicsTests
     {
         RunNewton_S run = Lab();
         NewtonCommon.dPauseTime = 0.3;
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 10, 0));
+        LabObjectNewton ball = Ball(new Vector3(0, 10, 0));
         RunFor(run, 40);
 
         Assert.Equal(0, Time.timeScale);
@@ -233,7 +231,7 @@ public class MechanicsTests
     public void FrictionAndCollisionGoToTheBodysCollider()
     {
         Lab();
-        LabObjectNewton ball = Ball("_MovingObject1", Vector3.zero);
+        LabObjectNewton ball = Ball(Vector3.zero);
         var script = ball.gmeObj.GetComponent<_MovingObject>();
         SphereCollider collider = ball.gmeBody.GetComponent<SphereCollider>();
         ball.dJFC = 0.4;
@@ -259,7 +257,7 @@ public class MechanicsTests
         new GameObject("Canvas_SYSTEM_UI_ENGLISH", typeof(Canvas_S));
         Lab3D.isUnlocked = true;
         run.ClearAll();
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(1, 2, 3));
+        LabObjectNewton ball = Ball(new Vector3(1, 2, 3));
         ball.dMass0 = 3;
         NewtonCommon.dPauseTime = 0.7;
         Lab3D.currentSceneName = "Newton";
@@ -275,7 +273,7 @@ public class MechanicsTests
 
         run.LoadFromFileKernel(file);
         EngineLoop.Run(1);
-        var loaded = Lab3D.FindLabObjectByName("_MovingObject1") as LabObjectNewton;
+        var loaded = Lab3D.FindLabObjectByName(ball.name) as LabObjectNewton;
         Assert.NotNull(loaded);
         Assert.Equal(3, loaded.dMass0);
         Assert.Equal(new Vector3(1, 2, 3), loaded.gmeObj.transform.position);
@@ -289,7 +287,7 @@ public class MechanicsTests
         // ground top at y = 0; the ball (radius 0.5) starts 1 above it; no bounce
         var ground = Block<_Ground_S>(new Vector3(0, -0.5f, 0), new Vector3(10, 1, 10));
         ground.labObj.dTXXS0 = 0;
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(0, 1.5f, 0));
+        LabObjectNewton ball = Ball(new Vector3(0, 1.5f, 0));
         ball.dTXXS0 = 0;
 
         RunFor(run, 100);   // free fall would take sqrt(2·1/10) = 0.45 s of the 2 s
@@ -314,7 +312,7 @@ public class MechanicsTests
         go.SetActive(true);
         track.labObj.dNewtonDatas0[0] = 10;   // a track 10 long, 0.1 high: its top at y = 0.05
         track.labObj.dNewtonDatas0[4] = 0;    // no bounce
-        LabObjectNewton ball = Ball("_MovingObject1", new Vector3(-2, 0.55f, 0));
+        LabObjectNewton ball = Ball(new Vector3(-2, 0.55f, 0));
         ball.dTXXS0 = 0;
         ball.vx0 = 2;
 
@@ -333,12 +331,130 @@ public class MechanicsTests
         NewtonCommon.isG = false;
         // wall face at x = 2; the ball moves towards it at 2 m/s; a wall is fully elastic at first
         Block<_Wall_S>(new Vector3(2.5f, 0, 0), new Vector3(1, 10, 10));
-        LabObjectNewton ball = Ball("_MovingObject1", Vector3.zero);
+        LabObjectNewton ball = Ball(Vector3.zero);
         ball.vx0 = 2;
 
         RunFor(run, 75);   // hits after (2 - 0.5)/2 = 0.75 s, then comes back for 0.75 s
 
         Assert.Equal(-2, ball.vx, 2);
         Assert.Equal(0, ball.x, 1);
+    }
+
+    [Fact]
+    public void SlidingFrictionSlowsTheBodyByMuG()
+    {
+        RunNewton_S run = Lab();
+        // the shipped ground, 20 × 1 × 20 with its top at y = 0; a ball resting on it, sliding at 4 m/s
+        var ground = (Object.Instantiate(Resources.Load("MyGround"), new Vector3(0, -0.5f, 0), Quaternion.identity) as GameObject).GetComponent<_Ground_S>();
+        ground.labObj.dLength0 = ground.labObj.dWidth0 = 20;
+        ground.labObj.dTXXS0 = 0;
+        ground.labObj.dDFC0 = 0.25;
+        LabObjectNewton ball = Ball(new Vector3(0, 0.5f, 0));
+        ball.dTXXS0 = 0;
+        ball.dDFC0 = 0.25;
+        ball.vx0 = 4;
+
+        RunFor(run, 25);
+        // μd = 0.25 for both, combined 0.25: v = 4 - μd·g·t = 4 - 0.25·10·0.5
+        Assert.InRange(ball.vx, 2.7, 2.8);
+        Assert.Equal(0.5, ball.y, 2);
+
+        EngineLoop.Run(75);   // slowed to (nearly) nothing by 1.6 s, never turned back
+        Assert.InRange(ball.vx, 0, 0.001);
+    }
+
+    [Fact]
+    public void GlobalSettingsApplyAsOpened()
+    {
+        Lab();
+        new GameObject("PanelProgram", typeof(Canvas_S));
+        var go = new GameObject("NewtonGlobalSetting");
+        go.SetActive(false);
+        var panel = go.AddComponent<_NewtonGlobalSetting_S>();
+        foreach (var field in typeof(_NewtonGlobalSetting_S).GetFields())
+            if (typeof(Component).IsAssignableFrom(field.FieldType))
+            {
+                var control = new GameObject(field.Name, field.FieldType);
+                control.transform.SetParent(go.transform, false);
+                field.SetValue(panel, control.GetComponent(field.FieldType));
+            }
+        panel.dP_BackGround.options.Add(new UnityEngine.UI.Dropdown.OptionData("0"));
+        panel.dP_BackGround.options.Add(new UnityEngine.UI.Dropdown.OptionData("1"));
+        go.SetActive(true);
+        EngineLoop.Run(1);
+
+        panel.iFDPauseTime.text = "0.1";   // the one value the user changes
+        panel.OnButtnOKClick();
+
+        Assert.Equal(0.1, NewtonCommon.dPauseTime, 6);
+        Assert.Equal(1.6e-19, NewtonCommon.dQ);
+        Assert.Equal(9.1e-31, NewtonCommon.dMassDianZi);
+        Assert.Equal(1.67e-27, NewtonCommon.dMassZhongZi);
+        Assert.Equal(6.67e-11, NewtonCommon.dG);
+        Assert.Equal("Coordinate3D", NewtonCommon.gmeCoordinate.name);
+        Assert.False(NewtonCommon.gmeCoordinate.GetComponent<_Coordinate_S>().gmeCube.activeSelf);
+    }
+
+    [Fact]
+    public void LabWithASpringAGroundAndAForceLoadsBack()
+    {
+        RunNewton_S run = Lab();
+        new GameObject("Canvas", typeof(RectTransform), typeof(_CanvasMain_S));
+        new GameObject("Canvas_SYSTEM_UI_ENGLISH", typeof(Canvas_S));
+        Lab3D.isUnlocked = true;
+        run.ClearAll();
+        LabObjectNewton ball = Ball(new Vector3(1, 0, 0));
+        var ground = (Object.Instantiate(Resources.Load("MyGround"), new Vector3(0, -1, 0), Quaternion.identity) as GameObject).GetComponent<_Ground_S>().labObj;
+        ground.dDFC0 = 0.3;
+        var spring = (Object.Instantiate(Resources.Load("Cube"), new Vector3(0, 2, 0), Quaternion.identity) as GameObject).GetComponent<_TanHuang_S>().labObj;
+        spring.strDates[0] = ball.name;
+        spring.dNewtonDatas0[0] = 25;
+        var force = (Object.Instantiate(Resources.Load("_ForceByUser_S"), Vector3.zero, Quaternion.identity) as GameObject).GetComponent<_ForceByUser_S>().labObj;
+        force.strDates[0] = ball.name;
+        force.dNewtonVector0[1] = new Vector3(4, 0, 0);
+        Lab3D.currentSceneName = "Newton";
+        Lab3D.labScene = new LabScene { name = "Newton", instruction = "", sType = "", desktopName = "", panelTopProperty = new LabScene.PanelProperty(), panelBottomProperty = new LabScene.PanelProperty() };
+        EngineLoop.Run(1);
+        string file = Path.Combine(Path.GetTempPath(), "mechanics_links_test.lab");
+        run.SaveToFileKernel(file);
+
+        run.ClearAll();
+        NewtonCommon.Init();
+        EngineLoop.Run(1);
+        run.LoadFromFileKernel(file);
+        EngineLoop.Run(1);
+
+        Assert.Equal(4, Lab3D.labObjs.Count);
+        var loadedSpring = Lab3D.FindLabObjectByName(spring.name) as LabObjectNewton;
+        Assert.Equal(501, loadedSpring.iNewtonType);   // its Awake took it for a spring
+        Assert.NotNull(loadedSpring.gmeObj.GetComponent<_TanHuang_S>());
+        Assert.Equal(ball.name, loadedSpring.strDates[0]);
+        Assert.Equal(25, loadedSpring.dNewtonDatas0[0]);
+        var loadedGround = Lab3D.FindLabObjectByName(ground.name) as LabObjectNewton;
+        Assert.NotNull(loadedGround.gmeObj.GetComponent<_Ground_S>());
+        Assert.Equal(0.3, loadedGround.dDFC0);
+        var loadedForce = Lab3D.FindLabObjectByName(force.name) as LabObjectNewton;
+        Assert.Same(loadedForce, loadedForce.gmeObj.GetComponent<_ForceByUser_S>().labObj);
+        Assert.Equal(new Vector3(4, 0, 0), loadedForce.dNewtonVector0[1]);
+        Assert.Equal(ball.name, loadedForce.strDates[0]);
+        Lab3D.isUnlocked = false;
+    }
+
+    [Fact]
+    public void ChangedPauseIntervalTakesEffectOnTheNextRun()
+    {
+        RunNewton_S run = Lab();
+        NewtonCommon.dPauseTime = 0.3;
+        Ball(new Vector3(0, 10, 0));
+        RunFor(run, 20);
+        Assert.Equal(0.3, NewtonCommon.dNewtonTimeNow, 6);
+
+        run.StopNewton();
+        NewtonCommon.dPauseTime = 0.1;
+        run.RunNewton();
+        EngineLoop.Run(20);
+
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(0.1, NewtonCommon.dNewtonTimeNow, 6);
     }
 }

@@ -37,6 +37,7 @@ namespace UnityEngine
         }
 
         internal float Bounciness { get { return m_Material != null ? m_Material.bounciness : 0f; } }
+        internal PhysicMaterial Material { get { return m_Material; } }
 
         public Bounds bounds { get { GetAabb(out var min, out var max); return new Bounds((min + max) * 0.5f, max - min); } }
 

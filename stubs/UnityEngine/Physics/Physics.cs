@@ -119,7 +119,8 @@ namespace UnityEngine
         }
 
         // Plain collision response: a moving body that overlaps another collider's bounds is pushed out along the axis of
-        // least overlap and loses its speed into it (kept in part by bounciness); OnCollisionEnter/Stay/Exit follow.
+        // least overlap and loses its speed into it (kept in part by bounciness) and, by friction, some of its speed
+        // along it; OnCollisionEnter/Stay/Exit follow.
         static HashSet<(Collider, Collider)> colliding = new HashSet<(Collider, Collider)>();
         static void ResolveCollisions()
         {
@@ -145,13 +146,46 @@ namespace UnityEngine
                     n[k] = amin[k] + amax[k] < bmin[k] + bmax[k] ? -1f : 1f;
                     rb.transform.position += n * least;
                     float vn = Vector3.Dot(rb.velocity, n);
-                    if (vn < 0f) rb.velocity -= (1f + Mathf.Max(a.Bounciness, b.Bounciness)) * vn * n;
+                    if (vn < 0f)
+                    {
+                        float dvn = -(1f + Mathf.Max(a.Bounciness, b.Bounciness)) * vn;
+                        rb.velocity += dvn * n;
+                        // Sliding friction: the combined dynamic friction times the normal speed change comes off the
+                        // tangential speed of the contact point, which it never reverses. A sphere free to turn takes part
+                        // of it as spin (a solid sphere, I = 2/5·m·r²: the point slows 3.5 times as fast as the centre).
+                        bool rolls = a is SphereCollider && (rb.constraints & RigidbodyConstraints.FreezeRotation) == 0;
+                        Vector3 r = -n * ((amax.x - amin.x) * 0.5f);
+                        Vector3 vc = rb.velocity + (rolls ? Vector3.Cross(rb.angularVelocity, r) : Vector3.zero);
+                        Vector3 vt = vc - Vector3.Dot(vc, n) * n;
+                        float j = Mathf.Min(DynamicFriction(a.Material, b.Material) * dvn, vt.magnitude / (rolls ? 3.5f : 1f));
+                        if (j > 0f)
+                        {
+                            rb.velocity -= vt.normalized * j;
+                            if (rolls) rb.angularVelocity += Vector3.Cross(r, -vt.normalized * j) / (0.4f * r.sqrMagnitude);
+                        }
+                    }
                     now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
                 }
             }
             foreach (var p in now) SendCollision(p, colliding.Contains(p) ? "OnCollisionStay" : "OnCollisionEnter");
             foreach (var p in colliding) if (!now.Contains(p) && p.Item1 && p.Item2) SendCollision(p, "OnCollisionExit");
             colliding = now;
+        }
+        // The two materials' dynamic friction combined as the engine does: by the mode of higher priority (Average <
+        // Minimum < Multiply < Maximum); a collider without a material has the default one (0.6, Average).
+        static readonly PhysicMaterial defaultMaterial = new PhysicMaterial("Default");
+        static readonly int[] priority = { 0, 2, 1, 3 };
+        static float DynamicFriction(PhysicMaterial a, PhysicMaterial b)
+        {
+            a = a ?? defaultMaterial; b = b ?? defaultMaterial;
+            var mode = priority[(int)a.frictionCombine] >= priority[(int)b.frictionCombine] ? a.frictionCombine : b.frictionCombine;
+            switch (mode)
+            {
+                case PhysicMaterialCombine.Multiply: return a.dynamicFriction * b.dynamicFriction;
+                case PhysicMaterialCombine.Minimum: return Mathf.Min(a.dynamicFriction, b.dynamicFriction);
+                case PhysicMaterialCombine.Maximum: return Mathf.Max(a.dynamicFriction, b.dynamicFriction);
+                default: return (a.dynamicFriction + b.dynamicFriction) * 0.5f;
+            }
         }
         static void SendCollision((Collider, Collider) p, string message)
         {
