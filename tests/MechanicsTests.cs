@@ -412,6 +412,10 @@ public class MechanicsTests
         var force = (Object.Instantiate(Resources.Load("_ForceByUser_S"), Vector3.zero, Quaternion.identity) as GameObject).GetComponent<_ForceByUser_S>().labObj;
         force.strDates[0] = ball.name;
         force.dNewtonVector0[1] = new Vector3(4, 0, 0);
+        // the other bodies, each from the prefab that its script names
+        string[] others = { "Model022_wall_0101 S", "32914", "30212", "30344", "Lab666", "_DingHuaLun_S", "实验物品/物_木块", "实验物品/物_滑块" };
+        foreach (string prefab in others)
+            Object.Instantiate(Resources.Load(prefab), new Vector3(5, 5, 5), Quaternion.identity);
         Lab3D.currentSceneName = "Newton";
         Lab3D.labScene = new LabScene { name = "Newton", instruction = "", sType = "", desktopName = "", panelTopProperty = new LabScene.PanelProperty(), panelBottomProperty = new LabScene.PanelProperty() };
         EngineLoop.Run(1);
@@ -424,7 +428,9 @@ public class MechanicsTests
         run.LoadFromFileKernel(file);
         EngineLoop.Run(1);
 
-        Assert.Equal(4, Lab3D.labObjs.Count);
+        Assert.Equal(4 + others.Length, Lab3D.labObjs.Count);
+        for (int i = 0; i < others.Length; i++)
+            Assert.Equal(others[i], Lab3D.labObjs[4 + i].prefabName);
         var loadedSpring = Lab3D.FindLabObjectByName(spring.name) as LabObjectNewton;
         Assert.Equal(501, loadedSpring.iNewtonType);   // its Awake took it for a spring
         Assert.NotNull(loadedSpring.gmeObj.GetComponent<_TanHuang_S>());
