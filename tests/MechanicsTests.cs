@@ -366,22 +366,15 @@ public class MechanicsTests
     [Fact]
     public void GlobalSettingsApplyAsOpened()
     {
-        Lab();
+        RunNewton_S run = Lab();
+        new GameObject("Canvas", typeof(RectTransform), typeof(_CanvasMain_S));
+        new GameObject("Canvas_SYSTEM_UI_ENGLISH", typeof(Canvas_S));
         new GameObject("PanelProgram", typeof(Canvas_S));
-        var go = new GameObject("NewtonGlobalSetting");
-        go.SetActive(false);
-        var panel = go.AddComponent<_NewtonGlobalSetting_S>();
-        foreach (var field in typeof(_NewtonGlobalSetting_S).GetFields())
-            if (typeof(Component).IsAssignableFrom(field.FieldType))
-            {
-                var control = new GameObject(field.Name, field.FieldType);
-                control.transform.SetParent(go.transform, false);
-                field.SetValue(panel, control.GetComponent(field.FieldType));
-            }
-        panel.dP_BackGround.options.Add(new UnityEngine.UI.Dropdown.OptionData("0"));
-        panel.dP_BackGround.options.Add(new UnityEngine.UI.Dropdown.OptionData("1"));
-        go.SetActive(true);
+        Lab3D.isUnlocked = true;
         EngineLoop.Run(1);
+        run.SettingNewton();   // with nothing selected: the lab's settings
+        EngineLoop.Run(1);
+        var panel = GameObject.Find("Blue3_Setting").GetComponent<_NewtonGlobalSetting_S>();
 
         panel.iFDPauseTime.text = "0.1";   // the one value the user changes
         panel.OnButtnOKClick();
@@ -391,8 +384,11 @@ public class MechanicsTests
         Assert.Equal(9.1e-31, NewtonCommon.dMassDianZi);
         Assert.Equal(1.67e-27, NewtonCommon.dMassZhongZi);
         Assert.Equal(6.67e-11, NewtonCommon.dG);
+        Assert.Equal(System.Math.PI / 6, NewtonCommon.fFuYang_Step, 5);
+        Assert.Equal(200, NewtonCommon.iDCX_Length);
         Assert.Equal("Coordinate3D", NewtonCommon.gmeCoordinate.name);
         Assert.False(NewtonCommon.gmeCoordinate.GetComponent<_Coordinate_S>().gmeCube.activeSelf);
+        Lab3D.isUnlocked = false;
     }
 
     [Fact]
