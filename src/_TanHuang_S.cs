@@ -82,13 +82,13 @@ public partial class _TanHuang_S : MonoBehaviour
 		labObj.parentName = string.Empty;
 		if (iType == 1)
 		{
-			labObj.prefabName = "Cube";
+			labObj.prefabName = "Fog";
 			labObj.type = "Sphere";
 			labObj.iNewtonType = 501;
 		}
 		else if (iType == 2)
 		{
-			labObj.prefabName = "Cube";
+			labObj.prefabName = "Video";
 			labObj.type = "FlyCube";
 			labObj.iNewtonType = 502;
 		}

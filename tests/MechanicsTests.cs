@@ -402,14 +402,14 @@ public class MechanicsTests
         LabObjectNewton ball = Ball(new Vector3(1, 0, 0));
         var ground = (Object.Instantiate(Resources.Load("MyGround"), new Vector3(0, -1, 0), Quaternion.identity) as GameObject).GetComponent<_Ground_S>().labObj;
         ground.dDFC0 = 0.3;
-        var spring = (Object.Instantiate(Resources.Load("Cube"), new Vector3(0, 2, 0), Quaternion.identity) as GameObject).GetComponent<_TanHuang_S>().labObj;
+        var spring = (Object.Instantiate(Resources.Load("Fog"), new Vector3(0, 2, 0), Quaternion.identity) as GameObject).GetComponent<_TanHuang_S>().labObj;
         spring.strDates[0] = ball.name;
         spring.dNewtonDatas0[0] = 25;
         var force = (Object.Instantiate(Resources.Load("_ForceByUser_S"), Vector3.zero, Quaternion.identity) as GameObject).GetComponent<_ForceByUser_S>().labObj;
         force.strDates[0] = ball.name;
         force.dNewtonVector0[1] = new Vector3(4, 0, 0);
         // the other bodies, each from the prefab that its script names
-        string[] others = { "Model022_wall_0101 S", "32914", "30212", "30344", "Lab666", "_DingHuaLun_S", "实验物品/物_木块", "实验物品/物_滑块" };
+        string[] others = { "Video", "Model022_wall_0101 S", "32914", "30212", "30344", "Lab666", "_DingHuaLun_S", "实验物品/物_木块", "实验物品/物_滑块" };
         foreach (string prefab in others)
             Object.Instantiate(Resources.Load(prefab), new Vector3(5, 5, 5), Quaternion.identity);
         Lab3D.currentSceneName = "Newton";
@@ -427,6 +427,7 @@ public class MechanicsTests
         Assert.Equal(4 + others.Length, Lab3D.labObjs.Count);
         for (int i = 0; i < others.Length; i++)
             Assert.Equal(others[i], Lab3D.labObjs[4 + i].prefabName);
+        Assert.Equal(502, ((LabObjectNewton)Lab3D.labObjs[4]).iNewtonType);   // the two-ended spring
         var loadedSpring = Lab3D.FindLabObjectByName(spring.name) as LabObjectNewton;
         Assert.Equal(501, loadedSpring.iNewtonType);   // its Awake took it for a spring
         Assert.NotNull(loadedSpring.gmeObj.GetComponent<_TanHuang_S>());
