@@ -409,7 +409,7 @@ public class MechanicsTests
         force.strDates[0] = ball.name;
         force.dNewtonVector0[1] = new Vector3(4, 0, 0);
         // the other bodies, each from the prefab that its script names
-        string[] others = { "Video", "Model022_wall_0101 S", "32914", "30212", "30344", "Lab666", "_DingHuaLun_S", "实验物品/物_木块", "实验物品/物_滑块" };
+        string[] others = { "Video", "ArcY", "_GuiDaoYuanHu_S", "Model022_wall_0101 S", "32914", "30212", "30344", "Lab666", "_DingHuaLun_S", "实验物品/物_木块", "实验物品/物_滑块" };
         foreach (string prefab in others)
             Object.Instantiate(Resources.Load(prefab), new Vector3(5, 5, 5), Quaternion.identity);
         Lab3D.currentSceneName = "Newton";
