@@ -10,8 +10,9 @@ public partial class _TanHuang_S : MonoBehaviour
         Vector3 posTemp01;
         Vector3 posTemp11;
 
-        // A spring loaded from a file has only the name of its body in strDates[0]: look it up.
+        // A spring loaded from a file has only the names of its bodies in strDates: look them up.
         if (this.labObjOther1 == null) this.labObjOther1 = Lab3D.FindLabObjectByName(labObj.strDates[0]) as LabObjectNewton;
+        if (iType == 2 && this.labObjOther2 == null) this.labObjOther2 = Lab3D.FindLabObjectByName(labObj.strDates[1]) as LabObjectNewton;
 
         // Type 1 uses only the first slot, type 2 uses two; any other type leaves the data
         // untouched.

@@ -412,6 +412,9 @@ public class MechanicsTests
         string[] others = { "Video", "ArcY", "_GuiDaoYuanHu_S", "Model022_wall_0101 S", "32914", "30212", "30344", "Lab666", "_DingHuaLun_S", "实验物品/物_木块", "实验物品/物_滑块" };
         foreach (string prefab in others)
             Object.Instantiate(Resources.Load(prefab), new Vector3(5, 5, 5), Quaternion.identity);
+        var block = Lab3D.labObjs[Lab3D.labObjs.Count - 1];
+        Lab3D.labObjs[4].strDates[0] = ball.name;   // the two-ended spring between the ball and a block
+        Lab3D.labObjs[4].strDates[1] = block.name;
         Lab3D.currentSceneName = "Newton";
         Lab3D.labScene = new LabScene { name = "Newton", instruction = "", sType = "", desktopName = "", panelTopProperty = new LabScene.PanelProperty(), panelBottomProperty = new LabScene.PanelProperty() };
         EngineLoop.Run(1);
@@ -428,6 +431,7 @@ public class MechanicsTests
         for (int i = 0; i < others.Length; i++)
             Assert.Equal(others[i], Lab3D.labObjs[4 + i].prefabName);
         Assert.Equal(502, ((LabObjectNewton)Lab3D.labObjs[4]).iNewtonType);   // the two-ended spring
+        Assert.Equal(new[] { ball.name, block.name }, Lab3D.labObjs[4].strDates);
         var loadedSpring = Lab3D.FindLabObjectByName(spring.name) as LabObjectNewton;
         Assert.Equal(501, loadedSpring.iNewtonType);   // its Awake took it for a spring
         Assert.NotNull(loadedSpring.gmeObj.GetComponent<_TanHuang_S>());
