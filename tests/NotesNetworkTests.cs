@@ -178,11 +178,9 @@ public class NotesNetworkTests
         return go;
     }
 
-    [Fact]
-    public void Blackboard_ShowsNotesOfTheChosenTab()
+    // The blackboard canvas with its section texts, started as the scene starts it.
+    static _CanvasBlackboard_S Blackboard()
     {
-        EngineLoop.Reset();
-        Lab3D.currentSceneNotesName = "XXX实验";
         var go = new GameObject("CanvasBlackboard", typeof(RectTransform));
         go.SetActive(false);
         var board = go.AddComponent<_CanvasBlackboard_S>();
@@ -197,6 +195,15 @@ public class NotesNetworkTests
         board.list_AddMouseCtrl = new System.Collections.Generic.List<GameObject>();
         go.SetActive(true);
         EngineLoop.Run(1);
+        return board;
+    }
+
+    [Fact]
+    public void Blackboard_ShowsNotesOfTheChosenTab()
+    {
+        EngineLoop.Reset();
+        Lab3D.currentSceneNotesName = "XXX实验";
+        var board = Blackboard();
         Text note = board.gmeTextNote.GetComponent<Text>();
         Assert.Equal("实验目的\n测量小灯泡的电阻", note.text);
 
@@ -213,20 +220,7 @@ public class NotesNetworkTests
         EngineLoop.Reset();
         new GameObject("Main Camera").AddComponent<Camera>();
         new GameObject("scene").AddComponent<phy_chu_030>();
-        var go = new GameObject("CanvasBlackboard", typeof(RectTransform));
-        go.SetActive(false);
-        var board = go.AddComponent<_CanvasBlackboard_S>();
-        board.gmeNameOfShiYan = Make<Text>("Name");
-        board.gmeSYMD = Make<Text>("SYMD").gameObject;
-        board.gmeSYYL = Make<Text>("SYYL").gameObject;
-        board.gmeSYQC = Make<Text>("SYQC").gameObject;
-        board.gmeSYBZ = Make<Text>("SYBZ").gameObject;
-        board.gmeSYJL = Make<Text>("SYJL").gameObject;
-        board.gmeTextNote = Make<Text>("TextNote").gameObject;
-        board.gmeScrollBar = Make<Scrollbar>("ScrollBar").gameObject;
-        board.list_AddMouseCtrl = new System.Collections.Generic.List<GameObject>();
-        go.SetActive(true);
-        EngineLoop.Run(1);
+        var board = Blackboard();
 
         Assert.Equal("phy_chu_030", Lab3D.currentSceneNotesName);
         // The notes' texts are not in the project: each section holds only its heading.
