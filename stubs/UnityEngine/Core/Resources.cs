@@ -41,7 +41,7 @@ namespace UnityEngine
                 string text = Locate(path + ".txt");
                 if (text != null) return new TextAsset(File.ReadAllBytes(text)) { name = Path.GetFileName(path) };
                 string dir = Locate(Path.GetDirectoryName(path));
-                string marker = dir != null && Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) : null;
+                string marker = dir != null ? Folder(dir).Values.FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) : null;
                 if (marker != null && artTypes.TryGetValue(Path.GetExtension(marker), out var artType)) systemTypeInstance = artType;
             }
             if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance.IsAbstract)
@@ -67,13 +67,27 @@ namespace UnityEngine
             string found = root;
             foreach (string part in path.Replace('\\', '/').Split('/', StringSplitOptions.RemoveEmptyEntries))
             {
-                if (!Directory.Exists(found)) return null;
                 string exact = Path.Combine(found, part);
-                found = File.Exists(exact) || Directory.Exists(exact) ? exact
-                    : Directory.EnumerateFileSystemEntries(found).FirstOrDefault(f => string.Equals(Path.GetFileName(f), part, StringComparison.OrdinalIgnoreCase));
-                if (found == null) return null;
+                if (File.Exists(exact) || Directory.Exists(exact)) found = exact;
+                else if (!Folder(found).TryGetValue(part, out found)) return null;
             }
             return found;
+        }
+
+        // Each folder's entries by name, ignoring case, listed once: the shipped resources don't change while the program runs.
+        static readonly Dictionary<string, Dictionary<string, string>> folders = new Dictionary<string, Dictionary<string, string>>();
+        static Dictionary<string, string> Folder(string dir)
+        {
+            lock (folders)
+            {
+                if (!folders.TryGetValue(dir, out var names))
+                {
+                    folders[dir] = names = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    if (Directory.Exists(dir))
+                        foreach (string f in Directory.EnumerateFileSystemEntries(dir)) names.TryAdd(Path.GetFileName(f), f);
+                }
+                return names;
+            }
         }
 
         static GameObject LoadPrefab(string file)
