@@ -100,10 +100,6 @@ public class _CanvasMain_S : MonoBehaviour
 			_pausePlane.SetActive(false);
 		}
 
-		// ShowHideLogo finds this canvas by this name, so the rename must stay ahead of that
-		// lookup.
-		gameObject.name = "gmeCanvasMain";
-
 		gmeCameraMain = GameObject.Find("Main Camera");
 
 		if (gmeCameraMain != null && gmeCameraMain.GetComponent<CameraMain_S>() != null)
@@ -402,14 +398,12 @@ public class _CanvasMain_S : MonoBehaviour
             Instantiate(Resources.Load("Prefabs/gmePanelShowModels"),
             new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 
-        GameObject gmeCanvasMain = GameObject.Find("gmeCanvasMain");
+        GameObject gmeCanvasMain = gameObject;
 
         gmeLogoPrefab.transform.SetParent(gmeCanvasMain.transform);
 
         // After SetParent the new panel is the last child; childCount - 2 moves it one place back
         // so the previous last child still draws over it. With 6 children it lands at index 4.
-        // This assumes the canvas found by name is this object, which the rename in Start
-        // provides.
         gmeLogoPrefab.transform.SetSiblingIndex(gameObject.transform.childCount - (2));
 
         // SetParent keeps the world transform by default, so local z, scale and rotation are reset

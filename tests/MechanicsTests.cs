@@ -253,7 +253,7 @@ public class MechanicsTests
     public void MechanicsFileSavedLoadsBack()
     {
         RunNewton_S run = Lab();
-        new GameObject("Canvas", typeof(RectTransform), typeof(_CanvasMain_S));
+        LabSceneLayout.MainCanvas("Canvas");
         new GameObject("Canvas_SYSTEM_UI_ENGLISH", typeof(Canvas_S));
         Lab3D.isUnlocked = true;
         run.ClearAll();
@@ -262,17 +262,17 @@ public class MechanicsTests
         NewtonCommon.dPauseTime = 0.7;
         Lab3D.currentSceneName = "Newton";
         Lab3D.labScene = new LabScene { name = "Newton", instruction = "", sType = "", desktopName = "", panelTopProperty = new LabScene.PanelProperty(), panelBottomProperty = new LabScene.PanelProperty() };
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         string file = Path.Combine(Path.GetTempPath(), "mechanics_test.lab");
         run.SaveToFileKernel(file);
 
         run.ClearAll();
         NewtonCommon.Init();
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         Assert.Empty(Lab3D.labObjs);
 
         run.LoadFromFileKernel(file);
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         var loaded = Lab3D.FindLabObjectByName(ball.name) as LabObjectNewton;
         Assert.NotNull(loaded);
         Assert.Equal(3, loaded.dMass0);
@@ -367,13 +367,13 @@ public class MechanicsTests
     public void GlobalSettingsApplyAsOpened()
     {
         RunNewton_S run = Lab();
-        new GameObject("Canvas", typeof(RectTransform), typeof(_CanvasMain_S));
+        LabSceneLayout.MainCanvas("Canvas");
         new GameObject("Canvas_SYSTEM_UI_ENGLISH", typeof(Canvas_S));
         new GameObject("PanelProgram", typeof(Canvas_S));
         Lab3D.isUnlocked = true;
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         run.SettingNewton();   // with nothing selected: the lab's settings
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         var panel = GameObject.Find("Blue3_Setting").GetComponent<_NewtonGlobalSetting_S>();
 
         panel.iFDPauseTime.text = "0.1";   // the one value the user changes
@@ -395,7 +395,7 @@ public class MechanicsTests
     public void LabWithASpringAGroundAndAForceLoadsBack()
     {
         RunNewton_S run = Lab();
-        new GameObject("Canvas", typeof(RectTransform), typeof(_CanvasMain_S));
+        LabSceneLayout.MainCanvas("Canvas");
         new GameObject("Canvas_SYSTEM_UI_ENGLISH", typeof(Canvas_S));
         Lab3D.isUnlocked = true;
         run.ClearAll();
@@ -417,15 +417,15 @@ public class MechanicsTests
         Lab3D.labObjs[4].strDates[1] = block.name;
         Lab3D.currentSceneName = "Newton";
         Lab3D.labScene = new LabScene { name = "Newton", instruction = "", sType = "", desktopName = "", panelTopProperty = new LabScene.PanelProperty(), panelBottomProperty = new LabScene.PanelProperty() };
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         string file = Path.Combine(Path.GetTempPath(), "mechanics_links_test.lab");
         run.SaveToFileKernel(file);
 
         run.ClearAll();
         NewtonCommon.Init();
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         run.LoadFromFileKernel(file);
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
 
         Assert.Equal(4 + others.Length, Lab3D.labObjs.Count);
         for (int i = 0; i < others.Length; i++)

@@ -241,21 +241,21 @@ public class OpticsTests
     public void OpticsLabWithALensAndAPenSavesAndLoadsBack()
     {
         Scene();
-        var canvas = new GameObject("Canvas_Main", typeof(RectTransform)).AddComponent<_CanvasMain_S>();
+        var canvas = LabSceneLayout.MainCanvas("Canvas_Main");
         canvas.gmeButtonLight = new GameObject("ButtonLight", typeof(Toggle));
         var run = new GameObject("scriptSaveLab").AddComponent<RunOptics_S>();
         // A lens and a pen from their prefabs, set through their panels: the lens's focus
         // (row 2), the pen's beam width (row 2).
         var lens = (GameObject)Object.Instantiate(Resources.Load("_TuTouJing_LX_S"), new Vector3(0.25f, 0, 0), Quaternion.identity);
         var pen = (GameObject)Object.Instantiate(Resources.Load("_JiGuangBi_S"));
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         lens.SendMessage("SetPropertyPanel");
         Lab3D.propertySets[2].dProperty = 0.3f;
         lens.SendMessage("ApplyPropertyPanel");
         pen.SendMessage("SetPropertyPanel");
         Lab3D.propertySets[2].fProperty = 0.5f;
         pen.SendMessage("ApplyPropertyPanel");
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         Lab3D.currentSceneName = "Optics";
         OpticCommon.LightBool = false;
         Lab3D.strTransFormControlType = "rotate";
@@ -267,7 +267,7 @@ public class OpticsTests
         canvas.gmeButtonLight.GetComponent<Toggle>().isOn = true;
         Lab3D.strTransFormControlType = "Move";
         run.LoadFile(file);
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
 
         Assert.Equal(2, Lab3D.labObjs.Count);
         var lensBack = Lab3D.labObjs[0].gmeObj;

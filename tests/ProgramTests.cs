@@ -259,7 +259,7 @@ public class ProgramTests
         EngineLoop.Reset();
         Lab3D.labObjs.Clear();
         new GameObject("CameraMain", typeof(Camera)) { tag = "MainCamera" };
-        var canvas = new GameObject("Canvas_Main", typeof(RectTransform)).AddComponent<_CanvasMain_S>();
+        var canvas = LabSceneLayout.MainCanvas("Canvas_Main");
         canvas.gmeButtonLight = new GameObject("ButtonLight", typeof(Toggle));
         new GameObject("scriptSaveLab").AddComponent<RunOptics_S>();
         Lab3D.labObjs.Add(new LabObjectOptics { name = "Lens7", showName = "Lens7", x0 = 0.25 });
@@ -270,7 +270,7 @@ public class ProgramTests
         typed.transform.SetParent(saveAs.transform.GetChild(0));
         typed.text = Path.Combine(Path.GetTempPath(), "lab");
         saveAs.AddComponent<WriteAsFile>();
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
 
         saveAs.GetComponent<WriteAsFile>().OK();
         Lab3D.labObjs.Clear();
@@ -278,7 +278,7 @@ public class ProgramTests
         load.gmeContentFileName = new GameObject("Content", typeof(RectTransform));
         load.filesName = new List<string> { typed.text + "v1_axy.Tctr" };
         load.Refresh();
-        EngineLoop.Run(1);
+        LabSceneLayout.RunClean(1);
         load.gmeContentFileName.GetComponentInChildren<Toggle>().isOn = true;
         load.OK();
 

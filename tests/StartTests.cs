@@ -28,26 +28,14 @@ public class StartTests
     {
         EngineLoop.Reset();
         Lab3D.mouseState = 0;
-        var go = new GameObject("Canvas_Main", typeof(RectTransform));
-        go.SetActive(false);
-        var canvas = go.AddComponent<_CanvasMain_S>();
-        foreach (var f in typeof(_CanvasMain_S).GetFields())
-            if (f.Name.StartsWith("gmeHint"))
-            {
-                var hint = new GameObject(f.Name);
-                new GameObject("Text", typeof(Text)).transform.SetParent(hint.transform);
-                f.SetValue(canvas, hint);
-            }
-        canvas.gmeImageLogoDemo = new GameObject("Logo");
-        var modes = new GameObject("gmePanelShowModels", typeof(RectTransform));
-        modes.transform.SetParent(go.transform);
-        go.SetActive(true);
-        EngineLoop.Run(1);
+        var canvas = LabSceneLayout.MainCanvas("Canvas_Main");
+        LabSceneLayout.RunClean(1);
 
         Assert.True(canvas.isModuleOpened);
         Assert.Equal("ButtonHome", canvas.gmeHintHome.GetComponentInChildren<Text>(true).text);
         Assert.Equal("ButtonShowModelVR", canvas.gmeHintVR.GetComponentInChildren<Text>(true).text);
         canvas.OnShowModelSettingClick();
-        Assert.True(modes.activeSelf);
+        Assert.True(canvas.gmePanelShowModels.activeSelf);
+        Assert.Equal("Canvas_Main", canvas.name);
     }
 }

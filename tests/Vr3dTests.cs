@@ -232,10 +232,10 @@ public class Vr3dTests
     public void VRSwitchWithVRNotEnabledClosesThePanelAndKeepsTheModel()
     {
         EngineLoop.Reset();
-        var main = new GameObject("Canvas").AddComponent<_CanvasMain_S>();
-        main.isModuleOpened = true;
-        main.gmeHintVR = new GameObject("gmeHintVR");
-        main.gmePanelShowModels = new GameObject("gmePanelShowModels");
+        var main = LabSceneLayout.MainCanvas("Canvas");
+        LabSceneLayout.RunClean(1);
+        main.gmeHintVR.SetActive(true);
+        main.gmePanelShowModels.SetActive(true);
         Lab3D.isVREnabled = false;
         Lab3D.showModel = "LeftRight";
 
