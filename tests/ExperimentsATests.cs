@@ -9,13 +9,7 @@ public class ExperimentsATests
     static GameObject Go(string name, params System.Type[] types) { return new GameObject(name, types); }
 
     // Runs frames and fails if the engine logged an exception meanwhile (a Start or a callback stopped).
-    static void Run(int frames)
-    {
-        var log = new System.IO.StringWriter(); var err = System.Console.Error;
-        System.Console.SetError(log);
-        try { EngineLoop.Run(frames); } finally { System.Console.SetError(err); }
-        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
-    }
+    static void Run(int frames) { LabSceneLayout.RunClean(frames); }
 
     // 二氧化碳倾倒熄灭蜡烛: the beaker pours, the lower flame goes out first, then the upper one.
     [Fact]

@@ -27,13 +27,7 @@ public class ExperimentsCTests
 
     // Runs frames and checks that no callback threw (the stand-in logs each exception as "Exception: ..."
     // on the error stream and goes on): used for the frames that run the scripts' Start.
-    static void RunClean(int frames)
-    {
-        var err = System.Console.Error; var log = new System.IO.StringWriter();
-        System.Console.SetError(log);
-        try { EngineLoop.Run(frames); } finally { System.Console.SetError(err); }
-        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
-    }
+    static void RunClean(int frames) { LabSceneLayout.RunClean(frames); }
 
     // 提示框: a timed tip shows its text, sized to it, and hides when the time is up.
     [Fact]
