@@ -20,7 +20,8 @@ public class AddVRInput : MonoBehaviour
         InputField[] child = t.GetComponentsInChildren<InputField>();
         foreach (InputField a in child)
         {
-            a.gameObject.AddComponent<InputFieldMagnger>();
+            if (a.gameObject.GetComponent<InputFieldMagnger>() == null)
+                a.gameObject.AddComponent<InputFieldMagnger>();
         }
         print(gameObject.name + "已添加脚本InputSysel_S");
     }
