@@ -54,8 +54,6 @@ namespace Baidu.VR
           //将文字放置在较远的渲染队列中，不让广告传送带对文字产生影响
           _text.GetComponent<Renderer>().material.renderQueue = 4001;
           vrxPause = this.GetComponent<VRXPauseBase>();
-
-          MonoBehaviour.DestroyImmediate(this.gameObject);
       }
 
       void Update()
