@@ -15,6 +15,7 @@ namespace Baidu.VR
         public string Text;
 
         protected Brightness.Controller brightnessCtrl;
+        private float previousTimeScale = 1.0f;
 
         void Start()
         {
@@ -27,6 +28,7 @@ namespace Baidu.VR
             else
                 brightnessCtrl.Show(Brightness);
             // A timeScale of 0 stops scaled time while paused.
+            previousTimeScale = Time.timeScale;
             Time.timeScale = 0.0f;
             Singleton2<PauseCanvas>.Instance.SetText(Text);
             Singleton2<PauseCanvas>.Instance.Show();
@@ -38,6 +40,7 @@ namespace Baidu.VR
                 brightnessCtrl.Hide();
                 brightnessCtrl = null;
             }
+            Time.timeScale = previousTimeScale;
             // Hides the canvas only if the singleton is still valid, e.g. during shutdown.
             if (Singleton2<PauseCanvas>.IsInstanceValid)
             {
