@@ -40,7 +40,7 @@ public static class BinaryFile
         Debug.Log(word);
         int age = binaryReader.ReadInt32();
         Debug.Log(age);
-        float height = binaryReader.ReadSingle() + 1030000000000f;
+        float height = binaryReader.ReadSingle();
         Debug.Log(height);
         bool isMan = binaryReader.ReadBoolean();
         Debug.Log(isMan);
