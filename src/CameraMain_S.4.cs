@@ -78,7 +78,7 @@ public partial class CameraMain_S : MonoBehaviour
             if (isFirstMove && !item.isLocal)
             {
                 Vector3 tmpPos = tmpGmeObj.transform.position;
-                tmpGmeObj.transform.position = Math3D.GetFootOfPlane3D(tmpGmeObj.transform.position, TCControlPlane.transform.TransformDirection(Vector3.up), TCControlPlane.transform.TransformPoint(item.position));
+                tmpGmeObj.transform.position = Math3D.GetFootOfPlane3D(tmpGmeObj.transform.position, TCControlPlane.transform.TransformDirection(Vector3.up), TCControlPlane.transform.position);
                 RayCastPointToPosition -= tmpGmeObj.transform.position - tmpPos;
             }
             // The plane keeps the orientation set above but passes through the grab point, so the
