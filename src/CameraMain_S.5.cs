@@ -181,7 +181,10 @@ public partial class CameraMain_S : MonoBehaviour
 
         // This needs Cl_UICamera to be set and is placed at its position.
         Cl_CavMainCamer = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(12722)), Cl_UICamera.transform.position, Quaternion.identity);
-        gme_CanvasMain.GetComponent<Canvas>().worldCamera = Cl_UICamera.GetComponent<Camera>();
+        if (gme_CanvasMain != null)
+        {
+            gme_CanvasMain.GetComponent<Canvas>().worldCamera = Cl_UICamera.GetComponent<Camera>();
+        }
         // A lower camera depth is drawn earlier, so these two are drawn first, under the VR head
         // camera.
         base.gameObject.GetComponent<Camera>().depth = -2;
