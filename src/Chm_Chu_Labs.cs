@@ -28,8 +28,8 @@ public static class Chm_Chu_Labs
         {
             if(strUnityNO[i] == unityNO)
             {
-                // Drops the first three characters, so "10.通信系统体验" becomes "通信系统体验".
-                return strLabName[i].Substring(3, strLabName[i].Length-3);
+                // Drops the number prefix up to the dot, so "10.通信系统体验" becomes "通信系统体验".
+                return strLabName[i].Substring(strLabName[i].IndexOf('.') + 1);
             }
         }
         Debug.LogError("场景名称错误!"+unityNO);
@@ -112,7 +112,7 @@ public static class Chm_Chu_Labs
         {
             if(strUnityNO[i] == strSceneName)
             {
-                return strLabName[i].Substring(3, strLabName[i].Length - 3);
+                return strLabName[i].Substring(strLabName[i].IndexOf('.') + 1);
             }
         }
         return string.Empty;
