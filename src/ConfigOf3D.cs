@@ -25,7 +25,7 @@ public class ConfigOf3D : MonoBehaviour {
         {
             string[] words = File.ReadAllLines(url.Substring(0, End) + "/config.txt");
             Lab3D.typeOf3D = words[0];
-            Lab3D.EyeDis = float.Parse(words[1]);
+            Lab3D.EyeDis = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
             if (words[2] == "[HorizontalSpace]")
             {
                 Lab3D.ChangeLR = 1;
