@@ -15,12 +15,13 @@ public class DataCtrl112 : MonoBehaviour {
     public GameObject gmeLine1;
     public GameObject gmeLine2;
     public GameObject gmeLine3;
-    float numLine = 0;
+    float numLine = 3;
     bool isFirstAdd = false;
     bool IsRecordData = false;
     public bool isFirstFrameDown = false;
     public bool isClickText = false;
     public bool CheckText = false;
+    bool isCheckTextTiming = false;
     public List<InputField> listTextAll = new List<InputField>();
     public GameObject recordClickImage;
     public GameObject recordImageLate;
@@ -88,9 +89,10 @@ public class DataCtrl112 : MonoBehaviour {
         }
         if (CheckText)
         {
-            if (Lab3D.mouseState == 1)
+            if (Lab3D.mouseState == 1 && !isCheckTextTiming)
             {
-                StartCoroutine(late());
+                isCheckTextTiming = true;
+                StartCoroutine(late2());
             }
         }
     }
@@ -112,8 +114,8 @@ public class DataCtrl112 : MonoBehaviour {
         item.transform.SetParent(gmeLine1.transform.parent);
         item.transform.localEulerAngles = gmeLine1.transform.localEulerAngles;
         item.transform.localScale = Vector3.one;
-        // Each added row sits 36 units right of the previous one. The first added row (numLine 1)
-        // is at x 0.
+        // Each added row sits 36 units right of the previous one. Row numLine 1 would be at x 0;
+        // the first added row is numLine 4.
         item.GetComponent<RectTransform>().anchoredPosition = new Vector2(36 * (numLine - 1), -7.5f);
         item.GetComponent<RectTransform>().sizeDelta = new Vector2(246, 15);
         // The content width grows by 36 per row beyond three. For example, numLine 4 gives 214 +
@@ -190,8 +192,6 @@ public class DataCtrl112 : MonoBehaviour {
         else if (listIndex.Count != 0)
         {
             index = listIndex[0];
-            listIndex.RemoveAt(0);
-            listIndex.Sort();
         }
         else
         {
@@ -253,6 +253,10 @@ public class DataCtrl112 : MonoBehaviour {
         {
             index = theClickTextIndex - 1;
         }
+        else if (listIndex.Count != 0)
+        {
+            index = listIndex[0];
+        }
         else
         {
             index = theRealyIndex;
@@ -289,6 +293,10 @@ public class DataCtrl112 : MonoBehaviour {
         if (CheckText)
         {
             index = theClickTextIndex - 1;
+        }
+        else if (listIndex.Count != 0)
+        {
+            index = listIndex[0];
         }
         else
         {
@@ -328,6 +336,7 @@ public class DataCtrl112 : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.5f);
         CheckText = false;
+        isCheckTextTiming = false;
     }
     public void ClickText(GameObject Gme)
     {
