@@ -178,7 +178,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour{
             // Only text that parses as a float (current culture) reaches the item. Anything else
             // restores the last accepted value.
             inputf.onEndEdit.AddListener((str) => { float res; if (float.TryParse(str, out res)) { s_item.Value = res; } else { s_Field.text = s_item.Value.ToString(); } });
-            s_item.OnValueChanged += () => { s_Field.text = s_item.Value.ToString(); };
+            s_item.OnValueChanged += () => { if (s_Field == null) return; s_Field.text = s_item.Value.ToString(); };
         }
     }
 
@@ -206,7 +206,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour{
             tog.onValueChanged.AddListener((boo) => { s_item.Value = boo; });
             // Setting isOn fires onValueChanged, which writes item.Value again. The equality check
             // stops that write-back from repeating.
-            s_item.OnValueChanged += () => { if(s_Tog.isOn != s_item.Value)s_Tog.isOn = s_item.Value; };
+            s_item.OnValueChanged += () => { if (s_Tog == null) return; if(s_Tog.isOn != s_item.Value)s_Tog.isOn = s_item.Value; };
         }
     }
 
@@ -236,7 +236,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour{
             slider.onValueChanged.AddListener((value) => { s_item.Value = value; });
             // The same guard as the toggle keeps slider and item from updating each other in a
             // loop.
-            s_item.OnValueChanged += () => { if (s_Slider.value != s_item.Value) s_Slider.value = s_item.Value; };
+            s_item.OnValueChanged += () => { if (s_Slider == null) return; if (s_Slider.value != s_item.Value) s_Slider.value = s_item.Value; };
         }
     }
 
@@ -274,6 +274,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour{
             dropdown.onValueChanged.AddListener((value) => { s_item.Value = s_Dropdown.options[value].text; });
             s_item.OnValueChanged += () =>
             {
+                if (s_Dropdown == null) return;
                 int res = s_Dropdown.options.FindIndex((a) => { return a.text.Equals(s_item.Value); });
                 if (s_Dropdown.value != res)
                 {
