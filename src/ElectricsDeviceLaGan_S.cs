@@ -153,7 +153,7 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour
 				#region 记录拉杆居中的角度
 				angleSaved = angle;
 				#endregion
-				handle.localRotation = Quaternion.Euler(handle.localRotation.x, handle.localRotation.y, angle);
+				handle.localRotation = Quaternion.Euler(handle.localRotation.eulerAngles.x, handle.localRotation.eulerAngles.y, angle);
 				#region 发任务书的信号
 				angle = handle.localRotation.z;
 				device.TrunLaGan(name, angle);
@@ -195,7 +195,7 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour
 			{
 				angleSaved = angle;
 				#region 掰动拉杆
-				handle.localRotation = Quaternion.Euler(handle.localRotation.x, handle.localRotation.y, angle);
+				handle.localRotation = Quaternion.Euler(handle.localRotation.eulerAngles.x, handle.localRotation.eulerAngles.y, angle);
 				#endregion
 				#region 发信号
 				angle = handle.localRotation.z;
@@ -265,7 +265,7 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour
 			{
 				angleSaved = angle;
 				#region 掰动拉杆
-				handle.localRotation = Quaternion.Euler(handle.localRotation.x, handle.localRotation.y, angle);
+				handle.localRotation = Quaternion.Euler(handle.localRotation.eulerAngles.x, handle.localRotation.eulerAngles.y, angle);
 				#endregion
 				#region 发信号
 				angle = handle.localRotation.z;
@@ -327,7 +327,7 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour
 				angleSaved = angle;
 				#endregion
 				#region 掰动拉杆
-				handle.localRotation = Quaternion.Euler(handle.localRotation.x, handle.localRotation.y, angle);
+				handle.localRotation = Quaternion.Euler(handle.localRotation.eulerAngles.x, handle.localRotation.eulerAngles.y, angle);
 				#endregion
 				#region 发任务书的信号
 				angle = handle.localRotation.z;
