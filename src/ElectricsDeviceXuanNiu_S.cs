@@ -130,7 +130,7 @@ public class ElectricsDeviceXuanNiu_S : MonoBehaviour
         if (handle == null)
             return;
 
-        Quaternion q = handle.localRotation;
+        Vector3 q = handle.localEulerAngles;
         float x = RotateAxis == RotateAxisEnum.X ? GearAngle[Gear] : q.x;
         float y = RotateAxis == RotateAxisEnum.Y ? GearAngle[Gear] : q.y;
         float z = RotateAxis == RotateAxisEnum.Z ? GearAngle[Gear] : q.z;
