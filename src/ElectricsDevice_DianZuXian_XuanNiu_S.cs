@@ -80,7 +80,7 @@ public class ElectricsDevice_DianZuXian_XuanNiu_S : MonoBehaviour
         Gear--;
         if (Gear == -1)
         {
-            Gear = 9;
+            Gear = GearAngle.Length - 1;
         }
 
         UpdateGearModel();
