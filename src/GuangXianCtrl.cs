@@ -540,9 +540,10 @@ public partial class GuangXianCtrl : MonoBehaviour
 						JiGuangClone[JiGuangNumber].transform.LookAt(ray.GetPoint(1));
 						JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, 1000);
 
-						// This makes sure slot 200 exists before its alpha is read, even outside
-						// LightScene_B where it is never positioned.
-						if (JiGuangClone[200] == null)
+						// Slot 200 is read only when this surface refracted in LightScene_B, where
+						// the reflected beam was just placed; otherwise the segment stays opaque.
+						bool hasReflected = !IsQuanFanShe && SceneManager.GetActiveScene().name == "LightScene_B";
+						if (hasReflected && JiGuangClone[200] == null)
 						{
 							JiGuangClone[200] = Instantiate(Resources.Load("GuangXianPreFab/JiGuangPrefab")) as GameObject;
 							JiGuangClone[200].name = gmeObjMain.name + "_Reflected";
@@ -551,7 +552,7 @@ public partial class GuangXianCtrl : MonoBehaviour
 						UnityEngine.Material material = JiGuangClone[JiGuangNumber].transform.GetComponent<MeshRenderer>().material;
 						// The refracted segment gets 1 minus the reflected beam's alpha, so the
 						// two split the brightness.
-						material.color = new Color(1, 0, 0, (255 - JiGuangClone[200].transform.GetComponent<MeshRenderer>().material.color.a * 255f) / 255f);
+						material.color = new Color(1, 0, 0, hasReflected ? (255 - JiGuangClone[200].transform.GetComponent<MeshRenderer>().material.color.a * 255f) / 255f : 1f);
 						#endregion
 
 						nReflections++;
