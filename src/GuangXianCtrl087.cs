@@ -151,8 +151,10 @@ public partial class GuangXianCtrl087 : MonoBehaviour {
                 FZXNumber++;
 
                 ray = new Ray(Ray_star, inDirection);
-                if (Physics.Raycast(ray, out hit, 1000, ~Mask))
+                RaycastHit innerHit;
+                if (Physics.Raycast(ray, out innerHit, 1000, ~Mask))
                 {
+                    hit = innerHit;
                     // Pieces are named after this emitter plus a kind and an index, so later
                     // frames reuse them through GameObject.Find instead of instantiating again.
                     // Find returns only active objects.
@@ -219,8 +221,8 @@ public partial class GuangXianCtrl087 : MonoBehaviour {
                 {
                     R_Text[FZXNumber].transform.SetParent(ParentGamobj.transform);
                 }
-                // hit now holds the result of the ray cast inside the block. The label faces
-                // toward or away from whichever named collider that ray struck.
+                // hit now holds the result of the ray cast inside the block, or the entry hit if
+                // that cast missed. The label faces toward or away from whichever named collider it holds.
                 if (hit.collider.name == "Shou")
                 {
                     R_Text[FZXNumber].transform.forward = R_Text[FZXNumber].transform.position - hit.point;
@@ -313,8 +315,8 @@ public partial class GuangXianCtrl087 : MonoBehaviour {
                     JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, length);
                     continue;
                 }
-                // Hitting a collider with the same name as the previous surface ends the trace.
-                if (Hit_name == hit.collider.name)
+                // Hitting the previous surface point again ends the trace.
+                if (Hit_Point == hit.point)
                 {
                     continue;
                 }
