@@ -587,6 +587,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
                 relativeVector3 = ShowLine.VRcontroller_pos - ShowLine.UseObj.transform.position;
             }
 
+            isHasTCBoxA = false;
             tmpLabObj = Lab3D.FindLabObjectByGameObject(ShowLine.UseObj);
             if (tmpLabObj != null)
             {
@@ -797,7 +798,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
                     // is the plane's local up.
                     v3 = Math3D.GetFootOfPlane3D(ShowLine.VRcontroller_pos,
                          TCControlPlane.transform.TransformDirection(0, 1, 0),
-                          TCControlPlane.transform.TransformPoint(tmoWR.position));
+                          TCControlPlane.transform.position);
                     tmpGmeObj.transform.position = v3 - relativeVector3;
                 }
 
