@@ -12,8 +12,8 @@ public class JianTouCtrl060 : MonoBehaviour
     float Color_b;
     float Color_a;
     public float speed;
-    float speedAdd;
-    float speedDele;
+    [SerializeField] float speedAdd;
+    [SerializeField] float speedDele;
 
     bool isFirst;
     bool isInitColor;
