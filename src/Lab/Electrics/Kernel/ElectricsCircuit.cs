@@ -194,7 +194,10 @@ namespace Lab.Electrics.Kernel
 				// The work arrays are indexed up to MAX, so larger circuits are rejected with code
 				// 1.
 				if (xCount > ElectricsCircuit.MAX)
+				{
+					needRebuild = true;
 					return 1;
+				}
 				AllocationX();
 			}
 			for (; ; )
