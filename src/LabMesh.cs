@@ -516,7 +516,7 @@ public static class LabMesh
         // Angles 180° apart have the same tangent, so iDirect is flipped for that half-turn to tie
         // the kept side to the cut direction. Example: 30° and -150° share the slope 0.577 but
         // keep opposite sides. iDirect is used as ±1.
-        if ((cutPlaneDeg >= 90f && cutPlaneDeg < 180f) || (cutPlaneDeg > -180f && cutPlaneDeg <= -90f))
+        if ((cutPlaneDeg >= 90f && cutPlaneDeg <= 180f) || (cutPlaneDeg >= -180f && cutPlaneDeg <= -90f))
         {
             iDirect = -iDirect;
         }
@@ -644,7 +644,7 @@ public static class LabMesh
         // neighbours. Cuts within 45° of horizontal sort by x; the rest sort by y, with the
         // direction chosen by quadrant.
         float absDeg = Mathf.Abs(cutPlaneDeg);
-        if (absDeg <= 45f || (absDeg > 135f && absDeg < 180f))
+        if (absDeg <= 45f || (absDeg > 135f && absDeg <= 180f))
         {
             SortCrossVertices(crossVertices, crossCount, 0, true);
         }
