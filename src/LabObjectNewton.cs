@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using Valve.VR;
 using UnityEngine.UI;
@@ -390,7 +391,7 @@ public partial class LabObjectNewton : LabObject
         isEnableCollision = br.ReadBoolean();
         // Files older than 3.04 lack this flag, so for them it keeps whatever value the object
         // already had.
-        if (float.Parse(Lab3D.strNowFileVersion) >= 3.04f)
+        if (float.Parse(Lab3D.strNowFileVersion, CultureInfo.InvariantCulture) >= 3.04f)
         {
             isModifyCollision = br.ReadBoolean();
         }
