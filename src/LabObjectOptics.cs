@@ -208,33 +208,35 @@ public class LabObjectOptics : LabObject
         this.ry0 = labObjectOptics.ry0;
         this.rz0 = labObjectOptics.rz0;
 
-        // Items are assigned by index, so each list on this object must already hold at least as
-        // many items as the source list.
+        // Items are assigned by index where this object already holds that index, and appended
+        // otherwise.
         for (int i = 0; i < labObjectOptics.optIntDates.Count; i++)
         {
-            this.optIntDates[i] = labObjectOptics.optIntDates[i];
+            if (i < this.optIntDates.Count) this.optIntDates[i] = labObjectOptics.optIntDates[i]; else this.optIntDates.Add(labObjectOptics.optIntDates[i]);
         }
         for (int j = 0; j < labObjectOptics.optFloatDates.Count; j++)
         {
-            this.optFloatDates[j] = labObjectOptics.optFloatDates[j];
+            if (j < this.optFloatDates.Count) this.optFloatDates[j] = labObjectOptics.optFloatDates[j]; else this.optFloatDates.Add(labObjectOptics.optFloatDates[j]);
         }
         for (int k = 0; k < labObjectOptics.optStrDates.Count; k++)
         {
-            this.optStrDates[k] = labObjectOptics.optStrDates[k];
+            if (k < this.optStrDates.Count) this.optStrDates[k] = labObjectOptics.optStrDates[k]; else this.optStrDates.Add(labObjectOptics.optStrDates[k]);
         }
         for (int m = 0; m < labObjectOptics.optBoolDates.Count; m++)
         {
-            this.optBoolDates[m] = labObjectOptics.optBoolDates[m];
+            if (m < this.optBoolDates.Count) this.optBoolDates[m] = labObjectOptics.optBoolDates[m]; else this.optBoolDates.Add(labObjectOptics.optBoolDates[m]);
         }
         for (int l2 = 0; l2 < labObjectOptics.optVector3Dates.Count; l2++)
         {
             // Vector3 and Color are structs, so each item is copied by value and the two objects
             // do not share entries.
-            this.optVector3Dates[l2] = new Vector3(labObjectOptics.optVector3Dates[l2].x, labObjectOptics.optVector3Dates[l2].y, labObjectOptics.optVector3Dates[l2].z);
+            Vector3 v3 = new Vector3(labObjectOptics.optVector3Dates[l2].x, labObjectOptics.optVector3Dates[l2].y, labObjectOptics.optVector3Dates[l2].z);
+            if (l2 < this.optVector3Dates.Count) this.optVector3Dates[l2] = v3; else this.optVector3Dates.Add(v3);
         }
         for (int l = 0; l < labObjectOptics.optColorDates.Count; l++)
         {
-            this.optColorDates[l] = new Color(labObjectOptics.optColorDates[l].r, labObjectOptics.optColorDates[l].g, labObjectOptics.optColorDates[l].b, labObjectOptics.optColorDates[l].a);
+            Color col = new Color(labObjectOptics.optColorDates[l].r, labObjectOptics.optColorDates[l].g, labObjectOptics.optColorDates[l].b, labObjectOptics.optColorDates[l].a);
+            if (l < this.optColorDates.Count) this.optColorDates[l] = col; else this.optColorDates.Add(col);
         }
     }
 }
