@@ -64,6 +64,7 @@ public class LabObjectTable : LabObject
 		for (int i =0; i< objFromTable.columns.Count; i++) {
 
 			Column objCol = new Column();
+			objCol.recordDatas = new List<Column.RecordData>();
 
 			objCol.strShowName = objFromTable.columns[i].strShowName;
 		    objCol.strShowDW = objFromTable.columns[i].strShowDW;		
@@ -179,6 +180,7 @@ public class LabObjectTable : LabObject
 		for (int i =0; i< iCountColumns; i++) {
 
 			Column objCol = new Column();
+			objCol.recordDatas = new List<Column.RecordData>();
  
 			objCol.strShowName = br.ReadString();
 		    objCol.strShowDW = br.ReadString();			
