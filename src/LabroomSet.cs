@@ -117,5 +117,5 @@ public class LabroomSet : MonoBehaviour
 
 	public GameObject gmeKeChengBiao;
 
-	private bool isFirstLateUpdate;
+	private bool isFirstLateUpdate = true;
 }
