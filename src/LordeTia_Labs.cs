@@ -84,11 +84,12 @@ public static class LordeTia_Labs
 
         conutAllX = strsLianXiXuanQuShiyanName.Length;
 
-        // All three arrays are sized from the Switch list, whichever subject is loaded.
-        strLabName = new string[conutAllX];
-        strLabNode = new string[conutAllX];
+        // All three arrays are sized from the longest list, whichever subject is loaded.
+        int labArraySize = Mathf.Max(conutAllX, strsName_Li.Length, strsName_Guang.Length, strsName_Sheng.Length, strsName_Dian.Length, strsName_Neng.Length);
+        strLabName = new string[labArraySize];
+        strLabNode = new string[labArraySize];
 
-		strLabName_C = new string[conutAllX];
+		strLabName_C = new string[labArraySize];
 
         conutLiX = strsName_Li.Length;
         conutGuangX = strsName_Guang.Length;

@@ -25,6 +25,7 @@ namespace UnityEngine
 
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
+        public static int Max(params int[] values) { int max = values[0]; foreach (int v in values) if (v > max) max = v; return max; }
 
         public static float Sign(float f) => f >= 0f ? 1f : -1f;
 
