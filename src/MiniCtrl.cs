@@ -105,7 +105,7 @@ public partial class MiniCtrl : MonoBehaviour
         }
         if (gmeBlackBoard == null)
         {
-            gmeBlackBoard = GameObject.Find("JD_Lab_Framework/BlackBoard");
+            gmeBlackBoard = gmeLabZhuoZi.transform.Find("BlackBoard").gameObject;
         }
         gmeLabRoom.SetActive(!IsChange);
         gmeBlackBoard.SetActive(!IsChange);
