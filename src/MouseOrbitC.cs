@@ -49,6 +49,7 @@ public class MouseOrbitC : MonoBehaviour
         if (Input.GetMouseButtonDown(1))
         {
             rotating = true;
+            istouch = false;
             // The mouse uses faster speeds than touch (125/60). Both are scaled by 0.02 below.
             xSpeed = 250;
             ySpeed = 120;
