@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.IO;
+using System.Globalization;
 
 //目前写的时候只能访问一个程序，换程序时需要重写一些参数
 public static class NewtonCommon//可运动对象的信息
@@ -271,7 +272,7 @@ public static class NewtonCommon//可运动对象的信息
         Lab3D.LoadColor(br, out colBackground);
         // Files older than 3.02 hold no block for gravity, constants and field-line settings, so
         // these fields keep whatever values they had before Load.
-        if (float.Parse(Lab3D.strNowFileVersion) >= 3.02f)
+        if (float.Parse(Lab3D.strNowFileVersion, CultureInfo.InvariantCulture) >= 3.02f)
         {
             Lab3D.LoadVector3(br, out vctG);
             dG = br.ReadDouble();
@@ -299,7 +300,7 @@ public static class NewtonCommon//可运动对象的信息
         dVectorFScale = br.ReadDouble();
         // Vector minimums exist only in files of version 3.03 or later; older files leave the
         // current minimums in place.
-        if (float.Parse(Lab3D.strNowFileVersion) >= 3.03f)
+        if (float.Parse(Lab3D.strNowFileVersion, CultureInfo.InvariantCulture) >= 3.03f)
         {
             dVectorDataVMin = br.ReadDouble();
             dVectorDataAMin = br.ReadDouble();
