@@ -36,7 +36,7 @@ public class PanelButtonRepair_S : MonoBehaviour
             GameObject.Find("CameraForO4GUI/Canvas/Image_Panel").SetActive(false);
 
             //========================
-            labOj.labMenu.isShowing = false;
+            if (labOj != null) labOj.labMenu.isShowing = false;
             //========================
             Lab3D.isMouseSelected = false;
 
