@@ -696,6 +696,11 @@ public class RunElectrics_S : MonoBehaviour {
 				continue;
 			}
 
+			if (objLaboject.gmeObj.name != Lab3D.lastSelectedGmeObjName)
+			{
+				continue;
+			}
+
 			if (CanDeleteWire == false && objLaboject.gmeObj.GetComponent<_Wire_S>() != null)
 			{
 				continue;
@@ -806,15 +811,15 @@ public class RunElectrics_S : MonoBehaviour {
 
 		// The first data folder found decides the start file, t + ".labscene". If none is found,
 		// the name is empty and the first LateUpdate loads nothing.
-		if (File.Exists(path + @"\data_ChewingBug\"))
+		if (Directory.Exists(path + @"\data_ChewingBug\"))
 		{
 			strFileNameForStart = path + @"\data_ChewingBug\" + t + ".labscene";
 		}
-		else if (File.Exists(path + @"\data_HogwartsLegacy\"))
+		else if (Directory.Exists(path + @"\data_HogwartsLegacy\"))
 		{
 			strFileNameForStart = path + @"\data_HogwartsLegacy\" + t + ".labscene";
 		}
-        else if (File.Exists(path + @"\データ\"))
+        else if (Directory.Exists(path + @"\データ\"))
         {
             strFileNameForStart = path + @"\データ\" + t + ".labscene";
         }
