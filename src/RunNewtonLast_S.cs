@@ -50,7 +50,8 @@ public class RunNewtonLast_S : MonoBehaviour
                             {
                                 // A pair is two entries with the same force name on different
                                 // moving objects.
-                                if (script_MovingObject.strName_F_SZGGL[i] == script_MovingObject2.strName_F_SZGGL[j])
+                                if (script_MovingObject.strName_F_SZGGL[i] == script_MovingObject2.strName_F_SZGGL[j]
+                                    && script_MovingObject2.iType_F_SZGGL[j] == script_MovingObject.iType_F_SZGGL[i])
                                 {
                                     float magnitude = script_MovingObject.vctF_SZGGL[i].magnitude;
                                     float magnitude2 = script_MovingObject2.vctF_SZGGL[j].magnitude;
