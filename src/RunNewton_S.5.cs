@@ -17,15 +17,15 @@ public partial class RunNewton_S : MonoBehaviour
         string fileName;
 
         // Folders are tried in the order LabScene, Books, Records, and the first match wins.
-        if (System.IO.File.Exists(path + "/LabScene"))
+        if (System.IO.Directory.Exists(path + "/LabScene"))
         {
             fileName = path + "/LabScene/" + t + "/Record.rcd";
         }
-        else if (System.IO.File.Exists(path + "/Books"))
+        else if (System.IO.Directory.Exists(path + "/Books"))
         {
             fileName = path + "/Books/" + t + "/Record.rcd";
         }
-        else if (System.IO.File.Exists(path + "/Records"))
+        else if (System.IO.Directory.Exists(path + "/Records"))
         {
             fileName = path + "/Records/" + t + "/Record.rcd";
         }
