@@ -754,15 +754,15 @@ public partial class RunOptics_S : MonoBehaviour
         // places, in order; when none is found nothing is loaded.
         var ss = Application.dataPath.Substring(0, Application.dataPath.LastIndexOf(@"/"));
         string strF;
-        if (File.Exists(ss + @"/Lab3DScene"))
+        if (Directory.Exists(ss + @"/Lab3DScene"))
         {
             strF = ss + @"/Lab3DScene/" + t + ".scene";
         }
-        else if (File.Exists(ss + @"\Lab3DScene"))
+        else if (Directory.Exists(ss + @"\Lab3DScene"))
         {
             strF = ss + @"\Lab3DScene\" + t + ".scene";
         }
-        else if (File.Exists(ss + @"/LabOpticsScenes"))
+        else if (Directory.Exists(ss + @"/LabOpticsScenes"))
         {
             strF = ss + @"/LabOpticsScenes/" + t + ".scene";
         }
@@ -805,7 +805,7 @@ public partial class RunOptics_S : MonoBehaviour
 
             // The header string is read and discarded without being checked.
             binReader.ReadString();
-            FileVersion = binReader.ReadInt32();
+            FileVersion = binReader.ReadSingle();
             Lab3D.strNowFileVersion = FileVersion.ToString();
             if (FileVersion > 1)
             {
