@@ -133,9 +133,17 @@ public class SceneMainCameraMain : MonoBehaviour
 		string fullPath = "file://" + Application.dataPath + "/" + path;
 
 		WWW data = new WWW (fullPath);
+		StartCoroutine (LoadLab3DAssetbundleData (data, path, astName));
+	}
+
+	[MethodImpl (MethodImplOptions.NoInlining)]
+	IEnumerator LoadLab3DAssetbundleData (WWW data, string path, string astName)
+	{
+		yield return data;
+
 		if (data.error != null || data.size <= 0) {
 			Debug.LogError ("Resource Not Found!(Might be an Unpacked Resource)");
-			return;
+			yield break;
 		}
 
 		string fileNum;
