@@ -227,6 +227,7 @@ public partial class ShowLine : MonoBehaviour
 		if(0 == doat)
 		{
 			k = null;
+			return new Vector3(float.NaN, float.NaN, float.NaN);
 		}
 		float rate = ((spx - Px) * Ax + (spy - Py) * Ay + (spz - Pz) * Az) / doat;
 		k[0] = Px + Dx * rate;
