@@ -17,6 +17,8 @@ public class Spring2D  {
 	{
 		Vector2 delta = mod.masses[p1].pos - mod.masses[p2].pos;
 		float dist = delta.magnitude;
+		if (dist == 0.0f)
+			return;
 		float Spring = (dist - restLen) * ks;
 		Vector2 DeltaVel = mod.masses[p1].vel - mod.masses[p2].vel;
 		float Damp = Vector2.Dot(DeltaVel, delta) * kd / dist;
@@ -52,6 +54,8 @@ public class Spring2D  {
 	{
 		Vector2 delta = mod.masses[p1].pos - mod.masses[p2].pos;
 		float dist = delta.magnitude;
+		if (dist == 0.0f)
+			return;
 		float Spring = (dist - restLen) * ks;
 
 		// The length change since len was last stored acts as the damping speed.
