@@ -45,6 +45,10 @@ public class TableLineFile : MonoBehaviour {
 	public void ToggleOnValueChange(){
 		int idx;
 
+		if (!toggle.isOn) {
+			return;
+		}
+
 		for (idx = 0; idx < this.transform.parent.childCount; idx++) {
 			if (this.transform.parent.GetChild (idx) != this.transform) {
 				this.transform.parent.GetChild (idx).GetComponent<TableLineFile> ().toggle.isOn = false;
