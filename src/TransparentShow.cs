@@ -90,7 +90,7 @@ public class TransparentShow : MonoBehaviour {
 
 						temp.DisableKeyword("_ALPHAPREMULTIPLY_ON");                    //禁用shader属性
 
-						temp.renderQueue = 2500;
+						temp.renderQueue = (int)UnityEngine.Rendering.RenderQueue.Transparent;
 
 						Color c = temp.color;
 						// Update rewrites alpha every frame, so this zero is replaced on the next
@@ -150,7 +150,7 @@ public class TransparentShow : MonoBehaviour {
 						temp.DisableKeyword("_ALPHAPREMULTIPLY_ON");
 
 						// 2000 is Unity's Geometry queue for opaque objects; see-through mode used
-						// 2500.
+						// the Transparent queue.
 						temp.renderQueue = 2000;
 					}
 				}
