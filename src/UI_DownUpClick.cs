@@ -42,6 +42,7 @@ public class UI_DownUpClick : VRPointer.IWatcher
 			{
 				// While held, hovering the pressed object or any of its children keeps the press
 				// alive.
+				pointerData.eligibleForClick = false;
 				foreach (GameObject item in pointerData.hovered)
 				{
 					if (item.transform.BeToHi(pointerData.pointerPress.transform))
