@@ -28,7 +28,14 @@ namespace WebGL_JD
 
         public static List<T> CreateListFromJSON(string jsonString)
         {
-            return JsonUtility.FromJson<List<T>>(jsonString);
+            ListWrapper wrapper = JsonUtility.FromJson<ListWrapper>("{\"items\":" + jsonString + "}");
+            return wrapper.items;
+        }
+
+        [System.Serializable]
+        private class ListWrapper
+        {
+            public List<T> items;
         }
     }
 
