@@ -28,9 +28,8 @@ namespace WebGL_JD
 
                 yield return uwr.SendWebRequest();
 
-                // Passes the body even when the request fails, with no "false" marker as in the
-                // other methods.
-                if (callBack != null) callBack(uwr.downloadHandler.text);
+                // Passes "false" when the request fails, as in the other methods.
+                if (callBack != null) callBack(uwr.isNetworkError || uwr.isHttpError ? "false" : uwr.downloadHandler.text);
             }
         }
 
