@@ -48,7 +48,7 @@ public partial class WorldCanvasRaycast : BaseRaycaster
         Ray ray = new Ray(eventData.pointerCurrentRaycast.worldPosition, eventData.pointerCurrentRaycast.worldNormal);
 
         RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, 100.0f, -m_BlockingMask))
+        if (Physics.Raycast(ray, out hit, 100.0f, m_BlockingMask.value))
         {
             hitDis = hit.distance;
         }
