@@ -38,9 +38,9 @@ public partial class _AnHe_S : MonoBehaviour
         RightLine_C[1].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.3f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2);
         RightLine_C[1].transform.localEulerAngles = new Vector3(0, 90, 0);
         RightLine_C[1].transform.SetParent(Right_EMP_C.transform);
-        RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0);
-        RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0);
-        RightLine_C[0].GetComponent<TCControler>().Refresh();
+        RightLine_C[1].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0);
+        RightLine_C[1].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0);
+        RightLine_C[1].GetComponent<TCControler>().Refresh();
         JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[1], "jinaTou");
         JianTou.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(1, 0, 1, 1));
         AnglPoint = Lab3D.GetChildGameObjectStartsWith(RightLine_C[1], "AnglePoint");
@@ -52,9 +52,9 @@ public partial class _AnHe_S : MonoBehaviour
         RightLine_C[2].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.2f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2);
         RightLine_C[2].transform.localEulerAngles = new Vector3(0, 90, 0);
         RightLine_C[2].transform.SetParent(Right_EMP_C.transform);
-        RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0);
-        RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0);
-        RightLine_C[0].GetComponent<TCControler>().Refresh();
+        RightLine_C[2].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0);
+        RightLine_C[2].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0);
+        RightLine_C[2].GetComponent<TCControler>().Refresh();
         JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[2], "jinaTou");
         JianTou.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(0, 0, 1, 1));
         AnglPoint = Lab3D.GetChildGameObjectStartsWith(RightLine_C[2], "AnglePoint");
@@ -66,9 +66,9 @@ public partial class _AnHe_S : MonoBehaviour
         RightLine_C[3].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.1f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2);
         RightLine_C[3].transform.localEulerAngles = new Vector3(0, 90, 0);
         RightLine_C[3].transform.SetParent(Right_EMP_C.transform);
-        RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0);
-        RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0);
-        RightLine_C[0].GetComponent<TCControler>().Refresh();
+        RightLine_C[3].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0);
+        RightLine_C[3].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0);
+        RightLine_C[3].GetComponent<TCControler>().Refresh();
         JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[3], "jinaTou");
         JianTou.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(0, 1, 0, 1));
         AnglPoint = Lab3D.GetChildGameObjectStartsWith(RightLine_C[3], "AnglePoint");
@@ -80,9 +80,9 @@ public partial class _AnHe_S : MonoBehaviour
         RightLine_C[4].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2);
         RightLine_C[4].transform.localEulerAngles = new Vector3(0, 90, 0);
         RightLine_C[4].transform.SetParent(Right_EMP_C.transform);
-        RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0);
-        RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0);
-        RightLine_C[0].GetComponent<TCControler>().Refresh();
+        RightLine_C[4].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0);
+        RightLine_C[4].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0);
+        RightLine_C[4].GetComponent<TCControler>().Refresh();
         JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[4], "jinaTou");
         JianTou.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(1, 1, 1, 1));
         AnglPoint = Lab3D.GetChildGameObjectStartsWith(RightLine_C[4], "AnglePoint");
@@ -108,8 +108,8 @@ public partial class _AnHe_S : MonoBehaviour
         labObj.dWidth = labObj.dWidth0;
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Scale order is length on x, height on y and width on z.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // Scale order is length on x, width on y and height on z.
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         // vector3Dates needs at least 8 entries. Index i maps to CubLine_i, and each is placed in
         // world space.
         CubLine_0.transform.position = labObj.vector3Dates[0];
