@@ -122,9 +122,9 @@ public partial class _AnHe_S : MonoBehaviour
             Hou_x = CubLine_2.transform.localPosition.x + CubLine_4.transform.localPosition.x;
             Hou_y = CubLine_2.transform.localPosition.y + CubLine_0.transform.localPosition.y;
 
-            // Center z is point 2's z and the size on z is zero, giving a flat collider spread
+            // Center z is point 3's z and the size on z is zero, giving a flat collider spread
             // over x and y.
-            Hou.GetComponent<BoxCollider>().center = new Vector3(Hou_x / 2, Hou_y / 2, CubLine_2.transform.localPosition.z);
+            Hou.GetComponent<BoxCollider>().center = new Vector3(Hou_x / 2, Hou_y / 2, CubLine_3.transform.localPosition.z);
             Hou.GetComponent<BoxCollider>().size = new Vector3(Vector3.Distance(CubLine_2.transform.position, CubLine_4.transform.position), Vector3.Distance(CubLine_2.transform.position, CubLine_0.transform.position), 0);
         }
 
@@ -153,9 +153,9 @@ public partial class _AnHe_S : MonoBehaviour
             Qian_x = CubLine_3.transform.localPosition.x + CubLine_5.transform.localPosition.x;
             Qian_y = CubLine_3.transform.localPosition.y + CubLine_1.transform.localPosition.y;
 
-            // Center z is point 3's z and the size on z is zero, so this collider is also flat
+            // Center z is point 2's z and the size on z is zero, so this collider is also flat
             // across x and y.
-            Qian.GetComponent<BoxCollider>().center = new Vector3(Qian_x / 2, Qian_y / 2, CubLine_3.transform.localPosition.z);
+            Qian.GetComponent<BoxCollider>().center = new Vector3(Qian_x / 2, Qian_y / 2, CubLine_2.transform.localPosition.z);
             Qian.GetComponent<BoxCollider>().size = new Vector3(Vector3.Distance(CubLine_3.transform.position, CubLine_5.transform.position), Vector3.Distance(CubLine_1.transform.position, CubLine_3.transform.position), 0);
         }
 
