@@ -89,6 +89,7 @@ public class _AoMianJing_S : MonoBehaviour
 				labObj.limitPXType = 2;
 				labObj.limitPYType = 2;
 				labObj.limitPZType = 2;
+				Is2D = true;
 				Side.SetActive(true);
 				Side_2D.SetActive(false);
 				// In perspective view the back is opaque. In orthographic view its alpha drops to
@@ -98,6 +99,7 @@ public class _AoMianJing_S : MonoBehaviour
 				labObj.limitPXType = 0;
 				labObj.limitPYType = 0;
 				labObj.limitPZType = 0;
+				Is3D = true;
 				Side.SetActive(false);
 				Side_2D.SetActive(true);
 				Bei.GetComponent<MeshRenderer>().material.color = new Color(0.39215687f, 0.39215687f, 0.39215687f, 0.39215687f);
@@ -333,7 +335,7 @@ public class _AoMianJing_S : MonoBehaviour
 		labObj.dWidth = labObj.dWidth0;
 		gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		QLZX.SetActive(labObj.optBoolDates[0]);
 		F.SetActive (labObj.optBoolDates [1]);
 		ZhuZhou.SetActive (labObj.optBoolDates [2]);
