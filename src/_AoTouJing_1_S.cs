@@ -13,14 +13,14 @@ public class _AoTouJing_1_S : MonoBehaviour
     }
 
     /// <summary>
-    /// Finds the object by its current name, then renames it with a counter so each lens gets its
+    /// Takes the object this script is attached to, then renames it with a counter so each lens gets its
     /// own name.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     void Awake()
     {
-        // Find Object by-name!
-gmeObjMain = GameObject.Find(name); // 同名查找！！
+        // Own Object
+gmeObjMain = gameObject;
         
         // New Name
         gmeObjMain.name = "RIGID_OBJECT_NO" + Lab3D.ObjNameNO++;
