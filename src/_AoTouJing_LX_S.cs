@@ -72,12 +72,14 @@ public class _AoTouJing_LX_S : MonoBehaviour
       labObj.limitPXType = 0;
       labObj.limitPYType = 0;
       labObj.limitPZType = 0;
+      Is3D = true;
     }
     else
     {
       labObj.limitPXType = 2;
       labObj.limitPYType = 2;
       labObj.limitPZType = 2;
+      Is2D = true;
     }
     // The allowed region is the desktop, inset by 1 on x, by 2.1 at the bottom and 1 at the top on
     // y, and by 1.25 on z.
@@ -264,6 +266,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
       if (Input.GetMouseButtonUp(0))
       {
         ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+        labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
         HitSphere_0_2 = false;
       }
     }
@@ -278,6 +281,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
       if (Input.GetMouseButtonUp(0))
       {
         ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+        labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
         HitSphere_1 = false;
       }
     }
@@ -291,6 +295,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
       if (Input.GetMouseButtonUp(0))
       {
         ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+        labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
         HitSphere_1_2 = false;
       }
     }
@@ -310,7 +315,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
     labObj.dWidth = labObj.dWidth0;
     gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
     gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-    gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+    gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     // All four spheres lie on the local x axis, at ±f and ±2f.
     JiaoDianSphere_0.transform.localPosition = new Vector3(labObj.floatDates[0], 0f, 0f);
     JiaoDianSphere_1.transform.localPosition = new Vector3(-labObj.floatDates[0], 0f, 0f);
