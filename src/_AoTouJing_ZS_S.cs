@@ -29,7 +29,7 @@ public class _AoTouJing_ZS_S : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     void Awake()
     {
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         // Post-increment: if ObjNameNO is 4, this name ends in 4 and the counter becomes 5, so
         // showName below starts its search from 5.
         gmeObjMain.name = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(16036) + Lab3D.ObjNameNO++;
@@ -71,12 +71,14 @@ public class _AoTouJing_ZS_S : MonoBehaviour
         // perspective. Update repeats the same mapping.
         if (Camera.main.orthographic)
         {
+            Is3D = true;
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
         }
         else
         {
+            Is2D = true;
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
