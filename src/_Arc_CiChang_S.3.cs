@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class _Arc_CiChang_S : MonoBehaviour {
+  bool bOldIsVisible;
 // 画带指针圆圈
   void ReFreshArrow() {
     Vector3 _vecDir;
@@ -49,7 +50,8 @@ public partial class _Arc_CiChang_S : MonoBehaviour {
         _fOldR == labObj.dR &&
         _fOldWidth == labObj.dWidth &&
         _fOldDegLeft == labObj.dLeftDeg &&
-        _fOldDegRight == labObj.dRightDeg) return;
+        _fOldDegRight == labObj.dRightDeg &&
+        bOldIsVisible == labObj.isVisible) return;
 
     SetLayerToTestPaper();
     foreach (LabObjectNewton _arrow in NewtonCommon.labObjNewtons) {
@@ -72,6 +74,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour {
     _fOldWidth = labObj.dWidth;
     _fOldDegLeft = labObj.dLeftDeg;
     _fOldDegRight = labObj.dRightDeg;
+    bOldIsVisible = labObj.isVisible;
 
     _vecDir = base.transform.TransformVector(labObj.dNewtonVector[0]);
     // Nudges the start 0.001 along the field, off the exact origin.
@@ -178,7 +181,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour {
         }
 
         // ================================================ 画副方向上的指针
-        if (labObj.boolDates[2]) {
+        if (labObj.boolDates[2] && labObj.floatDates[0] != 0f) {
           _fSubStep = labObj.floatDates[0];
           _vecCircle = _vecOffset;
           // Starts at one step because the zero sub-offset is the main-row point itself.
@@ -243,8 +246,8 @@ public partial class _Arc_CiChang_S : MonoBehaviour {
         return;
       }
 
-      // Without main-direction arrows, only the row through the centre is processed.
-      if (!labObj.boolDates[1]) return;
+      // Without main-direction arrows or with zero spacing, only the row through the centre is processed.
+      if (!labObj.boolDates[1] || _fStep == 0f) return;
       _fOffset += _fStep;
     }
   }
