@@ -144,7 +144,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			{
 				minX = outerX;
 			}
-			else if (outerX > maxX)
+			if (outerX > maxX)
 			{
 				maxX = outerX;
 			}
@@ -152,7 +152,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			{
 				minX = innerX;
 			}
-			else if (innerX > maxX)
+			if (innerX > maxX)
 			{
 				maxX = innerX;
 			}
@@ -160,7 +160,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			{
 				minY = outerY;
 			}
-			else if (outerY > maxY)
+			if (outerY > maxY)
 			{
 				maxY = outerY;
 			}
@@ -168,7 +168,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			{
 				minY = innerY;
 			}
-			else if (innerY > maxY)
+			if (innerY > maxY)
 			{
 				maxY = innerY;
 			}
@@ -188,7 +188,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 		{
 			minX = outerX;
 		}
-		else if (outerX > maxX)
+		if (outerX > maxX)
 		{
 			maxX = outerX;
 		}
@@ -196,7 +196,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 		{
 			minX = innerX;
 		}
-		else if (innerX > maxX)
+		if (innerX > maxX)
 		{
 			maxX = innerX;
 		}
@@ -204,7 +204,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 		{
 			minY = outerY;
 		}
-		else if (outerY > maxY)
+		if (outerY > maxY)
 		{
 			maxY = outerY;
 		}
@@ -212,7 +212,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 		{
 			minY = innerY;
 		}
-		else if (innerY > maxY)
+		if (innerY > maxY)
 		{
 			maxY = innerY;
 		}
