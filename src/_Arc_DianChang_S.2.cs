@@ -151,7 +151,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 
         BLTemp = new LabProgram.BL();
         BLTemp.strType = "";
-        BLTemp.name = labObj.showName + "半度.Deg";
+        BLTemp.name = labObj.showName + "右半度.Deg";
         BLTemp.strNote = "物件的物理运行参量Deg";
         BLTemp.strInitValue = labObj.dRightDeg.ToString();
         BLTemp.strValue = BLTemp.strInitValue;
