@@ -172,7 +172,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
             {
                 fMinX = fOuterX;
             }
-            else if (fOuterX > fMaxX)
+            if (fOuterX > fMaxX)
             {
                 fMaxX = fOuterX;
             }
@@ -181,7 +181,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
             {
                 fMinX = fInnerX;
             }
-            else if (fInnerX > fMaxX)
+            if (fInnerX > fMaxX)
             {
                 fMaxX = fInnerX;
             }
@@ -190,7 +190,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
             {
                 fMinY = fOuterY;
             }
-            else if (fOuterY > fMaxY)
+            if (fOuterY > fMaxY)
             {
                 fMaxY = fOuterY;
             }
@@ -199,7 +199,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
             {
                 fMinY = fInnerY;
             }
-            else if (fInnerY > fMaxY)
+            if (fInnerY > fMaxY)
             {
                 fMaxY = fInnerY;
             }
