@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class _Arc_DianChang_S : MonoBehaviour
 {
+    private bool bOldIsVisible;
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//不让编译器内联优化
     private void ReFreshArrow()
     {
@@ -31,7 +32,8 @@ public partial class _Arc_DianChang_S : MonoBehaviour
             && _fOldR == labObj.dR
             && _fOldWidth == labObj.dWidth
             && _fOldDegLeft == labObj.dLeftDeg
-            && _fOldDegRight == labObj.dRightDeg)
+            && _fOldDegRight == labObj.dRightDeg
+            && bOldIsVisible == labObj.isVisible)
             return;
 
         SetLayerToTestPaper();
@@ -59,6 +61,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
         _fOldWidth = labObj.dWidth;
         _fOldDegLeft = labObj.dLeftDeg;
         _fOldDegRight = labObj.dRightDeg;
+        bOldIsVisible = labObj.isVisible;
 
         // The field vector is local, so it is turned into world space before it is used as a ray
         // direction.
@@ -172,7 +175,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
                     }
                 }
 
-                if (labObj.boolDates[2])
+                if (labObj.boolDates[2] && labObj.floatDates[0] != 0f)
                 {
                     float fStepIn = labObj.floatDates[0];
                     Vector3 vecInner = vecOffset;
@@ -240,7 +243,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 
             // When boolDates[1] is off, only the pass at offset 0 runs, including its inner walk
             // when boolDates[2] is on.
-            if (!labObj.boolDates[1])
+            if (!labObj.boolDates[1] || fStepOut == 0f)
                 return;
             fOffsetOut += fStepOut;
         }
