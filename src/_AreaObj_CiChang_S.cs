@@ -55,6 +55,7 @@ public class _AreaObj_CiChang_S : _CubeArea_S  {
     bool bOldboolDates0;
     bool bOldboolDates1;
     bool bOldboolDates2;
+    bool bOldIsVisible;
 
     // 通常在构造类实例的一瞬间，设置物体的参数
     public override void Awake()
@@ -436,7 +437,7 @@ public class _AreaObj_CiChang_S : _CubeArea_S  {
         // Redraws when visibility or body scale changed since the last check.
         if (bOldVisible != labObj.isVisible || VecOldScale != gmeBody.transform.localScale)
         {
-            // Forces ReFreshArrow past its own change test, which ignores isVisible.
+            // Forces ReFreshArrow past its own change test.
             VecOldScale = -gmeBody.transform.localScale;
             ReFreshArrow();
 
@@ -454,18 +455,18 @@ public class _AreaObj_CiChang_S : _CubeArea_S  {
         int iIndex;
         string strBLName_tmp = string.Empty;
 
-        // Row names are showName + "_" + field. The text before the first underscore is compared
-        // with showName. The rest, underscore included, selects the case, which is why every label
+        // Row names are showName + "_" + field. A row belongs to this object when it starts with
+        // showName + "_". The rest, underscore included, selects the case, which is why every label
         // starts with "_".
         for (i = 0; i < LabProgram.BLs.Count; i++)
         {
             // 要在这用 显示名_vType 区分一下
             if (!LabProgram.BLs[i].name.Contains("_"))
                 continue;
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) != labObj.showName)
+            if (!LabProgram.BLs[i].name.StartsWith(labObj.showName + "_"))
                 continue;
 
-            iIndex = LabProgram.BLs[i].name.IndexOf("_");
+            iIndex = labObj.showName.Length;
             strBLName_tmp = LabProgram.BLs[i].name.Substring(iIndex, LabProgram.BLs[i].name.Length - iIndex);
 
             // 更新修改窗口中 Label 的记录时间
@@ -745,16 +746,17 @@ public class _AreaObj_CiChang_S : _CubeArea_S  {
         lineRenderEdgeYZ3.material.color = labObj.colorDates[0];
         lineRenderEdgeYZ4.material.color = labObj.colorDates[0];
 
-        // Redraws only when something that shapes the drawing changed. isVisible is not part of
-        // this test, so callers first set VecOldScale to the negated scale; the scale term then
-        // differs and a redraw is forced. A zero scale negates to itself and forces nothing.
+        // Redraws only when something that shapes the drawing changed. Callers that must redraw
+        // anyway first set VecOldScale to the negated scale; the scale term then differs and a
+        // redraw is forced. A zero scale negates to itself and forces nothing.
         if (bOldboolDates0 != labObj.boolDates[0] ||
             colOld != labObj.colorDates[0] ||
             bOldboolDates1 != labObj.boolDates[1] ||
             fOldFloatDates0 != labObj.floatDates[0] ||
             bOldboolDates2 != labObj.boolDates[2] ||
             VecdNewtonVector != labObj.dNewtonVector[0] ||
-            VecOldScale != gmeBody.transform.localScale)
+            VecOldScale != gmeBody.transform.localScale ||
+            bOldIsVisible != labObj.isVisible)
         {
             // The six test panels must be on "_Leader" before the raycasts below, because the rays
             // only see that layer.
@@ -783,6 +785,7 @@ public class _AreaObj_CiChang_S : _CubeArea_S  {
         bOldboolDates2 = labObj.boolDates[2];
         VecdNewtonVector = labObj.dNewtonVector[0];
         VecOldScale = gmeBody.transform.localScale;
+        bOldIsVisible = labObj.isVisible;
 
         // Rays start at the area's own origin. The field vector goes through TransformVector, so
         // both rotation and scale of this transform act on the ray direction.
@@ -870,9 +873,8 @@ public class _AreaObj_CiChang_S : _CubeArea_S  {
         fLineOffset = 0f;
         // Steps away from the central line one spacing at a time: first with +fLineStep until a
         // test point leaves the box, then from vecCenter again with the sign flipped, returning
-        // once a negative step leaves the box. These are the only exits, so floatDates[0] must be
-        // positive; at 0 the test point never moves. With lines turned off, only the first pass
-        // runs.
+        // once a negative step leaves the box. At 0 the test point never moves, so then, as with
+        // lines turned off, only the first pass runs, without the arrows across it.
         while (true)
         {
             if (iLineAxis == 1)
@@ -913,7 +915,7 @@ public class _AreaObj_CiChang_S : _CubeArea_S  {
                     vecLineCenter = (vecStart + vecEnd) / 2f;
                 }
 
-                if (labObj.boolDates[2])
+                if (labObj.boolDates[2] && labObj.floatDates[0] != 0f)
                 {
                     fArrowStep = labObj.floatDates[0];
                     vecArrowCenter = vecLineCenter;
@@ -978,7 +980,7 @@ public class _AreaObj_CiChang_S : _CubeArea_S  {
                 return;
             }
 
-            if (labObj.boolDates[1] == false)
+            if (labObj.boolDates[1] == false || fLineStep == 0f)
             {
                 return;
             }
