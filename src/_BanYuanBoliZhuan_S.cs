@@ -21,7 +21,7 @@ public class _BanYuanBoliZhuan_S : UnityEngine.MonoBehaviour
     private bool Is2D;
     private bool Is3D;
     private bool DrawMash;
-    private bool InOnce;
+    private bool InOnce = true;
     private LabObjectOptics labObj;
     private TCControler TC;
 
@@ -97,12 +97,14 @@ public class _BanYuanBoliZhuan_S : UnityEngine.MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // These are the desktop bounds pulled inward: by 1 on x, by 1.25 on z, by 2 at the bottom
