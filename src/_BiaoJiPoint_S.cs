@@ -76,10 +76,12 @@ public class _BiaoJiPoint_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		} else {
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 		// The limits are the desktop bounds inset by 1 on x, by 2 below and 1 above on y, and by
 		// 1.25 on z.
@@ -183,7 +185,7 @@ public class _BiaoJiPoint_S : MonoBehaviour
 		labObj.dLength = labObj.dLength0;
 		labObj.dWidth = labObj.dWidth0;
 		labObj.dHeight = labObj.dHeight0;
-		gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 	
 		labObj.x = labObj.x0;
 		labObj.y = labObj.y0;
