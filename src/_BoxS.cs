@@ -7,7 +7,7 @@ public class _BoxS : MonoBehaviour {
 	void Awake(){
 		// Shared counter is post-incremented, so every box and egg registered gets a distinct name
 		// suffix.
-		gmeObjMain = GameObject.Find(name);
+		gmeObjMain = gameObject;
 		gmeObjMain.name = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(53702)+ Lab3D.ObjNameNO++;
 		labObj= new LabObject();
 		labObj.name=gmeObjMain.name;
