@@ -20,7 +20,7 @@ public class _ButtonSYQC_S : MonoBehaviour
 		Text component = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "Text").GetComponent<Text>();
 		Image image = base.gameObject.GetComponent<Image>();
 		component.text = path.Substring(path.IndexOf("_") + 1, path.Length - path.IndexOf("_") - 1);
-		string text = "file:///" + path.Substring(0, path.IndexOf("_"));
+		string text = path.Substring(0, path.IndexOf("_"));
 		Texture2D resources = (Texture2D)Resources.Load(text);
 		// Centre pivot, 500 pixels per unit.
 		image.sprite = Sprite.Create(resources, new Rect(0f, 0f, (float)resources.width, (float)resources.height), new Vector2(0.5f, 0.5f), 500f);
