@@ -3,7 +3,7 @@ using UnityEngine;
 public class _CaiSeQiu_S : MonoBehaviour
 {
     //通用性 2维，3维
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
 
     /// <summary>
     /// 实验对象
@@ -255,7 +255,7 @@ public class _CaiSeQiu_S : MonoBehaviour
         //旋转
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
         //大小
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     /// <summary>
