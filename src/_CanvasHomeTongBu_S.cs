@@ -602,14 +602,14 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
         int remove = str.IndexOf("<strip1>");
         while (remove != -1)
         {
-            str = str.Substring(0, remove) + str.Substring(remove + 1, str.Length - remove - 1);
+            str = str.Substring(0, remove) + str.Substring(remove + "<strip1>".Length);
             remove = str.IndexOf("<strip1>");
         }
 
         remove = str.IndexOf("<strip2>");
         while (remove != -1)
         {
-            str = str.Substring(0, remove) + str.Substring(remove + 1, str.Length - remove - 1);
+            str = str.Substring(0, remove) + str.Substring(remove + "<strip2>".Length);
             remove = str.IndexOf("<strip2>");
         }
 
