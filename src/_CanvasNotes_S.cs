@@ -323,6 +323,8 @@ public class _CanvasNotes_S : MonoBehaviour
 		Lab3D.isFreeze = false;
 
 		gmeCanvasNotesSub1.GetComponent<Canvas>().enabled = false;
+
+		gmeTextExperimentName.SetActive(true);
     }
 
     /* Hide effect  */
@@ -341,6 +343,10 @@ public class _CanvasNotes_S : MonoBehaviour
 		gmeCanvasNotesTop.GetComponent<Canvas>().enabled = false;
 
 		gmeCanvasNotesSub1.GetComponent<Canvas>().enabled = false;
+
+		gmeTextExperimentName = Lab3D.GetChildGameObjectStartsWith(gmeCanvasNotes, "TextExperimentName");
+
+		gmeTextExperimentName.SetActive(true);
 
     }
 
