@@ -68,12 +68,16 @@ public class _ChaSeBoLi_S : MonoBehaviour
       labObj.limitPXType = 0;
       labObj.limitPYType = 0;
       labObj.limitPZType = 0;
+      Is3D = true;
+      Is2D = false;
     }
     else
     {
       labObj.limitPXType = 2;
       labObj.limitPYType = 2;
       labObj.limitPZType = 2;
+      Is3D = false;
+      Is2D = true;
     }
 
     // Insets the desktop bounds: x by 1 and z by 1.25 on both sides, y by 2 at the bottom and 1 at
@@ -243,7 +247,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
 
     this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
     this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-    this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+    this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
   }
   #endregion  //End PreparObjDatasForRun
 
