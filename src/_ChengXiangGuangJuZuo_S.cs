@@ -117,12 +117,14 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		}
 		else
 		{
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 		labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1f, Lab3D.labScene.desktopMin.y + 2f, Lab3D.labScene.desktopMin.z + 1.25f);
 		labObj.limitMaxPosition = new Vector3(Lab3D.labScene.desktopMax.x - 1f, Lab3D.labScene.desktopMax.y - 1f, Lab3D.labScene.desktopMax.z - 1.25f);
@@ -614,7 +616,7 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour
 
 		gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		S1_.SetActive(labObj.boolDates[0]);
 		S2_.SetActive(labObj.boolDates[0]);
@@ -852,7 +854,21 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour
 
 		labObj.rz0 = Lab3D.propertySets[i++].dProperty;
 
+		Vector3[] partLocals = new Vector3[3];
+		for (int n = 0; n < 3; n++)
+		{
+			partLocals[n] = gameObject.transform.InverseTransformPoint(labObj.vector3Dates[n]);
+		}
+
 		PreparObjDatasForRun();
+
+		for (int n = 0; n < 3; n++)
+		{
+			labObj.vector3Dates[n] = gameObject.transform.TransformPoint(partLocals[n]);
+		}
+		LaZhu.transform.position = labObj.vector3Dates[0];
+		TuTouJing.transform.position = labObj.vector3Dates[1];
+		GuangPing.transform.position = labObj.vector3Dates[2];
 	}
 
 	/// <summary>
