@@ -92,7 +92,7 @@ public class _Coordinate_S : MonoBehaviour
 
             foreach (Transform child in gmeXY.transform)
             {
-                child.GetComponent<LineRenderer>().material = materialXZ;
+                child.GetComponent<LineRenderer>().material = materialXY;
             }
         }
 
@@ -110,7 +110,7 @@ public class _Coordinate_S : MonoBehaviour
 
             foreach (Transform child in gmeYZ.transform)
             {
-                child.GetComponent<LineRenderer>().material = materialXZ;
+                child.GetComponent<LineRenderer>().material = materialYZ;
             }
         }
 
