@@ -18,7 +18,7 @@ public class _CubeArea2D_S : MonoBehaviour
 	public float fMin_Scale_Z;
 
 	public float fPanel;
-	bool isFirstUpdate;
+	bool isFirstUpdate = true;
 
 	public virtual void Awake()
 	{
