@@ -219,12 +219,14 @@ public class _DenBianSanLengJin_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1, Lab3D.labScene.desktopMin.y + 2 + 0.055f, Lab3D.labScene.desktopMin.z + 1.25f);
@@ -696,13 +698,13 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         BoLi_5.GetComponent<MeshCollider>().enabled = false;
         BoLi_5.GetComponent<MeshCollider>().enabled = true;
 
-        // Hull points for ForSelect_0..5, taken relative to the root position.
-        MeshVertices_Select[0] = ForSelect_0.transform.position - this.gameObject.transform.position;
-        MeshVertices_Select[1] = ForSelect_1.transform.position - this.gameObject.transform.position;
-        MeshVertices_Select[2] = ForSelect_2.transform.position - this.gameObject.transform.position;
-        MeshVertices_Select[3] = ForSelect_3.transform.position - this.gameObject.transform.position;
-        MeshVertices_Select[4] = ForSelect_4.transform.position - this.gameObject.transform.position;
-        MeshVertices_Select[5] = ForSelect_5.transform.position - this.gameObject.transform.position;
+        // Hull points for ForSelect_0..5, taken in the root's local space.
+        MeshVertices_Select[0] = transform.InverseTransformPoint(ForSelect_0.transform.position);
+        MeshVertices_Select[1] = transform.InverseTransformPoint(ForSelect_1.transform.position);
+        MeshVertices_Select[2] = transform.InverseTransformPoint(ForSelect_2.transform.position);
+        MeshVertices_Select[3] = transform.InverseTransformPoint(ForSelect_3.transform.position);
+        MeshVertices_Select[4] = transform.InverseTransformPoint(ForSelect_4.transform.position);
+        MeshVertices_Select[5] = transform.InverseTransformPoint(ForSelect_5.transform.position);
 
         ForSelect.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_Select;
         // 24 indices = 8 triangles over 6 points: 2 end caps plus 3 side quads of 2 triangles
@@ -829,7 +831,7 @@ public class _DenBianSanLengJin_S : MonoBehaviour
 
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         this.gameObject.GetComponent<ZheSheLv_S>().N = labObj.floatDates[0];
         ForSelect.GetComponent<ForSelected_S>().N = labObj.floatDates[0];
