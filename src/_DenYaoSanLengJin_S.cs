@@ -190,12 +190,14 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // Allowed positions are the desktop bounds inset by 1 on x, by 2.02 at the bottom and 1 at
@@ -873,7 +875,7 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
 
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         ///参量部分
         gameObject.GetComponent<ZheSheLv_S>().N = labObj.floatDates[0];
         // The selection hull gets the same value as ZheSheLv_S.N so both stay in step.
