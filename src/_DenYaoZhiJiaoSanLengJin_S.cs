@@ -39,12 +39,12 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 	/// </summary>
 	GameObject ParentObj;
 
-	Vector3[] MeshVertices_1;
-	Vector3[] MeshVertices_2;
-	Vector3[] MeshVertices_3;
-	Vector3[] MeshVertices_4;
-	Vector3[] MeshVertices_5;
-	Vector3[] MeshVertices_Select;
+	Vector3[] MeshVertices_1 = new Vector3[8];
+	Vector3[] MeshVertices_2 = new Vector3[8];
+	Vector3[] MeshVertices_3 = new Vector3[8];
+	Vector3[] MeshVertices_4 = new Vector3[6];
+	Vector3[] MeshVertices_5 = new Vector3[6];
+	Vector3[] MeshVertices_Select = new Vector3[6];
 
 	int[] MeshTriangles_1;
 	int[] MeshTriangles_2;
@@ -217,10 +217,12 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		} else {
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 
 		// The allowed area is the desktop bounds inset by 1.0 on x, by 2.0 at the bottom and 1.0
@@ -565,7 +567,7 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 				offset = CubLine_0.transform.position - (CubLine_2.transform.position + CubLine_4.transform.position) / 2f;
 				V3Dot = Vector3.Dot (Cub24_0, offset);
 
-			} else if (ForRay.Obj_ForPlayercontroller == CubLine_1 || obj == CubLine_0) {
+			} else if (ForRay.Obj_ForPlayercontroller == CubLine_1 || obj == CubLine_1) {
 
 				TC = CubLine_1.GetComponent<TCControler> ();
 				TC.enabled = true;
@@ -575,7 +577,7 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 				offset = CubLine_0.transform.position - (CubLine_2.transform.position + CubLine_4.transform.position) / 2f;
 				V3Dot = Vector3.Dot (Cub24_0, offset);
 
-			} else if (ForRay.Obj_ForPlayercontroller == CubLine_2 || obj == CubLine_0) {
+			} else if (ForRay.Obj_ForPlayercontroller == CubLine_2 || obj == CubLine_2) {
 
 				TC = CubLine_2.GetComponent<TCControler> ();
 				TC.enabled = true;
@@ -585,7 +587,7 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 				offset = CubLine_2.transform.position - (CubLine_0.transform.position + CubLine_4.transform.position) / 2f;
 				V3Dot = Vector3.Dot (Cub04_2, offset);
 
-			} else if (ForRay.Obj_ForPlayercontroller == CubLine_3 || obj == CubLine_0) {
+			} else if (ForRay.Obj_ForPlayercontroller == CubLine_3 || obj == CubLine_3) {
 
 				TC = CubLine_3.GetComponent<TCControler> ();
 				TC.enabled = true;
@@ -595,7 +597,7 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 				offset = CubLine_2.transform.position - (CubLine_0.transform.position + CubLine_4.transform.position) / 2f;
 				V3Dot = Vector3.Dot (Cub04_2, offset);
 
-			} else if (ForRay.Obj_ForPlayercontroller == CubLine_4 || obj == CubLine_0) {
+			} else if (ForRay.Obj_ForPlayercontroller == CubLine_4 || obj == CubLine_4) {
 
 				TC = CubLine_4.GetComponent<TCControler> ();
 				TC.enabled = true;
@@ -605,7 +607,7 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 				offset = CubLine_4.transform.position - (CubLine_0.transform.position + CubLine_2.transform.position) / 2f;
 				V3Dot = Vector3.Dot (Cub02_4, offset);
 
-			} else if (ForRay.Obj_ForPlayercontroller == CubLine_5 || obj == CubLine_0) {
+			} else if (ForRay.Obj_ForPlayercontroller == CubLine_5 || obj == CubLine_5) {
 
 				TC = CubLine_5.GetComponent<TCControler> ();
 				TC.enabled = true;
@@ -921,7 +923,7 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 		
 		base.gameObject.transform.eulerAngles = new Vector3 ((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-		base.gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		base.gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		base.gameObject.GetComponent<ZheSheLv_S>().N = labObj.floatDates [0];
 		ForSelect.GetComponent<ForSelected_S>().N = labObj.floatDates [0];
