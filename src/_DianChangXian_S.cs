@@ -58,6 +58,7 @@ public class _DianChangXian_S : MonoBehaviour {
 		lineRenderer.SetPosition (0, startPoint);
 		lineRenderer_1.SetPosition (0, startPoint);
 		//画电场线
+		if ( vctLine == null || vctLine.Length != iCount ) vctLine = new Vector3[iCount];
 		vctLine[0] = thisPoint;
 		iEnd = iCount - 1;
 		int i;
