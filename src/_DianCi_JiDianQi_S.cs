@@ -220,10 +220,10 @@ public class _DianCi_JiDianQi_S : ElectricsDevice {
 
         //更新线路的值
         for (int i = 0; i < LabProgram.BLs.Count; i++) {
-            if (!LabProgram.BLs[i].name.Contains("上线电阻")) {
+            if (!LabProgram.BLs[i].name.Contains("上线")) {
                 continue;
             }
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("上线电阻")) != labObj.showName) {
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("上线")) != labObj.showName) {
                 continue;
             }
             if (LabProgram.BLs[i].name.EndsWith("上线电阻")) {
