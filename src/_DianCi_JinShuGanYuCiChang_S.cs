@@ -254,7 +254,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
                         resistance = 0;
                     }
                     cells[0].r = resistance;
-                    return;
+                    continue;
                 }
                 else if (LabProgram.BLs[i].name.EndsWith(".voltage"))
                 {
