@@ -370,6 +370,9 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
         labObj.showName = Lab3D.propertySets[i++].strProperty;
 
         resistance = (float)Lab3D.propertySets[i++].fProperty;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        RunElectrics.Circuit.hasChanged = true;
         fTpower = (float)Lab3D.propertySets[i++].fProperty;
         fZaShu = (float)Lab3D.propertySets[i++].fProperty;
         QiZhuangI = (float)Lab3D.propertySets[i++].fProperty;
