@@ -188,11 +188,11 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
             {
                 continue;
             }
-            if (!LabProgram.BLs[i].name.Contains("参数"))
+            if (!LabProgram.BLs[i].name.Contains(":"))
             {
                 continue;
             }
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("参数")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf(":")) != labObj.showName)
             {
                 continue;
             }
@@ -204,7 +204,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
                 resistance = float.Parse(LabProgram.BLs[i].strValue);
                 if (resistance < 0) { resistance = 0; }
                 cells[0].r = resistance;
-                return;
+                continue;
             }
             else if (LabProgram.BLs[i].name.EndsWith(":TPower"))
             {
@@ -268,11 +268,11 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         // each step.
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("参数"))
+            if (!LabProgram.BLs[i].name.Contains(":"))
             {
                 continue;
             }
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("参数")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf(":")) != labObj.showName)
             {
                 continue;
             }
