@@ -128,9 +128,9 @@ public class _DianGan_DingZhi_S : ElectricsDevice
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
             if (!(LabProgram.BLs[i].name.Contains("电"))) continue;
-            // An entry belongs to this part only when the text before its first "电" equals
-            // showName.
-            if (!(LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("电")) == labObj.showName))
+            // An entry belongs to this part only when its name is showName followed by a
+            // five-character suffix.
+            if (!(LabProgram.BLs[i].name.StartsWith(labObj.showName) && LabProgram.BLs[i].name.Length == labObj.showName.Length + 5))
             {
                 continue;
             }
@@ -165,7 +165,7 @@ public class _DianGan_DingZhi_S : ElectricsDevice
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
             if (!(LabProgram.BLs[i].name.Contains("电"))) continue;
-            if (!(LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("电")) == labObj.showName))
+            if (!(LabProgram.BLs[i].name.StartsWith(labObj.showName) && LabProgram.BLs[i].name.Length == labObj.showName.Length + 5))
             {
                 continue;
             }
