@@ -188,7 +188,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 
     protected override void SetParamText()
     {
-        float hh = (henry_max - henry_min) * percent;
+        float hh = henry_min + (henry_max - henry_min) * percent;
         string img = "";
         img =
             "l=" + hh.ToString("E3") + " H";
