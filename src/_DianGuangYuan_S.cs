@@ -125,7 +125,9 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
             labObj.limitPXType = 2;   //位置受限类型 0代表不受限制 1代表负，2代表正
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }else{
+            Is3D = true;
             labObj.limitPXType = 0;   //位置受限类型 0代表不受限制 1代表负，2代表正
             labObj.limitPYType = 0;    //位置受限类型 0代表不受限制 1代表负，2代表正
             labObj.limitPZType = 0;    //位置受限类型 0代表不受限制 1代表负，2代表正
@@ -528,7 +530,7 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         // wrote there takes effect at this point.
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         //以下对光线调节杆的位置进行赋值
         CubLine_0.transform.position = labObj.vector3Dates[0];
         CubLine_1.transform.position = labObj.vector3Dates[1];
@@ -540,7 +542,10 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         GuangXianShuLiang = (int)labObj.floatDates[3];//光线数量
         SetGuangXianShuLiang(GuangXianShuLiang);
 		
+        bool tmpPointBool = Point_bool;
+        Point_bool = true;
         ChangeAngle();//在设置完数据后再次调整角度，防止在参数设置前和设置后光线角度不一致
+        Point_bool = tmpPointBool;
     }
     
     //===========操作过程中数据保存区=====================================================================
@@ -832,10 +837,7 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         // Throws unless the ray count entry is an integer string. The dropdown only offers 2 to 5.
         labObj.floatDates[3] = (float)int.Parse(Lab3D.propertySets[i++].strProperty);
         labObj.floatDates[0] = Lab3D.propertySets[i++].fProperty;
-        labObj.colorDates[0] = Lab3D.propertySets[i++].colProperty;
-        labObj.floatDates[2] = Lab3D.propertySets[i=i-1].fProperty;
-        labObj.floatDates[1] = (float)Lab3D.propertySets[i].dProperty;
-        i++;
+        labObj.floatDates[2] = Lab3D.propertySets[i++].fProperty;
         labObj.boolDates[0] = Lab3D.propertySets[i++].bProperty;
         labObj.boolDates[1] = Lab3D.propertySets[i++].bProperty;
         labObj.boolDates[2] = Lab3D.propertySets[i++].bProperty;
