@@ -182,10 +182,10 @@ public class _DianRong_DingZhi_S : ElectricsDevice
     {
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("_param"))
+            if (LabProgram.BLs[i].name.LastIndexOf('_') < 0)
                 continue;
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_param")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf('_')) != labObj.showName)
                 continue;
 
             if (LabProgram.BLs[i].name.EndsWith("_param"))
