@@ -259,9 +259,9 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
 			// −ratedVoltage set in Start and ApplyPropertyPanel. Example: 220 gives a peak of
 			// about 311.1. While off, the cells keep whatever value was written last.
 			cells[0].value = (0f - ratedVoltage) * Mathf.Sqrt(2f) * Mathf.Sin(fHZ * 2f * (float)Math.PI * time);
-			// The other two branches use the same sine, with time shifted by 2π/3 and 4π/3.
-			cells[1].value = (0f - ratedVoltage) * Mathf.Sqrt(2f) * Mathf.Sin(fHZ * 2f * (float)Math.PI * (time + (float)Math.PI * 2f / 3f));
-			cells[2].value = (0f - ratedVoltage) * Mathf.Sqrt(2f) * Mathf.Sin(fHZ * 2f * (float)Math.PI * (time + (float)Math.PI * 4f / 3f));
+			// The other two branches use the same sine, with the angle shifted by 2π/3 and 4π/3.
+			cells[1].value = (0f - ratedVoltage) * Mathf.Sqrt(2f) * Mathf.Sin(fHZ * 2f * (float)Math.PI * time + (float)Math.PI * 2f / 3f);
+			cells[2].value = (0f - ratedVoltage) * Mathf.Sqrt(2f) * Mathf.Sin(fHZ * 2f * (float)Math.PI * time + (float)Math.PI * 4f / 3f);
 			// The source values change every frame while on, so the circuit must be flagged for
 			// re-solving each time.
 			ElectricsCommon.hasChanged = true;
@@ -312,12 +312,12 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
 			}
 			if (LabProgram.BLs[i].name.EndsWith(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(22720)))
 			{
-				LabProgram.BLs[i].strValue = cells[1].u.ToString();
+				LabProgram.BLs[i].strValue = (0f - cells[1].u).ToString();
 				continue;
 			}
 			if (LabProgram.BLs[i].name.EndsWith(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(22744)))
 			{
-				LabProgram.BLs[i].strValue = cells[2].u.ToString();
+				LabProgram.BLs[i].strValue = (0f - cells[2].u).ToString();
 				continue;
 			}
 			if (LabProgram.BLs[i].name.EndsWith(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(22768)))
