@@ -260,10 +260,11 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
     public bool SetR(float r, out string msg)
     {
         resistance = r;
-        // The cell is removed and re-added so the circuit takes in the changed value.
+        // The cell is removed and, unless burnt out, re-added so the circuit takes in the changed value.
         RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
         SetParamText();
         msg = string.Empty;
         return true;
@@ -274,7 +275,8 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
     {
         RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
         SetParamText();
         msg = string.Empty;
         return true;
@@ -300,7 +302,8 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
         msg = string.Empty;
         // The cell is re-registered even though none of its values changed here.
         RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });
-        RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
         return true;
     }
 
