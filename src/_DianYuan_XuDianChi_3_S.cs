@@ -298,7 +298,10 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells[0]); 
         cells[0].r = resistance; 
         // 加入新的cell
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+        {
+            RunElectrics.Circuit.AddCell(cells[0]);
+        }
         msg = "";
         return true;
     }
@@ -314,7 +317,10 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells[0]); 
         cells[0].value = -voltage; 
         // 加入新的cell
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+        {
+            RunElectrics.Circuit.AddCell(cells[0]);
+        }
         msg = "";
         return true;
     }
@@ -334,7 +340,10 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         over_current = i; 
         RunElectrics.Circuit.RemoveCell(cells[0]); 
         // 加入新的cell
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+        {
+            RunElectrics.Circuit.AddCell(cells[0]);
+        }
         msg = "";
         return true;
     }
