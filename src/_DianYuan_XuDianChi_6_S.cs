@@ -86,7 +86,7 @@ public class _DianYuan_XuDianChi_6_S : ElectricsDevice
         SetParamText();
 
         RunElectrics.Circuit.RemoveCell(cells[0]);
-        cells[0].r = resistance;
+        cells[0].r = resistance * 6f;
         RunElectrics.Circuit.AddCell(cells[0]);
 
         msg = string.Empty;
