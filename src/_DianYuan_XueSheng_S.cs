@@ -290,10 +290,11 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
             }
             else
             {
-                // Recovery starts only once the current is at least 0.5 A under dci. Each step
+                // Recovery starts only once the current is at least 0.5 A under dci, or at once
+                // when dci is 0.5 A or less. Each step
                 // closes 0.1 × deltaTime × 130 of the gap to the set voltage, which is about 22%
                 // per frame at 60 fps.
-                if (Mathf.Abs(cells[0].i) <= dci - 0.5f)
+                if (Mathf.Abs(cells[0].i) <= dci - 0.5f || dci <= 0.5f)
                 {
                     cells[0].value += (-this.userValue - this.cells[0].value) * 0.1f * (Time.deltaTime * 130f);
                 }
