@@ -371,11 +371,11 @@ public class _DianZu_DianZuSiShiYanBan_S : ElectricsDevice
         set1.fInitProperty = 0.2f;
         set1.fProperty = this.jss[0].R;
         set1.isStrCannotEmpty = true;
-        // Diameter and length ask for a range of 0 to 1 with both ends included. At 0 diameter,
-        // getResistance divides by zero.
+        // Diameter asks for a range above 0 up to 1, since at 0 diameter getResistance divides by
+        // zero. Length asks for 0 to 1 with both ends included.
         set1.isdMinMax = true;
         set1.dmin = 0.0;
-        set1.isdminInclude = true;
+        set1.isdminInclude = false;
         set1.dmax = 1.0;
         set1.isdmaxInclude = true;
         Lab3D.propertySets.Add(set1);
@@ -425,7 +425,7 @@ public class _DianZu_DianZuSiShiYanBan_S : ElectricsDevice
         set1.isStrCannotEmpty = true;
         set1.isdMinMax = true;
         set1.dmin = 0.0;
-        set1.isdminInclude = true;
+        set1.isdminInclude = false;
         set1.dmax = 1.0;
         set1.isdmaxInclude = true;
         Lab3D.propertySets.Add(set1);
@@ -475,7 +475,7 @@ public class _DianZu_DianZuSiShiYanBan_S : ElectricsDevice
         set1.isStrCannotEmpty = true;
         set1.isdMinMax = true;
         set1.dmin = 0.0;
-        set1.isdminInclude = true;
+        set1.isdminInclude = false;
         set1.dmax = 1.0;
         set1.isdmaxInclude = true;
         Lab3D.propertySets.Add(set1);
@@ -525,7 +525,7 @@ public class _DianZu_DianZuSiShiYanBan_S : ElectricsDevice
         set1.isStrCannotEmpty = true;
         set1.isdMinMax = true;
         set1.dmin = 0.0;
-        set1.isdminInclude = true;
+        set1.isdminInclude = false;
         set1.dmax = 1.0;
         set1.isdmaxInclude = true;
         Lab3D.propertySets.Add(set1);
@@ -665,11 +665,11 @@ public class _DianZu_DianZuSiShiYanBan_S : ElectricsDevice
         public float getResistance()
         {
             // Treats R as a diameter in millimetres: R * 0.5 gives the radius, and * 0.001 turns
-            // it into metres. It then returns P * L / (2π r²). Example: P = 1E-06, L = 0.5, R =
-            // 0.2 gives r = 1E-04 and r² = 1E-08, so 5E-07 / 6.2832E-08 ≈ 7.96. Float division
+            // it into metres. It then returns P * L / (π r²). Example: P = 1E-06, L = 0.5, R =
+            // 0.2 gives r = 1E-04 and r² = 1E-08, so 5E-07 / 3.1416E-08 ≈ 15.92. Float division
             // does not throw. R = 0 gives positive infinity, and R = 0 together with P * L = 0
             // gives NaN.
-            return ((this.P * this.L) / (6.2831855f * Mathf.Pow((this.R * 0.5f) * 0.001f, 2f)));
+            return ((this.P * this.L) / (3.1415927f * Mathf.Pow((this.R * 0.5f) * 0.001f, 2f)));
         }
     }
 }
