@@ -139,7 +139,7 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
 
             for (int i = 0; i < LabProgram.BLs.Count; i++)
             {
-                if (LabProgram.BLs[i].strType == "浮点数")
+                if (LabProgram.BLs[i].strType != "浮点数")
                 {
                     continue;
                 }
@@ -154,9 +154,17 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
                 if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("阻值")) == labObj.showName
                     && LabProgram.BLs[i].name.EndsWith("阻值"))
                 {
+                    // Only a value other than the one AfterCircuitUpdate published (kept in
+                    // floatDates[0]) comes from a program; the knobs and the panel set r in between,
+                    // and reading the old value back would undo them.
+                    if (float.Parse(LabProgram.BLs[i].strValue) == labObj.floatDates[0])
+                    {
+                        return;
+                    }
                     r = float.Parse(LabProgram.BLs[i].strValue);
                     cells[0].r = r;
                     cells[0].value = r;
+                    RunElectrics.Circuit.hasChanged = true;
                     // Stops at the first match, so a second variable with the same name is never
                     // read.
                     return;
@@ -205,12 +213,12 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("阻值"))
+            if (LabProgram.BLs[i].name.Length < 2)
             {
                 continue;
             }
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("阻值")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.Length - 2) != labObj.showName)
             {
                 continue;
             }
