@@ -388,8 +388,10 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
 		{
 			//更换电路之前先移除电路单元
 			RunElectrics.Circuit.RemoveCell(cells[0], cells[1]);
-			cells[0].value = resistance * position;
-			cells[1].value = resistance * (1 - position);
+			cells[0].r = resistance * position;
+			cells[0].value = cells[0].r;
+			cells[1].r = resistance * (1 - position);
+			cells[1].value = cells[1].r;
 
 			RunElectrics.Circuit.AddCell(cells[0], cells[1]);
 		}
