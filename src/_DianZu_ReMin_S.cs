@@ -211,7 +211,7 @@ using UnityEngine;
                         // hot 40 gives about 16.7, and hot 80 gives 10.
                         float numerator = 80f * resistanceMin * resistanceMax / (resistanceMax - resistanceMin);
                         float offset = 80f * resistanceMin / (resistanceMax - resistanceMin);
-                        cells[0].r = numerator / (hot + offset);
+                        cells[0].r = (hot + offset) > 0f ? numerator / (hot + offset) : resistanceMax;
                     }
                     else
                     {
@@ -377,8 +377,10 @@ using UnityEngine;
         isShowParam = Lab3D.propertySets[num++].bProperty;
         if (cells.Length > 0)
         {
-            // Only value is reset to Rmax here; r is recomputed when the heat next changes.
+            // r and value are reset to Rmax here, and the heat reference is cleared so any present heat recomputes r.
+            cells[0].r = resistanceMax;
             cells[0].value = resistanceMax;
+            fOldHot = 0f;
         }
         RunElectrics.Circuit.hasChanged = true;
         SetParamText();
