@@ -186,9 +186,9 @@ public class _ElectricsGlobalSetting_S : MonoBehaviour
 		ElectricsCommon.colBackground = new Color(colorBackground.r, colorBackground.g, colorBackground.b);
 		Color colorDesktop = this.imageColDesktop.color;
 		ElectricsCommon.colDesktopColor = new Color(colorDesktop.r, colorDesktop.g, colorDesktop.b);
-		// Stores the entry behind a fixed prefix, the form that Start strips off again when the
-		// dialog next opens.
-		Lab3D.strNumberRule = "范围" + this.inputfiledNumberRule.text;
+		// Stores the entry behind the one-letter prefix of a fixed-point format ("F2" as Lab3D
+		// starts with), the form that Start strips off again when the dialog next opens.
+		Lab3D.strNumberRule = "F" + this.inputfiledNumberRule.text;
 		ElectricsCommon.fWidthWire = this.sliderWidthWire.value;
 		Color colorWire = this.imageColWire.color;
 		ElectricsCommon.colWire = new Color(colorWire.r, colorWire.g, colorWire.b);
