@@ -58,11 +58,13 @@ public class _FGuangYuan_S : MonoBehaviour
 		
 		//when camera view is 2D.
 		if (Camera.main.orthographic){
+            Is3D = true;
             //limit object's position.
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
         } else{
+            Is2D = true;
             //limit object's position.
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
@@ -248,8 +250,8 @@ public class _FGuangYuan_S : MonoBehaviour
 		//size.
 		gameObject.transform.localScale=new Vector3(
 			(float)labObj.dLength,
-			(float)labObj.dHeight,
-			(float)labObj.dWidth);
+			(float)labObj.dWidth,
+			(float)labObj.dHeight);
 	}
 	
 	/// <summary>
