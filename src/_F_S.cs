@@ -72,10 +72,12 @@ public class _F_S : MonoBehaviour {
             labObj.limitPXType = LabObject.LIMIT_TYPE.NONE;
             labObj.limitPYType = LabObject.LIMIT_TYPE.NONE;
             labObj.limitPZType = LabObject.LIMIT_TYPE.NONE;
+            Is3D = true;
         } else {
             labObj.limitPXType = LabObject.LIMIT_TYPE.MANUAL_OPTION;
             labObj.limitPYType = LabObject.LIMIT_TYPE.MANUAL_OPTION;
             labObj.limitPZType = LabObject.LIMIT_TYPE.MANUAL_OPTION;
+            Is2D = true;
         }
         // The box is inset from the desktop edges: 1 on x, 1 from the top and 2 from the bottom on
         // y, and 1.25 on z. For a desktop spanning x from -3 to 3, x is limited to -2..2.
@@ -198,7 +200,7 @@ public class _F_S : MonoBehaviour {
         labObj.dWidth = labObj.dWidth0;
         gameObject.transform.position = new Vector3(((float)labObj.x), (float)(labObj.y), (float)(labObj.z));
         gameObject.transform.eulerAngles = new Vector3((float)(labObj.rx), (float)(labObj.ry), (float)(labObj.rz));
-        gameObject.transform.localScale = new Vector3((float)(labObj.dLength), (float)(labObj.dHeight), (float)(labObj.dWidth));
+        gameObject.transform.localScale = new Vector3((float)(labObj.dLength), (float)(labObj.dWidth), (float)(labObj.dHeight));
     }
     /// <summary>
     /// Captures the pose the object has been moved to as its stored start pose. Euler angles come
