@@ -207,10 +207,12 @@ public class _FuSeJiGuangBi_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		} else {
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 		// Keeps the object inside the desktop bounds. With desktopMin.y = 0 and desktopMax.y = 3,
 		// Y may range from 2.01 to 2.
@@ -366,9 +368,9 @@ public class _FuSeJiGuangBi_S : MonoBehaviour
 
 		this.gameObject.transform.position = new Vector3 ((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		this.gameObject.transform.eulerAngles = new Vector3 ((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		// The scale is rebuilt as (dLength, dHeight, dWidth), while Awake captured dLength, dWidth
-		// and dHeight from x, y and z.
-		this.gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		// The scale is rebuilt as (dLength, dWidth, dHeight), the x, y and z that Awake captured
+		// them from.
+		this.gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		// YCX starts false and boolDates[0] starts true, so the first call from Start sets YCXInt
 		// to -1 on all seven beams. After that the beams are written only when the switch changes.
