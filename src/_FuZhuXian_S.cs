@@ -6,7 +6,7 @@ public class _FuZhuXian_S : MonoBehaviour
     //////////////////////////////
     GameObject FuZhuXian;
     Material XuXianMat;
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
     LabObjectOptics labObj = null;
 
     //初始化条件
@@ -211,7 +211,7 @@ public class _FuZhuXian_S : MonoBehaviour
         labObj.dLength = labObj.dLength0;
         labObj.dHeight = labObj.dHeight0;
         labObj.dWidth = labObj.dWidth0;
-        FuZhuXian.transform.localScale = new Vector3((float)(labObj.dLength * 100), (float)labObj.dHeight, (float)labObj.dWidth);
+        FuZhuXian.transform.localScale = new Vector3((float)(labObj.dLength * 100), (float)labObj.dWidth, (float)labObj.dHeight);
 
         // Tiles the texture once per scale unit along the length, so a spacing of 0.5 gives 50
         // repeats. The material comes from the renderer's material property, so only this object's
