@@ -242,8 +242,9 @@ public partial class _GUangXian_S : MonoBehaviour
         /// </summary>
         int I = 0;
         // nReflections grows by one after each accepted hit, which keeps the loop going. The loop
-        // stops on a miss, on an unlisted collider or on a repeated name.
-        for (; I < nReflections; I++)
+        // stops on a miss, on an unlisted collider, on a repeated name or when the clone arrays
+        // are full.
+        for (; I < nReflections && JiGuangNumber < JiGuangClone.Length - 1; I++)
         {
             if (I == 0)
             {
@@ -428,7 +429,8 @@ public partial class _GUangXian_S : MonoBehaviour
                     || hit.collider.name == "mohu" || hit.collider.name == "mohu-1" || hit.collider.name == "mohu-2")
                 {
                     // Names are compared, not objects. A hit on a collider with the previous hit's
-                    // name adds nothing and, since nReflections is not raised, ends the trace.
+                    // name only trims the segment to it and, since nReflections is not raised,
+                    // ends the trace.
                     if (hit.collider.name != Hit_name)
                     {
                         // This trims the previous segment, placed at Hit_Point with length 1000,
@@ -614,6 +616,11 @@ public partial class _GUangXian_S : MonoBehaviour
                         JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, 1000);
                         nReflections = nReflections + 1;
                     }
+                    else
+                    {
+                        length = Vector3.Distance(Hit_Point, hit.point);
+                        JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, length);
+                    }
                 }
                 else
                 {
@@ -662,7 +669,7 @@ public partial class _GUangXian_S : MonoBehaviour
             /// Determine the name of the collision
             /// </summary>
             if (hit.collider.name == "Reflecting_Mirror" || hit.collider.name == "Reflective_Mirror" || hit.collider.name == "MirrorPlane"
-                || hit.collider.name == "mohu" || hit.collider.name == "mohu-1")
+                || hit.collider.name == "mohu" || hit.collider.name == "mohu-1" || hit.collider.name == "mohu-2")
             {
                 // The hit collider's parent must carry ZheSheLv_S. Its N is used as the index for
                 // the whole path.
