@@ -125,12 +125,16 @@ public class _GuangQian_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
+            Is2D = false;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is3D = false;
+            Is2D = true;
         }
 
         // The drag range is inset from the desktop bounds: x by 1 on both sides, y by 2 at the
@@ -343,7 +347,7 @@ public class _GuangQian_S : MonoBehaviour
 
         this.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        this.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // This needs two entries in vector3Dates. Awake adds them.
         Point_1.transform.position = labObj.vector3Dates[0];
