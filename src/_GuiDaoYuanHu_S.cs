@@ -830,7 +830,6 @@ public class _GuiDaoYuanHu_S : MonoBehaviour {
                 }
                 else
                 {
-                    labObj.dNewtonDatas0[0] = labObj.dNewtonDatas[0];
                     fRMin = (float)(labObj.dNewtonDatas[0] / NewtonCommon.dScale);
                 }
                 Refresh();
