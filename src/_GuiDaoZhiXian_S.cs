@@ -610,6 +610,7 @@ public class _GuiDaoZhiXian_S : MonoBehaviour
                     }
                     else
                     {
+                        this.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
                         Refresh();
                     }
                     break;
@@ -622,6 +623,7 @@ public class _GuiDaoZhiXian_S : MonoBehaviour
                     }
                     else
                     {
+                        this.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
                         Refresh();
                     }
                     break;
