@@ -42,7 +42,7 @@ public partial class _HuoChai_S : MonoBehaviour
 	{
 		// The object is renamed with a rising counter so each match gets its own name. The lab
 		// object is looked up by that name.
-		gmeObjMain = GameObject.Find (this.name);
+		gmeObjMain = this.gameObject;
 		gmeObjMain.name = Lab3D.GetLanguage ().OldHuoChai9 + Lab3D.ObjNameNO++;
 		fCmol = 0.02f;
 		TheLabobj = new LabObject ();
@@ -342,7 +342,7 @@ public partial class _HuoChai_S : MonoBehaviour
 	void OnTriggerEnter(Collider other)
 	{
 		// Water puts the flame out the same way a fast wave does.
-		if (other.name == "Water") {
+		if (other.name == "Water" && iDianRanState == 2) {
 			gmeFire.GetComponent<ParticleSystem> ().Stop ();
 			gmeSmoke.SetActive (true);
 			if (!gmeSmoke.GetComponent<ParticleSystem> ().isPlaying) {
