@@ -324,7 +324,7 @@ public class _JiGuangBi_S : MonoBehaviour
         labObj.dLength = labObj.dLength0; labObj.dHeight = labObj.dHeight0; labObj.dWidth = labObj.dWidth0;
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // 还原激光笔颜色
         GuangXianScript.JGColor = labObj.colorDates[0];
@@ -625,9 +625,7 @@ public class _JiGuangBi_S : MonoBehaviour
 
         #region 复位动作参数
         labObj.floatDates[0] = Lab3D.propertySets[iPropertyIdx++].fProperty;
-        labObj.colorDates[0] = Lab3D.propertySets[iPropertyIdx++].colProperty;
-        labObj.floatDates[2] = Lab3D.propertySets[iPropertyIdx = iPropertyIdx - 1].fProperty;
-        labObj.floatDates[1] = (float)Lab3D.propertySets[iPropertyIdx].dProperty;
+        labObj.floatDates[2] = Lab3D.propertySets[iPropertyIdx].fProperty;
         // Leaves the index at 4, the first bool entry.
         iPropertyIdx++;
         #endregion
