@@ -11,7 +11,7 @@ public class _JianDanGuangXian_S : MonoBehaviour
     Ray ray;
     RaycastHit hit;
     LayerMask Mask;
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
     
     LabObjectOptics labObj;
     _GuangXian_S GuangXianScript;
@@ -455,7 +455,7 @@ public class _JianDanGuangXian_S : MonoBehaviour
 
         this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // Only the end is restored here. The start handle moves with the root that was just placed
         // at x, y, z.
@@ -838,12 +838,7 @@ public class _JianDanGuangXian_S : MonoBehaviour
         labObj.showName = Lab3D.propertySets[n++].strProperty;
 
         labObj.floatDates[0] = Lab3D.propertySets[n++].fProperty;
-        labObj.colorDates[0] = Lab3D.propertySets[n++].colProperty;
-        // Steps n back to 3, so floatDates[2] and floatDates[1] both read entry 3. The n++ below
-        // returns n to 4 for the first switch.
-        labObj.floatDates[2] = Lab3D.propertySets[--n].fProperty;
-        labObj.floatDates[1] = (float)Lab3D.propertySets[n].dProperty;
-        n++;
+        labObj.floatDates[2] = Lab3D.propertySets[n++].fProperty;
 
         labObj.boolDates[0] = Lab3D.propertySets[n++].bProperty;
         labObj.boolDates[1] = Lab3D.propertySets[n++].bProperty;
