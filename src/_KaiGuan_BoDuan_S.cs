@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 public class _KaiGuan_BoDuan_S : ElectricsDevice {
     private float resistance;
-    private int gear;
+    private int gear = 1;
     private GameObject XuanNiu;
     private ElecPropertyItemDropdown itemGear;
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
