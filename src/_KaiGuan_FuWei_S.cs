@@ -61,7 +61,7 @@ public class _KaiGuan_FuWei_S : ElectricsDevice
     {
         if (Lab3D.iShowModalLevel > 0)
             return;
-        Lab3D.isMouseCtrlButton = true;
+        Lab3D.isMouseCtrlButton = false;
         if (flag != "Laboratory")
             return;
 
