@@ -90,12 +90,14 @@ public class _LaZhu_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		}
 		else
 		{
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 		
 		// The move box is the desktop shrunk by 1 on X, 2 on the bottom and 1 on the top of Y, and
@@ -362,7 +364,7 @@ public class _LaZhu_S : MonoBehaviour
 		
 		this.transform.position = new Vector3((float)labObj.x,(float)labObj.y,(float)labObj.z);
 		this.transform.eulerAngles = new Vector3((float)labObj.rx,(float)labObj.ry,(float)labObj.rz);
-		this.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		this.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		
 		S1_Cub_0.transform.position = labObj.vector3Dates[0];
