@@ -58,12 +58,14 @@ public class _LaZhu_XiMie_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // The allowed box is the desktop inset by 1.0 on each x side and 1.25 on each z side. On y
@@ -209,7 +211,7 @@ public class _LaZhu_XiMie_S : MonoBehaviour
             // fields to the same numbers.
             this.gameObject.transform.position = new Vector3((float)labObj.x0, (float)labObj.y0, (float)labObj.z0); labObj.x = labObj.x0; labObj.y = labObj.y0; labObj.z = labObj.z0;
             this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx0, (float)labObj.ry0, (float)labObj.rz0); labObj.rx = labObj.rx0; labObj.ry = labObj.ry0; labObj.rz = labObj.rz0;
-            this.gameObject.transform.localScale = new Vector3((float)labObj.dLength0, (float)labObj.dHeight0, (float)labObj.dWidth0); labObj.dLength = labObj.dLength0; labObj.dHeight = labObj.dHeight0; labObj.dWidth = labObj.dWidth0;
+            this.gameObject.transform.localScale = new Vector3((float)labObj.dLength0, (float)labObj.dWidth0, (float)labObj.dHeight0); labObj.dLength = labObj.dLength0; labObj.dHeight = labObj.dHeight0; labObj.dWidth = labObj.dWidth0;
 
             break;
         }
