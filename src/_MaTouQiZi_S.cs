@@ -58,10 +58,14 @@ public class _MaTouQiZi_S : MonoBehaviour
 				labObj.limitPXType = 0;
 				labObj.limitPYType = 0;
 				labObj.limitPZType = 0;
+				Is3D = true;
+				Is2D = false;
 			} else {
 				labObj.limitPXType = 2;
 				labObj.limitPYType = 2;
 				labObj.limitPZType = 2;
+				Is3D = false;
+				Is2D = true;
 			}
 
 			labObj.x0 = this.gameObject.transform.position.x;
@@ -224,7 +228,7 @@ public class _MaTouQiZi_S : MonoBehaviour
 				(float)labObj.ry,
 				(float)labObj.rz
 			);
-			gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+			gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		}
 	}
     
