@@ -80,12 +80,16 @@ public class _MaoBoLi_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
+            Is2D = false;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is3D = false;
+            Is2D = true;
         }
 
         labObj.limitEXType = 0;
@@ -198,7 +202,7 @@ public class _MaoBoLi_S : MonoBehaviour
         labObj.dWidth = labObj.dWidth0;
         labObj.dHeight = labObj.dHeight0;
         this.gameObject.transform.localScale = new
-            Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+            Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         labObj.x = labObj.x0;
         labObj.y = labObj.y0;
