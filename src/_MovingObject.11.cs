@@ -95,7 +95,7 @@ public partial class _MovingObject : MonoBehaviour
         dNewFx += vctT.x;
         dNewFy += vctT.y;
         dNewFz += vctT.z;
-        vctF_RWHWL = vctF_RWHWL + new Vector3(vctT.z, vctT.y, vctT.z);
+        vctF_RWHWL = vctF_RWHWL + new Vector3(vctT.x, vctT.y, vctT.z);
         // The force sums grow on every call, but torque is added only on the first compute pass
         // and only for iKey 0.
         if (iComputeCount != 1)
@@ -156,7 +156,7 @@ public partial class _MovingObject : MonoBehaviour
         labObj.dR = labObj.dR0;
         if (labObj.name.StartsWith("FY"))
         {
-            labObj.dTiJi = Math.PI * Math.Pow(labObj.dR, 3.0);
+            labObj.dTiJi = 4.0 / 3.0 * Math.PI * Math.Pow(labObj.dR, 3.0);
         }
         labObj.x = labObj.x0;
         labObj.y = labObj.y0;
