@@ -185,9 +185,9 @@ public void Velocity_TanHuang (LabObjectNewton labObjNewtonOther )
 								dDistance_z);
 
 					// A fraction dScale of the along-link velocity is removed only when that
-					// component points against the distance vector.
+					// component points along the distance vector.
 					if (Vector3.Angle(new Vector3((float)dx, (float)dy, (float)dz),
-					                  new Vector3((float)dDistance_x, (float)dDistance_y, (float)dDistance_z)) > 90f)
+					                  new Vector3((float)dDistance_x, (float)dDistance_y, (float)dDistance_z)) < 90f)
 					{
 						labObj.vx = labObj.vx - dx * dScale ;
 						labObj.vy = labObj.vy - dy * dScale ;
