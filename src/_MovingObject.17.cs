@@ -178,8 +178,8 @@ public partial class _MovingObject : MonoBehaviour
         if (labObj.boolDates[0] == true)
         {
             // A rebuild happens only when the colour or a step differs from the values cached at
-            // the last rebuild. Otherwise the existing lines are only refreshed below.
-            if (colDCX != NewtonCommon.colDCX || NewtonCommon.fFangWei_Step != fFangWei_Step || NewtonCommon.fFuYang_Step != fFuYang_Step)
+            // the last rebuild, or when no lines exist. Otherwise the existing lines are only refreshed below.
+            if (gmeDCXs.Count == 0 || colDCX != NewtonCommon.colDCX || NewtonCommon.fFangWei_Step != fFangWei_Step || NewtonCommon.fFuYang_Step != fFuYang_Step)
             {
                 colDCX = NewtonCommon.colDCX;
 
@@ -274,7 +274,7 @@ public partial class _MovingObject : MonoBehaviour
         }
         else
         {
-            if (colDCX != NewtonCommon.colDCX || NewtonCommon.fFangWei_Step != fFangWei_Step || NewtonCommon.fFuYang_Step != fFuYang_Step)
+            if (gmeDCXs.Count > 0 || colDCX != NewtonCommon.colDCX || NewtonCommon.fFangWei_Step != fFangWei_Step || NewtonCommon.fFuYang_Step != fFuYang_Step)
             {
                 colDCX = NewtonCommon.colDCX;
                 fFangWei_Step = NewtonCommon.fFangWei_Step;
