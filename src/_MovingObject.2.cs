@@ -26,10 +26,11 @@ public partial class _MovingObject : MonoBehaviour
 			gmeBody.GetComponent<MeshRenderer>().material.SetTexture("_BumpMap", null);
 			gmeBody.GetComponent<MeshRenderer>().material.SetTexture("_MetallicGlossMap", null);
 			break;
-		// This case clears _MainTex but does not touch _DetailAlbedoMap. Whatever detail map an
-		// earlier style set stays on the material.
+		// This case clears _MainTex and _DetailAlbedoMap, so no map an earlier style set stays on
+		// the material.
 		case "DARK_GREY_RUBBER":
 			gmeBody.GetComponent<MeshRenderer>().material.SetTexture("_MainTex", null);
+			gmeBody.GetComponent<MeshRenderer>().material.SetTexture("_DetailAlbedoMap", null);
 			gmeBody.GetComponent<MeshRenderer>().material.SetTexture("_BumpMap", null);
 			gmeBody.GetComponent<MeshRenderer>().material.SetTexture("_MetallicGlossMap", null);
 			break;
@@ -169,7 +170,7 @@ public partial class _MovingObject : MonoBehaviour
 		material.color = labObj.colObject;
 		material.SetFloat("_Metallic", labObj.fMetallic);
 		material.SetFloat("_Smoothness", labObj.fSmoothness);
-		material.SetColor("_Color", labObj.colEmission);
+		material.SetColor("_EmissionColor", labObj.colEmission);
 		// The light is looked up by the child name "LIGHT" under labObj.gmeObj, not under gmeBody.
 		Light component = Lab3D.GetChildGameObjectByName(labObj.gmeObj, "LIGHT").GetComponent<Light>();
 		// The light takes the emission colour, not the surface colour.
