@@ -5,7 +5,7 @@ public partial class _MovingObject : MonoBehaviour
 {
     public void WriteBLToObj(string strSubBL)
     {
-        // The lookup below is made on the whole string, after this prefix has been added.
+        // The lookup below is made on the part of the string that follows this prefix.
         strSubBL = "CreatVtr," + strSubBL;
 
         // The name table is built on the first call and kept in dw. Each index must equal its case
@@ -47,7 +47,7 @@ public partial class _MovingObject : MonoBehaviour
         int iGroup;
         // A name not in the table changes no field, but the edit-mode flag at the end is still
         // set.
-        if (dw.TryGetValue(strSubBL, out iGroup))// TryGetValue()差不多是更高效的返回bool的ContainsKey()
+        if (dw.TryGetValue(strSubBL.Substring("CreatVtr,".Length), out iGroup))// TryGetValue()差不多是更高效的返回bool的ContainsKey()
         {
             switch (iGroup)
             {
