@@ -123,6 +123,10 @@ public partial class _MovingObject : MonoBehaviour
                 // it on the earlier call.
                 v.gmeVectors[0] = Instantiate(Resources.Load("Vector"), this.gameObject.transform.position, Quaternion.identity) as GameObject;
                 v.scripts[0] = v.gmeVectors[0].GetComponent<_NewtonVector_S>();
+                // Earlier sub-arrows are already queued, so they are dropped from the list and
+                // fresh ones are created below when needed.
+                v.gmeVectors.RemoveRange(1, v.gmeVectors.Count - 1);
+                v.scripts.RemoveRange(1, v.scripts.Count - 1);
             }
             v.gmeVectors[0].name = "Flash:Vector:" + this.gameObject.name;
             // Detached so the copy stays where it was created instead of following a parent.
@@ -227,8 +231,7 @@ public partial class _MovingObject : MonoBehaviour
                     }
                     break;
                 case NewtonCommon.sVectorFType.F_ZhiChiLi:
-                    // Multi-contact forces hide every existing copy first. Slots at or beyond the
-                    // current count therefore stay inactive while still being queued below.
+                    // Multi-contact forces hide every existing copy first.
                     foreach (var gme in v.gmeVectors)
                     {
                         if (gme != null)
@@ -267,8 +270,8 @@ public partial class _MovingObject : MonoBehaviour
                         {
                             for (int i = 1; i < iCount_ZCL_old; i++)
                             {
-                                // Slots 1 and up are reused when present and only created from the
-                                // "subVector" prefab when missing. Unity's == null is also true
+                                // Slots 1 and up are created from the "subVector" prefab on each
+                                // flash when missing. Unity's == null is also true
                                 // for a destroyed object, so a slot whose object was already
                                 // removed is rebuilt. gmeVectors and scripts must stay
                                 // index-aligned.
@@ -561,7 +564,7 @@ public partial class _MovingObject : MonoBehaviour
                     break;
 
             }
-            // Every object in the list is queued, including hidden ones and unused trailing slots.
+            // Every object in the list is queued, including hidden ones.
             // All of them share curColor, which is the last colour set in the switch, or blue if
             // every arrow was hidden.
             foreach (var item in v.gmeVectors)
