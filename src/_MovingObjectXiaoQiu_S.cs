@@ -60,8 +60,8 @@ public class _MovingObjectXiaoQiu_S : _MovingObject
     {
         base.Start();
 
-        // With dScale 1, dR0 is 0.25, which gives π × 0.015625 ≈ 0.049.
-        labObj.dTiJi = System.Math.PI * System.Math.Pow(labObj.dR0, 3);
+        // With dScale 1, dR0 is 0.25, which gives 4/3 × π × 0.015625 ≈ 0.065.
+        labObj.dTiJi = 4.0 / 3.0 * System.Math.PI * System.Math.Pow(labObj.dR0, 3);
 
         //半透明
         if (labObj.colObject.a != 1)
