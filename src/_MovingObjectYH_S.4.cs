@@ -88,6 +88,7 @@ public partial class _MovingObjectYH_S : _MovingObject
     foreach (Material material in materials)
     {
       material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31082), (Texture) null);
+      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(28616), (Texture) null);
       material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31176), (Texture) null);
       material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31196), (Texture) null);
     }
