@@ -242,6 +242,7 @@ public class _NewtonGlobalSetting_S : MonoBehaviour
 		}
 		if (g <= 0) {
 			Lab3D.ShowMessageBox ("错误", "万有引力常数输入错误，请重新输入大于0的数值。", 1, iF_NT_G);
+			return;
 		}
 
 		if (!float.TryParse (iF_K.text, out float dK)) {
@@ -250,6 +251,7 @@ public class _NewtonGlobalSetting_S : MonoBehaviour
 		}
 		if (dK <= 0) {
 			Lab3D.ShowMessageBox ("错误", "库仑常数输入错误，请重新输入大于0的数值。", 1, iF_K);
+			return;
 		}
 
 		if (!float.TryParse (iF_C.text, out float dC)) {
