@@ -20,7 +20,7 @@ public class _NewtonVector_S : MonoBehaviour
     //ベクトルの長さを変更して矢印の長さを変更する
     public void SetLength(float fLength)
     {
-        // A zero or negative length hides the arrow head; only a positive length shows it.
+        // A zero length hides the arrow head; any other length shows it.
         if (fLength == 0)
         {
             gmeArrow.SetActive(false);
@@ -31,7 +31,7 @@ public class _NewtonVector_S : MonoBehaviour
         }
         else
         {
-            gmeArrow.SetActive(false);
+            gmeArrow.SetActive(true);
         }
 
 
@@ -72,13 +72,13 @@ public class _NewtonVector_S : MonoBehaviour
             fLineLength = 0f;
             gmeLine.SetActive(true);
         }
-        if (fLineLength > 0f)
+        if (fLineLength * fLength > 0f)
         {
             gmeLine.transform.localScale = new Vector3(fLineLength, 1.6f, 1.6f);
         }
-        // A negative shaft length hides the line. That covers every negative length below -0.2759
-        // and positive lengths under 0.2759.
-        if (fLineLength < 0f)
+        // A shaft length whose sign differs from the vector's hides the line. That covers
+        // lengths between -0.2759 and 0.2759.
+        if (fLineLength * fLength < 0f)
         {
             gmeLine.SetActive(false);
         }
