@@ -43,7 +43,7 @@ public class _Panel2DRawImageKuangObject_S : MonoBehaviour
     {
         int i, j;
 
-        sprite_ZJ = Resources.Load("/Resources/Images/LabObject/2D/panel_zhijiao.png") as Sprite;
+        sprite_ZJ = Resources.Load<Sprite>("Images/LabObject/2D/panel_zhijiao");
         sprite_YJ = image.sprite;
 
         gmeCameraMain = GameObject.Find("CameraMain_S");
