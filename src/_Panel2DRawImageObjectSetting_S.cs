@@ -398,8 +398,9 @@ public class _Panel2DRawImageObjectSetting_S : MonoBehaviour
 		}
 
 		// These replace the panel's copies at once, but the object only gets them on apply.
-		fWidth = www.texture.width;
-		fHeight = www.texture.height;
+		Texture2D texLoaded = www.texture;
+		fWidth = texLoaded.width;
+		fHeight = texLoaded.height;
 		fSourceScale = fWidth / fHeight;
 
 		// Images wider than the screen's aspect are capped by width, others by height, at 0.7 of
@@ -428,9 +429,10 @@ public class _Panel2DRawImageObjectSetting_S : MonoBehaviour
 		textFileName.text = FileName;
 
 		// The pixels are copied into a new texture with mipmaps before the panel keeps it.
-		texture2D = new Texture2D(www.texture.width, www.texture.height);
-		texture2D.SetPixels(www.texture.GetPixels());
+		texture2D = new Texture2D(texLoaded.width, texLoaded.height);
+		texture2D.SetPixels(texLoaded.GetPixels());
 		texture2D.Apply(true);
+		Destroy(texLoaded);
 		texture2D.filterMode = FilterMode.Bilinear;
 		Debug.Log("Image loaded");
 	}
