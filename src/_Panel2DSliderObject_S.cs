@@ -369,8 +369,10 @@ public class _Panel2DSliderObject_S : MonoBehaviour
 			int labNO = LabProgram.NameToIndex (labObj2DSlider.strBL);
 			if (labNO != -1) {
 				gmeTextTiShi.gameObject.SetActive (false);
-				// The variable's strValue must parse as a float.
-				float fValue = float.Parse (LabProgram.BLs [labNO].strValue);
+				// A value that is not numeric leaves the slider where it is.
+				float fValue;
+				if (!float.TryParse (LabProgram.BLs [labNO].strValue, out fValue))
+					fValue = slider.value;
 				// With an empty range (fMax equal to fMin) the slider stays at fMin.
 				if (System.Math.Abs (labObj2DSlider.fMax - labObj2DSlider.fMin) > 0f) {
 					slider.value = fValue;
@@ -434,11 +436,14 @@ public class _Panel2DSliderObject_S : MonoBehaviour
 		for (i = 0; i < LabProgram.BLs.Count; i++) {
 
 			// Every placeholder made of ANIMATOR_CONTROLLER_PARAMETER, a variable name and
-			// RIGHT_BRACE is replaced by that variable's value in the lab number format.
+			// RIGHT_BRACE is replaced by that variable's value, in the lab number format when it is numeric.
 			if (strHandleText.Contains (ConstantLab.ANIMATOR_CONTROLLER_PARAMETER + LabProgram.BLs [i].name + ConstantLab.RIGHT_BRACE))
 			{
-				tmp = float.Parse (LabProgram.BLs [i].strValue);
-				strLabBLName = tmp.ToString (Lab3D.strNumberRule);
+				if (float.TryParse (LabProgram.BLs [i].strValue, out tmp)) {
+					strLabBLName = tmp.ToString (Lab3D.strNumberRule);
+				} else {
+					strLabBLName = LabProgram.BLs [i].strValue;
+				}
 				strHandleText = strHandleText.Replace (ConstantLab.ANIMATOR_CONTROLLER_PARAMETER + LabProgram.BLs [i].name + ConstantLab.RIGHT_BRACE, strLabBLName);
 			}
 
