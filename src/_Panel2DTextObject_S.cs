@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using System.Globalization;
 using UnityEngine.UI;
 public class _Panel2DTextObject_S:MonoBehaviour
 {
@@ -349,10 +350,12 @@ public class _Panel2DTextObject_S:MonoBehaviour
         {
             if (text2.Contains(Lab3D.strLanguage[352] + LabProgram.BLs[Num].name + Lab3D.strLanguage[353]))
             {
-                // strValue must parse as a float, or Parse throws and this Refresh stops before
-                // the text is applied.
-                float fValue = float.Parse(LabProgram.BLs[Num].strValue);
-                fun_str = fValue.ToString(Lab3D.strNumberRule);
+                // A strValue that does not parse as a float is shown as it is.
+                float fValue;
+                if (float.TryParse(LabProgram.BLs[Num].strValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue) || float.TryParse(LabProgram.BLs[Num].strValue, NumberStyles.Float, CultureInfo.CurrentCulture, out fValue))
+                    fun_str = fValue.ToString(Lab3D.strNumberRule);
+                else
+                    fun_str = LabProgram.BLs[Num].strValue;
                 text2 = text2.Replace(Lab3D.strLanguage[352] + LabProgram.BLs[Num].name + Lab3D.strLanguage[353], fun_str);
             }
         }
