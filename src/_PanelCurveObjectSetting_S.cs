@@ -33,6 +33,8 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour {
 
 	bool isModified;
 
+	bool isApplyRefused;
+
 	// Use this for initialization
 	void Start () {
 		// The panel edits whichever lab object was last selected by name, so that name must be set
@@ -366,6 +368,7 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour {
                 continue;
             if (inputCurveName.text == Lab3D.labObjs[i].showName) {
                 Lab3D.ShowMessageBox("错误", "图像曲线名称已经存在", 0, inputCurveName);
+                isApplyRefused = true;
                 return;
             }
         }
@@ -417,7 +420,10 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour {
 	}
 
 	public void OnButtonOKClick () {
+		isApplyRefused = false;
 		OnButtonApply ();
+		if (isApplyRefused)
+			return;
 		Destroy (this.gameObject);
 	}
 
