@@ -439,6 +439,12 @@ public partial class _PanelMovingObjectSetting_S : MonoBehaviour
             return;
         }
 
+        if (!double.TryParse(InputFieldSZStepTime.text, out value))
+        {
+            Lab3D.ShowMessageBox(StringTable.Instance.Get(8198), string.Empty, 0, InputFieldSZStepTime);
+            return;
+        }
+
         #region 赋值
 
         // The old name is kept so that entries in LabProgram.BLs whose names start with it plus
