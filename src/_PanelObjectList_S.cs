@@ -97,14 +97,17 @@ public class _PanelObjectList_S : MonoBehaviour {
     }
 
     /// <summary>
-    /// Requires the current show name to match a lab object, because labObjNow is used without a
-    /// null check.
+    /// Does nothing if the current show name matches no lab object.
     /// </summary>
     public void EditObject()
     {
         LabObject labObjNow = Lab3D.FindLabObjectByShowName(strNowShowName);
         GameObject gmeEdit;
 
+        if (labObjNow == null)
+        {
+            return;
+        }
         Lab3D.lastSelectedGmeObjName = labObjNow.name;
 
         // The object and its parents run SetValueFromLabObj before the dialog is built.
