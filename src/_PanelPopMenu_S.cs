@@ -62,7 +62,7 @@ public class _PanelPopMenu_S : MonoBehaviour
             int count = 0;
             for (int i = 0; i < labObj.labMenu.iCount; i++)
             {
-                if (labObj.labMenu.iMenuState[i] != 3) continue;
+                if (labObj.labMenu.iMenuState[i] < 1 || labObj.labMenu.iMenuState[i] > 3) continue;
                 count++;
             }
             if (count <= 4)
