@@ -106,7 +106,7 @@ public class _PanelProgramEditor_S : MonoBehaviour
         // caretPosition must not exceed the text length, or Substring throws. Only the stored
         // position moves, not the field's own caret.
         inputFieldProgram.text = inputFieldProgram.text.Substring(0, caretPosition) + "_if()" + inputFieldProgram.text.Substring(caretPosition, inputFieldProgram.text.Length - caretPosition);
-        caretPosition += 3;
+        caretPosition += 4;
     }
     
     public void OnDropdownMathChanged()
