@@ -90,6 +90,11 @@ public partial class _PanelShow_S_090 : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Update()
     {
+        // A flag still set means no physics step ran this frame, so the click test runs here.
+        if (isCanFixedUpdate)
+        {
+            FixedUpdate();
+        }
         // This re-arms the once-per-frame click test in FixedUpdate.
         isCanFixedUpdate = true;
 
