@@ -176,7 +176,7 @@ public class _PanelTableObject_S : MonoBehaviour
                     }
                     else if (gme.name.StartsWith("JtitleName"))
                     {
-                        strColIndex = gme.name.Substring(gme.name.LastIndexOf("_") + 1, gme.name.Length - gme.name.LastIndexOf("_") - 1);
+                        strColIndex = gme.name.Substring("JtitleName".Length);
                         gme.GetComponent<UnityEngine.UI.Text>().color = labObjTable.columns[int.Parse(strColIndex)].ColFont;
                     }
                 }
@@ -334,7 +334,7 @@ public class _PanelTableObject_S : MonoBehaviour
                 }
                 else if (gme.name.StartsWith("JtitleName"))
                 {
-                    string strColIndex = gme.name.Substring(gme.name.LastIndexOf("_") + 1, gme.name.Length - gme.name.LastIndexOf("_") - 1);
+                    string strColIndex = gme.name.Substring("JtitleName".Length);
                     gme.GetComponent<UnityEngine.UI.Text>().color = labObjTable.columns[int.Parse(strColIndex)].ColFont;
                 }
             }
