@@ -9,6 +9,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
     private GameObject Ray_3;
     private GameObject Ray_4;
     private GameObject PinXingLight;
+    private GameObject ownCubLine;
 
     public GameObject[] GuangXian;
     
@@ -21,7 +22,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
     private bool IsFist;
 
     private bool Is2D;
-    private bool Is3D;
+    private bool Is3D = true;
 
     //需要调节这些
     private bool FZX;
@@ -79,6 +80,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
 
         PinXingLight = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "PinXingLight");
         CubLine = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "CubLine");
+        ownCubLine = CubLine;
         Ray_0 = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "Ray_0");
         Ray_1 = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "Ray_1");
         Ray_2 = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "Ray_2");
@@ -244,10 +246,10 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
         float MZ;
         float MGV;
 
-        if (CubLine != null)
+        if (ownCubLine != null)
         {
             //改变光柱大小
-            if (CubLine.layer == LayerMask.NameToLayer("MuBan") && Lab3D.mouseState == 1)
+            if (ownCubLine.layer == LayerMask.NameToLayer("MuBan") && Lab3D.mouseState == 1)
             {
                 // Detach the light while resizing so that scaling this object leaves
                 // PinXingLight's own scale untouched. It is reattached once mouseState returns to
@@ -256,6 +258,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
 
                 MZ = Input.GetAxis("Mouse ScrollWheel");
                 MGV = Input.GetAxis("Mouse GV");
+                ThisGam = this.gameObject;
                 SetGamScale(MZ + MGV);
 
                 Vector3 speed = this.gameObject.transform.localScale;
@@ -276,7 +279,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
                 ChangePosition(GuangXianShuLiang);
             }
 
-            if (CubLine.layer == LayerMask.NameToLayer("MuBan") && Lab3D.mouseState == 0)
+            if (ownCubLine.layer == LayerMask.NameToLayer("MuBan") && Lab3D.mouseState == 0)
             {
                 PinXingLight.transform.SetParent(this.gameObject.transform);
             }
@@ -290,8 +293,8 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
     public static void SetGamScale(float Num)
     {
         // Each wheel unit changes every axis by Speed. For example, a scroll of 0.1 adds 0.03.
-        // This acts on ThisGam, which each Awake overwrites, so it scales whichever instance ran
-        // Awake last.
+        // This acts on ThisGam, which LateUpdate points at the instance being resized before
+        // calling it.
         ThisGam.transform.localScale += new Vector3(Num * Speed, Num * Speed, Num * Speed);
     }
 
@@ -355,7 +358,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
 
         base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         // floatDates[3] holds the ray count as a float; it is truncated to int here.
         GuangXianShuLiang = (int)labObj.floatDates[3];
         SetGuangXianShuLiang(GuangXianShuLiang);
