@@ -105,12 +105,14 @@ public class _PingMianJing_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // Keeps the mirror inset from the desktop bounds. For example, a desktopMin.x of -2 gives
