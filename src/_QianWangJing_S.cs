@@ -19,11 +19,11 @@ public class _QianWangJing_S : MonoBehaviour
   private RenderTexture A_mirror_t;
   private RenderTexture B_mirror_m;
   private RenderTexture B_mirror_t;
-  private bool Look_A;
-  private bool Look_B;
+  private bool Look_A = true;
+  private bool Look_B = true;
   private float Dot_A;
-  private bool Is2D;
-  private bool Is3D;
+  private bool Is2D = true;
+  private bool Is3D = true;
   private LabObjectOptics labObj;
 
   private static string Str(int id)
@@ -302,11 +302,10 @@ public class _QianWangJing_S : MonoBehaviour
     base.gameObject.transform.eulerAngles = new Vector3((float) this.labObj.rx,
                                                         (float) this.labObj.ry,
                                                         (float) this.labObj.rz);
-    // Scale is applied as (dLength, dHeight, dWidth), an order that each of the three fields has
-    // to keep here.
+    // Scale is applied as (dLength, dWidth, dHeight), the x, y and z that Awake took them from.
     base.gameObject.transform.localScale = new Vector3((float) this.labObj.dLength,
-                                                       (float) this.labObj.dHeight,
-                                                       (float) this.labObj.dWidth);
+                                                       (float) this.labObj.dWidth,
+                                                       (float) this.labObj.dHeight);
     // True in boolDates[0] hides all three _Y objects, and false shows them.
     JingTou_A_Y.SetActive(!this.labObj.boolDates[0]);
     JingTou_B_Y.SetActive(!this.labObj.boolDates[0]);
