@@ -71,6 +71,7 @@ public class _QiuBlue_S : MonoBehaviour
         labObj.settingDialogName = "光学元件设置";
         if (Camera.main.orthographic)
         {
+            Is3D = true;
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
@@ -86,6 +87,7 @@ public class _QiuBlue_S : MonoBehaviour
         }
         else
         {
+            Is2D = true;
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
@@ -207,7 +209,7 @@ public class _QiuBlue_S : MonoBehaviour
         labObj.dHeight = labObj.dHeight0;
         labObj.dWidth = labObj.dWidth0;
         labObj.dLength = labObj.dLength0;
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         // Needs the "回转体" child found in Awake to carry a MeshRenderer. Renderer.material gives
         // this object its own material instance, so the color change does not reach other objects
         // that share the material.
