@@ -53,12 +53,14 @@ public class _QiuGreen_S : MonoBehaviour {
             labObj.limitPXType = 0;                     // 不限制
             labObj.limitPZType = 0;                     // 不限制
             labObj.limitPYType = 0;                     // 不限制
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;                      // 固定
             labObj.limitPZType = 2;                     // 固定
             labObj.limitPYType = 2;                      // 固定
+            Is2D = true;
         }
         // Limit box is the desktop bounds inset by 1 on x, 1 below the top on y and 1.25 on z. For
         // example, with desktopMax.x = 5 the maximum x is 4.
@@ -215,7 +217,7 @@ public class _QiuGreen_S : MonoBehaviour {
         labObj.dWidth = labObj.dWidth0;
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         // Sets the colour on the SP child's material, not on this object's own renderer.
         SP.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
     }
@@ -287,9 +289,9 @@ public class _QiuGreen_S : MonoBehaviour {
         thePropertySet.strEnd = "(m)";
         thePropertySet.isStrCannotEmpty = true;
         thePropertySet.isdMinMax = true;
-        thePropertySet.dmax = 1;
+        thePropertySet.dmax = 3.25;
         thePropertySet.isdmaxInclude = true;
-        thePropertySet.dmin = -1;
+        thePropertySet.dmin = -3.25;
         thePropertySet.isdminInclude = true;
         // The value goes through the Lab3D.strNumberRule format and is parsed back, so the panel
         // shows it rounded. For example, a two-decimal format turns 1.23456 into 1.23.
@@ -303,9 +305,9 @@ public class _QiuGreen_S : MonoBehaviour {
         thePropertySet.strEnd = "(m)";
         thePropertySet.isStrCannotEmpty = true;
         thePropertySet.isdMinMax = true;
-        thePropertySet.dmax = 1;
+        thePropertySet.dmax = 6.55;
         thePropertySet.isdmaxInclude = true;
-        thePropertySet.dmin = 0;
+        thePropertySet.dmin = 0.845;
         thePropertySet.isdminInclude = true;
         thePropertySet.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
         Lab3D.propertySets.Add(thePropertySet);
@@ -317,9 +319,9 @@ public class _QiuGreen_S : MonoBehaviour {
         thePropertySet.strEnd = "(m)";
         thePropertySet.isStrCannotEmpty = true;
         thePropertySet.isdMinMax = true;
-        thePropertySet.dmax = 0.75;
+        thePropertySet.dmax = 2.55;
         thePropertySet.isdmaxInclude = true;
-        thePropertySet.dmin = -0.75;
+        thePropertySet.dmin = -1.05;
         thePropertySet.isdminInclude = true;
         thePropertySet.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
         Lab3D.propertySets.Add(thePropertySet);
