@@ -5,7 +5,6 @@ public partial class _ShengZi_S : MonoBehaviour {
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void WriteBLToObj(string strSubBL)
 	{
-		strSubBL = "boui." + strSubBL;
 		if(iType == 1){
 			if(strSubBL != null){
 				if(strSubBL == "Enabled"){
