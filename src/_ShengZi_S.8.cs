@@ -374,7 +374,7 @@ public partial class _ShengZi_S : MonoBehaviour
 				// along Z.
 				float length = Vector3.Distance( topPos, bottomPos );
 				lineRenderer.useWorldSpace = false;
-				if( length < this.labObj.dNewtonDatas[ 0 ] * 0.99f && isBothFixed )
+				if( length * NewtonCommon.dScale < this.labObj.dNewtonDatas[ 0 ] * 0.99f && isBothFixed )
 				{
 					float sag = (float)( ( this.labObj.dNewtonDatas[ 0 ] - length * NewtonCommon.dScale ) / 3.0 ) / (float)NewtonCommon.dScale;
 					lineRenderer.SetVertexCount( 61 );
