@@ -84,12 +84,14 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour {
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // For min to stay below max, the desktop must span more than 2 in x, 3 in y and 2.5 in z.
         labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1.0f, Lab3D.labScene.desktopMin.y + 2.0f, Lab3D.labScene.desktopMin.z + 1.25f);
@@ -220,11 +222,10 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour {
         // both. An unknown layer name returns -1, and C# masks the shift count, so 1 << -1 sets
         // bit 31.
         mask = 4 | 1 << LayerMask.NameToLayer("Tigger");
+        // The count restarts every frame, before the ray is cast.
+        NamNumber = 0;
         if (Physics.Raycast(ray, out hit, 1000, ~mask))
         {
-            // NamNumber is reset only when the cast hits something. With no hit it keeps last
-            // frame's count, and those spotlights stay.
-            NamNumber = 0;
             if (hit.collider.name == "反射镜" || hit.collider.name == "Mirror")
             {
                 FanSheLit();
@@ -244,9 +245,8 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour {
     }
     public void FanSheLit()
     {
-        nReflections = 1;
-        // Each pass raises nReflections as well as i, so the bound never stops the loop; it ends
-        // only at one of the breaks.
+        if (SportLit == null || SportLit.Length < nReflections) System.Array.Resize(ref SportLit, nReflections);
+        // The loop runs at most nReflections passes and may end earlier at one of the breaks.
         for (int i = 0; i < nReflections; i++)
         {
             if (i == 0)
@@ -313,7 +313,6 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour {
                 SportLit[NamNumber].GetComponent<Light>().spotAngle = SportLit[NamNumber - 1].GetComponent<Light>().spotAngle + Distance * 30;
             }
             NamNumber = NamNumber + 1;  
-            nReflections++;
         }
 
     }
