@@ -116,6 +116,7 @@ public class _ShouDianTong_blue_S : MonoBehaviour
         // 2 when perspective.
         if (Camera.main.orthographic)
         {
+            Is3D = true;
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
@@ -125,6 +126,7 @@ public class _ShouDianTong_blue_S : MonoBehaviour
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         labObj.limitEXType = 0;
@@ -224,12 +226,12 @@ public class _ShouDianTong_blue_S : MonoBehaviour
         // beam passes through them and hits everything else.
         mask = (1 << 2) | (1 << LayerMask.NameToLayer("_ShouDianTong_blue_S"));
 
+        // The placed-spot count restarts every frame, before the ray is cast. FanSheLit recounts
+        // it from zero.
+        NamNumber = 0;
+
         if (Physics.Raycast(ray, out hit, 1000f, ~mask))
         {
-            // The placed-spot count restarts only when the beam hits something. FanSheLit recounts
-            // it from zero.
-            NamNumber = 0;
-
             // FanSheLit only runs when the first hit has one of these collider names. Its first
             // iteration further requires "_StartPoint".
             if (hit.collider.name == "_StartPoint" || hit.collider.name == "_ShouDianTong_blue_S")
@@ -258,9 +260,12 @@ public class _ShouDianTong_blue_S : MonoBehaviour
 
         // nReflections grows only after a bounce succeeds, and `continue` skips that growth. The
         // loop therefore runs while each new ray hits a "_StartPoint" collider and stops at the
-        // first miss.
-        for (int iCount = 0; iCount < nReflections; iCount++)
+        // first miss, or after 200 passes when two mirrors face each other.
+        for (int iCount = 0; iCount < nReflections && iCount < 200; iCount++)
         {
+            if (SportLit == null || SportLit.Length <= NamNumber)
+                System.Array.Resize(ref SportLit, NamNumber + 1);
+
             if (iCount != 0)
             {
                 if (!Physics.Raycast(ray, out hit, 1000f, ~mask) || hit.collider.name != "_StartPoint")
@@ -365,7 +370,7 @@ public class _ShouDianTong_blue_S : MonoBehaviour
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         beamLight.color = labObj.colorDates[0];
 
