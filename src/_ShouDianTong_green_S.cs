@@ -28,8 +28,8 @@ public class _ShouDianTong_green_S : MonoBehaviour
 	private float Distance; //距离差
 
 
-	private bool Is2D ;
-	private bool Is3D ;
+	private bool Is2D = true;
+	private bool Is3D = true;
 
 	private LabObjectOptics labObj;
 	
@@ -234,11 +234,11 @@ public class _ShouDianTong_green_S : MonoBehaviour
 		// Unity's Ignore Raycast layer, and "~mask" casts against every other layer.
 		mask = 4 | 1 << LayerMask.NameToLayer("LitLayer");
 
+		// The reflection count restarts every frame.
+		NamNumber = 0;
+
 		if (UnityEngine.Physics.Raycast(ray, out hit, 1000, ~mask))
 		{
-			// The reflection count restarts only on a frame where the beam hits something.
-			NamNumber = 0;
-
 			if (hit.collider.name == "GeLass1" || hit.collider.name == "GeLass2")
 			{
 				FanSheLit();
@@ -262,11 +262,17 @@ public class _ShouDianTong_green_S : MonoBehaviour
 	public void FanSheLit()
 	{
 		// The loop bound grows by one after each placed light, so tracing continues while every
-		// bounce lands on GeLass1. It stops at the first miss or at a hit on any other collider.
+		// bounce lands on GeLass1. It stops at the first miss, at a hit on any other collider or
+		// after 200 passes when two mirrors face each other.
 		nReflections = 1;
 
-		for (int i = 0; i < nReflections; i++)
+		for (int i = 0; i < nReflections && i < 200; i++)
 		{
+			if (SportLit == null || SportLit.Length <= NamNumber)
+			{
+				System.Array.Resize(ref SportLit, NamNumber + 1);
+			}
+
 			if (i == 0)
 			{
 				// A first hit on GeLass2 places no light and ends the loop, because the bound is
@@ -290,11 +296,11 @@ public class _ShouDianTong_green_S : MonoBehaviour
 				Hit_Point = hit.point;
 				ray = new Ray(Ray_star, inDirection);
 
-				SportLit[NamNumber] = GameObject.Find(this.gameObject.name + "/Lit" + NamNumber);
+				SportLit[NamNumber] = GameObject.Find(this.gameObject.name + "_Lit" + NamNumber);
 				if (SportLit[NamNumber] == null)
 				{
 					SportLit[NamNumber] = (GameObject)Instantiate(Resources.Load("Default222"));
-					SportLit[NamNumber].name = this.gameObject.name + "/Lit" + NamNumber;
+					SportLit[NamNumber].name = this.gameObject.name + "_Lit" + NamNumber;
 				}
 
 				//生成灯光
@@ -332,11 +338,11 @@ public class _ShouDianTong_green_S : MonoBehaviour
 				Hit_Point = hit.point;
 				ray = new Ray(Ray_star, inDirection);
 
-				SportLit[NamNumber] = GameObject.Find(this.gameObject.name + "/Lit" + NamNumber);
+				SportLit[NamNumber] = GameObject.Find(this.gameObject.name + "_Lit" + NamNumber);
 				if (SportLit[NamNumber] == null)
 				{
 					SportLit[NamNumber] = (GameObject)Instantiate(Resources.Load("Default222"));
-					SportLit[NamNumber].name = this.gameObject.name + "/Lit" + NamNumber;
+					SportLit[NamNumber].name = this.gameObject.name + "_Lit" + NamNumber;
 				}
 
 				SportLit[NamNumber].transform.position = Ray_star;
@@ -383,7 +389,7 @@ public class _ShouDianTong_green_S : MonoBehaviour
 		
 		this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-		this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		
 		DengPao.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
 		GuangZhu.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
