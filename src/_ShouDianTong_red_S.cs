@@ -88,12 +88,14 @@ public class _ShouDianTong_red_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // Keeps the torch inset from the desktop edges: 1 on X, 2 above the bottom and 1 below the
@@ -255,10 +257,10 @@ public class _ShouDianTong_red_S : MonoBehaviour
         // beam pass through both.
         mask = 4 | (1 << LayerMask.NameToLayer("M"));
 
+        // The count restarts every frame, before the ray is cast.
+        NamNumber = 0;
         if (Physics.Raycast(ray, out hit, 1000, ~mask))
         {
-            // The count restarts only when the ray hits something.
-            NamNumber = 0;
             if ((hit.collider.name == "Cube") || (hit.collider.name == "UR_red_3"))
             {
                 FanSheLit();
@@ -283,14 +285,19 @@ public class _ShouDianTong_red_S : MonoBehaviour
     /// <summary>
     /// Follows the beam from mirror to mirror and puts a spot light at each hit point. nReflections
     /// is raised once per bounce, so the loop keeps going while each new ray hits a "Cube" and
-    /// stops at the first miss.
+    /// stops at the first miss, or after 200 passes when two mirrors face each other.
     /// </summary>
     public void FanSheLit()
     {
         nReflections = 1;
 
-        for (int i = 0; i < nReflections; i++)
+        for (int i = 0; i < nReflections && i < 200; i++)
         {
+            if (SportLit == null || SportLit.Length <= NamNumber)
+            {
+                System.Array.Resize(ref SportLit, NamNumber + 1);
+            }
+
             // The first pass reuses the hit found in Update. A hit on "UR_red_3" reaches here but
             // only a "Cube" hit places a light.
             if (i == 0)
@@ -391,7 +398,7 @@ public class _ShouDianTong_red_S : MonoBehaviour
 
         this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         DengPao.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
         GuangZhu.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
