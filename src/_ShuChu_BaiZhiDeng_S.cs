@@ -86,6 +86,9 @@ public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
             // Brightness is the ratio of current to rated current, so it is 1 at the rated
             // current.
             PointLight.intensity = num3;
+            // The rated current follows the edited ratings here, with the resistance, so that the
+            // current it is compared with next is solved from that resistance.
+            rated_current = rated_power / rated_voltage;
         }
     }
 
