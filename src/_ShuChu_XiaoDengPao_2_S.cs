@@ -145,6 +145,10 @@ public class _ShuChu_XiaoDengPao_2_S : ElectricsDevice
             col = UnityEngine.Color.white;
         }
         ((Renderer)this.gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = col;
+
+        // The rated current follows the edited ratings here, with the resistance, so that the
+        // current it is compared with next is solved from that resistance.
+        rated_current = rated_power / rated_voltage;
     }
 
     private void OnRatedVoltageChanged()
