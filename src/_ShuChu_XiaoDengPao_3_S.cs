@@ -140,6 +140,10 @@ public class _ShuChu_XiaoDengPao_3_S : ElectricsDevice
             col = UnityEngine.Color.white;
         }
         ((Renderer)this.gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = col;//改变灯丝颜色
+
+        // The rated current follows the edited ratings here, with the resistance, so that the
+        // current it is compared with next is solved from that resistance.
+        rated_current = rated_power / rated_voltage;
     }
 
     private void OnRatedVoltageChanged()
