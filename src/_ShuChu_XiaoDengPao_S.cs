@@ -521,6 +521,8 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 			{
 				resistance = rated_r / 5f + Mathf.Abs(cells[0].u) / Mathf.Sqrt(Mathf.Abs(cells[0].u) * fParameterA);
 			}
+			cells[0].r = resistance;
+			cells[0].value = resistance;
 		}
 		RunElectrics.Circuit.hasChanged = true;
 		SetParamText();
