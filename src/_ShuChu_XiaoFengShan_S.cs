@@ -450,6 +450,12 @@ public class _ShuChu_XiaoFengShan_S : ElectricsDevice
         resistance = Lab3D.propertySets[i_PropertySet++].fProperty;
         rated_current = Lab3D.propertySets[i_PropertySet++].fProperty;
         over_current = Lab3D.propertySets[i_PropertySet++].fProperty;
+        labObj.floatDates[0] = resistance;
+        labObj.floatDates[1] = rated_current;
+        labObj.floatDates[2] = over_current;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        RunElectrics.Circuit.hasChanged = true;
 
         //显示控制
         isShowParam = Lab3D.propertySets[i_PropertySet++].bProperty;
