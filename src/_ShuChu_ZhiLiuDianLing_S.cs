@@ -417,6 +417,9 @@ public class _ShuChu_ZhiLiuDianLing_S : ElectricsDevice
         {
             //阻值
             resistance = Lab3D.propertySets[i++].fProperty;
+            cells[0].r = resistance;
+            cells[0].value = resistance;
+            RunElectrics.Circuit.hasChanged = true;
             //满偏电流
             rated_current = Lab3D.propertySets[i++].fProperty;
             //最大电流
