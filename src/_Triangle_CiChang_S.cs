@@ -83,6 +83,7 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 	bool bOldboolDates0;
 	bool bOldboolDates1;
 	bool bOldboolDates2;
+	bool bOldIsVisible;
 
 	//-----------
 	double _fOldLength = 0;
@@ -702,7 +703,8 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 			&& _fOldLength == labObj.dLength
 			&& _fOldWidth == labObj.dWidth
 			&& _fOldDegLeft == labObj.dLeftDeg
-			&& _fOldDegRight == labObj.dRightDeg)
+			&& _fOldDegRight == labObj.dRightDeg
+			&& bOldIsVisible == labObj.isVisible)
 		{
 			return;
 		}
@@ -737,6 +739,7 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 		_fOldWidth = labObj.dWidth;
 		_fOldDegLeft = labObj.dLeftDeg;
 		_fOldDegRight = labObj.dRightDeg;
+		bOldIsVisible = labObj.isVisible;
 
 		Vector3 vctCenter0 = transform.TransformPoint(0,0,0);
 		// dNewtonVector is in the object's local frame; TransformVector turns it into the world
@@ -813,9 +816,9 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 		if(fAngle < 45 || fAngle > 135)
 			iHorizontal = 2;
 
-		// floatDates[0] is the spacing between arrow rows, in world units, and it must be
-		// positive. With a zero step the probe never leaves the triangle and the loop never ends.
-		// The panel shows its inverse, so the default 1.2 appears as about 0.83 per metre.
+		// floatDates[0] is the spacing between arrow rows, in world units. With a zero step the
+		// probe never leaves the triangle, so then only the middle row is drawn. The panel shows
+		// its inverse, so the default 1.2 appears as about 0.83 per metre.
 		float fStepV = labObj.floatDates[0];
 		float fOffsetV = 0;
 
@@ -860,7 +863,7 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 				}
 
 				//---------------------------以下代码实现另一方向的箭头
-				if(labObj.boolDates[2])
+				if(labObj.boolDates[2] && labObj.floatDates[0] != 0)
 				{
 					float fStepH = labObj.floatDates[0];
 					Vector3 vctCenterH = vctCenter;
@@ -924,7 +927,7 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 			}
 
 			// With vertical arrows off, only the middle row and its horizontal arrows are drawn.
-			if(labObj.boolDates[1] == false)
+			if(labObj.boolDates[1] == false || fStepV == 0)
 				return;
 
 			fOffsetV += fStepV;
@@ -940,8 +943,8 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 		
 		int i = 0;
 		// This copies current values into this object's program variables every frame. A variable
-		// belongs to this object when the text before its first Lab3D.strBL_UNDERLINE equals
-		// showName, so a showName containing that separator never matches. The suffix keeps the
+		// belongs to this object when its name starts with showName followed by
+		// Lab3D.strBL_UNDERLINE, and the rest of the name is its suffix. The suffix keeps the
 		// separator, so "_X_Rotate" is looked up whole.
 		int j = 0;
 		int BLDicValue;//临时传递字典值的缓冲
@@ -953,13 +956,13 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 			if(LabProgram.BLs[i].name.Contains (Lab3D.strBL_UNDERLINE) == false)
 				continue;
 			
-			if (LabProgram.BLs[i].name.Substring (0, LabProgram.BLs[i].name.IndexOf (Lab3D.strBL_UNDERLINE)) != this.labObj.showName)//判断名字是否属于该Obj
+			if (!LabProgram.BLs[i].name.StartsWith (this.labObj.showName + Lab3D.strBL_UNDERLINE, System.StringComparison.Ordinal))//判断名字是否属于该Obj
 			{
 				continue;
 			}
 
-			j = LabProgram.BLs[i].name.IndexOf (Lab3D.strBL_UNDERLINE);
-			strTemp = LabProgram.BLs[i].name.Substring (LabProgram.BLs[i].name.IndexOf (Lab3D.strBL_UNDERLINE), LabProgram.BLs[i].name.Length - j);//取出类型标识
+			j = this.labObj.showName.Length;
+			strTemp = LabProgram.BLs[i].name.Substring (j, LabProgram.BLs[i].name.Length - j);//取出类型标识
 
 			LabProgram.BLs[i].dLabTime = NewtonCommon.dNewtonTimeNow;
 
@@ -1242,6 +1245,8 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 					{
 						labObj.dLength0 = labObj.dLength;
 						PreparObjDatasForRun();
+						Refresh();
+						ReFreshArrow();
 					}
 					else
 					{
@@ -1257,6 +1262,8 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 					{
 						labObj.dWidth0 = labObj.dWidth;
 						PreparObjDatasForRun();
+						Refresh();
+						ReFreshArrow();
 					}
 					else
 					{
@@ -1265,16 +1272,21 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 					}
 					break;
 				case 13:
+					double dLeftDegOld = labObj.dLeftDeg;
 					labObj.dLeftDeg = float.Parse(LabProgram.strValue_tmp);
-					// Angles are held to 0..180 inclusive.
+					// Angles are held to 0..180; the ends themselves keep the previous angle.
 					if(labObj.dLeftDeg < 0)
 						labObj.dLeftDeg = 0;
 					if(labObj.dLeftDeg > 180)
 						labObj.dLeftDeg = 180;
+					if(labObj.dLeftDeg <= 0 || labObj.dLeftDeg >= 180)
+						labObj.dLeftDeg = dLeftDegOld;
 					if(Lab3D.iPlayStation==0)
 					{
 						labObj.dLeftDeg0 = labObj.dLeftDeg;
 						PreparObjDatasForRun();
+						Refresh();
+						ReFreshArrow();
 					}
 					else
 					{
@@ -1283,15 +1295,20 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 					}				
 					break;
 				case 14:
+					double dRightDegOld = labObj.dRightDeg;
                     labObj.dRightDeg = float.Parse(LabProgram.strValue_tmp);
 					if(labObj.dRightDeg < 0)
 						labObj.dRightDeg = 0;
 					if(labObj.dRightDeg > 180)
 						labObj.dRightDeg = 180;
+					if(labObj.dRightDeg <= 0 || labObj.dRightDeg >= 180)
+						labObj.dRightDeg = dRightDegOld;
 					if(Lab3D.iPlayStation==0)
 					{
 						labObj.dRightDeg0 = labObj.dRightDeg;
 						PreparObjDatasForRun();
+						Refresh();
+						ReFreshArrow();
 					}
 					else
 					{
