@@ -80,6 +80,7 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 	private bool bOldboolDates0;
 	private bool bOldboolDates1;
 	private bool bOldboolDates2;
+	private bool bOldIsVisible;
 	/// <summary>
 	/// Separate last-build values for ReFreshArrow's own cache.
 	/// </summary>
@@ -671,7 +672,8 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 			&& (_fOldLength == labObj.dLength)
 			&& (_fOldWidth == labObj.dWidth)
 			&& (_fOldDegLeft == labObj.dLeftDeg)
-			&& (_fOldDegRight == labObj.dRightDeg))
+			&& (_fOldDegRight == labObj.dRightDeg)
+			&& (bOldIsVisible == labObj.isVisible))
 			return;
 
 		// Faces must be on the layer the raycasts below are masked to before any ray is cast.
@@ -699,6 +701,7 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 		_fOldWidth = labObj.dWidth;
 		_fOldDegLeft = labObj.dLeftDeg;
 		_fOldDegRight = labObj.dRightDeg;
+		bOldIsVisible = labObj.isVisible;
 
 		// Field lines are cast from the centroid both ways along the field vector. The central
 		// arrow therefore spans from the face where the line enters to the face where it leaves.
@@ -792,7 +795,7 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 					v3Row = (v3Begin + v3End) / 2;
 				}
 
-				if (labObj.boolDates[2])
+				if (labObj.boolDates[2] && labObj.floatDates[0] != 0)
 				{
 					float fColumnStep = labObj.floatDates[0];
 					Vector3 v3Column = v3Row;
@@ -848,7 +851,7 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 
 			// With rows off, only the first pass runs, which gives the central arrow and its
 			// columns.
-			if (!labObj.boolDates[1])
+			if (!labObj.boolDates[1] || fRowStep == 0)
 				return;
 			fRowOffset += fRowStep;
 		}
@@ -1152,6 +1155,8 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 				{
 					labObj.dLength0 = labObj.dLength;
 					PreparObjDatasForRun();
+					Refresh();
+					ReFreshArrow();
 				}
 				else
 				{
@@ -1169,6 +1174,8 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 				{
 					labObj.dWidth0 = labObj.dWidth;
 					PreparObjDatasForRun();
+					Refresh();
+					ReFreshArrow();
 				}
 				else
 				{
@@ -1179,17 +1186,18 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 			}
 		case 13:
 			{
-				labObj.dLeftDeg = float.Parse (LabProgram.strValue_tmp);
-				// The value is clamped to 0–180. The panel keeps both ends out because Refresh
-				// divides by their sine.
-				if (labObj.dLeftDeg < 0)
-					labObj.dLeftDeg = 0;
-				if (labObj.dLeftDeg > 180)
-					labObj.dLeftDeg = 180;
+				float fDeg = float.Parse (LabProgram.strValue_tmp);
+				// Values outside the open range 0–180 are ignored. The panel keeps both ends out
+				// too, because Refresh divides by their sine.
+				if (fDeg <= 0 || fDeg >= 180)
+					break;
+				labObj.dLeftDeg = fDeg;
 				if (Lab3D.iPlayStation == 0)
 				{
 					labObj.dLeftDeg0 = labObj.dLeftDeg;
 					PreparObjDatasForRun();
+					Refresh();
+					ReFreshArrow();
 				}
 				else
 				{
@@ -1200,15 +1208,16 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 			}
 		case 14:
 			{
-				labObj.dRightDeg = float.Parse (LabProgram.strValue_tmp);
-				if (labObj.dRightDeg < 0)
-					labObj.dRightDeg = 0;
-				if (labObj.dRightDeg > 180)
-					labObj.dRightDeg = 180;
+				float fDeg = float.Parse (LabProgram.strValue_tmp);
+				if (fDeg <= 0 || fDeg >= 180)
+					break;
+				labObj.dRightDeg = fDeg;
 				if (Lab3D.iPlayStation == 0)
 				{
 					labObj.dRightDeg0 = labObj.dRightDeg;
 					PreparObjDatasForRun();
+					Refresh();
+					ReFreshArrow();
 				}
 				else
 				{
