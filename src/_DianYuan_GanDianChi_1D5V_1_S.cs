@@ -269,7 +269,8 @@ public class _DianYuan_GanDianChi_1D5V_1_S:ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells[0]);
         resistance = r;
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
         SetParamText();
         msg = "";
         return true;
@@ -286,7 +287,8 @@ public class _DianYuan_GanDianChi_1D5V_1_S:ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells[0]);
         this.voltage = voltage;
         cells[0].value = -this.voltage;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
         SetParamText();
         msg = "";
         return true;
@@ -311,7 +313,8 @@ public class _DianYuan_GanDianChi_1D5V_1_S:ElectricsDevice
         {
             this.over_current = i;
             RunElectrics.Circuit.RemoveCell(cells[0]);
-            RunElectrics.Circuit.AddCell(cells[0]);
+            if (!isBurnout)
+                RunElectrics.Circuit.AddCell(cells[0]);
         }
         return true;
     }
