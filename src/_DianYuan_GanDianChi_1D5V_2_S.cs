@@ -267,7 +267,8 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         SetParamText();
         RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
 
         msg = string.Empty;
         return true;
@@ -280,7 +281,8 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells[0]);
         SetParamText();
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
 
         msg = string.Empty;
         return true;
@@ -302,7 +304,8 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         {
             over_current = i;
             RunElectrics.Circuit.RemoveCell(cells[0]);
-            RunElectrics.Circuit.AddCell(cells[0]);
+            if (!isBurnout)
+                RunElectrics.Circuit.AddCell(cells[0]);
         }
 
         msg = string.Empty;
