@@ -269,7 +269,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         // Keep the remove, modify, add order.
         RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
 
         SetParamText();
 
@@ -283,7 +284,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells[0]);
         this.voltage = voltage;
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
         SetParamText();
 
         msg = null;
@@ -303,7 +305,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         {
             RunElectrics.Circuit.RemoveCell(cells[0]);
             over_current = i;
-            RunElectrics.Circuit.AddCell(cells[0]);
+            if (!isBurnout)
+                RunElectrics.Circuit.AddCell(cells[0]);
         }
 
         msg = null;
