@@ -95,22 +95,22 @@ public class _KaiGuan_BoDuan_S : ElectricsDevice {
         // degrees and gear 6 at 180.
         switch (gear) {
             case 1:
-                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localRotation.x, 0, XuanNiu.transform.localRotation.z);
+                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localEulerAngles.x, 0, XuanNiu.transform.localEulerAngles.z);
                 break;
             case 2:
-                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localRotation.x, 36, XuanNiu.transform.localRotation.z);
+                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localEulerAngles.x, 36, XuanNiu.transform.localEulerAngles.z);
                 break;
             case 3:
-                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localRotation.x, 72, XuanNiu.transform.localRotation.z);
+                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localEulerAngles.x, 72, XuanNiu.transform.localEulerAngles.z);
                 break;
             case 4:
-                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localRotation.x, 108, XuanNiu.transform.localRotation.z);
+                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localEulerAngles.x, 108, XuanNiu.transform.localEulerAngles.z);
                 break;
             case 5:
-                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localRotation.x, 144, XuanNiu.transform.localRotation.z);
+                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localEulerAngles.x, 144, XuanNiu.transform.localEulerAngles.z);
                 break;
             case 6:
-                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localRotation.x, 180, XuanNiu.transform.localRotation.z);
+                XuanNiu.transform.localRotation = Quaternion.Euler(XuanNiu.transform.localEulerAngles.x, 180, XuanNiu.transform.localEulerAngles.z);
                 break;
         }
     }
