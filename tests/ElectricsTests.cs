@@ -411,4 +411,99 @@ public partial class ElectricsTests
         Assert.False(float.IsNaN(angle));
         Assert.NotEqual(0f, angle);
     }
+
+    [Fact]
+    public void CircuitOverTheSizeLimitIsRejectedAgainOnTheNextStep()
+    {
+        // 501 resistors in a ring: 501 cells and 501 nodes, over ElectricsCircuit.MAX unknowns.
+        var ring = Enumerable.Range(0, 501).Select(k => new CircuitNode()).ToArray();
+        var circuit = new ElectricsCircuit();
+        circuit.AddCell(Enumerable.Range(0, 501).Select(k => R(ring[k], ring[(k + 1) % 501], 1)).ToArray());
+        circuit.Start();
+        Step(circuit);
+        Step(circuit);
+        Assert.Equal(0f, ring[1].v);
+    }
+
+    [Fact]
+    public void DeleteRemovesOnlyTheSelectedDeviceAndItsWires()
+    {
+        var run = Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        var lamp = Place<_ShuChu_BaiZhiDeng_S>("BaiZhiDeng");
+        EngineLoop.Run(1);
+        Wire(src, 1, r, 0); Wire(r, 1, lamp, 0); Wire(lamp, 1, src, 0);
+        EngineLoop.Run(3);
+
+        Lab3D.lastSelectedGmeObjName = lamp.name;
+        run.DeleteSelecteElecDevOrElecWire();
+        EngineLoop.Run(1);
+        Assert.True(lamp == null);
+        Assert.False(src == null);
+        Assert.False(r == null);
+        // The lamp's two wires go with it; the one from the source to the resistor stays.
+        Assert.Single(Object.FindObjectsOfType<_Wire_S>());
+    }
+
+    [Fact]
+    public void DcMotorResistanceSetInItsPropertyPanelChangesTheCurrent()
+    {
+        Scene();
+        // The motor starts at 0 Ω, burning at 0 A: its panel sets 10 Ω and 1 A first.
+        var motor = AcrossSource<_DianCi_ZhiLiuDianDongJi_S>("DianCi_ZhiLiuDianDongJi", m =>
+        {
+            m.SendMessage("SetPropertyPanel");
+            Lab3D.propertySets[1].fProperty = 10; Lab3D.propertySets[5].fProperty = 1;
+            m.SendMessage("ApplyPropertyPanel");
+        });
+        Assert.Equal(0.6f, Mathf.Abs(motor.cells[0].i), 4);
+
+        motor.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[1].fProperty = 20;
+        motor.SendMessage("ApplyPropertyPanel");
+        EngineLoop.Run(3);
+        Assert.Equal(0.3f, Mathf.Abs(motor.cells[0].i), 4);
+    }
+
+    [Fact]
+    public void ThreePhaseSupplyBranchesAreAThirdOfATurnApart()
+    {
+        Scene();
+        var supply = Place<_DianYuan_SanXiangJiaoLiu_S>("DianYuan_SanXiangJiaoLiu");
+        EngineLoop.Run(1);
+        // 220 V, 1 Ω, 50 Hz, switched on.
+        supply.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[1].fProperty = 220; Lab3D.propertySets[2].fProperty = 1; Lab3D.propertySets[3].fProperty = 50;
+        Lab3D.propertySets[4].strProperty = Lab3D.propertySets[4].dropdownLists[0];
+        supply.SendMessage("ApplyPropertyPanel");
+        EngineLoop.Run(3);
+        // Sines 120° apart add up to zero at any moment.
+        float[] u = supply.cells.Select(c => c.value).ToArray();
+        Assert.True(Mathf.Abs(u[1]) > 100f);
+        Assert.Equal(0f, u[0] + u[1] + u[2], 1);
+    }
+
+    [Fact]
+    public void BurntBatteryStaysOutOfTheCircuitWhenItsPanelIsApplied()
+    {
+        Scene();
+        var bat = Place<_DianYuan_XuDianChi_1_S>("DianYuan_XuDianChi_1");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");         // 20 Ω
+        EngineLoop.Run(1);
+        // 2 V, no internal resistance, burning above 0.05 A.
+        bat.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[1].fProperty = 2; Lab3D.propertySets[2].fProperty = 0; Lab3D.propertySets[3].fProperty = 0.05f;
+        bat.SendMessage("ApplyPropertyPanel");
+        Wire(bat, 1, r, 0); Wire(r, 1, bat, 0);
+        EngineLoop.Run(3);
+        Assert.True(bat.IsBurnout());
+        Assert.Equal(0f, r.cells[0].i, 6);
+
+        bat.SendMessage("SetPropertyPanel");
+        bat.SendMessage("ApplyPropertyPanel");
+        EngineLoop.Run(3);
+        Assert.True(bat.IsBurnout());
+        Assert.Equal(0f, r.cells[0].i, 6);
+    }
 }
