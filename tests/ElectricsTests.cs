@@ -262,6 +262,11 @@ public partial class ElectricsTests
         ((ElecPropertyItemInputFloat)lamp.PropertyPanelViewModel.PropertyItems[1]).Value = 0.36f;
         EngineLoop.Run(3);
         Assert.Equal(0.06f, lamp.cells[0].i, 4);
+
+        // Rated 36 W at 6 V: 1 Ω, and its 6 A are the rated current, which does not burn it.
+        ((ElecPropertyItemInputFloat)lamp.PropertyPanelViewModel.PropertyItems[1]).Value = 36f;
+        EngineLoop.Run(3);
+        Assert.Equal(6f, lamp.cells[0].i, 3);
     }
 
     [Fact]
@@ -375,8 +380,19 @@ public partial class ElectricsTests
         panel.inputFieldText.text = "Ohm";
         string rule = Lab3D.strNumberRule;
         panel.OnOK();
-        Lab3D.strNumberRule = rule; // OK also sets the lab's number format, which the other tests read
         Assert.Equal("Ohm", ElectricsCommon.discoveryNotes.strTitle);
+
+        // Opened again, it shows the number rule as it stored it, and OK takes it again.
+        EngineLoop.Run(1);
+        run.ElecSetting();
+        EngineLoop.Run(1);
+        panel = Object.FindObjectOfType<_ElectricsGlobalSetting_S>();
+        Assert.Equal(rule.Substring(1), panel.inputfiledNumberRule.text);
+        panel.inputFieldText.text = "Ohm's law";
+        panel.OnOK();
+        Assert.Equal(rule, Lab3D.strNumberRule);
+        Lab3D.strNumberRule = rule; // OK also sets the lab's number format, which the other tests read
+        Assert.Equal("Ohm's law", ElectricsCommon.discoveryNotes.strTitle);
     }
 
     [Fact]
@@ -505,5 +521,78 @@ public partial class ElectricsTests
         EngineLoop.Run(3);
         Assert.True(bat.IsBurnout());
         Assert.Equal(0f, r.cells[0].i, 6);
+    }
+
+    [Fact]
+    public void ResistanceBoardWireHasTheResistanceOfItsCrossSection()
+    {
+        Scene();
+        // Wire A: 1E-6 Ωm, 0.5 m, 0.2 mm across: 5E-7 / (π (1E-4)²) ≈ 15.92 Ω, so 6 V drive 0.377 A.
+        var board = AcrossSource<_DianZu_DianZuSiShiYanBan_S>("DianZu_DianZuSiShiYanBan");
+        Assert.Equal(0.377f, board.cells[0].i, 3);
+    }
+
+    [Fact]
+    public void ResistanceBoxTakesTheResistanceAProgramWrites()
+    {
+        Scene();
+        var box = AcrossSource<_DianZu_DianZuXiang_S>("DianZu_DianZuXiang", b =>
+        {
+            b.SendMessage("SetPropertyPanel");
+            Lab3D.propertySets[1].fProperty = 10; Lab3D.propertySets[2].fProperty = 1;
+            b.SendMessage("ApplyPropertyPanel");
+        });
+        Assert.Equal(0.6f, box.cells[0].i, 4);
+
+        // A program sets the box's resistance variable to 20 Ω.
+        LabProgram.BLs[LabProgram.NameToIndex(box.labObj.showName + "阻值")].strValue = "20";
+        EngineLoop.Run(3);
+        Assert.Equal(0.3f, box.cells[0].i, 4);
+    }
+
+    [Fact]
+    public void SelectorSwitchConnectsItsFirstPathAsPlaced()
+    {
+        Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        var sw = Place<_KaiGuan_BoDuan_S>("KaiGuan_BoDuan");
+        EngineLoop.Run(1);
+        Wire(src, 1, r, 0); Wire(r, 1, sw, 0); Wire(sw, 1, src, 0);
+        EngineLoop.Run(3);
+        Assert.Equal(0.3f, r.cells[0].i, 4);
+    }
+
+    // A 6 V source across a device whose panel rows are name, resistance, rated current, maximum
+    // current: 10 Ω first, then 60 Ω set in its panel.
+    static float CurrentAfterPanelResistance<T>(string prefab) where T : ElectricsDevice
+    {
+        System.Action<T> set = d =>
+        {
+            d.SendMessage("SetPropertyPanel");
+            Lab3D.propertySets[1].fProperty = 10; Lab3D.propertySets[2].fProperty = 1; Lab3D.propertySets[3].fProperty = 5;
+            d.SendMessage("ApplyPropertyPanel");
+        };
+        var device = AcrossSource(prefab, set);
+        Assert.Equal(0.6f, device.cells[0].i, 4);
+        device.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[1].fProperty = 60;
+        device.SendMessage("ApplyPropertyPanel");
+        EngineLoop.Run(3);
+        return device.cells[0].i;
+    }
+
+    [Fact]
+    public void BellResistanceSetInItsPanelChangesTheCurrent()
+    {
+        Scene();
+        Assert.Equal(0.1f, CurrentAfterPanelResistance<_ShuChu_ZhiLiuDianLing_S>("ShuChu_ZhiLiuDianLing"), 4);
+    }
+
+    [Fact]
+    public void FanResistanceSetInItsPanelChangesTheCurrent()
+    {
+        Scene();
+        Assert.Equal(0.1f, CurrentAfterPanelResistance<_ShuChu_XiaoFengShan_S>("ShuChu_XiaoFengShan"), 4);
     }
 }
