@@ -61,6 +61,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
     bool bOldboolDates0;
     bool bOldboolDates1;
     bool bOldboolDates2;
+    bool bOldIsVisible;
     /// <summary>
     /// bm maps suffixes for reading and bn for writing. Both are built lazily and shared by all
     /// instances.
@@ -489,7 +490,8 @@ public class _AreaObj_DianChang_S : _CubeArea_S
             fOldFloatDates0 == labObj.floatDates[0] &&
             bOldboolDates0 == labObj.boolDates[0] &&
             bOldboolDates1 == labObj.boolDates[1] &&
-            bOldboolDates2 == labObj.boolDates[2])
+            bOldboolDates2 == labObj.boolDates[2] &&
+            bOldIsVisible == labObj.isVisible)
         { return; }
         // The panels go onto AreaMask first, because every raycast below is masked to that layer.
         SetLayerToTestPaper();
@@ -509,6 +511,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
         bOldboolDates0 = labObj.boolDates[0];
         bOldboolDates1 = labObj.boolDates[1];
         bOldboolDates2 = labObj.boolDates[2];
+        bOldIsVisible = labObj.isVisible;
 
         Vector3 vct0 = base.transform.TransformPoint(0, 0, 0);
         //从这一点，沿着dNewtonVector方向作射线
@@ -598,7 +601,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
                     vctStart = (vctHit0 + vctHit1) / 2;
                 }
                 //显示垂直方向箭头
-                if (labObj.boolDates[2])
+                if (labObj.boolDates[2] && labObj.floatDates[0] != 0)
                 {
                     float fAngleChange = labObj.floatDates[0];
                     Vector3 vctArrowStart = vctStart;
@@ -663,7 +666,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
             }
             // Without parallel arrows only one pass is made: the centre arrow plus its
             // perpendicular arrows.
-            if (!labObj.boolDates[1]) { return; }
+            if (!labObj.boolDates[1] || fXoffset == 0) { return; }
             fYoffset += fXoffset;
         }
     }
