@@ -61,7 +61,7 @@ public class lvhuanazaishuizhongderongjie : MonoBehaviour
 		}
 		yaoshao.gameObject.SetActive (true);
 		tang.SetActive (true);
-		iTween.RotateTo (yaoshao.gameObject, iTween.Hash ("z", new Vector3 (90, 180, 0), "time", 1f, "oncomplete", "jiayan1", "oncompletetarget", base.gameObject));
+		iTween.RotateTo (yaoshao.gameObject, iTween.Hash ("rotation", new Vector3 (90, 180, 0), "time", 1f, "oncomplete", "jiayan1", "oncompletetarget", base.gameObject));
 		Vector3 v = Vector3.zero;
 		yan += 0.05f;
 		if (rongjie > 0)
