@@ -251,4 +251,53 @@ public class FieldsTests : IDisposable
         Assert.True(Vector3.Distance(Vector3.right, arrow.transform.forward) < 0.001f);
         Assert.NotNull(arrow.GetComponent<_NewtonVector_S>());
     }
+
+    [Fact]
+    public void ArcAreasBoundTheirArcWithTheirCube()
+    {
+        // Both arcs: radii 1 to 3 from 30° to 150°. The cube spans x from 3·cos 150° to
+        // 3·cos 30° (±2.598) and y from 1·sin 30° = 0.5 to 3.
+        var electric = Place<_Arc_DianChang_S>(Vector3.zero, new string[0]);
+        var magnetic = Place<_Arc_CiChang_S>(new Vector3(20, 0, 0), new string[0]);
+        EngineLoop.Run(1);
+
+        foreach (GameObject cube in new[] { electric.gmeCube, magnetic.gmeCube })
+        {
+            Assert.Equal(5.197, cube.transform.localScale.x, 2);
+            Assert.Equal(2.501, cube.transform.localScale.y, 2);
+            Assert.Equal(0.0, cube.transform.localPosition.x, 2);
+            Assert.Equal(1.75, cube.transform.localPosition.y, 2);
+        }
+    }
+
+    [Fact]
+    public void FieldLineRunsOutOfAPositiveCharge()
+    {
+        var charge = new LabObjectNewton { iNewtonType = 1100, gmeObj = new GameObject("Charge") };
+        charge.dNewtonDatas.Add(1e-9);
+        NewtonCommon.labObjNewtons.Add(charge);
+        var line = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Objects/DianChangXian_S"), new Vector3(0.25f, 0, 0), Quaternion.identity)).GetComponent<_DianChangXian_S>();
+
+        line.Refresh();
+
+        // One step of 0.05 out along x with the field, one back toward the charge against it.
+        Assert.Equal(0.30, line.lineRenderer.GetPosition(1).x, 4);
+        Assert.Equal(0.20, line.lineRenderer_1.GetPosition(1).x, 4);
+        Assert.True(line.gmeShapeArrow.activeSelf);
+    }
+
+    [Fact]
+    public void TriangleLengthWrittenWhileStoppedReshapesTheArea()
+    {
+        // Base 8 on 45° corners: the base lies at y = -1.33 from the centroid.
+        var triangle = Place<_Triangle_CiChang_S>(Vector3.zero, new string[0]);
+        EngineLoop.Run(1);
+        Assert.False(triangle.IsInArea(6, -2, 0));
+
+        LabProgram.strValue_tmp = "16";   // base 16: the base at y = -2.67, 7.33 wide each way at y = -2
+        triangle.WriteBLToObj("长度");
+        EngineLoop.Run(1);
+
+        Assert.True(triangle.IsInArea(6, -2, 0));
+    }
 }
