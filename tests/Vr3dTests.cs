@@ -268,4 +268,55 @@ public class Vr3dTests
         Assert.Equal("15", field.text);
         Assert.Equal("15", kb.TEXT.text);
     }
+
+    [Fact]
+    public void AfterAPlayControlledObjectTheNextGrabbedObjectFollowsTheHand()
+    {
+        var ctr = Controller();
+        var player = LabBox(new Vector3(0, 0, 2));
+        Lab3D.labObjs[0].linkedTos.Add(new Lab3D.LinkedTo { linkType = "PlayControl" });
+        EngineLoop.Run(1);
+        ctr.uiInteractAction.SetState(SteamVR_Input_Sources.RightHand, true);
+        EngineLoop.Run(1);
+        Assert.Same(player, ShowLine.UseObj);
+        ctr.uiInteractAction.SetState(SteamVR_Input_Sources.RightHand, false);
+        EngineLoop.Run(1);
+        player.transform.position = new Vector3(5, 0, 2);   // out of the ray
+
+        var box = new GameObject("Box2", typeof(BoxCollider));
+        box.transform.position = new Vector3(0, 0, 2);
+        Lab3D.labObjs.Add(new LabObject { gmeObj = box, name = box.name });
+        EngineLoop.Run(1);
+        ctr.uiInteractAction.SetState(SteamVR_Input_Sources.RightHand, true);
+        EngineLoop.Run(1);
+        Assert.Same(box, ShowLine.UseObj);
+        EngineLoop.Run(1);
+        ctr.HandModel.transform.position = new Vector3(0.5f, 0, 0);
+        ctr.uiInteractAction.SetState(SteamVR_Input_Sources.RightHand, false);
+        EngineLoop.Run(1);
+        Assert.Equal(new Vector3(0.5f, 0, 2), box.transform.position);
+    }
+
+    [Fact]
+    public void AfterATwoFingerRotationTheRightMouseStillOrbits()
+    {
+        EngineLoop.Reset();
+        var orbit = new GameObject("Camera").AddComponent<MouseOrbitC>();
+        orbit.transform.position = new Vector3(0, 0, -10);
+        orbit.target = new GameObject("Target").transform;
+        EngineLoop.Run(1);
+        Input.SetTouches(new Touch { phase = TouchPhase.Stationary }, new Touch { fingerId = 1, phase = TouchPhase.Began });
+        EngineLoop.Run(1);
+        Input.SetTouches(new Touch { phase = TouchPhase.Stationary }, new Touch { fingerId = 1, phase = TouchPhase.Ended });
+        EngineLoop.Run(1);
+        Input.SetTouches();
+
+        Input.SetMouseButton(1, true);
+        Input.SetAxis(EncryptedStrings.Get(30058), 18f);
+        EngineLoop.Run(1);
+        Input.SetAxis(EncryptedStrings.Get(30058), 0f);
+        Input.SetMouseButton(1, false);
+
+        Assert.Equal(90f, orbit.transform.eulerAngles.y, 3);
+    }
 }
