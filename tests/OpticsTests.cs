@@ -491,4 +491,19 @@ public class OpticsTests
         var texture = (Texture2D)dengShiMian.gmeQuad.GetComponent<MeshRenderer>().material.GetTexture("_MainTex");
         Assert.Equal(0.2f, texture.GetPixel(256, 256).a, 3);
     }
+
+    [Fact]
+    public void SelectedEquipotentialSurfaceShowsItsCornerHandles()
+    {
+        Scene();
+        var surface = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_DengShiMian_S"));
+        EngineLoop.Run(1);
+        Assert.False(surface.transform.Find("Corner_LBB_XY").gameObject.activeSelf);
+
+        surface.layer = LayerMask.NameToLayer("OperateLayer");   // as a selection puts it
+        LabSceneLayout.RunClean(1);
+
+        Assert.True(surface.transform.Find("Corner_LBB_XY").gameObject.activeSelf);
+        Assert.True(surface.transform.Find("Corner_RTB_XY_OtherSide").gameObject.activeSelf);
+    }
 }
