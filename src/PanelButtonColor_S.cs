@@ -59,7 +59,7 @@ public class PanelButtonColor_S : MonoBehaviour
             GameObject.Find("CameraForO4GUI/Canvas/Image_Panel").SetActive(false);
 
             //=====================================================
-            labOj.labMenu.isShowing = false;
+            if (labOj != null) labOj.labMenu.isShowing = false;
             //=====================================================
             Lab3D.isMouseSelected = false;
 
