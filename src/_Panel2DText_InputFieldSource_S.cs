@@ -18,13 +18,14 @@ public class _Panel2DText_InputFieldSource_S : MonoBehaviour
 
     void Update()
     {
-        // When unfocused, the text is refreshed from the variable every frame; float.Parse throws
-        // if its value isn't numeric.
+        // When unfocused, the text is refreshed from the variable every frame; a value that isn't
+        // numeric is shown as it is.
         if (!inputField.isFocused)
         {
             int iNB = LabProgram.NameToIndex(strBLName);
+            float fValue;
             if (iNB != -1)
-                inputField.text = float.Parse(LabProgram.BLs[iNB].strValue).ToString(Lab3D.strNumberRule);
+                inputField.text = float.TryParse(LabProgram.BLs[iNB].strValue, out fValue) ? fValue.ToString(Lab3D.strNumberRule) : LabProgram.BLs[iNB].strValue;
         }
         else
         {
