@@ -1743,4 +1743,48 @@ public class ExperimentsATests
         Run(1);
         Assert.Equal(0.5f, sp.transform.Find("CubeA_04").position.y);
     }
+
+    // 数据表 (112): a row of six fields, as the scene's rows and the row prefab hold them.
+    static GameObject DataRow(string name)
+    {
+        var row = Go(name, typeof(RectTransform));
+        Child(Child(row, "miaoshu"), "Text", typeof(Text));
+        for (int i = 0; i < 6; i++) Child(Child(row, "Dele"), "Input", typeof(InputField));
+        return row;
+    }
+
+    // 数据表 (112): the first added row is row 4; a cleared row is refilled, weight then buoyancy, and
+    // its difference is worked out in that same row.
+    [Fact]
+    public void DataTableAddsRowFourAndRefillsAClearedRow()
+    {
+        EngineLoop.Reset();
+        Lab3D.mouseState = 0;
+        var d = Go("Data").AddComponent<DataCtrl112>();
+        var table = Go("Table");
+        d.gmeLine1 = DataRow("1"); d.gmeLine2 = DataRow("2"); d.gmeLine3 = DataRow("3");
+        foreach (var row in new[] { d.gmeLine1, d.gmeLine2, d.gmeLine3 }) row.transform.SetParent(table.transform);
+        d.gmeContent = Go("content", typeof(RectTransform)); d.gmePerfabLine = DataRow("prefab");
+        var phy = Go("phy_chu"); phy.SetActive(false);
+        phy_chu_112.instance = phy.AddComponent<phy_chu_112>();
+        phy_chu_112.instance.isMetal = true;
+        phy_chu_112.instance.force = 20;
+        Run(1);
+
+        d.Add();
+        var added = table.transform.GetChild(3);
+        Assert.Equal("4", added.name);
+        Assert.Equal("4", added.Find("miaoshu").GetChild(0).GetComponent<Text>().text);
+        Assert.Equal(250f, d.gmeContent.GetComponent<RectTransform>().sizeDelta.x);
+
+        d.theRealyIndex = 1;
+        d.recordImageLate = d.gmeLine1.transform.Find("Dele").gameObject;
+        d.DeleSelect();
+        d.AutoRecord();
+        phy_chu_112.instance.isAddFouce = true;
+        phy_chu_112.instance.upForce = 5;
+        d.AutoRecord();
+        Assert.Equal(new[] { "2", "1.5", "0.5" }, d.listTextAll.GetRange(0, 3).Select(f => f.text));
+        Assert.Equal("", d.listTextAll[7].text);
+    }
 }
