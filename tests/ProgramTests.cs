@@ -106,6 +106,13 @@ public class ProgramTests
         slider.slider.value = 7;
         EngineLoop.Run(1);
         Assert.Equal(7f.ToString(Lab3D.strNumberRule), LabProgram.BLs[1].strValue);
+
+        // A value that is not a number shows as it is; the slider stays.
+        slider.OnHandleUp();
+        LabProgram.BLs[1].strValue = "abc";
+        LabSceneLayout.RunClean(1);
+        Assert.Equal("v=abc", slider.textHandle.text);
+        Assert.Equal(7f, slider.slider.value);
     }
 
     [Fact]
@@ -179,6 +186,9 @@ public class ProgramTests
         LabProgram.BLs[1].strValue = "4";
         EngineLoop.Run(1);
         Assert.Equal("v=" + 4f.ToString(Lab3D.strNumberRule), text.uiText.text);
+        LabProgram.BLs[1].strValue = "abc";
+        EngineLoop.Run(1);
+        Assert.Equal("v=abc", text.uiText.text);
     }
 
     [Fact]
@@ -382,5 +392,57 @@ public class ProgramTests
         Assert.False(editor);
         Assert.Equal(1, LabProgram.runcx(0));
         Assert.Equal("2", Value("k"));
+    }
+
+    // A table loaded with a recorded row rebuilds it in Start, each value in its column's colour; a row
+    // switched off turns grey and gets its colours back when switched on again.
+    [Fact]
+    public void TableRebuildsItsRecordedRowsAndARowSwitchedBackOnGetsItsColours()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        var go = new GameObject("Table", typeof(RectTransform), typeof(Image));
+        go.SetActive(false);
+        var table = go.AddComponent<_PanelTableObject_S>();
+        GameObject Ui(string name, params System.Type[] types)
+        {
+            var ui = new GameObject(name, typeof(RectTransform));
+            foreach (var type in types) ui.AddComponent(type);
+            return ui;
+        }
+        (table.gmeScrollView, table.gmeViewPort, table.gmeTableContent) = (Ui("ScrollView"), Ui("ViewPort", typeof(Image)), Ui("Content", typeof(GridLayoutGroup)));
+        (table.gmePanelTableTop, table.gmePanelTableXuHao, table.gmePanelTableTopGroup) = (Ui("Top"), Ui("XuHao", typeof(Image)), Ui("TopGroup"));
+        (table.gmePanelTopLine, table.gmePanelBottomLine, table.gmePanelVLines) = (Ui("TopLine"), Ui("BottomLine"), Ui("VLines"));
+        (table.textTitle, table.textTitleXuHao) = (Ui("Title", typeof(Text)).GetComponent<Text>(), Ui("TitleXuHao", typeof(Text)).GetComponent<Text>());
+        go.SetActive(true);
+        var column = new LabObjectTable.Column { strBLName = "v", ColFont = Color.blue };
+        column.recordDatas = new List<LabObjectTable.Column.RecordData> { new LabObjectTable.Column.RecordData { fData = 2, isOn = true } };
+        ((LabObjectTable)Lab3D.labObjs[0]).columns = new List<LabObjectTable.Column> { column };
+
+        LabSceneLayout.RunClean(1);
+        var value = Lab3D.GetChildGameObjectByName(table.gmeTableContent.transform.GetChild(0).gameObject, "JtitleName0").GetComponent<Text>();
+        Assert.Equal(("2", Color.blue), (value.text, value.color));
+
+        table.ChangeToggle(0, false);
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), value.color);
+        table.ChangeToggle(0, true);
+        Assert.Equal(Color.blue, value.color);
+    }
+
+    // The if button puts the caret between the brackets, so the next insert is the condition.
+    [Fact]
+    public void EditorInsertsTheNextItemIntoTheBracketsOfTheIf()
+    {
+        EngineLoop.Reset();
+        var editor = Editor("a=1\n", "");
+        editor.dropDownMath = new GameObject("DropdownMath").AddComponent<Dropdown>();
+        editor.dropDownMath.options.Add(new Dropdown.OptionData("+-*/"));
+        editor.dropDownMath.options.Add(new Dropdown.OptionData(">"));
+
+        editor.OnButtonIfClick();
+        editor.dropDownMath.value = 1;
+        editor.OnDropdownMathChanged();
+
+        Assert.Equal("_if(>)", editor.inputFieldProgram.text);
     }
 }
