@@ -72,6 +72,11 @@ public partial class _PanelShow_S : MonoBehaviour
 
     void Update()
     {
+        // A flag still set means no physics step ran this frame, so the check runs here.
+        if (isCanFixedUpdate)
+        {
+            FixedUpdate();
+        }
         // Re-arms the check in FixedUpdate. Only the first fixed step after each rendered frame
         // tests the press, so a click is not counted more than once when several fixed steps fall
         // in one frame.
