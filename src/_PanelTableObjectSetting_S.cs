@@ -75,6 +75,7 @@ public class _PanelTableObjectSetting_S : MonoBehaviour {
                 recordCount = labObjTable.columns[i].recordDatas.Count;
 
             LabObjectTable.Column column = new LabObjectTable.Column();
+            column.recordDatas = new List<LabObjectTable.Column.RecordData>();
             column.strShowName = labObjTable.columns[i].strShowName;
             column.strShowDW = labObjTable.columns[i].strShowDW;
             column.strBLName = labObjTable.columns[i].strBLName;
@@ -191,6 +192,7 @@ public class _PanelTableObjectSetting_S : MonoBehaviour {
 
     public void OnButtonAddClick() {
         LabObjectTable.Column column = new LabObjectTable.Column();
+        column.recordDatas = new List<LabObjectTable.Column.RecordData>();
         column.strShowName = inputFieldName.text;
         column.strBLName = dropDownBL.options[dropDownBL.value].text;
         column.strShowDW = inputFieldDW.text;
