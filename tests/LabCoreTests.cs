@@ -116,6 +116,8 @@ public class LabCoreTests
         saved.textColor = new Color(0.1f, 0.2f, 0.3f, 1f);
         saved.linkedBys.Add(new Lab3D.LinkedBy { linkType = "t", linkNameSW = "n", linkByNameSW = "b", linkByGuid = "g" });
         saved.fWidth = 320;
+        var record = new LabObjectTable.Column.RecordData { fData = 0.3f, strFormat = "0.##", isOn = true };
+        saved.columns.Add(new LabObjectTable.Column { strShowName = "I", strShowDW = "A", strBLName = "I1", recordDatas = new System.Collections.Generic.List<LabObjectTable.Column.RecordData> { record } });
 
         var stream = new MemoryStream();
         saved.Save(new BinaryWriter(stream));
@@ -137,6 +139,7 @@ public class LabCoreTests
         Assert.Equal(saved.textColor, placed.textColor);
         Assert.Equal("g", placed.linkedBys[0].linkByGuid);
         Assert.Equal(320, placed.fWidth);
+        Assert.Equal(0.3f, Assert.Single(Assert.Single(placed.columns).recordDatas).fData);
     }
 
     [Fact]
@@ -211,6 +214,11 @@ public class LabCoreTests
         Assert.Equal("A", Assert.Single(Lab3D.labObjs).name);
         Assert.Equal("物体A", list.gmeContent.transform.GetChild(0).GetComponentInChildren<Text>().text);
         Assert.Equal(1, list.gmeContent.transform.childCount);
+
+        // Edit with the selection cleared opens nothing.
+        list.SelectNull();
+        list.EditObject();
+        Assert.True(list);
     }
 
     [Fact]
@@ -374,5 +382,24 @@ public class LabCoreTests
         Assert.False(first.Find("Image_Empty").GetComponent<Image>().enabled);
         Assert.True(strip.transform.GetChild(3).Find("Image_Empty").GetComponent<Image>().enabled);   // NewtonElectricBtn04 is a divider
         Lab3D.labQJX.buttons.Clear();
+    }
+
+    [Fact]
+    public void APressOnAPanelInAFrameWithoutAPhysicsStepIsAPanelClick()
+    {
+        EngineLoop.Reset();
+        // One physics step every other frame: frame 2 has one, frame 3 has none.
+        Time.fixedDeltaTime = 0.04f;
+        Lab3D.isMouseCtrlButton = Lab3D.isReSized = false;
+        var panel = new GameObject("Panel", typeof(RectTransform)).AddComponent<_PanelShow_S_090>();
+        panel.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 300);
+        panel.transform.position = new Vector3(640, 400, 0);
+        EngineLoop.Run(2);
+
+        Input.mousePosition = new Vector3(700, 450, 0);
+        Input.SetMouseButton(0, true);
+        EngineLoop.Run(1);
+        Input.SetMouseButton(0, false);
+        Assert.True(Lab3D.isMouseCtrlButton);
     }
 }
