@@ -319,4 +319,19 @@ public class Vr3dTests
 
         Assert.Equal(90f, orbit.transform.eulerAngles.y, 3);
     }
+
+    [Fact]
+    public void ThePauseObjectStopsTimeWhileShownAndStartsItAgainWhenHidden()
+    {
+        EngineLoop.Reset();
+        var canvas = new GameObject("PauseCanvas").AddComponent<PauseCanvas_>();
+        canvas.text = new GameObject("Text", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+        var pause = new GameObject("Pause").AddComponent<Baidu.VR.PauseOnEnable>();
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(canvas.gameObject.activeSelf);
+
+        pause.gameObject.SetActive(false);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(canvas.gameObject.activeSelf);
+    }
 }
