@@ -506,4 +506,24 @@ public class OpticsTests
         Assert.True(surface.transform.Find("Corner_LBB_XY").gameObject.activeSelf);
         Assert.True(surface.transform.Find("Corner_RTB_XY_OtherSide").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void AMarkerKeepsItsScaleAndItsLimitsFollowTheCamera()
+    {
+        Scene();
+        var marker = new GameObject("BiaoJiPoint_S");
+        marker.SetActive(false);
+        new GameObject("_BiaoJiText", typeof(TextMesh)).transform.SetParent(marker.transform);
+        marker.transform.localScale = new Vector3(1, 2, 3);
+        marker.AddComponent<_BiaoJiPoint_S>();
+        marker.SetActive(true);
+        EngineLoop.Run(1);
+        // Start puts the stored length, width and height back as the x, y and z scale.
+        Assert.Equal(new Vector3(1, 2, 3), marker.transform.localScale);
+
+        // In a perspective view the marker moves freely (type 2), as one made there does.
+        Camera.main.orthographic = false;
+        EngineLoop.Run(1);
+        Assert.Equal(2, Lab3D.FindLabObjectByName(marker.name).limitPXType);
+    }
 }
