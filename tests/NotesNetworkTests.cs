@@ -374,6 +374,10 @@ public class NotesNetworkTests
         RunUntil(() => ret != null);
 
         Assert.Equal("false", ret);
+        ret = null;
+        host.StartCoroutine(new WebGL_JD.HttpTool().GetWebData(url, "T0KEN", s => ret = s));
+        RunUntil(() => ret != null);
+        Assert.Equal("false", ret);
     }
 
     static GameObject Item(string name)
