@@ -160,12 +160,14 @@ public partial class _AnHe_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The movement range is inset from the desktop by 1 on x, by 2 at the bottom and 1 at the
         // top on y, and by 1.25 on z. A desktop from (0, 0, 0) to (10, 5, 10) gives a range of (1,
