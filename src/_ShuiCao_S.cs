@@ -31,10 +31,12 @@ public class _ShuiCao_S : MonoBehaviour {
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		} else {
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 		labObj.limitEXType = 0;
 		labObj.limitEYType = 0;
