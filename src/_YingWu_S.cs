@@ -6,7 +6,7 @@ using System.Linq.Expressions;
 /// </summary>
 public class _YingWu_S : MonoBehaviour
 {
-    bool Is2D = false, Is3D = false;
+    bool Is2D = true, Is3D = true;
 
     LabObjectOptics labObj;
 
