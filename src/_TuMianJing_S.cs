@@ -84,6 +84,7 @@ public class _TuMianJing_S : MonoBehaviour
 		// translucent grey (alpha 100/255 ≈ 0.39), and 3D uses an opaque grey 150/255 ≈ 0.59.
 		if (Camera.main.orthographic) {
 			labObj.limitPXType = labObj.limitPYType = labObj.limitPZType = 0;
+			Is3D = true;
 
 			Side.SetActive (false);
 			Side_2D.SetActive (true);
@@ -94,6 +95,7 @@ public class _TuMianJing_S : MonoBehaviour
 				= new Color(100.0f / 255 , 100.0f / 255 , 100.0f / 255 , 100.0f / 255);
 		} else {
 			labObj.limitPXType = labObj.limitPYType = labObj.limitPZType = 2;
+			Is2D = true;
 
 			Side.SetActive (true);
 			Side_2D.SetActive (false);
@@ -349,7 +351,7 @@ public class _TuMianJing_S : MonoBehaviour
 
 		this.gameObject.transform.position = new Vector3 ((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		this.gameObject.transform.eulerAngles = new Vector3 ((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		this.gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		this.gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		if (true) {
 			QLZX.SetActive (labObj.optBoolDates [0]);//是否显示前视图
