@@ -62,6 +62,7 @@ public class _WeiDeng_S : MonoBehaviour {
             labObj.limitEXType = 0;//旋转时，x方向角度被限制角度变化
             labObj.limitEYType = 0;//旋转时，y方向角度被限制角度变化
             labObj.limitEZType = 0;//旋转时，z方向角度被限制角度变化
+            Is3D = true;
         }
         else {
             labObj.limitPXType = 2;//平移动时，x方向可以移动
@@ -70,6 +71,7 @@ public class _WeiDeng_S : MonoBehaviour {
             labObj.limitEXType = 0;//旋转时，x方向角度被限制欧拉角变化
             labObj.limitEYType = 0;//旋转时，y方向角度被限制欧拉角变化
             labObj.limitEZType = 0;//旋转时，z方向角度被限制欧拉角变化
+            Is2D = true;
         }
         // The limits are the desktop bounds pulled inward. x is inset by 1 on both sides and z by
         // 1.25 on both sides. The y minimum is raised by 2.09 and the y maximum lowered by 1. For
@@ -221,7 +223,7 @@ public class _WeiDeng_S : MonoBehaviour {
 
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // boolDates[0] is the focus flag. It always activates exactly one of the two models:
         // WeiDeng when false, JuBu when true.
