@@ -281,6 +281,8 @@ public class OpticsTests
         Assert.Equal("rotate", Lab3D.strTransFormControlType);
         Near(new Vector3(1, 2, -3), Camera.main.transform.position);
         Assert.Equal(file, RunOptics_S.strCurrentFileName);
+        // The version is read back as the float that SaveToFileKernel wrote.
+        Assert.Equal("3.08", Lab3D.strNowFileVersion);
     }
 
     [Fact]
@@ -525,5 +527,87 @@ public class OpticsTests
         Camera.main.orthographic = false;
         EngineLoop.Run(1);
         Assert.Equal(2, Lab3D.FindLabObjectByName(marker.name).limitPXType);
+    }
+
+    // A colour plate made with y and z scale of its own, as a scene or a loaded lab gives it.
+    static GameObject Plate(Vector3 scale)
+    {
+        var go = new GameObject("Plate");
+        go.SetActive(false);
+        go.AddComponent<_ChaSeBoLi_S>();
+        go.transform.localScale = scale;
+        go.SetActive(true);
+        LabSceneLayout.RunClean(1);
+        return go;
+    }
+
+    [Fact]
+    public void PlateKeepsItsYAndZScaleWhenItStarts()
+    {
+        Scene();
+        var plate = Plate(new Vector3(1, 2, 3));
+        Near(new Vector3(1, 2, 3), plate.transform.localScale);
+    }
+
+    [Fact]
+    public void PlateTakesThePositionLimitsOfTheViewTheCameraSwitchesTo()
+    {
+        Scene();
+        Plate(Vector3.one);
+        Assert.Equal(0, Lab3D.labObjs[0].limitPXType);
+        // From the 2D (orthographic) view to 3D: the plate may move within the desktop.
+        Camera.main.orthographic = false;
+        LabSceneLayout.RunClean(1);
+        Assert.Equal(2, Lab3D.labObjs[0].limitPXType);
+    }
+
+    [Fact]
+    public void ImagingBenchMovedInItsPanelTakesItsLampLensAndScreenAlong()
+    {
+        Scene();
+        var bench = (GameObject)Object.Instantiate(Resources.Load("TC_ChengXiangGuangJuZuoS"));
+        LabSceneLayout.RunClean(1);
+        var parts = bench.GetComponent<_ChengXiangGuangJuZuo_S>();
+        Transform lamp = parts.LaZhu.transform, lens = parts.TuTouJing.transform, screen = parts.GuangPing.transform;
+        lens.position = new Vector3(0.3f, 0, 0);
+        screen.position = new Vector3(0.6f, 0, 0);
+        Lab3D.labObjs[0].vector3Dates[1] = lens.position;
+        Lab3D.labObjs[0].vector3Dates[2] = screen.position;
+        // Rows 9 to 11 of the panel are the bench's x, y and z.
+        bench.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[9].dProperty = 0.5;
+        bench.SendMessage("ApplyPropertyPanel");
+        Near(new Vector3(0.5f, 0, 0), bench.transform.position);
+        Near(new Vector3(0.5f, 0, 0), lamp.position);
+        Near(new Vector3(0.8f, 0, 0), lens.position);
+        Near(new Vector3(1.1f, 0, 0), screen.position);
+    }
+
+    [Fact]
+    public void PointLightPanelKeepsItsRayColourAndObjectDistance()
+    {
+        Scene();
+        var source = new GameObject("PointLight");
+        source.SetActive(false);
+        foreach (var n in new[] { "Point", "Guang", "CubLine_0", "CubLine_1", "CubLine_2", "CubLine_3", "CubLine_4", "ForSelected_0", "ForSelected_1", "ForSelected_2", "ForSelected_3", "ForSelected_4" })
+            new GameObject(n).transform.SetParent(source.transform);
+        var light = source.AddComponent<_DianGuangYuan_S>();
+        light.GuangXianShuLiang = 3;
+        light.GuangXian = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            light.GuangXian[i] = new GameObject("GuangXian" + i, typeof(_GuangXian_S));
+            light.GuangXian[i].transform.SetParent(source.transform);
+        }
+        source.SetActive(true);
+        LabSceneLayout.RunClean(1);
+        var labObj = Lab3D.labObjs.Find(o => o.gmeObj == source);
+        source.SendMessage("SetPropertyPanel");
+        // Image distance (row 4) set to 0.5; the panel shows no colour and no object distance.
+        Lab3D.propertySets[4].fProperty = 0.5f;
+        source.SendMessage("ApplyPropertyPanel");
+        Assert.Equal(0.5f, labObj.floatDates[2]);
+        Assert.Equal(0.972f, labObj.floatDates[1]);
+        Assert.Equal(new Color(1, 0, 0, 1), labObj.colorDates[0]);
     }
 }
