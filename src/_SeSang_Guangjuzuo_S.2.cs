@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
 {
-    private bool Is2D, Is3D;
+    private bool Is2D = true, Is3D = true;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Update()
