@@ -64,10 +64,12 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		} else {
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;	
+			Is2D = true;
 		}
 
 		// Keeps the object inset from the desktop bounds: 1 on x, 2 at the bottom and 1 at the top
@@ -292,7 +294,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 
 		this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y,(float)labObj.z);
 		this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		this.gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		this.gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		BanYuanBoLiZhuan.SetActive (labObj.boolDates[0]);
 		GuangXianScript.JGColor = labObj.colorDates[0];
@@ -538,10 +540,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		i++;
 		labObj.showName = Lab3D.propertySets [i++].strProperty;
 		labObj.boolDates [0] = Lab3D.propertySets [i++].bProperty;
-		labObj.colorDates [0] = Lab3D.propertySets [i++].colProperty;
-		labObj.floatDates [0] = Lab3D.propertySets [--i].fProperty;
-		labObj.floatDates [1] = (float)Lab3D.propertySets [i].dProperty;
-		i++;
+		labObj.floatDates [0] = Lab3D.propertySets [i++].fProperty;
 		labObj.boolDates [1] = Lab3D.propertySets [i++].bProperty;
 		labObj.boolDates [2] = Lab3D.propertySets [i++].bProperty;
 		labObj.boolDates [3] = Lab3D.propertySets [i++].bProperty;
