@@ -121,18 +121,21 @@ public class _TuTouJing_LX_S : MonoBehaviour
         //设置限制
         labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1.0f, Lab3D.labScene.desktopMin.y + 2.1f, Lab3D.labScene.desktopMin.z + 1.25f);
         labObj.limitMaxPosition = new Vector3(Lab3D.labScene.desktopMax.x - 1.0f, Lab3D.labScene.desktopMax.y - 1.0f , Lab3D.labScene.desktopMax.z - 1.25f);
-        // The position limit types are chosen once, from the camera projection at creation time.
+        // The position limit types start from the camera projection at creation time; Update
+        // follows later switches.
         if (Camera.main.orthographic)
         {
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         labObj.limitEXType = 0;
         labObj.limitEYType = 0;
@@ -400,7 +403,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
         LiXiangTuTouJing.transform.localScale = new Vector3(1f, 1.46f-labObj.floatDates[0] * 3f, 1f);
 
         //应用设置
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
     }
