@@ -111,6 +111,7 @@ public class _TuTouJing_ZS_S : MonoBehaviour
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
             SiDe.SetActive(false);
+            Is3D = true;
         }
         else
         {
@@ -118,6 +119,7 @@ public class _TuTouJing_ZS_S : MonoBehaviour
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
             SiDe.SetActive(true);
+            Is2D = true;
         }
 
         //最大最小位置值
@@ -300,7 +302,7 @@ public class _TuTouJing_ZS_S : MonoBehaviour
         GuangXin.SetActive(labObj.optBoolDates[0]);
 
         //物理数据更新
-        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);//长宽高       
+        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);//长宽高       
         transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 
         transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
