@@ -610,4 +610,87 @@ public class OpticsTests
         Assert.Equal(0.972f, labObj.floatDates[1]);
         Assert.Equal(new Color(1, 0, 0, 1), labObj.colorDates[0]);
     }
+
+    [Fact]
+    public void RayTrappedByTotalReflectionInAGlassStopsAtItsLastPieceWithoutAnError()
+    {
+        Scene();
+        // A ray into a glass of n = 1.5 through its face "mohu", straight on, at 45° to the glass's
+        // two long faces "mohu-1" (x = 0.005) and "mohu" (x = -0.005): 45° is past the critical
+        // 41.8°, so it zigzags between them, 0.01 further on at each bounce, for about 500 bounces.
+        var ray = new GameObject("Ray").AddComponent<_GUangXian_S>();
+        ray.transform.SetParent(new GameObject("Pen").transform);
+        ray.transform.rotation = Quaternion.Euler(0, 45, 0);
+        Body("Glass", "mohu", 1.5f, new Vector3(0.001f, 0, 0.001f), new Vector3(0.02f, 2, 0.00001f)).transform.rotation = Quaternion.Euler(0, 45, 0);
+        Body("Glass", "mohu-1", 1.5f, new Vector3(0.005f, 0, 0), new Vector3(0.00001f, 2, 10));
+        Body("Glass", "mohu", 1.5f, new Vector3(-0.005f, 0, 0), new Vector3(0.00001f, 2, 10));
+        LabSceneLayout.RunClean(1);
+        // The path ends at the last of its 250 pieces.
+        Assert.NotNull(GameObject.Find(ray.name + "_249"));
+    }
+
+    [Fact]
+    public void RayMeetingASecondGlassOfTheSameNameEndsAtIt()
+    {
+        Scene();
+        // Two panes of n = 1 across the ray at z = 1 and z = 2, both "Reflecting_Mirror": the ray
+        // passes the first and its piece from there ends at the second, 1 further on.
+        var ray = new GameObject("Ray").AddComponent<_GUangXian_S>();
+        ray.transform.SetParent(new GameObject("Pen").transform);
+        Body("Pane1", "Reflecting_Mirror", 1, new Vector3(0, 0, 1), new Vector3(2, 2, 0.001f));
+        Body("Pane2", "Reflecting_Mirror", 1, new Vector3(0, 0, 2), new Vector3(2, 2, 0.001f));
+        EngineLoop.Run(1);
+        Assert.Equal(1f, GameObject.Find(ray.name + "_1").transform.localScale.z, 2);
+    }
+
+    [Fact]
+    public void LaserPanelKeepsTheBeamColour()
+    {
+        Scene();
+        var guangXian = Laser(Vector3.zero, 0);
+        var pen = beam.transform.parent.gameObject;
+        // A red pen, as a lab file brings it back; its panel has no colour row.
+        Lab3D.labObjs.Find(o => o.gmeObj == pen).colorDates[0] = Color.red;
+        pen.GetComponent<_JiGuangBi_S>().PreparObjDatasForRun();
+        pen.SendMessage("SetPropertyPanel");
+        pen.SendMessage("ApplyPropertyPanel");
+        Assert.Equal(Color.red, guangXian.JGColor);
+        Assert.Equal(Color.red, beam.GetComponent<MeshRenderer>().material.GetColor("_TintColor"));
+    }
+
+    [Theory]
+    [InlineData("激光光源", "反射镜")]
+    [InlineData("_ShouDianTong_red_S", "Cube")]
+    [InlineData("Optics_ShouDianTong_green", "GeLass1")]
+    public void TorchOnAMirrorLightsOneSpotThereUntilTurnedAway(string torch, string mirror)
+    {
+        Scene();
+        // A torch from its prefab, its beam along -x; a mirror across it at x = -1.
+        var go = (GameObject)Object.Instantiate(Resources.Load(torch));
+        new GameObject(mirror, typeof(BoxCollider)).transform.position = new Vector3(-1, 0, 0);
+        GameObject.Find(mirror).GetComponent<BoxCollider>().size = new Vector3(0.01f, 2, 2);
+        LabSceneLayout.RunClean(3);
+        var spots = System.Array.FindAll(Object.FindObjectsOfType<Light>(), l => l.name.StartsWith(go.name) && l.name != go.name);
+        Assert.Single(spots);
+        Near(new Vector3(-0.995f, 0, 0), spots[0].transform.position);
+        // Turned to face away, its beam meets nothing: the spot goes.
+        go.transform.rotation = Quaternion.Euler(0, 180, 0);
+        LabSceneLayout.RunClean(2);
+        Assert.Null(GameObject.Find(spots[0].name));
+    }
+
+    [Fact]
+    public void PeriscopeShowsItsMirrorCamerasPictures()
+    {
+        Scene();
+        // The periscope from its prefab; its view camera is named by a hidden string (652).
+        new GameObject("652", typeof(Camera));
+        var periscope = (GameObject)Object.Instantiate(Resources.Load("25180"));
+        LabSceneLayout.RunClean(1);
+        // Looked at from the A side, mirror A shows its m camera's picture and B its t camera's.
+        var cameraM = periscope.transform.Find("24760").GetComponent<Camera>();
+        Assert.NotNull(cameraM.targetTexture);
+        Assert.Same(cameraM.targetTexture, periscope.transform.Find("24608").GetComponent<MeshRenderer>().material.mainTexture);
+        Assert.Same(periscope.transform.Find("24838").GetComponent<Camera>().targetTexture, periscope.transform.Find("24628").GetComponent<MeshRenderer>().material.mainTexture);
+    }
 }
