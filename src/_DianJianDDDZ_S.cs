@@ -11,7 +11,7 @@ public class _DianJianDDDZ_S : MonoBehaviour
     private LabObject labObj;
     void Awake()
     {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         // Post-increment: this copy takes the current counter value and the next copy gets one
         // more.
         gmeObjMain.name = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(9716) + Lab3D.ObjNameNO++;
