@@ -11,9 +11,8 @@ public class _DianLiuBiao_S : MonoBehaviour
     private LabObject labObj;
     void Awake()
     {
-        // Find runs while this object still has its scene name; each copy then gets the next
-        // counter value as its suffix.
-        gmeObjMain = GameObject.Find(name);
+        // Each copy gets the next counter value as its suffix.
+        gmeObjMain = gameObject;
         gmeObjMain.name = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(9840) + Lab3D.ObjNameNO++;
         Lab3D.TranslateControl tranCtrl = new Lab3D.TranslateControl();
         tranCtrl.gameObject = gameObject;
