@@ -5,7 +5,7 @@ public class _DianLiuJi_S : MonoBehaviour
     LabObject labObj;
     void Awake()
     {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         // The counter is used and then incremented, so each instance gets a distinct name such as
         // _DianLiuJi_4, then _DianLiuJi_5.
         gmeObjMain.name = "_DianLiuJi_" + Lab3D.ObjNameNO++;
