@@ -5,7 +5,7 @@ public class _DianYaBiao_S : MonoBehaviour
     LabObject labObj;
     void Awake()
     {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         // The name is unique per instance because the counter is shared with the ammeter and
         // incremented on each use.
         gmeObjMain.name = "_DianYaBiao_" + Lab3D.ObjNameNO++;
