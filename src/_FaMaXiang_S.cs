@@ -42,7 +42,7 @@ public class _FaMaXiang_S: MonoBehaviour {
     	{
             // The rename gives each box a unique name from the shared counter, such as
             // FaMaXiang_3, which labObj.name copies below.
-            gmeObjMain              =  GameObject.Find (gameObject.name);
+            gmeObjMain              =  gameObject;
             gmeObjMain.name         =  "FaMaXiang_" + Lab3D.ObjNameNO++;
 
             labObj = new LabObject ();
