@@ -13,7 +13,7 @@ public partial class _HuoChaiHe_S : MonoBehaviour
 
     void Awake()
     {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         // The counter suffix keeps names unique when several boxes exist.
         gmeObjMain.name = "_FanMaZha" + Lab3D.ObjNameNO++;
         labObj = new LabObject();
