@@ -11,7 +11,7 @@ public class _JiDanS : MonoBehaviour {
 	public float minz;
 	public float maxz;
 	void Awake(){
-		gmeObjMain = GameObject.Find(name);
+		gmeObjMain = gameObject;
 		gmeObjMain.name = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(53750)+ Lab3D.ObjNameNO++;
 		labObj= new LabObject();
 		labObj.name=gmeObjMain.name;
