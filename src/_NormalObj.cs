@@ -8,8 +8,7 @@ public class _NormalObj : MonoBehaviour
 
     private void Awake()
     {
-        // The lookup uses the current name, before the unique rename below.
-        gmeObjMain = GameObject.Find(base.name);
+        gmeObjMain = base.gameObject;
         // The postfix increment gives each instance its own counter value in the name.
         gmeObjMain.name = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(60082) + Lab3D.ObjNameNO++;
         labObj = new LabObject();
