@@ -7,8 +7,7 @@ public class _ShuiCao_S : MonoBehaviour {
 	LabObject labObj;
 
 	void Awake() {
-		// Must run before the rename below, since it finds this object by its current name.
-		gmeObjMain = GameObject.Find(this.name);
+		gmeObjMain = this.gameObject;
 		// Post-increment gives each instance its own suffix: counter 3 yields "ShuiCao3" and
 		// leaves 4 for the next one.
 		gmeObjMain.name = "ShuiCao"+Lab3D.ObjNameNO++;
