@@ -10,7 +10,7 @@ public class _SphereS : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Awake()
 	{
-		this.gmeObjMain = GameObject.Find(base.name);
+		this.gmeObjMain = base.gameObject;
 		// The counter is shared with other lab objects, so names stay distinct across them, for
 		// example "Sphere3".
 		this.gmeObjMain.name = "Sphere" + Lab3D.ObjNameNO++;
