@@ -10,7 +10,7 @@ public class _TCBoxA_S : MonoBehaviour
 	{
 		// Renamed with a running number, read before the increment, so each box created gets its
 		// own name.
-		gmeObjMain = GameObject.Find(base.name);
+		gmeObjMain = base.gameObject;
 		gmeObjMain.name = "TC_Box_A_" + Lab3D.ObjNameNO++;
 		Lab3D.TranslateControl tc = new Lab3D.TranslateControl();
 		tc.gameObject = base.gameObject;
