@@ -11,9 +11,8 @@ public class _ZhiChi1m_S : MonoBehaviour
     private LabObject labObj;
     void Awake()
     {
-        // Find runs before the rename. The post-increment then gives each copy its own suffix,
-        // such as 0 then 1.
-        gmeObjMain = GameObject.Find(name);
+        // The post-increment gives each copy its own suffix, such as 0 then 1.
+        gmeObjMain = gameObject;
         gmeObjMain.name = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(9636) + Lab3D.ObjNameNO++;
         labObj = new LabObject();
         labObj.gmeObj = gmeObjMain;
