@@ -23,7 +23,7 @@ public class _kaTongJueSeS : MonoBehaviour
 		this.labObj.limitPZType = LabObject.LimitType.NO;
 		// The shared counter is read and then incremented, giving distinct names such as
 		// "StrippedStair0" and "StrippedStair1".
-		this.gmeObjMain = GameObject.Find(base.name);
+		this.gmeObjMain = base.gameObject;
 		this.gmeObjMain.name = "StrippedStair" + Lab3D.ObjNameNO++;
 		this.labObj.name = this.gmeObjMain.name;
 		this.labObj.prefabName = "StrippedStair";
