@@ -10,7 +10,7 @@ public class chenshuishaobei : MonoBehaviour
 
     private void Awake()
     {
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
 
         // Post-increment gives each instance its own name. With the counter at 3, this one becomes
         // chenshuishaobei3 and the counter moves to 4.
