@@ -31,7 +31,7 @@ public class diandeshenhuahelinghua : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         labObj = new LabObject();
 
         labObj.gmeObj = gmeObjMain;
