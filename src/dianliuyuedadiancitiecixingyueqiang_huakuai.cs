@@ -62,7 +62,7 @@ public class dianliuyuedadiancitiecixingyueqiang_huakuai : MonoBehaviour
     {
         //以main物件的name绑定labObj
         labObj = new LabObject();
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
 
 
         labObj.limitEZType = 0;
