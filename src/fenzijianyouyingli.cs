@@ -36,7 +36,7 @@ public partial class fenzijianyouyingli : MonoBehaviour {
     {
         // Renamed with a running counter so each instance gets a unique name before being
         // registered.
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         gmeObjMain.name = "LG" + Lab3D.ObjNameNO++;
 
         labObj = new LabObject();
