@@ -11,9 +11,9 @@ public class fenzijianyouyingli_fama : MonoBehaviour {
 
     private void Awake()
     {
-        // Looks up its own name before the counter is appended below; the counter makes each
+        // Takes its own object before the counter is appended below; the counter makes each
         // instance's name unique.
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         //创建对象
         labObj = new LabObject();
         gmeObjMain.name += Lab3D.ObjNameNO++;
