@@ -31,7 +31,7 @@ public partial class fulidedaxiao072 : MonoBehaviour
 	{
 		// The start scale is kept so the liquid can be reset when the object leaves it.
 		Shui_s0 = shui.transform.localScale;
-		gmeObjMain = GameObject.Find(base.name);
+		gmeObjMain = base.gameObject;
 		labObj = new LabObject();
 		labObj.gmeObj = gmeObjMain;
 		labObj.name = gmeObjMain.name;
