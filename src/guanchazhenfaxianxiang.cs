@@ -25,7 +25,7 @@ public class guanchazhenfaxianxiang : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     void Awake()
     {
-        this.gmeObjMain = GameObject.Find(base.name);
+        this.gmeObjMain = base.gameObject;
         // 名字带递增序号，保证多个实例注册时名字不重复。
         this.gmeObjMain.name = "水柱电压表_" + Lab3D.ObjNameNO++;
         this.labObj = new LabObject();
