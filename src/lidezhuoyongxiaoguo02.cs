@@ -13,9 +13,9 @@ public class lidezhuoyongxiaoguo02 : MonoBehaviour {
     private bool b = false;
 
     void Awake() {
-        // Finds an object by its own name, then renames it with a running counter so each copy
-        // gets a distinct name.
-        gmeObjMain = GameObject.Find(gameObject.name);
+        // Takes its own object, then renames it with a running counter so each copy gets a
+        // distinct name.
+        gmeObjMain = gameObject;
         gmeObjMain.name = "kechibiao" + Lab3D.ObjNameNO++;
     }
 
