@@ -12,7 +12,7 @@ public class tanjiuerlipinghendetiaojian_gm : MonoBehaviour
     LabObject labObj;
     private void Awake()
     {
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         labObj = new LabObject();
         labObj.gmeObj = gmeObjMain;
 
