@@ -13,8 +13,7 @@ public class tanjiutongdianluoxianguandewaibucichang_cizhen : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        // Find returns the first object with this name, so the name should be unique in the scene.
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         labObj = new LabObject();
         labObj.limitEZType = 0;
         // Min and max Y equal the current height, so the needle keeps its height. X stays within
