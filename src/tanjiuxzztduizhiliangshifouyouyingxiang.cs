@@ -7,9 +7,7 @@ public class tanjiuxzztduizhiliangshifouyouyingxiang : MonoBehaviour
 
     void Awake()
     {
-        // Find returns the first object with this name, which is not necessarily this one when
-        // names repeat.
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
 
         #region Step 1
         labObj = new LabObject();
