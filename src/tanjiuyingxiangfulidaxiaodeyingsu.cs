@@ -35,7 +35,7 @@ public partial class tanjiuyingxiangfulidaxiaodeyingsu : MonoBehaviour
 
 	private void Awake()
 	{
-		gmeObjMain = GameObject.Find(name);
+		gmeObjMain = gameObject;
 		labObj = new LabObject();
 		Lab3D.labObjs.Add(labObj);
 		labObj.name = gmeObjMain.name;
