@@ -24,7 +24,7 @@ public class yandianqijiandianheliudong : MonoBehaviour {
         labObj.eulerAngles0 = this.transform.eulerAngles;
         labObj.limitMinEulerAngles = new Vector3(0.0f, 0.0f, 0.0f);
         labObj.scale0 = this.transform.localScale;
-        gmeObjMain = GameObject.Find(this.name);//主物体 
+        gmeObjMain = this.gameObject;//主物体 
         // The counter gives each object its own name, so later lookups by name find this object
         // and not a copy.
         gmeObjMain.name = LabStrings.LAB_METASHAPE + Lab3D.ObjNameNO++;
