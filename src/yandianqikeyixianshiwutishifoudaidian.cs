@@ -19,7 +19,7 @@ public partial class yandianqikeyixianshiwutishifoudaidian : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         gmeObjMain.name = "yandianqi" + Lab3D.ObjNameNO++;
         labObj = new LabObject();
         labObj.gmeObj = gmeObjMain;
