@@ -28,7 +28,7 @@ public partial class yilidezhuoyongxiaoguo : MonoBehaviour
     void Awake()
     {
         //新实验名拼
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         // Post-increment makes each instance's name unique: with ObjNameNO at 3 this object
         // becomes "Main3" and the counter moves to 4.
         gmeObjMain.name = "Main" + Lab3D.ObjNameNO++;
