@@ -28,9 +28,8 @@ public partial class zizitaiyangnengresuiqi : MonoBehaviour
     {
         //初始化labObj
         {
-            // Find returns the first object with this name. The rename to a counter-based name
-            // keeps later lookups from matching another copy.
-            gmeObjMain = GameObject.Find(this.name);
+            // The rename to a counter-based name keeps later lookups from matching another copy.
+            gmeObjMain = this.gameObject;
             gmeObjMain.name = "模型" + Lab3D.ObjNameNO++;
             labObj = new LabObject();
             labObj.prefabName = "光热屋顶-自主太阳能热水器（示教版）";
