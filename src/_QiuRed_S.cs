@@ -241,8 +241,8 @@ public class _QiuRed_S : MonoBehaviour
                                                             (float)labObj.rz);
 
         transform.localScale = new Vector3((float)labObj.dLength,
-                                           (float)labObj.dHeight,
-                                           (float)labObj.dWidth);
+                                           (float)labObj.dWidth,
+                                           (float)labObj.dHeight);
 
     }
 
