@@ -464,4 +464,81 @@ public class MechanicsTests
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(0.1, NewtonCommon.dNewtonTimeNow, 6);
     }
+
+    [Fact]
+    public void BallTakesTheVolumeOfItsSphere()
+    {
+        Lab();
+        LabObjectNewton ball = Ball(Vector3.zero);
+        EngineLoop.Run(1);
+
+        // radius 0.25: V = 4/3·π·0.25³ ≈ 0.0654
+        Assert.Equal(4.0 / 3.0 * System.Math.PI * 0.015625, ball.dTiJi, 6);
+    }
+
+    [Fact]
+    public void ProgramWritesTheBallsVariable()
+    {
+        Lab();
+        LabObjectNewton ball = Ball(Vector3.zero);
+        EngineLoop.Run(1);
+        LabProgram.Init();
+        var editor = new GameObject("PanelProgramEditor").AddComponent<_PanelProgramEditor_S>();
+        editor.inputFiledBL = new GameObject("BL").AddComponent<UnityEngine.UI.InputField>();
+        editor.inputFieldProgram = new GameObject("CX").AddComponent<UnityEngine.UI.InputField>();
+        editor.inputFiledBL.text = ball.showName + "_x=0\n";
+        editor.inputFieldProgram.text = ball.showName + "_x = 2\n";
+        editor.strCXObjectName = string.Empty;
+        editor.OnButtonApplyClick();
+
+        Assert.Equal(1, LabProgram.runcx(0));
+        // stopped: the value becomes the start x, and the ball goes there
+        Assert.Equal(2, ball.x0, 6);
+        Assert.Equal(2f, ball.gmeObj.transform.position.x, 5);
+    }
+
+    [Fact]
+    public void VelocityComponentAgainstItsAxisShowsReversed()
+    {
+        RunNewton_S run = Lab();
+        LabObjectNewton ball = Ball(new Vector3(0, 10, 0));
+        var vy = new LabObjectNewton.VectorNewton { strType = Lab3D.USER_VECTOR_VY_TYPE };
+        ball.vectorNewtons.Add(vy);
+
+        RunFor(run, 50);
+
+        // vy = -10 m/s at dVectorVScale 0.1: the arrow along +y is -1 long, its head and a shaft of
+        // -(1 - 0.2759) shown
+        _NewtonVector_S arrow = vy.scripts[0];
+        Assert.True(arrow.gmeArrow.activeSelf);
+        Assert.Equal(-1f, arrow.gmeArrow.transform.localPosition.z, 4);
+        Assert.True(arrow.gmeLine.activeSelf);
+        Assert.Equal(-0.7241f, arrow.gmeLine.transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void GlobalSettingsRefuseAZeroGravitationalConstant()
+    {
+        RunNewton_S run = Lab();
+        LabSceneLayout.MainCanvas("Canvas");
+        new GameObject("Canvas_SYSTEM_UI_ENGLISH", typeof(Canvas_S));
+        new GameObject("PanelProgram", typeof(Canvas_S));
+        new GameObject("CanvasOUT", typeof(RectTransform));   // where the message box goes
+        Lab3D.isUnlocked = true;
+        LabSceneLayout.RunClean(1);
+        run.SettingNewton();
+        LabSceneLayout.RunClean(1);
+        var panel = GameObject.Find("Blue3_Setting").GetComponent<_NewtonGlobalSetting_S>();
+
+        panel.iFDPauseTime.text = "0.1";
+        panel.iF_NT_G.text = "0";
+        panel.OnButtnOKClick();
+
+        // the error is shown and nothing is taken
+        Assert.NotNull(GameObject.Find("MessageBox(Clone)"));
+        Assert.Equal(6.67e-11, NewtonCommon.dG);
+        Assert.NotEqual(0.1, NewtonCommon.dPauseTime, 6);
+        Lab3D.isMouseCtrlButton = false;
+        Lab3D.isUnlocked = false;
+    }
 }
