@@ -693,4 +693,16 @@ public class OpticsTests
         Assert.Same(cameraM.targetTexture, periscope.transform.Find("24608").GetComponent<MeshRenderer>().material.mainTexture);
         Assert.Same(periscope.transform.Find("24838").GetComponent<Camera>().targetTexture, periscope.transform.Find("24628").GetComponent<MeshRenderer>().material.mainTexture);
     }
+
+    [Fact]
+    public void ObjectKeepsItsScaleWhenItStarts()
+    {
+        Scene();
+        var go = new GameObject("F");
+        go.transform.localScale = new Vector3(1, 2, 3);
+        go.AddComponent<_F_S>();
+        EngineLoop.Run(1);   // Start sets the object from its stored size
+
+        Assert.Equal(new Vector3(1, 2, 3), go.transform.localScale);
+    }
 }
