@@ -182,22 +182,7 @@ public class DataCtrl112 : MonoBehaviour {
             recordGme = phy_chu_112.instance.recordGme;
         }
 
-        // The target row is chosen in this order: a clicked row, then the lowest queued cleared
-        // row, then the current row.
-        int index = 0;
-        if (CheckText)
-        {
-            index = theClickTextIndex - 1;
-        }
-        else if (listIndex.Count != 0)
-        {
-            index = listIndex[0];
-        }
-        else
-        {
-            index = theRealyIndex;
-            CheckText = false;
-        }
+        int index = TargetRowIndex();
 
         // If the target row has no fields yet, one row is appended.
         if ((index + 1) * 6 > listTextAll.Count)
@@ -242,25 +227,27 @@ public class DataCtrl112 : MonoBehaviour {
             IsRecordData = true;
         }
     }
+    // The target row is chosen in this order: a clicked row, then the lowest queued cleared row,
+    // then the current row.
+    int TargetRowIndex()
+    {
+        if (CheckText)
+        {
+            return theClickTextIndex - 1;
+        }
+        if (listIndex.Count != 0)
+        {
+            return listIndex[0];
+        }
+        return theRealyIndex;
+    }
     public void onValueChange()
     {
         Lab3D.isMouseCtrlButton = true;
     }
     public void wordOutUpForce()
     {
-        int index = 0;
-        if (CheckText)
-        {
-            index = theClickTextIndex - 1;
-        }
-        else if (listIndex.Count != 0)
-        {
-            index = listIndex[0];
-        }
-        else
-        {
-            index = theRealyIndex;
-        }
+        int index = TargetRowIndex();
         // Slot 2 is set only when slots 0 and 1 are both filled. For example, 2.5 and 0.5 give 2.
         // The row counts as complete, and the position advances, only once slot 5 is also filled.
         if (listTextAll[index * 6].text == string.Empty)
@@ -289,19 +276,7 @@ public class DataCtrl112 : MonoBehaviour {
     }
     public void workOutDeleWaterForce()
     {
-        int index = 0;
-        if (CheckText)
-        {
-            index = theClickTextIndex - 1;
-        }
-        else if (listIndex.Count != 0)
-        {
-            index = listIndex[0];
-        }
-        else
-        {
-            index = theRealyIndex;
-        }
+        int index = TargetRowIndex();
         if (listTextAll[index * 6 + 3].text == string.Empty)
         {
             return;

@@ -212,31 +212,35 @@ public class LabObjectOptics : LabObject
         // otherwise.
         for (int i = 0; i < labObjectOptics.optIntDates.Count; i++)
         {
-            if (i < this.optIntDates.Count) this.optIntDates[i] = labObjectOptics.optIntDates[i]; else this.optIntDates.Add(labObjectOptics.optIntDates[i]);
+            SetOrAdd(this.optIntDates, i, labObjectOptics.optIntDates[i]);
         }
         for (int j = 0; j < labObjectOptics.optFloatDates.Count; j++)
         {
-            if (j < this.optFloatDates.Count) this.optFloatDates[j] = labObjectOptics.optFloatDates[j]; else this.optFloatDates.Add(labObjectOptics.optFloatDates[j]);
+            SetOrAdd(this.optFloatDates, j, labObjectOptics.optFloatDates[j]);
         }
         for (int k = 0; k < labObjectOptics.optStrDates.Count; k++)
         {
-            if (k < this.optStrDates.Count) this.optStrDates[k] = labObjectOptics.optStrDates[k]; else this.optStrDates.Add(labObjectOptics.optStrDates[k]);
+            SetOrAdd(this.optStrDates, k, labObjectOptics.optStrDates[k]);
         }
         for (int m = 0; m < labObjectOptics.optBoolDates.Count; m++)
         {
-            if (m < this.optBoolDates.Count) this.optBoolDates[m] = labObjectOptics.optBoolDates[m]; else this.optBoolDates.Add(labObjectOptics.optBoolDates[m]);
+            SetOrAdd(this.optBoolDates, m, labObjectOptics.optBoolDates[m]);
         }
         for (int l2 = 0; l2 < labObjectOptics.optVector3Dates.Count; l2++)
         {
             // Vector3 and Color are structs, so each item is copied by value and the two objects
             // do not share entries.
-            Vector3 v3 = new Vector3(labObjectOptics.optVector3Dates[l2].x, labObjectOptics.optVector3Dates[l2].y, labObjectOptics.optVector3Dates[l2].z);
-            if (l2 < this.optVector3Dates.Count) this.optVector3Dates[l2] = v3; else this.optVector3Dates.Add(v3);
+            SetOrAdd(this.optVector3Dates, l2, new Vector3(labObjectOptics.optVector3Dates[l2].x, labObjectOptics.optVector3Dates[l2].y, labObjectOptics.optVector3Dates[l2].z));
         }
         for (int l = 0; l < labObjectOptics.optColorDates.Count; l++)
         {
-            Color col = new Color(labObjectOptics.optColorDates[l].r, labObjectOptics.optColorDates[l].g, labObjectOptics.optColorDates[l].b, labObjectOptics.optColorDates[l].a);
-            if (l < this.optColorDates.Count) this.optColorDates[l] = col; else this.optColorDates.Add(col);
+            SetOrAdd(this.optColorDates, l, new Color(labObjectOptics.optColorDates[l].r, labObjectOptics.optColorDates[l].g, labObjectOptics.optColorDates[l].b, labObjectOptics.optColorDates[l].a));
         }
+    }
+
+    // Assigns index i where the list already holds it, and appends otherwise.
+    static void SetOrAdd<T>(List<T> list, int i, T value)
+    {
+        if (i < list.Count) list[i] = value; else list.Add(value);
     }
 }

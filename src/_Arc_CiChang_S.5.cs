@@ -116,20 +116,20 @@ public partial class _Arc_CiChang_S : MonoBehaviour
                     if (labObj.dLength < 0) labObj.dLength = 0;
                     // The size change also redraws the shape and the arrows, unlike the position
                     // cases.
-                    if (Lab3D.iPlayStation != 0) { Refresh(); ReFreshArrow(); }
-                    else { labObj.dLength0 = labObj.dLength; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dLength0 = labObj.dLength; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
                 case 12:
                     labObj.dR = float.Parse(LabProgram.strValue_tmp);
                     if (labObj.dR < 0) labObj.dR = 0;
-                    if (Lab3D.iPlayStation != 0) { Refresh(); ReFreshArrow(); }
-                    else { labObj.dR0 = labObj.dR; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dR0 = labObj.dR; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
                 case 13:
                     labObj.dWidth = float.Parse(LabProgram.strValue_tmp);
                     if (labObj.dWidth < 0) labObj.dWidth = 0;
-                    if (Lab3D.iPlayStation != 0) { Refresh(); ReFreshArrow(); }
-                    else { labObj.dWidth0 = labObj.dWidth; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dWidth0 = labObj.dWidth; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
                 case 14:
                     labObj.dLeftDeg = float.Parse(LabProgram.strValue_tmp);
@@ -137,15 +137,15 @@ public partial class _Arc_CiChang_S : MonoBehaviour
                     // The angle is held within [0, 180]; for example, 200 becomes 180 and -5
                     // becomes 0.
                     if (labObj.dLeftDeg > 180) labObj.dLeftDeg = 180;
-                    if (Lab3D.iPlayStation != 0) { Refresh(); ReFreshArrow(); }
-                    else { labObj.dLeftDeg0 = labObj.dLeftDeg; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dLeftDeg0 = labObj.dLeftDeg; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
                 case 15:
                     labObj.dRightDeg = float.Parse(LabProgram.strValue_tmp);
                     if (labObj.dRightDeg < 0) labObj.dRightDeg = 0;
                     if (labObj.dRightDeg > 180) labObj.dRightDeg = 180;
-                    if (Lab3D.iPlayStation != 0) { Refresh(); ReFreshArrow(); }
-                    else { labObj.dRightDeg0 = labObj.dRightDeg; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dRightDeg0 = labObj.dRightDeg; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
             }
         }

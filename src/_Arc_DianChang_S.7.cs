@@ -101,31 +101,31 @@ public partial class _Arc_DianChang_S : MonoBehaviour
                 case 11: labObj.dLength = float.Parse(LabProgram.strValue_tmp);
                     // Sizes below zero are stored as 0, so -2 becomes 0.
                     if (labObj.dLength < 0f) labObj.dLength = 0f;
-                    if (Lab3D.iPlayStation == 0) { labObj.dLength0 = labObj.dLength; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
-                    else { Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dLength0 = labObj.dLength; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
                 case 12: labObj.dR = float.Parse(LabProgram.strValue_tmp);
                     if (labObj.dR < 0f) labObj.dR = 0f;
-                    if (Lab3D.iPlayStation == 0) { labObj.dR0 = labObj.dR; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
-                    else { Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dR0 = labObj.dR; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
                 case 13: labObj.dWidth = float.Parse(LabProgram.strValue_tmp);
                     if (labObj.dWidth < 0f) labObj.dWidth = 0f;
-                    if (Lab3D.iPlayStation == 0) { labObj.dWidth0 = labObj.dWidth; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
-                    else { Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dWidth0 = labObj.dWidth; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
                 case 14: labObj.dLeftDeg = float.Parse(LabProgram.strValue_tmp);
                     // Angles are kept in the range 0 to 180, so -5 becomes 0 and 200 becomes 180.
                     if (labObj.dLeftDeg < 0f) labObj.dLeftDeg = 0f;
                     if (labObj.dLeftDeg > 180f) labObj.dLeftDeg = 180f;
-                    if (Lab3D.iPlayStation == 0) { labObj.dLeftDeg0 = labObj.dLeftDeg; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
-                    else { Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dLeftDeg0 = labObj.dLeftDeg; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
                 case 15: labObj.dRightDeg = float.Parse(LabProgram.strValue_tmp);
                     if (labObj.dRightDeg < 0f) labObj.dRightDeg = 0f;
                     if (labObj.dRightDeg > 180f) labObj.dRightDeg = 180f;
-                    if (Lab3D.iPlayStation == 0) { labObj.dRightDeg0 = labObj.dRightDeg; PreparObjDatasForRun(); Refresh(); ReFreshArrow(); }
-                    else { Refresh(); ReFreshArrow(); }
+                    if (Lab3D.iPlayStation == 0) { labObj.dRightDeg0 = labObj.dRightDeg; PreparObjDatasForRun(); }
+                    Refresh(); ReFreshArrow();
                     break;
             }
     }

@@ -157,11 +157,12 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
                     // Only a value other than the one AfterCircuitUpdate published (kept in
                     // floatDates[0]) comes from a program; the knobs and the panel set r in between,
                     // and reading the old value back would undo them.
-                    if (float.Parse(LabProgram.BLs[i].strValue) == labObj.floatDates[0])
+                    float value = float.Parse(LabProgram.BLs[i].strValue);
+                    if (value == labObj.floatDates[0])
                     {
                         return;
                     }
-                    r = float.Parse(LabProgram.BLs[i].strValue);
+                    r = value;
                     cells[0].r = r;
                     cells[0].value = r;
                     RunElectrics.Circuit.hasChanged = true;

@@ -1245,14 +1245,9 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 					{
 						labObj.dLength0 = labObj.dLength;
 						PreparObjDatasForRun();
-						Refresh();
-						ReFreshArrow();
 					}
-					else
-					{
-						Refresh();
-                        ReFreshArrow();
-					}
+					Refresh();
+					ReFreshArrow();
 					break;
 				case 12:
 					this.labObj.dWidth = float.Parse(LabProgram.strValue_tmp);
@@ -1262,59 +1257,36 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 					{
 						labObj.dWidth0 = labObj.dWidth;
 						PreparObjDatasForRun();
-						Refresh();
-						ReFreshArrow();
 					}
-					else
-					{
-						Refresh();
-                        ReFreshArrow();
-					}
+					Refresh();
+					ReFreshArrow();
 					break;
 				case 13:
 					double dLeftDegOld = labObj.dLeftDeg;
 					labObj.dLeftDeg = float.Parse(LabProgram.strValue_tmp);
-					// Angles are held to 0..180; the ends themselves keep the previous angle.
-					if(labObj.dLeftDeg < 0)
-						labObj.dLeftDeg = 0;
-					if(labObj.dLeftDeg > 180)
-						labObj.dLeftDeg = 180;
+					// An angle outside the open range 0..180 keeps the previous angle.
 					if(labObj.dLeftDeg <= 0 || labObj.dLeftDeg >= 180)
 						labObj.dLeftDeg = dLeftDegOld;
 					if(Lab3D.iPlayStation==0)
 					{
 						labObj.dLeftDeg0 = labObj.dLeftDeg;
 						PreparObjDatasForRun();
-						Refresh();
-						ReFreshArrow();
 					}
-					else
-					{
-						Refresh();
-                        ReFreshArrow();
-					}				
+					Refresh();
+					ReFreshArrow();
 					break;
 				case 14:
 					double dRightDegOld = labObj.dRightDeg;
                     labObj.dRightDeg = float.Parse(LabProgram.strValue_tmp);
-					if(labObj.dRightDeg < 0)
-						labObj.dRightDeg = 0;
-					if(labObj.dRightDeg > 180)
-						labObj.dRightDeg = 180;
 					if(labObj.dRightDeg <= 0 || labObj.dRightDeg >= 180)
 						labObj.dRightDeg = dRightDegOld;
 					if(Lab3D.iPlayStation==0)
 					{
 						labObj.dRightDeg0 = labObj.dRightDeg;
 						PreparObjDatasForRun();
-						Refresh();
-						ReFreshArrow();
 					}
-					else
-					{
-						Refresh();
-                        ReFreshArrow();
-					}
+					Refresh();
+					ReFreshArrow();
 					break;
 					
 				default:

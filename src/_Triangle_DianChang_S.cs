@@ -1155,14 +1155,9 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 				{
 					labObj.dLength0 = labObj.dLength;
 					PreparObjDatasForRun();
-					Refresh();
-					ReFreshArrow();
 				}
-				else
-				{
-					Refresh();
-					ReFreshArrow();
-				}
+				Refresh();
+				ReFreshArrow();
 				break;
 			}
 		case 12:
@@ -1174,14 +1169,9 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 				{
 					labObj.dWidth0 = labObj.dWidth;
 					PreparObjDatasForRun();
-					Refresh();
-					ReFreshArrow();
 				}
-				else
-				{
-					Refresh();
-					ReFreshArrow();
-				}
+				Refresh();
+				ReFreshArrow();
 				break;
 			}
 		case 13:
@@ -1196,14 +1186,9 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 				{
 					labObj.dLeftDeg0 = labObj.dLeftDeg;
 					PreparObjDatasForRun();
-					Refresh();
-					ReFreshArrow();
 				}
-				else
-				{
-					Refresh();
-					ReFreshArrow();
-				}
+				Refresh();
+				ReFreshArrow();
 				break;
 			}
 		case 14:
@@ -1216,14 +1201,9 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 				{
 					labObj.dRightDeg0 = labObj.dRightDeg;
 					PreparObjDatasForRun();
-					Refresh();
-					ReFreshArrow();
 				}
-				else
-				{
-					Refresh();
-					ReFreshArrow();
-				}
+				Refresh();
+				ReFreshArrow();
 				break;
 			}
 		default:
