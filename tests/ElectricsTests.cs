@@ -269,11 +269,9 @@ public partial class ElectricsTests
         Assert.Equal(6f, lamp.cells[0].i, 3);
     }
 
-    [Fact]
-    public void ResistanceBoxKnobChangesTheCurrent()
+    // The box starts at 0 Ω, burning at 0 A: its panel sets 10 Ω and 1 A first, so 6 V drive 0.6 A.
+    static _DianZu_DianZuXiang_S TenOhmBoxAcrossSource()
     {
-        Scene();
-        // The box starts at 0 Ω, burning at 0 A: its panel sets 10 Ω and 1 A first.
         var box = AcrossSource<_DianZu_DianZuXiang_S>("DianZu_DianZuXiang", b =>
         {
             b.SendMessage("SetPropertyPanel");
@@ -281,6 +279,14 @@ public partial class ElectricsTests
             b.SendMessage("ApplyPropertyPanel");
         });
         Assert.Equal(0.6f, box.cells[0].i, 4);
+        return box;
+    }
+
+    [Fact]
+    public void ResistanceBoxKnobChangesTheCurrent()
+    {
+        Scene();
+        var box = TenOhmBoxAcrossSource();
 
         // One step up on the tens knob: 20 Ω.
         Lab3D.isMouseCtrlButton = false;
@@ -536,13 +542,7 @@ public partial class ElectricsTests
     public void ResistanceBoxTakesTheResistanceAProgramWrites()
     {
         Scene();
-        var box = AcrossSource<_DianZu_DianZuXiang_S>("DianZu_DianZuXiang", b =>
-        {
-            b.SendMessage("SetPropertyPanel");
-            Lab3D.propertySets[1].fProperty = 10; Lab3D.propertySets[2].fProperty = 1;
-            b.SendMessage("ApplyPropertyPanel");
-        });
-        Assert.Equal(0.6f, box.cells[0].i, 4);
+        var box = TenOhmBoxAcrossSource();
 
         // A program sets the box's resistance variable to 20 Ω.
         LabProgram.BLs[LabProgram.NameToIndex(box.labObj.showName + "阻值")].strValue = "20";
