@@ -521,7 +521,10 @@ public class _TuoPanTianPing_S : MonoBehaviour
             // offset and makes it kinematic.
             if (item.linkType != "YouMa")
             {
-                labObj.gmeObj.GetComponent<Rigidbody>().isKinematic = true;
+                if (labObj.gmeObj.GetComponent<Rigidbody>() != null)
+                {
+                    labObj.gmeObj.GetComponent<Rigidbody>().isKinematic = true;
+                }
 
                 labObj.gmeObj.transform.position = item.linkByProperty.position + item.relativePosition;
 
