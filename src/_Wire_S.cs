@@ -268,11 +268,12 @@ public class _Wire_S : MonoBehaviour
             return;
         }
 
-        // 起点设备不存在时销毁电线
-        if (JieXianZhuFrom.DeviceObjcet == null || JieXianZhuFrom.DeviceObjcet.tag == "Ramheostat")
+        // 起点或终点设备不存在时销毁电线
+        if (JieXianZhuFrom.DeviceObjcet == null || JieXianZhuFrom.DeviceObjcet.tag == "Ramheostat" ||
+            (JieXianZhuTo != null && JieXianZhuTo.DeviceObjcet == null))
         {
-            // A wire whose start device is gone or tagged "Ramheostat" removes itself; OnDestroy
-            // then takes its cell out of the circuit.
+            // A wire whose start or end device is gone, or whose start device is tagged
+            // "Ramheostat", removes itself; OnDestroy then takes its cell out of the circuit.
             UnityEngine.Debug.Log("目的对象不应当没有值！");
             Destroy(gameObject);
             return;
