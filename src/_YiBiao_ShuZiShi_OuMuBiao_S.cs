@@ -101,7 +101,7 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice
 
         LabProgram.BL bLObj;
         bLObj = new LabProgram.BL();
-        // Names are showName + "_" + suffix; lookups compare the text before the first "_" with
+        // Names are showName + "_" + suffix; lookups compare the text before the last "_" with
         // showName and the ending with the suffix.
         bLObj.name = labObj.showName + "_" + "阻值";
         bLObj.strType = string.Empty;
@@ -145,7 +145,7 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice
             {
                 if (LabProgram.BLs[i].strType != "open_joint")
                 {
-                    if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) == labObj.showName)
+                    if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName)
                     {
                         if (LabProgram.BLs[i].name.EndsWith("_" + "阻值"))
                         {
@@ -158,7 +158,7 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice
                                 resistance = 0;
                             }
                             cells[0].r = resistance;
-                            cells[0].value = resistance;
+                            cells[0].value = voltage;
                             // Only the first matching 阻值 entry is applied.
                             return;
                         }
@@ -229,7 +229,7 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice
         {
             if (LabProgram.BLs[i].name.Contains("_"))
             {
-                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) == labObj.showName)
+                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName)
                 {
                     if (LabProgram.BLs[i].name.EndsWith("_" + "阻值"))
                     {
