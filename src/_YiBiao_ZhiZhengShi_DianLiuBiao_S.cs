@@ -251,6 +251,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
                 }
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -271,7 +272,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         // Maps current to a needle angle. Zero current gives 22.25°, and each full-scale current
         // (fIMaxg) moves the needle 66.75° down. I = fIMaxg gives 22.25 − 66.75 = −44.5°; I =
         // fIMaxg/2 gives −11.125°.
-        float target = 22.25f - current / this.fIMaxg * 22.25f * 3f;
+        float target = this.fIMaxg != 0f ? 22.25f - current / this.fIMaxg * 22.25f * 3f : 22.25f;
         float diff = target - this.angle_current;
         float speedAbs = this.fSpeed * 1f;
         float accel;
