@@ -150,42 +150,42 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
         LabProgram.BL bl;
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "double_I_MaxGr";
+        bl.name = labObj.showName + "_ycdouble_I_MaxGr";
         bl.strType = "double";
         bl.strNote = "所设置的满偏电流值(单位:安)";
         bl.strValue = bl.strInitValue = g0r.ToString();
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "I_m";
+        bl.name = labObj.showName + "_ycI_m";
         bl.strType = "int";
         bl.strNote = "所检测到的电流值(单位:uA)";
         bl.strValue = bl.strInitValue = cells[0].i.ToString();
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "Ug";
+        bl.name = labObj.showName + "_ycUg";
         bl.strType = "int";
         bl.strNote = "所检测到的电压值(单位:V)";
         bl.strValue = bl.strInitValue = cells[0].u.ToString();
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "double_Rg";
+        bl.name = labObj.showName + "_ycdouble_Rg";
         bl.strType = "double";
         bl.strNote = "设置的液晶可变电阻极小值(单位:欧)";
         bl.strValue = bl.strInitValue = g1r.ToString();
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "I_g";
+        bl.name = labObj.showName + "_ycI_g";
         bl.strType = "int";
         bl.strNote = "所设置的液晶可变电阻极小值(单位:欧)";
         bl.strValue = bl.strInitValue = cells[1].i.ToString();
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "Rg_r";
+        bl.name = labObj.showName + "_ycRg_r";
         bl.strType = "int";
         bl.strNote = "所设置的液晶可变电阻当前值(单位:欧)";
         bl.strValue = bl.strInitValue = cells[1].u.ToString();
@@ -210,7 +210,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
                             g0r = 0f;
                         }
                         cells[0].r = g0r;
-                        cells[0].value = cells[0].r;
+                        cells[0].value = 0;
                     } else if (LabProgram.BLs[a].name.EndsWith("double_Rg")) {
                         g1r = float.Parse(LabProgram.BLs[a].strValue);
 
