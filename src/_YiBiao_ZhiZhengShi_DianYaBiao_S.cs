@@ -243,7 +243,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		// Pointer target in degrees: zero current gives 22.2, and each fIMaxg of reversed current
 		// moves it 66.6 (22.2 × 3) lower. For example, -cells[0].i = fIMaxg gives 22.2 - 66.6 =
 		// -44.4, and -cells[0].i = fIMaxg / 3 gives 0.
-		float angle_target = 22.2f - (-cells[0].i) / fIMaxg * 22.2f * 3;
+		float angle_target = fIMaxg != 0 ? 22.2f - (-cells[0].i) / fIMaxg * 22.2f * 3 : 22.2f;
 		float angle_diff = angle_target - angle_current;
 		float fForce;
 
