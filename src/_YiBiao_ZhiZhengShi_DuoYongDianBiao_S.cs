@@ -38,9 +38,9 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
     private float r;
     private float u;
     private float r_A;
-    private float r_V;
+    private float r_V = 100000f;
     private float fIMaxg;
-    private float fTiaoLing;
+    private float fTiaoLing = 1f;
     private float over_i;
     private float offset;
     private float angle_current;
@@ -613,7 +613,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         ps.isStrCannotEmpty = true;
         ps.isdMinMax = true;
         ps.dmin = 0;
-        ps.isdminInclude = true;
+        ps.isdminInclude = false;
         ps.dmax = float.MaxValue;
         ps.isdmaxInclude = true;
         Lab3D.propertySets.Add(ps);
