@@ -192,7 +192,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
 
         // Target angle is 44.5 - (-i / fIMaxg) * 89, so zero current gives 44.5 and full scale
         // gives -44.5. Example: fIMaxg = 0.0002 A, -i = 0.0001 A gives 44.5 - 0.5 * 89 = 0.
-        offset_v = (44.5f - (-cells[0].i) / fIMaxg * 22.25f * 4.0f)
+        offset_v = (44.5f - (fIMaxg != 0.0f ? (-cells[0].i) / fIMaxg : 0.0f) * 22.25f * 4.0f)
                    - angle_current;
 
         float fAccel;
