@@ -170,7 +170,7 @@ public partial class _YiDong_S : MonoBehaviour
             // The reference moves every frame, so each rotation is only the step since the
             // previous frame.
             mouseOldPosition = mouseNewPosition;
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseX = false;
             }
@@ -207,7 +207,7 @@ public partial class _YiDong_S : MonoBehaviour
                 }
             }
             mouseOldPosition = mouseNewPosition;
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseY = false;
             }
@@ -244,7 +244,7 @@ public partial class _YiDong_S : MonoBehaviour
                 }
             }
             mouseOldPosition = mouseNewPosition;
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseZ = false;
             }
