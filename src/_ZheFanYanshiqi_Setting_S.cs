@@ -26,8 +26,9 @@ public class _ZheFanYanshiqi_Setting_S : MonoBehaviour
     public void OnMouseEnter()
     {
         // The toggle handlers need these lookups, and the fields stay null until the pointer first
-        // enters. GameObject.Find skips inactive objects, so a hidden plate is not found again.
-        BanYuanBoLi = GameObject.Find("UnreadableName1");
+        // enters. GameObject.Find skips inactive objects, so a plate found once is kept while hidden.
+        if (BanYuanBoLi == null)
+            BanYuanBoLi = GameObject.Find("UnreadableName1");
         ZheSheFanSheYanShiQi = GameObject.Find("UnreadableName2");
         AoTuJing = Lab3D.GetChildGameObjectStartsWith(ZheSheFanSheYanShiQi, "UnreadableName3");
         PinMianJing = Lab3D.GetChildGameObjectStartsWith(ZheSheFanSheYanShiQi, "UnreadableName4");
