@@ -96,6 +96,7 @@ public class bijiaozhichuixialuodekuaiman : MonoBehaviour {
         mesh2 = gmeZhiZhui2.GetComponent<MeshCollider>();
 
         playSlider.onValueChanged.AddListener(PlaySliderOnValueChange);
+        PlaySliderOnValueChange(playSlider.value);
 
         // FreezeAll and no gravity keep the desk fixed while its body takes part in collisions.
         gmeDeskTop = GameObject.Find("自由落体/desk").transform.GetChild(0).gameObject;
@@ -382,6 +383,7 @@ public class bijiaozhichuixialuodekuaiman : MonoBehaviour {
         gmeZhiZhui2.GetComponent<Transform>().rotation = Rota2;
         bbb = false;
         isRelease = false;
+        isPause = false;
         textmesh1.text = string.Empty;
         textmesh2.text = string.Empty;
     }
