@@ -196,10 +196,11 @@ public class dianliuyuedadiancitiecixingyueqiang_huakuai : MonoBehaviour
     }
     public void buttonclick2()
     {
-        foreach (Transform tf in arylst)//歸位
+        foreach (GameObject go in listGmeHuiXingZhen)//歸位
         {
-            Destroy(tf.gameObject);
+            Destroy(go);
         }
+        listGmeHuiXingZhen.Clear();
         arylst.Clear();
 
         Random.seed = Time.frameCount;
