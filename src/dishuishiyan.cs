@@ -123,7 +123,7 @@ public partial class dishuishiyan : MonoBehaviour
 
         // Latches: once the pointer dips below the dot, draining continues even if the slider
         // moves back up, until the water is gone.
-        if (mbgd.position.y < gmeDot.transform.position.y)
+        if (mbgd.position.y < gmeDot.transform.position.y && gmeWater.activeSelf)
         {
             isStart = true;
         }
