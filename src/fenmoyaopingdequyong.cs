@@ -101,7 +101,7 @@ public class fenmoyaopingdequyong : MonoBehaviour
 	void tjtsg3()
 	{
 		iTween.RotateTo(yaoshi, iTween.Hash(new object[] {
-				"amount", new Vector3(0, 180, 15),
+				"rotation", new Vector3(0, 180, 15),
 				"time", 0.2f,
 				"onComplete", "tjtsg4",
 				"onCompletetarget", this.gameObject
@@ -123,7 +123,7 @@ public class fenmoyaopingdequyong : MonoBehaviour
 		// Parented so the spoon follows the tube while the tube rotates.
 		yaoshi.transform.parent = shiguan.transform;
         iTween.RotateTo(shiguan, iTween.Hash(new object[] {
-				"amount", new Vector3(0, 0, 0),
+				"rotation", new Vector3(0, 0, 0),
 				"time", 0.2f,
 				"onComplete", "tjtsg6",
 				"onCompletetarget", this.gameObject
