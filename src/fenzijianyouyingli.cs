@@ -206,7 +206,7 @@ public partial class fenzijianyouyingli : MonoBehaviour {
         yield return new WaitForSeconds(1.0f);
         // OnDelay fires on this object when the 2 second rotation ends, after the 1 second move
         // has already finished.
-        iTween.RotateTo(qian.gameObject, iTween.Hash("amount", new Vector3(0, 90, 90), "time", 2f, "oncomplete", "OnDelay", "oncompletetarget", gameObject));
+        iTween.RotateTo(qian.gameObject, iTween.Hash("rotation", new Vector3(0, 90, 90), "time", 2f, "oncomplete", "OnDelay", "oncompletetarget", gameObject));
         iTween.MoveTo(qian.gameObject, new Vector3(0, 0.22f, 0), 1.0f);
         qian2.localPosition = new Vector3(qian2.localPosition.x, 0, 0);
         qian1.localPosition = new Vector3(qian1.localPosition.x, 0, 0);
