@@ -169,8 +169,6 @@ public partial class ganggangdepinghentiaojian_gm : MonoBehaviour
 
             transform.GetComponent<ganggandepinghentiaojian_gz>().parentobj = null;
 
-            other.GetComponent<ganggandepinghentiaojian_gz>().linkobj = null;
-
             b = false;
         }
 
