@@ -23,6 +23,7 @@ public class getsound : MonoBehaviour
     {
         // Static fields survive a scene reload, so the contact flag is reset here.
         xiaoren_box = false;
+        IsZhan = true;
         Music = GetComponent<AudioSource>();
     }
     // Update is called once per frame
