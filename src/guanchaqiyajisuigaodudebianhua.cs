@@ -52,9 +52,9 @@ public class guanchaqiyajisuigaodudebianhua : MonoBehaviour
         qp.gameObject.SetActive(true);
         jiantou.gameObject.SetActive(true);
         iTween.ScaleTo(this.gameObject,iTween.Hash("scale", new Vector3(1.5f* 0.001f, 0f, 1.5f * 0.001f), "time", 0.5f));
-        // iTween calls fun by its name string on this object when the shake starts, so renaming
+        // iTween calls fun by its name string on this object when the shake completes, so renaming
         // fun breaks the sequence.
-        iTween.ShakePosition(jiantou.gameObject, iTween.Hash("amount", new Vector3(0f, 0.0075f, 0f), "time", 1.5f, "onstart", "fun", "onstarttarget", this.gameObject));
+        iTween.ShakePosition(jiantou.gameObject, iTween.Hash("amount", new Vector3(0f, 0.0075f, 0f), "time", 1.5f, "oncomplete", "fun", "oncompletetarget", this.gameObject));
 
     }
     public void buttonclick2()
