@@ -44,7 +44,7 @@ public partial class guanchashengyingdeboxing : MonoBehaviour
 	public Text textBtnChange;
 	private void Start()
 	{
-		yc1 = base.transform.position;
+		yc1 = yingcha1.transform.position;
 		yc2 = yingcha2.transform.position;
 		iniline(8);
 		Lab3D.labScene.initCameraPosition1 = new Vector3(0f, 0.45f, -0.8f);
