@@ -44,8 +44,8 @@ public class guanchashiyongjidianqi : MonoBehaviour
 
         if (kaiguanr.rotation.eulerAngles.z < 20f)
         {
-            // 269.5 lies between the two armature poses, so red means the armature is pulled down.
-            if (transform.rotation.eulerAngles.x < 269.5f)
+            // Red means the armature is pulled down (tank full and left switch closed).
+            if (man && kaiguanl.rotation.eulerAngles.z < 20f)
             {
                 rdeng.enabled = true;
                 gdeng.enabled = false;
