@@ -99,7 +99,7 @@ public partial class guanchazhaoshengdeboxing : MonoBehaviour
                 }
                 else if (mRayHit.collider.transform.root.name == "paomo")
                 {
-                    buttonclick1();
+                    buttonclick2();
                 }
                 else if (mRayHit.collider.name == "Echelle_Support_05")
                 {
