@@ -152,13 +152,13 @@ public class guangfanshedeguilv : MonoBehaviour
         }
         tmpT.GetChild(0).GetComponent<Renderer>().material.color = color;
         //入射光线
-        tmpL = Instantiate(line, new Vector3(-tmpX, tmpY - 0.003f, 0) + yuandian.position, Quaternion.identity);
+        tmpL = Instantiate(line, new Vector3(-tmpX, tmpY - yuandian.position.y - 0.003f, 0) + yuandian.position, Quaternion.identity);
         linelist.Add(tmpL);
         tmpL.localScale = new Vector3(tmpL.localScale.x, tmpL.localScale.y, distLenth);
         tmpL.LookAt(yuandian.position);
         // Shifts the ray by half its offset, so it sits midway between the end point and the
         // centre.
-        tmpL.position += new Vector3(tmpX / 2, (-tmpY + 0.003f) / 2);
+        tmpL.position += new Vector3(tmpX / 2, (-tmpY + yuandian.position.y + 0.003f) / 2);
         tmpL.GetComponent<Renderer>().material.color = color;
         //反射光线的箭头
         tmpT = Instantiate(jiantou, new Vector3(0.2f * Mathf.Cos(radRSJ), 0.2f * Mathf.Sin(radRSJ), 0) + yuandian.position, Quaternion.identity);
@@ -179,11 +179,11 @@ public class guangfanshedeguilv : MonoBehaviour
         tmpT.parent = zhi;
         tmpT.GetChild(0).GetComponent<Renderer>().material.color = color;
         //反射光线
-        tmpL = Instantiate(line, new Vector3(tmpX, tmpY - 0.003f, 0) + yuandian.position, Quaternion.identity);
+        tmpL = Instantiate(line, new Vector3(tmpX, tmpY - yuandian.position.y - 0.003f, 0) + yuandian.position, Quaternion.identity);
         linelist.Add(tmpL);
         tmpL.localScale = new Vector3(tmpL.localScale.x, tmpL.localScale.y, distLenth);
         tmpL.LookAt(yuandian.position);
-        tmpL.position += new Vector3(-tmpX / 2, (-tmpY + 0.003f) / 2);
+        tmpL.position += new Vector3(-tmpX / 2, (-tmpY + yuandian.position.y + 0.003f) / 2);
         tmpL.parent = zhi;
         tmpL.GetComponent<Renderer>().material.color = color;
     }
