@@ -14,7 +14,7 @@ public class guangyanzheshuiliuchuanbo : MonoBehaviour
     /// MainModule writes through to the particle system, so caching it once here is enough.
     /// </summary>
     ParticleSystem.MainModule waterModule;
-    float psWaterSpeed;
+    float psWaterSpeed = 1f;
 
     public waterShowerCollision scripts;
 
