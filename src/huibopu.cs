@@ -9,7 +9,7 @@ public class huibopu : MonoBehaviour {
     public float zongxiangzhongjian;//设置波线纵向中间，与动画位置进行修正
     public float hengxiangqidian;//设置波线起点
     /// <summary>
-    /// Static, so all instances share this count and a scene reload does not reset it.
+    /// Static, so all instances share this count; Start resets it when the scene loads.
     /// </summary>
     public static int lineIndex = 0;
     LineRenderer line;
@@ -21,6 +21,7 @@ public class huibopu : MonoBehaviour {
     {  
        line = GetComponent<LineRenderer>();
        previousPosition = new Vector3(0, 0, 0);
+       lineIndex = 0;
         
     }
 
@@ -37,9 +38,9 @@ public class huibopu : MonoBehaviour {
         if(goDown >0.0005)
         {
             line.SetVertexCount(lineIndex +1);
-             // Uses this frame's Time.deltaTime, so spacing changes with frame rate while earlier
-             // points keep their x.
-             previousPosition.x = lineIndex*hengxiangjiange*Time.deltaTime-hengxiangqidian;
+             // Advances from the previous point by this frame's Time.deltaTime, so x never moves
+             // backwards relative to earlier points.
+             previousPosition.x = lineIndex == 0 ? -hengxiangqidian : previousPosition.x + hengxiangjiange*Time.deltaTime;
              // Mean of the 64 low bins; the next point mirrors it below zongxiangzhongjian.
              previousPosition.y = goDown/64*zongxiangfangdabili+zongxiangzhongjian;
              previousPosition.z = -0.001f;
@@ -47,7 +48,7 @@ public class huibopu : MonoBehaviour {
              lineIndex++;
 
             line.SetVertexCount(lineIndex +1);
-             previousPosition.x = lineIndex*hengxiangjiange*Time.deltaTime-hengxiangqidian;
+             previousPosition.x += hengxiangjiange*Time.deltaTime;
              previousPosition.y = -goDown/64*zongxiangfangdabili+zongxiangzhongjian;
              line.SetPosition(lineIndex,previousPosition);
              lineIndex++;
