@@ -30,8 +30,11 @@ public class jianyimeihuoqiyuanli : MonoBehaviour
 
 	private void Update()
 	{
-		shui2.GetComponent<Renderer>().material.SetFloat("_Height", h1);
-		shui2.GetComponent<Renderer>().material.SetFloat("_Height", h2);
+		if (!shui2.gameObject.activeSelf)
+		{
+			shui2.GetComponent<Renderer>().material.SetFloat("_Height", h1);
+			shui2.GetComponent<Renderer>().material.SetFloat("_Height", h2);
+		}
 		if (b)
 		{
 			float f = shui2.GetComponent<Renderer>().material.GetFloat("_Height");
