@@ -43,6 +43,7 @@ public partial class kongqituidongsaizishileinengjianshao : MonoBehaviour
         pos = pingsai.position;
         isShow = true;
         isWG = false;
+        speedTime = 1;
         isSpeedUp = false;
         isSpeedDown = false;
         water.SetActive(false);
