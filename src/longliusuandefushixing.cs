@@ -61,7 +61,7 @@ public class longliusuandefushixing : MonoBehaviour {
         bolibang.SetActive(true);
         // Each step starts the next one through the oncomplete method name on this object, so
         // renaming any xiezi method silently ends the chain.
-        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bailang1"), "speed", 1.5f, "oncomplete", "xiezi1", "oncompletetarget", gameObject, "movetopath", iTween.EaseType.linear));
+        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bailang1"), "speed", 1.5f, "oncomplete", "xiezi1", "oncompletetarget", gameObject, "easetype", iTween.EaseType.linear));
     }
     private void xiezi1()//拨浪鼓2
     {
