@@ -139,10 +139,10 @@ public class peizhi2zhongzhiliangfenshubutongdenacl : MonoBehaviour
         yaoshi1.gameObject.SetActive(false);
         daoyan1.gameObject.SetActive(false);
         bolibang1.SetActive(true);
-        // The rod starts 0.5 s after the spoon hides and stirs for 5 s while the salt shrinks over
-        // 3 s.
+        // The rod starts 0.5 s after the spoon hides and stirs while the salt shrinks over 3 s;
+        // then fun1_2 stops the stirring and hides the rod.
         iTween.MoveTo(bolibang1, iTween.Hash("path", iTweenPath.GetPath("path101"), "time", 5.0f, "oncomplete", "fun1_2", "delay", 0.5f));
-        iTween.ScaleTo(yan1, iTween.Hash("scale", new Vector3(0f, 0f, 0f), "time", 3.0f, "oncomplete", "fun1_1", "oncompletetarget", this.gameObject, "easetype", iTween.EaseType.linear));
+        iTween.ScaleTo(yan1, iTween.Hash("scale", new Vector3(0f, 0f, 0f), "time", 3.0f, "oncomplete", "fun1_2", "oncompletetarget", this.gameObject, "easetype", iTween.EaseType.linear));
     }
 
     void fun1_2()
