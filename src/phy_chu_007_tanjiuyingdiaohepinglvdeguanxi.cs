@@ -91,7 +91,7 @@ public partial class phy_chu_007_tanjiuyingdiaohepinglvdeguanxi : MonoBehaviour
 		// the full swing.
 		base.transform.position = new Vector3(base.transform.position.x, chushiwizhi - fudu, base.transform.position.z);
 		speed = Mathf.Clamp((0.05f - sdvalue) * 30f, 2f, 6f);
-		iTween.MoveTo(base.gameObject, iTween.Hash("path", new Vector3(base.transform.position.x, dir * fudu + chushiwizhi, base.transform.position.z), "time", speed, "delay", 0.01f, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(base.gameObject, iTween.Hash("path", new Vector3(base.transform.position.x, dir * fudu + chushiwizhi, base.transform.position.z), "time", speed, "delay", 0.01f, "easetype", iTween.EaseType.linear, "oncomplete", "fun"));
 		base.GetComponent<AudioSource>().pitch = 1.8f + sdvalue * 20f;
 		base.GetComponent<AudioSource>().PlayOneShot(theSound);
 	}
@@ -106,7 +106,7 @@ public partial class phy_chu_007_tanjiuyingdiaohepinglvdeguanxi : MonoBehaviour
 		{
 			return;
 		}
-		iTween.MoveTo(base.gameObject, iTween.Hash("path", new Vector3(base.transform.position.x, dir * fudu + chushiwizhi, base.transform.position.z), "time", speed, "delay", 0.01f, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(base.gameObject, iTween.Hash("path", new Vector3(base.transform.position.x, dir * fudu + chushiwizhi, base.transform.position.z), "time", speed, "delay", 0.01f, "easetype", iTween.EaseType.linear, "oncomplete", "fun"));
 	}
 
 	public void valuechange()
