@@ -127,7 +127,7 @@ public class phy_chu_015_xiaokongchengxiang : MonoBehaviour
     public void TextTheory()
     {
         IsShowTheory = !IsShowTheory;
-        textTheory.text = IsShowTheory?strLanguage3:strLanguage4;
+        textTheory.text = IsShowTheory?strLanguage4:strLanguage3;
         // After a toggle, gmeCylinder01 and gmeCylinder01TM are never active together.
         gmeCylinder01.SetActive(!IsShowTheory);
         gmeCylinder01TM.SetActive(IsShowTheory);
