@@ -198,11 +198,12 @@ public class phy_chu_016 : MonoBehaviour
 
         // Starts at the endpoint, points at the origin, then shifts by half the offset to sit
         // midway. Both lines use length e, since the endpoints are mirror images.
-        Transform newLine = Instantiate(line, new Vector3(-tmpX, tmpY - 0.003f, 0) + yuandian.position, Quaternion.identity);
+        float relY = tmpY - yuandian.position.y;
+        Transform newLine = Instantiate(line, new Vector3(-tmpX, relY - 0.003f, 0) + yuandian.position, Quaternion.identity);
         linelist.Add(newLine);
         newLine.localScale = new Vector3(newLine.localScale.x, newLine.localScale.y, e);
         newLine.LookAt(yuandian.position);
-        newLine.position += new Vector3(tmpX / 2, (-tmpY + 0.003f) / 2);
+        newLine.position += new Vector3(tmpX / 2, (-relY + 0.003f) / 2);
         newLine.GetComponent<Renderer>().material.color = color;
 
         transform = Instantiate(jiantou, new Vector3(0.2f * Mathf.Cos(radRSJ), 0.2f * Mathf.Sin(radRSJ), 0) + yuandian.position, Quaternion.identity);
@@ -225,11 +226,11 @@ public class phy_chu_016 : MonoBehaviour
         Ray ray = new Ray(transform.transform.position, transform.transform.forward);
         transform.transform.position = ray.GetPoint(length);
 
-        newLine = Instantiate(line, new Vector3(tmpX, tmpY - 0.003f, 0) + yuandian.position, Quaternion.identity);
+        newLine = Instantiate(line, new Vector3(tmpX, relY - 0.003f, 0) + yuandian.position, Quaternion.identity);
         linelist.Add(newLine);
         newLine.localScale = new Vector3(newLine.localScale.x, newLine.localScale.y, e);
         newLine.LookAt(yuandian.position);
-        newLine.position += new Vector3(-tmpX / 2, (-tmpY + 0.003f) / 2);
+        newLine.position += new Vector3(-tmpX / 2, (-relY + 0.003f) / 2);
         newLine.parent = zhi;
         newLine.GetComponent<Renderer>().material.color = color;
     }
