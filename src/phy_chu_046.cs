@@ -133,6 +133,7 @@ public partial class phy_chu_046 : MonoBehaviour
         // A line toggle pressed while the magnet was out takes effect once the magnet is back in.
         if (IsShowLine && !gmeLine.activeSelf)
         {
+            IsShowLine = !IsShowLine;
             ShowLineCtrl();
         }
     }
