@@ -25,7 +25,11 @@ public class phy_chu_090_ShadowImage : MonoBehaviour {
     {
         if(biaoImageTra == null)
         {
-            biaoImageTra = GameObject.Find("tempShadowBiaoImage").transform;
+            GameObject biaoImageObj = GameObject.Find("tempShadowBiaoImage");
+            if(biaoImageObj != null)
+            {
+                biaoImageTra = biaoImageObj.transform;
+            }
         }
     }
 
