@@ -371,6 +371,7 @@ public class phy_chu_112 : MonoBehaviour
 
 				theXiaoTongStartScale = waterXiaoTong.transform.localScale.y;
 				maxy = 0.55f;
+				theMaxScale = 0.55f;
 				theWaterXiaoTongForce = waterXiaoTong.transform.parent.GetComponent<MeasureGmeCtrl> ().force;
 
 				tcYiShuiBei.min = new Vector3 (-1, 0, 0);
@@ -740,7 +741,7 @@ public class phy_chu_112 : MonoBehaviour
 
 		// isClickOrState is cleared on release, so an early release cancels the tilt.
 		if (isClickOrState) {
-			transform.GetChild (0).localEulerAngles = new Vector3 (0,0,300);
+			gmeShaoBei.transform.GetChild (0).localEulerAngles = new Vector3 (0,0,300);
 
 			gmeShaoBeiNeiDan.SetActive (false);
 
