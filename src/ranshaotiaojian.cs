@@ -3,7 +3,7 @@ using UnityEngine;
 public class ranshaotiaojian : MonoBehaviour
 {
     public GameObject bailin1, bailing2, tongpian, bailinhuo1, bailinghuo2, yangqi;
-    private int flg;
+    private int flg = 1;
     private float deltz;
     public Transform jiantou;
     // Start is called before the first frame update
@@ -16,7 +16,7 @@ public class ranshaotiaojian : MonoBehaviour
     void Update()
     {
         // deltz moves between -0.05 and 0.05 at 0.25 per second, so each swing lasts 0.4 s, and
-        // flg flips at each bound. While flg is 0, neither deltz nor the arrow changes.
+        // flg flips at each bound.
         deltz += Time.deltaTime * flg * 0.25f;
         if (deltz >= 0.05f)
         {
