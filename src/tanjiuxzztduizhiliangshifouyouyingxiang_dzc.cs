@@ -175,7 +175,7 @@ public partial class tanjiuxzztduizhiliangshifouyouyingxiang_dzc : MonoBehaviour
                 }
                 else
                 {
-                    tiShiTextPC.gameObject.SetActive(false);
+                    tiShiPC.gameObject.SetActive(false);
                 }
             }
             else
