@@ -193,6 +193,7 @@ public partial class tanjiuyingxiangdianliurexiaoyingdeyingsu : MonoBehaviour {
     {
         // Registered lab objects are cleared before the scene is reloaded.
         Lab3D.labObjs.Clear();
+        Time.timeScale = 1;
         Scene currentScene = SceneManager.GetActiveScene();
         SceneManager.LoadScene(currentScene.name);
     }
