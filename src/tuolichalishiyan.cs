@@ -174,7 +174,7 @@ public partial class tuolichalishiyan : MonoBehaviour
         }
         // The angle shown is truncated to whole degrees and has no sign.
         Tsd.text = string.Empty + (int)Mathf.Abs(sd.value) + "度";
-        Tsd2.text = string.Empty + (1.3328f * (0.76f + sd2.value)).ToString("f2")+ " cmHg";
+        Tsd2.text = string.Empty + (1.3328f * (0.76f + sd2.value)).ToString("f2")+ " ×10^5 Pa";
         // The hand control follows the tube's tilt.
         handTwo.parent.localEulerAngles = shiguanshuiying.localEulerAngles;
     }
