@@ -182,6 +182,7 @@ public partial class xiaoqiudeguanxing : MonoBehaviour
         if (mb.angle < -10f)
         {
             tan = true;
+            isBack = false;
         }
         else if (isBoDong)
         {
@@ -222,6 +223,7 @@ public partial class xiaoqiudeguanxing : MonoBehaviour
         la = true;
         // Cleared so the button's swing starts forward, not on the backswing.
         isBack = false;
+        isBoDong = false;
     }
 
     public void OnClickResetButton()
