@@ -102,7 +102,7 @@ public class  yangqideshiyanshizhiqu : MonoBehaviour
     {
         qipao.gameObject.SetActive(true);
         qipao.startLifetime = 0.5f;
-        iTween.MoveTo(jiujingden.gameObject, iTween.Hash("path", iTweenPath.GetPath("jiujingden2"), "time", 4, "easetype", iTween.EaseType.linear, "looktarget", gameObject, "speed", iTween.EaseType.linear));
+        iTween.MoveTo(jiujingden.gameObject, iTween.Hash("path", iTweenPath.GetPath("jiujingden2"), "time", 4, "easetype", iTween.EaseType.linear, "looktarget", gameObject));
     }
     void  jr2()
     {
