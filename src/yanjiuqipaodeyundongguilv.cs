@@ -14,7 +14,7 @@ public partial class yanjiuqipaodeyundongguilv : MonoBehaviour
     private float dlty;
 
     //运动判断标志位,1,向上;-1向下
-    private int flg;
+    private int flg = 1;
     //是否在倒转中
     private bool isDaoZhuan;
 
