@@ -28,6 +28,7 @@ public partial class yingbitiaogaobisai : MonoBehaviour
     public float rotationSpeed = 360;
     public float time = 0;
     bool tiao=  false;
+    Coroutine rotationRoutine;
     iTweenPath path;
     //箭头1,2
     public Transform jianTouMove1;
@@ -103,7 +104,7 @@ public partial class yingbitiaogaobisai : MonoBehaviour
             if (!tiao && transform.localPosition == resetPos)
             {
                 tiao = true;
-                StartCoroutine(RotationYingBi());
+                rotationRoutine = StartCoroutine(RotationYingBi());
                 iTween.MoveTo(transJianTou.gameObject, transJianTou.position + transJianTou.forward * 0.4f, 0.4f);
 
                 // A fresh walker is added on each start; the reset button destroys it so the next
@@ -199,6 +200,8 @@ public partial class yingbitiaogaobisai : MonoBehaviour
 
     public void OnClickResetButton()
     {
+        if (rotationRoutine != null) StopCoroutine(rotationRoutine);
+        rotationRoutine = null;
         transform.localPosition = resetPos;
 
         transJianTou.localPosition = jianTouResetPos;
