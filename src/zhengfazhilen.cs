@@ -48,11 +48,12 @@ public class zhengfazhilen : MonoBehaviour
 		if (jiujing)
 		{
 			dangqianwendu = lenshuiwendu;
-			zhengfa = 0.05f;
+			zhengfa = (transform.position.x > 0 && transform.position.x < .1f) ? 0.6f : 0.05f;
 		}
 		else
 		{
 			dangqianwendu = changwen;
+			zhengfa = 0.05f;
 		}
 
 		// The column's y scale stands for the temperature, so it rises while at or below the
