@@ -197,7 +197,7 @@ public class ExperimentsATests
         Assert.Equal(0.9f, s.qiqiu.transform.localScale.x, 2);
     }
 
-    // 观察气压计随高度的变化: the first click shakes the arrow and the column rises to 0.015; going up adds 0.007.
+    // 观察气压计随高度的变化: the first click shakes the arrow for 1.5 s, then the column rises to 0.015; going up adds 0.007.
     [Fact]
     public void BarometerColumnRisesAndGoesHigherUpTheHill()
     {
@@ -211,7 +211,9 @@ public class ExperimentsATests
         s.gmeRawImage = raw;
         Run(1);
         s.buttonclick();
-        Run(150);
+        Run(50);
+        Assert.True(s.jiantou.gameObject.activeSelf && s.qp.gameObject.activeSelf);
+        Run(130);
         Assert.False(s.jiantou.gameObject.activeSelf);
         Assert.Equal(0.015f, s.transform.localScale.y, 4);
         s.buttonclick2();
