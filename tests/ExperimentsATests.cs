@@ -49,7 +49,8 @@ public class ExperimentsATests
         Assert.True(s.yanwu.gameObject.activeSelf);
     }
 
-    // 简易灭火器原理: turning the bottle over starts the spray; once the level passes 0.015 the spray stops.
+    // 简易灭火器原理: turning the bottle over starts the spray; the level rises from h2 and once it passes 0.015
+    // the spray stops.
     [Fact]
     public void ExtinguisherSpraysUntilTheLevelIsReached()
     {
@@ -62,14 +63,18 @@ public class ExperimentsATests
         s.zxp = Go("zxp"); s.shengzi = Go("shengzi");
         s.penshui = Go("penshui").AddComponent<ParticleSystem>();
         s.penshui.gameObject.SetActive(false);
-        s.h1 = s.h2 = 0.0149f;   // Update sets the level to h2 each frame before it rises
+        s.shui2.gameObject.SetActive(false);   // kaishi shows it
+        s.h1 = s.h2 = 0.005f;   // Update keeps the hidden level at h2
         Run(1);
         s.kaishi();
         Run(5);
         Assert.False(s.shengzi.activeSelf);
-        Assert.Equal(0.0149f, s.shui2.GetComponent<Renderer>().material.GetFloat("_Height"));
-        Run(10);   // the 0.2 s flip ends, the spray runs and the level tops out
+        Assert.Equal(0.005f, s.shui2.GetComponent<Renderer>().material.GetFloat("_Height"));
+        Run(10);   // the 0.2 s flip ends and the spray runs
+        Assert.True(s.penshui.gameObject.activeSelf);
+        Run(55);   // the level rises 0.01 a second and tops out
         Assert.False(s.penshui.gameObject.activeSelf);
+        Assert.Equal(0.015f, s.shui2.GetComponent<Renderer>().material.GetFloat("_Height"));
     }
 
     // 电磁继电器 (水位报警): with the right switch closed the green lamp shows while the armature is up;
