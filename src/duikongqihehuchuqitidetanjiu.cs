@@ -230,7 +230,7 @@ public partial class duikongqihehuchuqitidetanjiu : MonoBehaviour
     void hcqt5()
     {
         bolip1.SetActive(false);
-        iTween.RotateTo(jiqiping1.gameObject, iTween.Hash("amount", new Vector3(-6, 180, 180), "time", 0.5f, "oncomplete", "hcqt6", "oncompletetarget", gameObject));
+        iTween.RotateTo(jiqiping1.gameObject, iTween.Hash("rotation", new Vector3(-6, 180, 180), "time", 0.5f, "oncomplete", "hcqt6", "oncompletetarget", gameObject));
     }
     void hcqt6()
     {
@@ -257,7 +257,7 @@ public partial class duikongqihehuchuqitidetanjiu : MonoBehaviour
     void hcqt2_3()
     {
         bolip2.SetActive(false);
-        iTween.RotateTo(jiqiping2.gameObject, iTween.Hash("amount", new Vector3(-6, 180, 180), "time", 0.5f, "oncomplete", "hcqt2_4", "oncompletetarget", gameObject));
+        iTween.RotateTo(jiqiping2.gameObject, iTween.Hash("rotation", new Vector3(-6, 180, 180), "time", 0.5f, "oncomplete", "hcqt2_4", "oncompletetarget", gameObject));
     }
     void hcqt2_4()
     {
