@@ -1247,6 +1247,24 @@ public class ExperimentsATests
         Assert.False(s.dghcqt.activeSelf);
     }
 
+    // 对空气和呼出气体的探究 (collecting breath): the bottle goes upside down into the water, tilts 6° for the
+    // tube and the bubbles start.
+    [Fact]
+    public void BreathBottleTiltsInTheWater()
+    {
+        EngineLoop.Reset();
+        var s = Go("Scene").AddComponent<duikongqihehuchuqitidetanjiu>();
+        s.shui1 = Go("shui1", typeof(MeshRenderer)).transform; s.shui2 = Go("shui2", typeof(MeshRenderer)).transform;
+        s.jiqiping1 = T("jq1"); s.jiqiping2 = T("jq2"); s.jiantou = T("jt"); s.jiantou2 = T("jt2");
+        s.bolip1 = Go("bolip1"); s.bolip2 = Go("bolip2"); s.ylg = Go("ylg"); s.ylg.SetActive(false);
+        s.qipao = Go("qipao").AddComponent<ParticleSystem>();
+        Run(1);
+        s.quhuchuqiti();
+        Run(280);   // 0.5 + 0.5 + 1 + 1 + 2 s of moves, then the 0.5 s tilt
+        Assert.True(s.ylg.activeSelf);
+        Assert.Equal(Mathf.Cos(6 * Mathf.Deg2Rad), Vector3.Dot(s.jiqiping1.up, Vector3.down), 4);
+    }
+
     // 观察蒸发现象: taken out of the water the reading falls 0.03 a second to the cold value, then
     // goes back to room temperature.
     [Fact]
