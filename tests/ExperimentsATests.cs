@@ -97,6 +97,10 @@ public class ExperimentsATests
         s.kaiguanr.rotation = Quaternion.Euler(0, 0, 30);   // right switch open: both off
         Run(1);
         Assert.False(s.rdeng.enabled || s.gdeng.enabled);
+        s.kaiguanr.rotation = Quaternion.identity; s.sd.value = 45;   // tank full, both closed: the armature is down
+        Run(2);
+        Assert.True(s.rdeng.enabled);
+        Assert.False(s.gdeng.enabled);
     }
 
     static void Path(string name, params Vector3[] nodes)
@@ -360,6 +364,14 @@ public class ExperimentsATests
         Run(1);
         Assert.Equal(0, s.zhi.childCount);
         Assert.Equal(0f, slider.value);
+        s.changevalue2(0);
+        s.yuandian.position = new Vector3(0, 0.1f, 0);   // the centre dot above height zero
+        s.changevalue(30);
+        Run(1);
+        s.buttonclick2();
+        reflected = s.zhi.GetChild(1);
+        Assert.Equal((s.linedot2.position.y + 0.1f) / 2 - 0.0015f, reflected.position.y, 4);
+        Assert.Equal(1f, Vector3.Dot(reflected.forward, (s.yuandian.position - s.linedot2.position).normalized), 3);
     }
 
     static GameObject Child(GameObject parent, string name, params System.Type[] types)
@@ -484,6 +496,12 @@ public class ExperimentsATests
         Run(2);
         Assert.Equal(hook2.transform.Find("pppp").position, w.transform.position);
         Assert.Equal(0.392f, thc.m, 4);
+        var w2 = Go("weight2", typeof(ganggandepinghentiaojian_gz));
+        w2.AddComponent<ganggangdepinghentiaojian_gm>().thc = thc;
+        w2.SendMessage("OnTriggerEnter", hook2);   // the link is taken: refused
+        w2.SendMessage("OnTriggerExit", hook2);
+        Run(1);
+        Assert.Same(w.transform, s.gzl2.linkobj);
         Assert.Equal(-0.5936f + 0.02604f * 0.392f * 0.5f, thc.transform.Find("BodyCoil/zzz").localPosition.y, 5);
         thc.SendMessage("OnTriggerExit", gme7);
         Run(100);
@@ -517,6 +535,10 @@ public class ExperimentsATests
         Run(2);
         Assert.Equal(0f, dianliuyuedadiancitiecixingyueqiang_huixingzhen.f);
         Assert.Equal(new Vector3(-0.3f, 0, 0), pin.transform.position);
+        s.prefab = pin.transform;
+        s.buttonclick2(); EngineLoop.Run(1);
+        s.buttonclick2(); EngineLoop.Run(1);   // the second reset takes the first ten away
+        Assert.Equal(11, Object.FindObjectsOfType<dianliuyuedadiancitiecixingyueqiang_huixingzhen>().Length);
     }
 
     // 估测大气压的值: the button seats the plug (it eases to the syringe's end) and lets the plunger be drawn.
@@ -567,6 +589,7 @@ public class ExperimentsATests
         var s = Go("yingcha1", typeof(AudioSource)).AddComponent<guanchashengyingdeboxing>();
         s.dots = Dots(16); s.bili = 1; s.audioState = 200;
         s.yingcha2 = Go("yingcha2"); s.yingcha1 = Go("yc1"); s.yingcha1P = Go("p1"); s.yingcha2P = Go("p2");
+        s.yingcha1.transform.position = new Vector3(0.1f, 0, 0);
         s.chuzi = Go("chuzi").transform; s.yingchaShake1 = Go("s1").transform; s.yingchaShake2 = Go("s2").transform;
         s.obj = Go("line", typeof(LineRenderer)).AddComponent<huibopu>();
         s.textBtnKnock = Go("tk").AddComponent<Text>(); s.textBtnChange = Go("tc").AddComponent<Text>();
@@ -582,6 +605,9 @@ public class ExperimentsATests
         Assert.Contains(s.dots, d => Mathf.Abs(d.localPosition.y) > 0.001f);
         Run(50);
         Assert.All(s.dots, d => Assert.Equal(0f, d.localPosition.y, 5));
+        s.buttonclick2(); s.buttonclick2();   // back to 200 and over to 500 again: fork 2 takes fork 1's place
+        Run(30);
+        Assert.Equal(new Vector3(0.1f, 0, 0), s.yingcha2.transform.position);
     }
 
     static Transform Samples(params float[][] groups)
@@ -622,6 +648,14 @@ public class ExperimentsATests
         Run(2);
         Assert.Equal(2, s.lineIndex);
         Assert.Equal(0.205f, line.GetPosition(0).y, 5);
+        s.buttonclick1();
+        GameObject.Find("Main Camera").tag = "MainCamera";
+        Child(s.paomo.gameObject, "ball", typeof(BoxCollider)).transform.localPosition = new Vector3(0, 0, 1);
+        Input.mousePosition = new Vector3(640, 400, 0);
+        Input.SetMouseButton(0, true);
+        Run(1);   // a click on the foam ball plays the ball's sound
+        Input.SetMouseButton(0, false);
+        Assert.Equal(1, s.num);
     }
 
     // 不同乐器的声音: each instrument's button plays its clip and draws its own samples from the start.
@@ -662,6 +696,9 @@ public class ExperimentsATests
         Run(5);
         Assert.Equal(0.5f, music.volume);
         Assert.NotEqual(Vector3.zero, s.xiaoren.position);
+        s.sd.value = 1;   // at full volume on the box for over 2 s the figure tips over
+        Run(120);
+        Assert.Equal(272f, s.xiaoren.eulerAngles.x, 1);
     }
 
     static Transform T(string name) { return Go(name).transform; }
@@ -814,6 +851,7 @@ public class ExperimentsATests
         Run(400);
         Assert.True(s.shiguanfenmo.activeSelf);
         Assert.False(s.yaoshi.activeSelf || s.yaoshifenmo.activeSelf);
+        Assert.Equal(1f, s.shiguan.transform.up.y, 4);   // the tilted tube is turned upright for the powder
     }
 
     // 块状药品的取用: once the tube is taken, the tongs drop the marble in and the tube goes back with it.
@@ -1096,6 +1134,13 @@ public class ExperimentsATests
         Assert.True(s.ds.activeSelf);
         Assert.Equal(1f - 1f / 400, s.gmeWater.transform.localScale.y, 4);
         Assert.Equal("计时提示一", TiShiCtrl.instance.textMessage.text);
+        s.sliderTime.maxValue = 100; s.sliderTime.value = 100;   // drains 0.25 a second, then shrinks away
+        Run(320);
+        Assert.False(s.gmeWater.activeSelf || s.ds.activeSelf);
+        float time = s.timeAll, fill = s.shui.GetComponent<Renderer>().material.GetFloat("_FillRate");
+        Run(10);   // the water is gone: the dripping and the timer stay stopped
+        Assert.Equal(time, s.timeAll);
+        Assert.Equal(fill, s.shui.GetComponent<Renderer>().material.GetFloat("_FillRate"));
     }
 
     // 观察电磁继电器: hovering a part shows its note; in VR the part the controller points at lights up.
