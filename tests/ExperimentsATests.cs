@@ -730,6 +730,27 @@ public class ExperimentsATests
         Assert.False(s.renderZ.enabled || s.text_r.activeSelf || s.AngleLineRenderer_Z.enabled);
     }
 
+    // 光沿着水流传播: once the pipe is bent the water runs, its start speed falling 0.1 a second, and below
+    // 0.3 the water and the light spot stop.
+    [Fact]
+    public void WaterRunsAndSlowsToAStop()
+    {
+        EngineLoop.Reset();
+        Go("Camera (eye)", typeof(Camera));
+        var go = Go("pipe"); go.AddComponent<MegaBend>().angle = -360;
+        var s = go.AddComponent<guangyanzheshuiliuchuanbo>();
+        s.psWater = Go("water").AddComponent<ParticleSystem>(); s.psWater.gameObject.SetActive(false);
+        s.scripts = Go("shower").AddComponent<waterShowerCollision>(); s.scripts.LightSpot = T("spot");
+        s.txtBtnStart = Go("start").AddComponent<Text>(); s.txtBtnReset = Go("reset").AddComponent<Text>();
+        Run(1);
+        s.buttonclick();
+        Run(150);
+        Assert.True(s.psWater.isPlaying && s.scripts.isStartMove);
+        Assert.InRange(s.psWater.main.startSpeed.constant, 0.65f, 0.75f);
+        Run(250);
+        Assert.False(s.psWater.isPlaying || s.scripts.isStartMove || s.scripts.LightSpot.gameObject.activeSelf);
+    }
+
     // 光在玻璃砖中的折射: at sin 0.6 and n 1.5 the ray crosses the 0.2 slab dropping 0.2·tan r and leaves
     // parallel to the incident ray.
     [Fact]
@@ -1488,6 +1509,42 @@ public class ExperimentsATests
         Assert.Equal("开始", s.textRelease.text);
     }
 
+    // 比较纸锥下落的快慢: the speed slider works at the value the scene gives it; a fall paused and reset
+    // by the height slider runs again on the next release.
+    [Fact]
+    public void ConesFallAtTheSceneSpeedAgainAfterAPausedReset()
+    {
+        EngineLoop.Reset();
+        Go("Main Camera", typeof(Camera));
+        Child(Child(Go("自由落体"), "desk"), "top", typeof(BoxCollider));
+        var s = Go("Scene").AddComponent<bijiaozhichuixialuodekuaiman>();
+        s.prefab = Go("seg", typeof(MeshRenderer)).transform;
+        s.gmeZhiZhui1 = Go("z1", typeof(Rigidbody), typeof(MeshCollider)).transform;
+        s.gmeZhiZhui2 = Go("z2", typeof(Rigidbody), typeof(MeshCollider)).transform;
+        s.gmeZCP1 = Go("zcp1"); s.gmeZCP2 = Go("zcp2"); s.gmeBtnMake = Go("make");
+        s.sliderHigh = Go("high").AddComponent<Slider>(); s.playSlider = Go("play").AddComponent<Slider>();
+        s.textmesh1 = Go("t1", typeof(MeshRenderer)).AddComponent<TextMesh>(); s.textmesh2 = Go("t2", typeof(MeshRenderer)).AddComponent<TextMesh>();
+        s.textRelease = Go("tr").AddComponent<Text>(); s.playText = Go("pt").AddComponent<Text>();
+        s.gmeShadow1 = Go("sh1"); s.gmeShadow2 = Go("sh2");
+        s.speedAdd1 = 2; s.speedAdd2 = 1;
+        s.playSlider.value = 1;   // the scene's value; the slider is never moved
+        Run(1);
+        s.buttonclick();
+        Run(55);
+        s.sliderHigh.value = 0.5f;
+        s.HighSliderOnValueChange();
+        s.buttonclick2();
+        Run(10);
+        s.buttonclick2();   // pause
+        Assert.Equal("释放", s.textRelease.text);
+        s.HighSliderOnValueChange();   // the height slider resets the drop
+        s.buttonclick2();
+        Assert.Equal("暂停", s.textRelease.text);
+        Run(60);
+        Assert.Equal("开始", s.textRelease.text);
+        Assert.True(float.Parse(s.textmesh1.text.Replace("<unit>", "")) < float.Parse(s.textmesh2.text.Replace("<unit>", "")));
+    }
+
     // 电磁波是怎样传播的 (真空罩): the phone rings after half a second; pumping the air out fades the ring
     // 60 % a second, letting air in brings it back.
     [Fact]
@@ -1745,6 +1802,32 @@ public class ExperimentsATests
         Assert.Equal(new Vector3(0.12f, 0.02f, -0.05f), s.pingsai.position);
         Assert.True(move.xSpeedScale > 1);
         Assert.False(b.transform.GetChild(0).GetComponent<MeshRenderer>().enabled);
+    }
+
+    // 空气推动塞子时内能减少: shaken without the microscopic view ever shown, the particles speed up by
+    // finite steps.
+    [Fact]
+    public void ShakingBeforeTheViewIsShownSpeedsUpFinitely()
+    {
+        EngineLoop.Reset();
+        Go("MainCamera1", typeof(Camera));
+        var s = Go("Scene").AddComponent<kongqituidongsaizishileinengjianshao>();
+        s.pingsai = Go("pingsai", typeof(Rigidbody)).transform; s.pingsai.GetComponent<Rigidbody>().isKinematic = true;
+        s.suiqi = Go("suiqi"); s.dot1 = T("dot1"); s.dot2 = T("dot2"); s.dot3 = T("dot3"); s.dot = T("dot");
+        s.dot15 = T("dot15"); s.dot17 = T("dot17"); s.dotA = T("dotA"); s.dotB = T("dotB");
+        s.roomBtnText = Go("rb").AddComponent<Text>(); s.showBtnText = Go("sb").AddComponent<Text>(); s.corkPosition = T("cork");
+        s.shaobei = Go("shaobei", typeof(MeshRenderer)); s.water = Go("water"); s.qiu = Go("qiu");
+        for (int i = 0; i < 6; i++) Child(s.qiu, "q" + i, typeof(MeshRenderer));
+        s.weiguan = Go("weiguan");
+        var a = Child(s.weiguan, "a"); var b = Child(s.weiguan, "b");
+        for (int i = 0; i < 4; i++) Child(a, "a" + i, typeof(MeshRenderer));
+        for (int i = 0; i < 120; i++) Child(b, "b" + i, typeof(MeshRenderer));
+        var move = s.weiguan.AddComponent<WeiGuanDotMove>(); move.enabled = false; move.xSpeedScale = 1;
+        Run(1);
+        s.buttonclick();
+        Run(120);
+        Assert.InRange(move.xSpeedScale, 1.01f, 5.1f);
+        Assert.All(s.qiu.GetComponentsInChildren<Transform>(), t => Assert.InRange(t.position.y, -1f, 1f));
     }
 
     // 空气压缩时内能增大: pressed, the piston drops to 0.2 in `time`, the cotton fires, the piston goes back
