@@ -452,9 +452,12 @@ public class ExperimentsBTests : System.IDisposable
         Path("xinhaopian", Vector3.zero, new Vector3(0.1f, 0.2f, 0));
         Vector3 arrow = s.jiantou.position;
         s.zhuangru();
-        EngineLoop.Run(60);
+        EngineLoop.Run(10);
+        Assert.Equal(arrow.x + 0.02f, s.jiantou.position.x, 3);
+        EngineLoop.Run(20);
+        Assert.Equal(arrow.x - 0.02f, s.jiantou.position.x, 3);
+        EngineLoop.Run(30);
         Near(new Vector3(0.1f, 0.2f, 0), s.bailing2.transform.position);
-        Assert.Equal(arrow, s.jiantou.position);
     }
 
     [Fact]
