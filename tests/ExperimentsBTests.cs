@@ -637,8 +637,10 @@ public class ExperimentsBTests : System.IDisposable
         s.buttonclick();
         Assert.Equal(-0.0175f, s.transform.position.y, 4);
         Assert.Equal(0.8f, s.GetComponent<AudioSource>().pitch, 4);
-        EngineLoop.Run(155);
+        EngineLoop.Run(151);
         Assert.Equal(0.0175f, s.transform.position.y, 4);
+        EngineLoop.Run(151);
+        Assert.Equal(-0.01575f, s.transform.position.y, 4);
     }
 
     [Fact]
