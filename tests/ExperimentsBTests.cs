@@ -277,6 +277,9 @@ public class ExperimentsBTests : System.IDisposable
         EngineLoop.Run(70);
         Assert.False(s.yaoshi1.activeSelf);
         Assert.True(s.bolibang1.activeSelf);
+        EngineLoop.Run(150);
+        Assert.Equal(Vector3.zero, s.yan1.transform.localScale);
+        Assert.False(s.bolibang1.activeSelf);
     }
 
     [Fact]
@@ -659,6 +662,7 @@ public class ExperimentsBTests : System.IDisposable
         Assert.Equal(0.5f / 1.1f, s.xiang.startSize, 4);
         Assert.Equal(-1f, s.gmeJianTou1.transform.position.y, 4);
         s.TextTheory();
+        Assert.Equal("LiLunZheSheGuangXian2", s.textTheory.text);
         Assert.False(s.gmeCylinder01.activeSelf);
         Assert.True(s.gmeCylinder01TM.activeSelf);
         Assert.True(s.meshLine1.enabled);
@@ -706,6 +710,37 @@ public class ExperimentsBTests : System.IDisposable
         s.Zhiban.value = 10;
         EngineLoop.Run(1);
         Assert.False(s.fansheguangxian.GetComponent<Renderer>().enabled);
+    }
+
+    // The emitter on its 0.45 circle around an origin raised to 0.1, and the prefabs that a trace
+    // copies; the incident and reflected traces lie halfway between the origin and their endpoints.
+    static void RaisedOrigin(Transform self, Transform origin, Transform line, Transform arrow)
+    {
+        origin.position = new Vector3(0, 0.1f, 0);
+        self.position = new Vector3(-0.45f, 0.1f, 0);
+        Rend(line);
+        new GameObject("head", typeof(MeshRenderer)).transform.SetParent(arrow);
+    }
+
+    static void TracesMeetTheOrigin(MonoBehaviour s, Transform origin, Transform dot, Transform dot2)
+    {
+        var lines = (System.Collections.ArrayList)s.GetType().GetField("linelist", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
+        Near(new Vector3(dot.position.x / 2, (dot.position.y + origin.position.y) / 2 - 0.0015f, 0), ((Transform)lines[1]).position);
+        Near(new Vector3(dot2.position.x / 2, (dot2.position.y + origin.position.y) / 2 - 0.0015f, 0), ((Transform)lines[3]).position);
+    }
+
+    [Fact]
+    public void Phy_chu_016_017_TracesRunFromTheEndpointsToARaisedOrigin()
+    {
+        var a = Make<phy_chu_016>(null, x => { RaisedOrigin(x.transform, x.yuandian, x.line, x.jiantou); x.JiGuangBi.maxValue = 90; Rend(x.fansheguangxian); });
+        var b = Make<phy_chu_017_guangludekenixing>(null, x => { RaisedOrigin(x.transform, x.yuandian, x.line, x.jiantou); x.JiGuangBi.maxValue = 180; });
+        EngineLoop.Run(1);
+        a.changevalue(30);
+        EngineLoop.Run(2);
+        a.buttonclick2();
+        b.buttonclick2();
+        TracesMeetTheOrigin(a, a.yuandian, a.linedot, a.linedot2);
+        TracesMeetTheOrigin(b, b.yuandian, b.linedot, b.linedot2);
     }
 
     [Fact]
@@ -861,6 +896,14 @@ public class ExperimentsBTests : System.IDisposable
         Assert.False(s.c.gameObject.activeSelf);
         Assert.False(s.gmeLine.activeSelf);
         Assert.All(needles, n => Assert.False(n.ischanged));
+        s.ShowLineCtrl();
+        Assert.False(s.gmeLine.activeSelf);
+        s.PutInGmeCiTie();
+        Assert.True(s.gmeLine.activeSelf);
+        Assert.Equal("strLanguage4", s.LineBtnText.text);
+        s.ShowLineCtrl();
+        Assert.False(s.gmeLine.activeSelf);
+        Assert.Equal("strLanguage3", s.LineBtnText.text);
     }
 
     [Fact]
@@ -1018,6 +1061,17 @@ public class ExperimentsBTests : System.IDisposable
         Assert.False(shadow.activeSelf);
         Assert.Equal("", speedCell.GetChild(1).GetComponent<Text>().text);
         Assert.Equal(0, s.ceLiangNum);
+    }
+
+    [Fact]
+    public void Phy_chu_090_ACellWaitsForTheMarkerImageWithoutErrors()
+    {
+        phy_chu_090_ShadowImage.biaoImageTra = null;
+        Make<phy_chu_090_ShadowImage>();
+        EngineLoop.Run(2);
+        var shadow = new GameObject("tempShadowBiaoImage");
+        EngineLoop.Run(1);
+        Assert.Same(shadow.transform, phy_chu_090_ShadowImage.biaoImageTra);
     }
 
     [Fact]
