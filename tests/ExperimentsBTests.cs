@@ -1125,6 +1125,45 @@ public class ExperimentsBTests : System.IDisposable
         Assert.False(scene.isAddFouce);
     }
 
+    [Fact]
+    public void Phy_chu_112_HoldingTheBeakerTiltsItAndAnEndedRefillResetsTheOverflowMark()
+    {
+        Cam("Main Camera");
+        var s = Make<phy_chu_112>("phy_chu", x =>
+        {
+            new GameObject("bottom", typeof(BoxCollider)).transform.SetParent(x.gmeYiShuiBei.transform);
+            x.gmeYiShuiBei.AddComponent<BoxCollider>(); x.gmeYiShuiBei.AddComponent<SphereCollider>(); x.gmeYiShuiBei.AddComponent<TCControler>();
+            x.gmeTHCLJ.AddComponent<TCControler>();
+            x.waterShaoBeiDaoShui.AddComponent<shaobeileidandaoshui>();
+            new GameObject("pDaoshui", typeof(ParticleSystem)).transform.SetParent(x.gmeDaoShui.transform);
+            foreach (GameObject c in new[] { x.gmeCanvasShaoBei, x.gmeCanvasXiaoTong, x.gmeCanvasYiShuiBei })
+            {
+                c.AddComponent<GraphicRaycaster>(); c.AddComponent<WorldCanvasRaycast>();
+                new GameObject("btn" + c.name.Substring(9), typeof(Image), typeof(BoxCollider)).transform.SetParent(c.transform);
+            }
+            new GameObject("model").transform.SetParent(x.gmeShaoBei.transform);
+            new GameObject("drops").transform.SetParent(x.psWater1.transform);
+            x.waterXiaoTong.transform.SetParent(Make<MeasureGmeCtrl>("bucket").transform);
+        });
+        EngineLoop.Run(1);
+        s.gmeShaoBei.layer = 8;
+        Lab3D.mouseState = 1;
+        EngineLoop.Run(10);
+        Assert.Equal(300f, s.gmeShaoBei.transform.GetChild(0).localEulerAngles.z, 2);
+        Lab3D.mouseState = 0;
+        EngineLoop.Run(1);
+        // A block immersed before left the overflow mark at 0.6; the refill ends on its own.
+        s.theMaxScale = 0.6f;
+        s.isPushWater = true;
+        s.waterShaoBeiDaoShui.GetComponent<shaobeileidandaoshui>().isWaterOver = true;
+        EngineLoop.Run(1);
+        Assert.True(s.isAddWaterOver);
+        s.isMetal = s.isAddFouce = true;
+        s.gmeInMetalObj.transform.position = new Vector3(0, -0.02f, 0);
+        EngineLoop.Run(1);
+        Assert.Equal(0.05f, s.theLoseWater, 4);
+    }
+
     static TiShiCtrl TiShi()
     {
         var go = new GameObject("tishi", typeof(RectTransform), typeof(Image));
