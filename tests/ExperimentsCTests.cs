@@ -1401,7 +1401,7 @@ public class ExperimentsCTests
         EngineLoop.Run(1);
         Assert.Equal(0.7545f / Mathf.Cos(30 * Mathf.Deg2Rad), s.shuiying.localScale.y, 3);
         Assert.Equal("30度", s.Tsd.text);
-        Assert.Equal("1.01 cmHg", s.Tsd2.text);
+        Assert.Equal("1.01 ×10^5 Pa", s.Tsd2.text);
         s.OnClickKnockButton();
         EngineLoop.Run(20);
         Assert.True(s.isPo);
