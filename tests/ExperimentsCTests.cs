@@ -617,7 +617,8 @@ public class ExperimentsCTests
     }
 
     // 蒸发致冷: the thermometer leaving the alcohol (a collider named by a hidden string, here its key)
-    // cools 0.05 a second to the cold mark, then warms back to the room mark; the fan turns before it.
+    // cools to the cold mark, 0.6 a second in the fan's range, then warms back 0.05 a second to the room
+    // mark; the fan turns before it.
     [Fact]
     public void EvaporationCoolsTheThermometer()
     {
@@ -634,10 +635,10 @@ public class ExperimentsCTests
         Assert.Equal(1f, s.kedu.localScale.y);
         s.SendMessage("OnTriggerExit", Go("36710", typeof(BoxCollider)).GetComponent<Collider>());
         EngineLoop.Run(10);
-        Assert.Equal(0.99f, s.kedu.localScale.y, 4);
+        Assert.Equal(0.901f, s.kedu.localScale.y, 4);
         Assert.Equal(22f, s.shanzi.eulerAngles.z, 2);
         Assert.Equal(0.3f, s.gmeCanvasShow.transform.position.y);
-        EngineLoop.Run(100);
+        EngineLoop.Run(50);
         Assert.False(s.jiujing);
         Assert.True(s.kedu.localScale.y > 0.9f && s.kedu.localScale.y < 1f);
     }
