@@ -883,7 +883,7 @@ public class ExperimentsCTests
         Assert.Equal(0f, Ang(s.p1.transform.eulerAngles.z), 2);
     }
 
-    // 研究气泡的运动规律: after the tube turns, the clock runs, each mark the bubble passes takes the time,
+    // 研究气泡的运动规律: after the tube turns over, the clock runs, each mark the bubble passes takes the time,
     // at the top the bubble stops and the button to show the gaps appears.
     [Fact]
     public void BubbleIsTimedPastTheMarks()
@@ -899,6 +899,7 @@ public class ExperimentsCTests
         s.buttonclick1();
         Assert.False(s.gmeBtnShow.activeSelf);
         EngineLoop.Run(52);
+        Assert.True(Quaternion.Angle(Quaternion.Euler(-90, 0, 0), s.transform.rotation) < 0.1f);
         s.qipao.velocity = Vector3.up;
         EngineLoop.Run(60);
         Assert.Equal("0.340s", s.Text3DMesh[0].text);
