@@ -1839,7 +1839,8 @@ public class ExperimentsCTests
 
     // 硬币跳高比赛: with the needle tilted the button only tips; level, it starts the run: the coin spins along
     // the road (its walker), lands flat past the mark with a sound, and the needle comes back; a second press
-    // tips to hold the needle; the reset puts the coin back and drops the walker; the speed slider sets time.
+    // tips to hold the needle; the reset puts the coin back and drops the walker, and stops its spin if it
+    // has not landed; the speed slider sets time.
     [Fact]
     public void CoinJumpsAlongTheRoadAndLands()
     {
@@ -1873,6 +1874,12 @@ public class ExperimentsCTests
         s.OnClickResetButton();
         Assert.Equal(new Vector3(0, 0.05f, 0), coin.transform.localPosition);
         Assert.Null(coin.GetComponent<SplineWalkerDistance>());
+        s.buttonclick();
+        EngineLoop.Run(3);
+        s.OnClickResetButton();
+        var turned = coin.transform.rotation;
+        EngineLoop.Run(5);
+        Assert.Equal(turned, coin.transform.rotation);
         s.playSpeedSlider.value = 2;
         Assert.Equal("x2", s.playerSpeedText.text);
         Assert.Equal(2f, Time.timeScale);
