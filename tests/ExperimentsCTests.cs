@@ -1682,7 +1682,8 @@ public class ExperimentsCTests
     // 探究影响电流热效应的因素: with the switch closed the ammeter reads the speed-scaled time, the needle follows
     // the current set by the slider's travel, and both columns rise, the second twice as fast, their labels
     // following; a column at the top (maxscaley, set by the scene) is held there with the over-range tip, the
-    // switch bar goes back and the switch opens, which stops the heating.
+    // switch bar goes back and the switch opens, which stops the heating. The reset, pressed while paused,
+    // lets time run again.
     [Fact]
     public void JouleHeatingColumnsRiseUntilTheTopOpensTheSwitch()
     {
@@ -1723,6 +1724,10 @@ public class ExperimentsCTests
         EngineLoop.Run(1);
         Assert.Equal(22.5f, s.zhen.anglePH);
         Assert.True(s.kedu.localScale.y < 4.26f);
+        s.Pause();
+        Assert.Equal(0f, Time.timeScale);
+        s.click();
+        Assert.Equal(1f, Time.timeScale);
     }
 
     // 验电器间电荷流动: the rod resting with the suspended needle and another rod on it, with the electroscope
