@@ -1224,7 +1224,9 @@ public class ExperimentsCTests
     }
 
     // 小球的惯性: the button draws the springy paddle back, it swings and knocks the ball off at the set
-    // speed, then springs back to rest; the scene button swaps in the egg-and-cup version.
+    // speed, then springs back to rest. Let go past -10 degrees on a wobble's backswing, the paddle swings and
+    // knocks the ball off at the dragged angle's speed; the button pressed during a wobble knocks it at the set
+    // speed. The scene button swaps in the egg-and-cup version.
     [Fact]
     public void PaddleKnocksTheBallAway()
     {
@@ -1249,6 +1251,17 @@ public class ExperimentsCTests
         EngineLoop.Run(30);
         Assert.False(s.tan);
         Assert.Equal(0f, s.GetComponent<MegaBend>().angle);
+        s.forceScaleShouDong = 0.01f; s.targetAngel = 20;
+        s.OnClickResetButton();
+        s.isBoDong = s.isBack = true; s.GetComponent<MegaBend>().angle = -20;
+        EngineLoop.Run(20);
+        Assert.Equal(0.7f, s.gp.velocity.x, 4);
+        EngineLoop.Run(30);
+        s.OnClickResetButton();
+        s.isBoDong = true;
+        s.buttonclick();
+        EngineLoop.Run(70);
+        Assert.Equal(0.5f, s.gp.velocity.x, 4);
         s.OnClickSceneButton();
         Assert.Equal("防空鸡蛋", s.sceneText.text);
         Assert.False(s.xq.gameObject.activeSelf);
