@@ -578,7 +578,8 @@ public class ExperimentsCTests
 
     // 探究形状改变对质量是否有影响: the plasticine and the ice keep to their ranges; the balance reads the sum
     // of what lies on it, the pressing button flattens the plasticine, and the view button moves the camera
-    // to the balance and back. (The melting speed is never set, so melting moves nothing.)
+    // to the balance and back; the hint shows over a listed piece and hides, text and all, over another one.
+    // (The melting speed is never set, so melting moves nothing.)
     [Fact]
     public void BalanceReadsWhatLiesOnItAndShapeChangesNothing()
     {
@@ -599,6 +600,15 @@ public class ExperimentsCTests
         RunClean(2);
         Assert.Equal(0.7f, xpn.transform.position.x, 4);
         Assert.Equal(-0.7f, ice.transform.position.x, 4);
+        s.tiShiTextPC.transform.SetParent(s.tiShiPC); Input.mousePosition = new Vector3(640, 400, 0);
+        var pointed = Go("ice1", typeof(BoxCollider)); pointed.transform.position = new Vector3(0, 0.02f, 0);
+        EngineLoop.Run(1);
+        Assert.True(s.tiShiPC.gameObject.activeSelf);
+        pointed.name = "cup";
+        EngineLoop.Run(1);
+        Assert.False(s.tiShiPC.gameObject.activeSelf);
+        Assert.True(s.tiShiTextPC.gameObject.activeSelf);
+        pointed.SetActive(false);
         s.SendMessage("OnCollisionEnter", Hit("xpn"));
         s.SendMessage("OnCollisionEnter", Hit("xpn001"));
         EngineLoop.Run(1);
