@@ -335,6 +335,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_0_2 = false;
             }
         }
@@ -348,6 +349,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_1 = false;
             }
         }
@@ -361,6 +363,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_1_2 = false;
             }
         }
