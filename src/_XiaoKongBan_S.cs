@@ -18,7 +18,7 @@ public class _XiaoKongBan_S : MonoBehaviour {
     RaycastHit Hit_L, Hit_R;
     LayerMask mask;
     float Kong_Ping, Dis_0, Dis_1;
-    bool lightDate, Ray_L_b, Ray_R_b, Is2D, Is3D, IsBanDing, FirstIn;
+    bool lightDate, Ray_L_b, Ray_R_b, Is2D, Is3D, IsBanDing, FirstIn = true;
     Vector3 PlanPos;
     LabObjectOptics labObj;
 
@@ -229,12 +229,12 @@ public class _XiaoKongBan_S : MonoBehaviour {
                 // later hit.
                 if (Plane_L == null)
                 {
-                    Plane_L = Lab3D.GetChildGameObjectStartsWith(Hit_R.collider.gameObject, "CubL");
+                    Plane_L = Lab3D.GetChildGameObjectStartsWith(Hit_L.collider.gameObject, "CubL");
                 }
                 Plane_L.SetActive(true);
                 if (Plane_R == null)
                 {
-                    Plane_R = Lab3D.GetChildGameObjectStartsWith(Hit_R.collider.gameObject, "CubR");
+                    Plane_R = Lab3D.GetChildGameObjectStartsWith(Hit_L.collider.gameObject, "CubR");
                 }
                 Plane_R.SetActive(false);
                 // Distance is measured to the screen object's origin, not to the hit point.
