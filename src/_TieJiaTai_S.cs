@@ -358,7 +358,10 @@ public class _TieJiaTai_S : MonoBehaviour
             // position.
             if (l.linkType != "FanJiaTai")
             {
-                labObj.gmeObj.GetComponent<Rigidbody>().isKinematic = true;
+                if (labObj.gmeObj.GetComponent<Rigidbody>() != null)
+                {
+                    labObj.gmeObj.GetComponent<Rigidbody>().isKinematic = true;
+                }
                 labObj.gmeObj.transform.position = l.linkByProperty.position + l.relativePosition;
                 continue;
             }
