@@ -146,6 +146,8 @@ public class LabCoreTests
     public void RotateHandleTurnsTheObjectAsThePointerTurnsAroundIt()
     {
         EngineLoop.Reset();
+        // A desktop scene: no VR controller sets these (a VR test may have left them set).
+        ShowLine.TriggerPressedThisFrame = ShowLine.TriggerReleasedThisFrame = false;
         var cam = new GameObject("MainCamera", typeof(Camera)).GetComponent<Camera>();
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -10);
