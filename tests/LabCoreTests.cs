@@ -179,6 +179,45 @@ public class LabCoreTests
     }
 
     [Fact]
+    public void RotateHandleDraggedWithTheTriggerStopsTurningWhenTheTriggerIsReleased()
+    {
+        EngineLoop.Reset();
+        var cam = new GameObject("MainCamera", typeof(Camera)).GetComponent<Camera>();
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -10);
+        var obj = new GameObject("Box1");
+        var gizmo = new GameObject("Gizmo1");
+        foreach (var n in new[] { "43888", "43912", "43936" })
+            new GameObject(n, typeof(MeshRenderer)).transform.SetParent(gizmo.transform);
+        var zHandle = new GameObject("44016", typeof(BoxCollider));
+        zHandle.transform.SetParent(gizmo.transform);
+        zHandle.transform.position = new Vector3(1, 0, 0);
+        zHandle.transform.localScale = Vector3.one * 0.2f;
+        var yiDong = gizmo.AddComponent<_YiDong_S>();
+        yiDong.xuanZhuan = gizmo;
+        yiDong.obj = obj;
+        EngineLoop.Run(1);
+
+        // The VR controller's trigger takes the handle, turns it a quarter turn and lets go in that frame.
+        Vector3 centre = cam.WorldToScreenPoint(Vector3.zero);
+        float r = cam.WorldToScreenPoint(zHandle.transform.position).x - centre.x;
+        Input.mousePosition = centre + new Vector3(r, 0, 0);
+        ShowLine.TriggerPressedThisFrame = true;
+        EngineLoop.Run(1);
+        ShowLine.TriggerPressedThisFrame = false;
+        Input.mousePosition = centre + new Vector3(0, r, 0);
+        ShowLine.TriggerReleasedThisFrame = true;
+        EngineLoop.Run(1);
+        ShowLine.TriggerReleasedThisFrame = false;
+        // The pointer goes on round; the object stays where it was let go.
+        Input.mousePosition = centre + new Vector3(-r, 0, 0);
+        EngineLoop.Run(1);
+        Lab3D.isMouseCtrlButton = false;
+
+        Assert.Equal(90f, obj.transform.eulerAngles.z, 2);
+    }
+
+    [Fact]
     public void MovedObjectIsKeptInsideItsLimits()
     {
         EngineLoop.Reset();
