@@ -216,6 +216,29 @@ public class OpticsTests
     }
 
     [Fact]
+    public void ConvexLensKeepsTheFocusDraggedOnItsMinusFMarker()
+    {
+        Scene();
+        var lens = Lens<_TuTouJing_LX_S>("LiXiangTuTouJing", 0.5f);
+        // The -f marker, as the scene holds it, is taken and dragged from x = 0.5 to 0.7 in front: f = 0.3.
+        var marker = lens.transform.Find("JiaoDianSphere_1").gameObject;
+        marker.tag = "PlayerControllerObject";
+        marker.AddComponent<TCControler>().enabled = false;
+        ForRay.Obj_ForPlayercontroller = marker;
+        Input.SetMouseButton(0, true);
+        EngineLoop.Run(1);
+        marker.transform.localPosition = new Vector3(-0.3f, 0, 0);
+        Input.SetMouseButton(0, false);
+        EngineLoop.Run(1);
+        ForRay.Obj_ForPlayercontroller = null;
+
+        // Its panel applied unchanged rebuilds the markers from the focal length it keeps.
+        lens.SendMessage("SetPropertyPanel");
+        lens.SendMessage("ApplyPropertyPanel");
+        Near(new Vector3(1.3f, 0, 0), lens.transform.Find("JiaoDianSphere_0").position);
+    }
+
+    [Fact]
     public void RayAlongTheLensPlaneHittingItsEdgeGoesOnUnbent()
     {
         Scene();
@@ -704,5 +727,51 @@ public class OpticsTests
         EngineLoop.Run(1);   // Start sets the object from its stored size
 
         Assert.Equal(new Vector3(1, 2, 3), go.transform.localScale);
+    }
+
+    [Fact]
+    public void ApertureBoardLightsTheScreenBehindItFromTheFirstFrame()
+    {
+        Scene();
+        // A frosted-glass screen 1 behind the board, on the layer the board's rays see: its face "Cub"
+        // with the image planes CubL and CubR.
+        var glass = new GameObject("MaoBoLi");
+        glass.transform.position = new Vector3(0, 0, -1);
+        var cub = new GameObject("Cub", typeof(BoxCollider));
+        cub.transform.SetParent(glass.transform, false);
+        cub.GetComponent<BoxCollider>().size = new Vector3(1, 1, 0.01f);
+        foreach (var n in new[] { "CubL", "CubR" })
+        {
+            var plane = new GameObject(n);
+            plane.transform.SetParent(cub.transform, false);
+            new GameObject("Pos", typeof(MeshRenderer)).transform.SetParent(plane.transform, false);
+        }
+        glass.layer = cub.layer = LayerMask.NameToLayer("CamCollider");
+        Object.Instantiate(Resources.Load("_XiaoKongBan_S"));
+        LabSceneLayout.RunClean(1);
+
+        // The ray out of its back lights CubL; CubR is hidden and held where it was.
+        Assert.True(GameObject.Find("CubL").activeSelf);
+        var cubR = cub.transform.Find("CubR").gameObject;
+        Assert.False(cubR.activeSelf);
+        Near(new Vector3(0, 0, -1), cubR.transform.position);
+    }
+
+    [Fact]
+    public void RefractionSetShowsItsHalfRoundGlassAgainAfterHidingIt()
+    {
+        Scene();
+        // The objects that its settings panel looks up by name.
+        var glass = new GameObject("UnreadableName1");
+        var set = new GameObject("UnreadableName2");
+        new GameObject("UnreadableName3").transform.SetParent(set.transform);
+        new GameObject("UnreadableName4").transform.SetParent(set.transform);
+        var panel = new GameObject("Setting").AddComponent<_ZheFanYanshiqi_Setting_S>();
+
+        panel.OnMouseEnter();
+        panel.YBLToggle(false);
+        panel.OnMouseEnter();
+        panel.YBLToggle(true);
+        Assert.True(glass.activeSelf);
     }
 }
