@@ -151,6 +151,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice {
                     // float.Parse throws if the variable's text is not a number.
                     resistance = float.Parse(LabProgram.BLs[i].strValue);
                     cells[0].r = resistance;
+                    RunElectrics.Circuit.hasChanged = true;
                     return;
                 }
             }

@@ -266,6 +266,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
                 }
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     //电流改变后

@@ -182,6 +182,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
                 resistance = 0;
             }
             cells[0].r = resistance;
+            RunElectrics.Circuit.hasChanged = true;
             return;
         }
     }

@@ -154,6 +154,7 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
                 if (resistance < 0) resistance = 0;
                 cells[0].r = resistance;
                 cells[0].value = resistance;
+                RunElectrics.Circuit.hasChanged = true;
                 return;
             }
         }

@@ -215,6 +215,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
                 fAngleSpeed = float.Parse(LabProgram.BLs[i].strValue);
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     protected override void AfterCircuitUpdate()

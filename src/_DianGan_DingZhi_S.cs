@@ -146,6 +146,7 @@ public class _DianGan_DingZhi_S : ElectricsDevice
                 henry = 0;
             }
             cells[0].value = henry;
+            RunElectrics.Circuit.hasChanged = true;
             // Only the first matching inductance entry is applied.
             return;
         }

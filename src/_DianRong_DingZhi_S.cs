@@ -169,6 +169,7 @@ public class _DianRong_DingZhi_S : ElectricsDevice
                 capacity = 0;
 
             cells[0].value = capacity;
+            RunElectrics.Circuit.hasChanged = true;
             // Only the first matching entry is applied.
             return;
         }

@@ -181,6 +181,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
                 cells[0].value = -voltage;
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     protected override void AfterCircuitUpdate()

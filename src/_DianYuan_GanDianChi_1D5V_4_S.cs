@@ -177,6 +177,7 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
                 }
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
 

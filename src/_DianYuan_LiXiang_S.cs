@@ -165,6 +165,7 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
             }
             else;
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     protected override void AfterCircuitUpdate()

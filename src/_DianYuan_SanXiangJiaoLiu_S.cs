@@ -221,6 +221,7 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
 				ratedVoltage = float.Parse(LabProgram.BLs[i].strValue);
 			}
 		}
+		RunElectrics.Circuit.hasChanged = true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

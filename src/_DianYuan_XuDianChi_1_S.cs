@@ -171,6 +171,7 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
                     continue;
                 }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     /// <summary>

@@ -195,6 +195,7 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
                 continue;
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

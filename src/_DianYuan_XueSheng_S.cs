@@ -239,6 +239,7 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
                 }
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
 	}
 	protected override void AfterCircuitUpdate()
 	{

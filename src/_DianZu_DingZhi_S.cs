@@ -143,6 +143,7 @@ public class _DianZu_DingZhi_S : ElectricsDevice
                     resistance = 0f;
                 cells[0].r = resistance;
                 cells[0].value = resistance;
+                RunElectrics.Circuit.hasChanged = true;
                 return;
             }
         }

@@ -228,6 +228,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
 				cells[0].value = cells[0].r;
 				cells[1].r = resistance * (1 - position);
 				cells[1].value = cells[1].r;
+				RunElectrics.Circuit.hasChanged = true;
 				return;
 			}
 		}

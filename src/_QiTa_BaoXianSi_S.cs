@@ -142,6 +142,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
                     }
                     cells[0].r = resistance;
                     cells[0].value = resistance;
+                    RunElectrics.Circuit.hasChanged = true;
                     return;
                 }
             }

@@ -131,6 +131,7 @@ public class _QiTa_ShuiWeiKongZhiQi_S : ElectricsDevice
                 resistance = float.Parse(LabProgram.BLs[j].strValue);
                 cells[0].r = resistance;
                 cells[0].value = resistance;
+                RunElectrics.Circuit.hasChanged = true;
                 return;
             }
         }

@@ -192,6 +192,7 @@ public class _QiTa_WenDuKongZhiQi_S : ElectricsDevice
                 break;
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     //电路刷新后-电路模型结束更新后循环调用

@@ -203,6 +203,7 @@ public class _ShuChu_XiaoFengShan_S : ElectricsDevice
                 break;
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
 

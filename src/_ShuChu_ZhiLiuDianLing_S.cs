@@ -171,6 +171,7 @@ public class _ShuChu_ZhiLiuDianLing_S : ElectricsDevice
                 }
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     protected virtual void FixedUpdate()

@@ -144,6 +144,7 @@ public class _YiBiao_ShuZiShi_DianLiuBiao_S : ElectricsDevice {
                         }
                         cells[0].r = resistance;
                         cells[0].value = resistance;
+                        RunElectrics.Circuit.hasChanged = true;
                         // Stops at the first matching entry.
                         return;
                     }

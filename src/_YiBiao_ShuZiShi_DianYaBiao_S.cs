@@ -149,6 +149,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice {
             // Only the first matching entry is applied.
             break;
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -159,6 +159,7 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice
                             }
                             cells[0].r = resistance;
                             cells[0].value = voltage;
+                            RunElectrics.Circuit.hasChanged = true;
                             // Only the first matching 阻值 entry is applied.
                             return;
                         }

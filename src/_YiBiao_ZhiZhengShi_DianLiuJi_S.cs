@@ -223,6 +223,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
                 }
             }
         }
+        RunElectrics.Circuit.hasChanged = true;
     }
 
     protected override void AfterCircuitUpdate() {

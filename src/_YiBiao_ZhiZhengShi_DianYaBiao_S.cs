@@ -226,6 +226,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 			}
 		}
 
+		RunElectrics.Circuit.hasChanged = true;
 	}
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	protected override void AfterCircuitUpdate()

@@ -173,6 +173,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
 
                 cells[0].r = gr;
                 cells[0].value = cells[0].r;
+                RunElectrics.Circuit.hasChanged = true;
                 return;
             }
         }
