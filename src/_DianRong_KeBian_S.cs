@@ -155,9 +155,8 @@ public class _DianRong_KeBian_S : ElectricsDevice
             string name = LabProgram.BLs[i].name;
             if (!name.Contains("_"))
                 continue;
-            // Only the text before the first underscore is compared with showName, so a variable
-            // matches only when showName has no underscore.
-            if (name.Substring(0, name.IndexOf("_")) != labObj.showName)
+            // Only the text before the last underscore is compared with showName.
+            if (name.Substring(0, name.LastIndexOf("_")) != labObj.showName)
                 continue;
 
             if (name.EndsWith("_RopeLength"))

@@ -154,7 +154,7 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
                 continue;
             if (!LabProgram.BLs[i].name.Contains("_"))
                 continue;
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_"))
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_"))
                 == labObj.showName)
             {
                 if (LabProgram.BLs[i].name.EndsWith("_R"))
@@ -221,7 +221,7 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
             if (!LabProgram.BLs[i].name.Contains("_"))
                 continue;
             //给仪表的数据赋值
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_"))
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_"))
                        == labObj.showName)
             {
                 if (LabProgram.BLs[i].name.EndsWith("_R"))

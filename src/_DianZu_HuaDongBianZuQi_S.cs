@@ -214,7 +214,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
 				continue;
 			}
 			if (LabProgram.BLs[i].name.Contains("_")
-				&& LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) == labObj.showName
+				&& LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName
 				&& LabProgram.BLs[i].name.EndsWith("_总电阻:"))
 			{
 				// float.Parse throws on text that is not a number. Negative values become 0. Only
@@ -296,7 +296,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
 			{
 				continue;
 			}
-			if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) != labObj.showName)
+			if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) != labObj.showName)
 			{
 				continue;
 			}

@@ -132,9 +132,9 @@ public class _YiBiao_ShuZiShi_DianLiuBiao_S : ElectricsDevice {
             // Entries typed like the current, voltage and power outputs are skipped, so only the
             // resistance entry can be written back.
             if (LabProgram.BLs[i].strType != AheadPlan.AiVF0Wc6T(0x2fb2)) {
-                // Only entries whose text before the first underscore equals showName belong to
+                // Only entries whose text before the last underscore equals showName belong to
                 // this device.
-                if (LabProgram.BLs[i].name.Contains("_") && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) == labObj.showName) {
+                if (LabProgram.BLs[i].name.Contains("_") && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName) {
                     if (LabProgram.BLs[i].name.EndsWith(AheadPlan.AiVF0Wc6T(0x5054))) {
                         // float.Parse throws on non-numeric text. Negative values are clamped to
                         // 0.
@@ -201,7 +201,7 @@ public class _YiBiao_ShuZiShi_DianLiuBiao_S : ElectricsDevice {
         SetShowParam(isShowParam);
 
         for (int m = 0; m < LabProgram.BLs.Count; m++) {
-            if (LabProgram.BLs[m].name.Contains("_") && LabProgram.BLs[m].name.Substring(0, LabProgram.BLs[m].name.IndexOf("_")) == labObj.showName) {
+            if (LabProgram.BLs[m].name.Contains("_") && LabProgram.BLs[m].name.Substring(0, LabProgram.BLs[m].name.LastIndexOf("_")) == labObj.showName) {
                 if (LabProgram.BLs[m].name.EndsWith(AheadPlan.AiVF0Wc6T(0x5054))) {
                     LabProgram.BLs[m].strValue = (resistance).ToString();
                 } else if (LabProgram.BLs[m].name.EndsWith(AheadPlan.AiVF0Wc6T(0x506a))) {

@@ -113,7 +113,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
         bL = new LabProgram.BL();
 
         // Each variable is named showName plus a suffix; later lookups compare the text before the
-        // first underscore with showName.
+        // last underscore with showName.
         bL.name = labObj.showName + "_ÄÚ×è";
         bL.strType = string.Empty;
         bL.strNote = "ÄÚ×è";
@@ -160,7 +160,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
                 continue;
 
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) != labObj.showName)
                 continue;
 
             if (LabProgram.BLs[i].name.EndsWith("_ÄÚ×è"))
@@ -231,7 +231,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
             if (LabProgram.BLs[i].name.Contains("_"))
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) == labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName)
             {
                 if (LabProgram.BLs[i].name.EndsWith("_ÄÚ×è"))
                     LabProgram.BLs[i].strValue = gr.ToString();
