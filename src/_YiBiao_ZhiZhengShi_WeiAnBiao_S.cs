@@ -172,7 +172,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
                 if (gr < 0.0f) { gr = 0.0F; }
 
                 cells[0].r = gr;
-                cells[0].value = cells[0].r;
+                cells[0].value = 0;
                 RunElectrics.Circuit.hasChanged = true;
                 return;
             }
