@@ -240,7 +240,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice {
 
         // Full-scale current gives 14.8 × 3 = 44.4 degrees. For example, 0.0005 A with fIMaxg
         // 0.0005 gives 44.4, inside the ±50 range set in InitCircuit.
-        g = i / fIMaxg * 14.8f * 3f;
+        g = fIMaxg != 0f ? i / fIMaxg * 14.8f * 3f : 0f;
         diff = g - angle_current;
         damping = fSpeed * 1f;
 
