@@ -596,3 +596,153 @@ public partial class ElectricsTests
         Assert.Equal(0.1f, CurrentAfterPanelResistance<_ShuChu_XiaoFengShan_S>("ShuChu_XiaoFengShan"), 4);
     }
 }
+
+public partial class ElectricsTests
+{
+    [Fact]
+    public void WireGoesWhenTheDeviceAtItsEndIsDeleted()
+    {
+        Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        EngineLoop.Run(1);
+        Wire(src, 1, r, 0); Wire(r, 1, src, 0);
+        EngineLoop.Run(3);
+        // The delete button removes only the selected device; the wire that ends at it goes by itself.
+        Lab3D.DeleteLabObject(r.name);
+        LabSceneLayout.RunClean(3);
+        Assert.Empty(Object.FindObjectsOfType<_Wire_S>());
+    }
+
+    // A program line as the user types it; RunElectrics_S runs it every frame.
+    static void Program(string line)
+    {
+        LabProgram.CXs[0].cxs.Add(line);
+        EngineLoop.Run(3);
+    }
+
+    static string Variable(string name) => LabProgram.BLs[LabProgram.NameToIndex(name)].strValue;
+
+    [Fact]
+    public void DigitalOhmmeterTakesTheResistanceAProgramWrites()
+    {
+        Scene();
+        var meter = Place<_YiBiao_ShuZiShi_OuMuBiao_S>("YiBiao_ShuZiShi_OuMuBiao");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");         // 20 Ω
+        EngineLoop.Run(1);
+        // 3 V, no resistance of its own, 1 A maximum current.
+        meter.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[1].fProperty = 3; Lab3D.propertySets[2].fProperty = 0; Lab3D.propertySets[3].fProperty = 1;
+        meter.SendMessage("ApplyPropertyPanel");
+        Wire(meter, 1, r, 0); Wire(r, 1, meter, 0);
+        EngineLoop.Run(3);
+        Assert.Equal(0.15f, Mathf.Abs(r.cells[0].i), 4);
+
+        // Its default name has an underscore: "PowerSupply_<n>".
+        string name = meter.labObj.showName;
+        Assert.Contains("_", name);
+        Program(name + "_阻值 = 10");
+        // 3 V over 20 Ω + 10 Ω, and the current variable follows.
+        Assert.Equal(0.1f, Mathf.Abs(r.cells[0].i), 4);
+        Assert.Equal(0.1f, float.Parse(Variable(name + "_电流")), 4);
+    }
+
+    // A 6 V source, a 20 Ω resistor and the meter's posts 0 and 1 in series; set runs before the wires.
+    static T MeterInSeries<T>(string prefab, System.Action<T> set = null) where T : ElectricsDevice
+    {
+        Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        var meter = Place<T>(prefab);
+        EngineLoop.Run(1);
+        set?.Invoke(meter);
+        Wire(src, 1, r, 0); Wire(r, 1, meter, 0); Wire(meter, 1, src, 0);
+        EngineLoop.Run(10);
+        return meter;
+    }
+
+    static void FullScale(ElectricsDevice meter, float value)
+    {
+        meter.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[1].fProperty = value;
+        meter.SendMessage("ApplyPropertyPanel");
+    }
+
+    [Fact]
+    public void PointerMetersWithNoFullScaleCurrentKeepTheirNeedles()
+    {
+        // The voltmeter and the microammeter start with a full-scale current of 0; the ammeter
+        // (with its usual shunts) and the galvanometer get 0 in their panels, which allow it.
+        var needles = new[]
+        {
+            MeterInSeries<_YiBiao_ZhiZhengShi_DianYaBiao_S>("YiBiao_ZhiZhengShi_DianYaBiao").transform.Find("29384/666"),
+            MeterInSeries<_YiBiao_ZhiZhengShi_WeiAnBiao_S>("YiBiao_ZhiZhengShi_WeiAnBiao").transform.Find("default/zhi_zhen"),
+            MeterInSeries<_YiBiao_ZhiZhengShi_DianLiuBiao_S>("YiBiao_ZhiZhengShi_DianLiuBiao", m =>
+            {
+                m.SendMessage("SetPropertyPanel");
+                Lab3D.propertySets[1].fProperty = 0;
+                Lab3D.propertySets[2].fProperty = 65f; Lab3D.propertySets[3].fProperty = 0.44f; Lab3D.propertySets[4].fProperty = 0.11f;
+                m.SendMessage("ApplyPropertyPanel");
+            }).transform.Find("zhizhen"),
+            MeterInSeries<_YiBiao_ZhiZhengShi_DianLiuJi_S>("YiBiao_ZhiZhengShi_DianLiuJi", m => FullScale(m, 0))
+                .transform.Find("GB/zhizhenchaohao/zhizhen_gao"),
+        };
+        foreach (Transform needle in needles)
+            Assert.False(float.IsNaN(needle.localRotation.w), needle.name);
+    }
+
+    [Fact]
+    public void PointerAmmeterTakesTheShuntAProgramWrites()
+    {
+        Scene();
+        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
+        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        var meter = Place<_YiBiao_ZhiZhengShi_DianLiuBiao_S>("YiBiao_ZhiZhengShi_DianLiuBiao");
+        EngineLoop.Run(1);
+        meter.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[2].fProperty = 65f; Lab3D.propertySets[3].fProperty = 0.44f; Lab3D.propertySets[4].fProperty = 0.11f;
+        meter.SendMessage("ApplyPropertyPanel");
+        Wire(src, 1, r, 0); Wire(r, 1, meter, 0); Wire(meter, 2, src, 0);
+        EngineLoop.Run(3);
+
+        // The shunt r3 becomes 20 Ω: 6 V over 20 Ω + (65.44 Ω ∥ 20 Ω).
+        Program(meter.labObj.showName + "#_r3电阻 = 20");
+        Assert.Equal(6f / (20f + 65.44f * 20f / 85.44f), Mathf.Abs(r.cells[0].i), 4);
+    }
+
+    [Fact]
+    public void GalvanometerTakesAndPublishesItsProgramVariables()
+    {
+        // 240 Ω of its own and 20 Ω: 6 V drive 6/260 A.
+        var meter = MeterInSeries<_YiBiao_ZhiZhengShi_DianLiuJi_S>("YiBiao_ZhiZhengShi_DianLiuJi");
+        Assert.Equal(6f / 260f, Mathf.Abs(meter.cells[0].i), 4);
+        string name = meter.labObj.showName;
+
+        // A program sets its resistance to 40 Ω: 6 V over 60 Ω, and the meter stays a plain resistance.
+        Program(name + "_ycdouble_I_MaxGr = 40");
+        Assert.Equal(0.1f, Mathf.Abs(meter.cells[0].i), 4);
+        Assert.Equal(-meter.cells[0].i, float.Parse(Variable(name + "_ycI_m")), 4);
+    }
+
+    [Fact]
+    public void MultimeterAsPlacedReadsOnResistanceAndVoltageRanges()
+    {
+        // Across 20 Ω on R×1k (15 kΩ, 1.5 V) nearly the full-scale current flows: the needle turns
+        // from its rest at +51.4° towards -51.4°.
+        var meter = MeterInSeries<_YiBiao_ZhiZhengShi_DuoYongDianBiao_S>("YiBiao_ZhiZhengShi_DuoYongDianBiao");
+        meter.SendMessage("OnMouseDownDeviceHotArea", "XuanNiuJia");
+        EngineLoop.Run(20);
+        // Below 0°, which the engine gives as 180° to 360°.
+        Assert.InRange(meter.zhi_zhen.transform.localEulerAngles.z, 180f, 360f);
+
+        // On the 10 V range across the 6 V source it is 100 kΩ: 60 µA, not a short.
+        Scene();
+        meter = AcrossSource<_YiBiao_ZhiZhengShi_DuoYongDianBiao_S>("YiBiao_ZhiZhengShi_DuoYongDianBiao", m =>
+        {
+            m.SendMessage("SetPropertyPanel");
+            Lab3D.propertySets[1].strProperty = "DV10";
+            m.SendMessage("ApplyPropertyPanel");
+        });
+        Assert.Equal(6e-5f, Mathf.Abs(meter.cells[0].i), 7);
+    }
+}
