@@ -1772,10 +1772,8 @@ public class ExperimentsATests
         Assert.Equal(-0.01f, s.Line_YanChang[0].transform.position.x, 5);
     }
 
-    // 空气推动塞子时内能减少: shaken ten times (0.2 s a stroke with the particles hidden), the cork pops
-    // out and the water mist shows; the particles speed up meanwhile.
-    [Fact]
-    public void ShakingPopsTheCork()
+    // 空气推动塞子时内能减少's scene: the bottle, its cork and mist, the beaker's balls and the microscopic view.
+    static (kongqituidongsaizishileinengjianshao, WeiGuanDotMove, GameObject) CorkScene()
     {
         EngineLoop.Reset();
         Go("MainCamera1", typeof(Camera));
@@ -1792,6 +1790,15 @@ public class ExperimentsATests
         for (int i = 0; i < 120; i++) Child(b, "b" + i, typeof(MeshRenderer));
         var move = s.weiguan.AddComponent<WeiGuanDotMove>(); move.enabled = false; move.xSpeedScale = 1;
         Run(1);
+        return (s, move, b);
+    }
+
+    // 空气推动塞子时内能减少: shaken ten times (0.2 s a stroke with the particles hidden), the cork pops
+    // out and the water mist shows; the particles speed up meanwhile.
+    [Fact]
+    public void ShakingPopsTheCork()
+    {
+        var (s, move, b) = CorkScene();
         s.OnShowBtnClick(); s.OnShowBtnClick();   // the view on, then off again: 0.2 s strokes
         Assert.Equal("显示微观", s.showBtnText.text);
         s.buttonclick();
@@ -1809,21 +1816,7 @@ public class ExperimentsATests
     [Fact]
     public void ShakingBeforeTheViewIsShownSpeedsUpFinitely()
     {
-        EngineLoop.Reset();
-        Go("MainCamera1", typeof(Camera));
-        var s = Go("Scene").AddComponent<kongqituidongsaizishileinengjianshao>();
-        s.pingsai = Go("pingsai", typeof(Rigidbody)).transform; s.pingsai.GetComponent<Rigidbody>().isKinematic = true;
-        s.suiqi = Go("suiqi"); s.dot1 = T("dot1"); s.dot2 = T("dot2"); s.dot3 = T("dot3"); s.dot = T("dot");
-        s.dot15 = T("dot15"); s.dot17 = T("dot17"); s.dotA = T("dotA"); s.dotB = T("dotB");
-        s.roomBtnText = Go("rb").AddComponent<Text>(); s.showBtnText = Go("sb").AddComponent<Text>(); s.corkPosition = T("cork");
-        s.shaobei = Go("shaobei", typeof(MeshRenderer)); s.water = Go("water"); s.qiu = Go("qiu");
-        for (int i = 0; i < 6; i++) Child(s.qiu, "q" + i, typeof(MeshRenderer));
-        s.weiguan = Go("weiguan");
-        var a = Child(s.weiguan, "a"); var b = Child(s.weiguan, "b");
-        for (int i = 0; i < 4; i++) Child(a, "a" + i, typeof(MeshRenderer));
-        for (int i = 0; i < 120; i++) Child(b, "b" + i, typeof(MeshRenderer));
-        var move = s.weiguan.AddComponent<WeiGuanDotMove>(); move.enabled = false; move.xSpeedScale = 1;
-        Run(1);
+        var (s, move, _) = CorkScene();
         s.buttonclick();
         Run(120);
         Assert.InRange(move.xSpeedScale, 1.01f, 5.1f);

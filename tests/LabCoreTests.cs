@@ -142,8 +142,8 @@ public class LabCoreTests
         Assert.Equal(0.3f, Assert.Single(Assert.Single(placed.columns).recordDatas).fData);
     }
 
-    [Fact]
-    public void RotateHandleTurnsTheObjectAsThePointerTurnsAroundIt()
+    // A desktop scene with an object and its rotate handles; the z handle's collider sits at x = 1.
+    static (Camera, GameObject, GameObject) RotateHandleScene()
     {
         EngineLoop.Reset();
         // A desktop scene: no VR controller sets these (a VR test may have left them set).
@@ -164,6 +164,13 @@ public class LabCoreTests
         yiDong.xuanZhuan = gizmo;
         yiDong.obj = obj;
         EngineLoop.Run(1);
+        return (cam, obj, zHandle);
+    }
+
+    [Fact]
+    public void RotateHandleTurnsTheObjectAsThePointerTurnsAroundIt()
+    {
+        var (cam, obj, zHandle) = RotateHandleScene();
 
         Vector3 centre = cam.WorldToScreenPoint(Vector3.zero);
         Input.mousePosition = cam.WorldToScreenPoint(zHandle.transform.position);
@@ -181,22 +188,7 @@ public class LabCoreTests
     [Fact]
     public void RotateHandleDraggedWithTheTriggerStopsTurningWhenTheTriggerIsReleased()
     {
-        EngineLoop.Reset();
-        var cam = new GameObject("MainCamera", typeof(Camera)).GetComponent<Camera>();
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0, 0, -10);
-        var obj = new GameObject("Box1");
-        var gizmo = new GameObject("Gizmo1");
-        foreach (var n in new[] { "43888", "43912", "43936" })
-            new GameObject(n, typeof(MeshRenderer)).transform.SetParent(gizmo.transform);
-        var zHandle = new GameObject("44016", typeof(BoxCollider));
-        zHandle.transform.SetParent(gizmo.transform);
-        zHandle.transform.position = new Vector3(1, 0, 0);
-        zHandle.transform.localScale = Vector3.one * 0.2f;
-        var yiDong = gizmo.AddComponent<_YiDong_S>();
-        yiDong.xuanZhuan = gizmo;
-        yiDong.obj = obj;
-        EngineLoop.Run(1);
+        var (cam, obj, zHandle) = RotateHandleScene();
 
         // The VR controller's trigger takes the handle, turns it a quarter turn and lets go in that frame.
         Vector3 centre = cam.WorldToScreenPoint(Vector3.zero);
