@@ -1476,10 +1476,8 @@ public class ExperimentsATests
         Assert.True(s.sliderKind.interactable);
     }
 
-    // 比较纸锥下落的快慢: the rings close into two cones in a second; set to a height and released, each
-    // falls by ½·a·t² with its own a and its label keeps its time of fall.
-    [Fact]
-    public void ConesMadeAndDroppedAreTimed()
+    // 比较纸锥下落的快慢's scene: the desk, the paper rings and cones, the sliders and the labels.
+    static bijiaozhichuixialuodekuaiman ConeScene()
     {
         EngineLoop.Reset();
         Go("Main Camera", typeof(Camera));
@@ -1494,6 +1492,15 @@ public class ExperimentsATests
         s.textRelease = Go("tr").AddComponent<Text>(); s.playText = Go("pt").AddComponent<Text>();
         s.gmeShadow1 = Go("sh1"); s.gmeShadow2 = Go("sh2");
         s.speedAdd1 = 2; s.speedAdd2 = 1;
+        return s;
+    }
+
+    // 比较纸锥下落的快慢: the rings close into two cones in a second; set to a height and released, each
+    // falls by ½·a·t² with its own a and its label keeps its time of fall.
+    [Fact]
+    public void ConesMadeAndDroppedAreTimed()
+    {
+        var s = ConeScene();
         Run(1);
         s.buttonclick();
         Run(55);
@@ -1514,19 +1521,7 @@ public class ExperimentsATests
     [Fact]
     public void ConesFallAtTheSceneSpeedAgainAfterAPausedReset()
     {
-        EngineLoop.Reset();
-        Go("Main Camera", typeof(Camera));
-        Child(Child(Go("自由落体"), "desk"), "top", typeof(BoxCollider));
-        var s = Go("Scene").AddComponent<bijiaozhichuixialuodekuaiman>();
-        s.prefab = Go("seg", typeof(MeshRenderer)).transform;
-        s.gmeZhiZhui1 = Go("z1", typeof(Rigidbody), typeof(MeshCollider)).transform;
-        s.gmeZhiZhui2 = Go("z2", typeof(Rigidbody), typeof(MeshCollider)).transform;
-        s.gmeZCP1 = Go("zcp1"); s.gmeZCP2 = Go("zcp2"); s.gmeBtnMake = Go("make");
-        s.sliderHigh = Go("high").AddComponent<Slider>(); s.playSlider = Go("play").AddComponent<Slider>();
-        s.textmesh1 = Go("t1", typeof(MeshRenderer)).AddComponent<TextMesh>(); s.textmesh2 = Go("t2", typeof(MeshRenderer)).AddComponent<TextMesh>();
-        s.textRelease = Go("tr").AddComponent<Text>(); s.playText = Go("pt").AddComponent<Text>();
-        s.gmeShadow1 = Go("sh1"); s.gmeShadow2 = Go("sh2");
-        s.speedAdd1 = 2; s.speedAdd2 = 1;
+        var s = ConeScene();
         s.playSlider.value = 1;   // the scene's value; the slider is never moved
         Run(1);
         s.buttonclick();
