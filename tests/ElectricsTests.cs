@@ -414,20 +414,27 @@ public partial class ElectricsTests
         Assert.Equal(string.Empty, ElectricsCommon.discoveryNotes.strTitle);
     }
 
-    [Fact]
-    public void PointerAmmeterNeedleTurnsWithTheCurrent()
+    // A 6 V source, 20 Ω and the pointer ammeter's posts 0 and 2 in series; its shunts as the panel's
+    // start values give them, the full-scale current left as it starts.
+    static _YiBiao_ZhiZhengShi_DianLiuBiao_S PointerAmmeterOnPost2(out _DianZu_DingZhi_S r)
     {
         Scene();
         var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
-        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
         var meter = Place<_YiBiao_ZhiZhengShi_DianLiuBiao_S>("YiBiao_ZhiZhengShi_DianLiuBiao");
         EngineLoop.Run(1);
-        // Its shunts as the panel's start values give them, the full-scale current left as it starts.
         meter.SendMessage("SetPropertyPanel");
         Lab3D.propertySets[2].fProperty = 65f; Lab3D.propertySets[3].fProperty = 0.44f; Lab3D.propertySets[4].fProperty = 0.11f;
         meter.SendMessage("ApplyPropertyPanel");
         Wire(src, 1, r, 0); Wire(r, 1, meter, 0); Wire(meter, 2, src, 0);
         EngineLoop.Run(10);
+        return meter;
+    }
+
+    [Fact]
+    public void PointerAmmeterNeedleTurnsWithTheCurrent()
+    {
+        var meter = PointerAmmeterOnPost2(out _);
         Assert.NotEqual(0f, meter.cells[2].i);
         float angle = meter.transform.Find("zhizhen").localEulerAngles.z;
         Assert.False(float.IsNaN(angle));
@@ -506,19 +513,26 @@ public partial class ElectricsTests
         Assert.Equal(0f, u[0] + u[1] + u[2], 1);
     }
 
+    // A source wired across a 20 Ω resistor; its panel rows from 1 on get the values, before the wires.
+    static T SourceAcrossTwentyOhms<T>(string prefab, out _DianZu_DingZhi_S r, params float[] panel) where T : ElectricsDevice
+    {
+        var source = Place<T>(prefab);
+        r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
+        EngineLoop.Run(1);
+        source.SendMessage("SetPropertyPanel");
+        for (int i = 0; i < panel.Length; i++) Lab3D.propertySets[i + 1].fProperty = panel[i];
+        source.SendMessage("ApplyPropertyPanel");
+        Wire(source, 1, r, 0); Wire(r, 1, source, 0);
+        EngineLoop.Run(3);
+        return source;
+    }
+
     [Fact]
     public void BurntBatteryStaysOutOfTheCircuitWhenItsPanelIsApplied()
     {
         Scene();
-        var bat = Place<_DianYuan_XuDianChi_1_S>("DianYuan_XuDianChi_1");
-        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");         // 20 Ω
-        EngineLoop.Run(1);
         // 2 V, no internal resistance, burning above 0.05 A.
-        bat.SendMessage("SetPropertyPanel");
-        Lab3D.propertySets[1].fProperty = 2; Lab3D.propertySets[2].fProperty = 0; Lab3D.propertySets[3].fProperty = 0.05f;
-        bat.SendMessage("ApplyPropertyPanel");
-        Wire(bat, 1, r, 0); Wire(r, 1, bat, 0);
-        EngineLoop.Run(3);
+        var bat = SourceAcrossTwentyOhms<_DianYuan_XuDianChi_1_S>("DianYuan_XuDianChi_1", out var r, 2, 0, 0.05f);
         Assert.True(bat.IsBurnout());
         Assert.Equal(0f, r.cells[0].i, 6);
 
@@ -603,11 +617,7 @@ public partial class ElectricsTests
     public void WireGoesWhenTheDeviceAtItsEndIsDeleted()
     {
         Scene();
-        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
-        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
-        EngineLoop.Run(1);
-        Wire(src, 1, r, 0); Wire(r, 1, src, 0);
-        EngineLoop.Run(3);
+        var r = AcrossSource<_DianZu_DingZhi_S>("DianZu_DingZhi");
         // The delete button removes only the selected device; the wire that ends at it goes by itself.
         Lab3D.DeleteLabObject(r.name);
         LabSceneLayout.RunClean(3);
@@ -627,15 +637,8 @@ public partial class ElectricsTests
     public void DigitalOhmmeterTakesTheResistanceAProgramWrites()
     {
         Scene();
-        var meter = Place<_YiBiao_ShuZiShi_OuMuBiao_S>("YiBiao_ShuZiShi_OuMuBiao");
-        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");         // 20 Ω
-        EngineLoop.Run(1);
         // 3 V, no resistance of its own, 1 A maximum current.
-        meter.SendMessage("SetPropertyPanel");
-        Lab3D.propertySets[1].fProperty = 3; Lab3D.propertySets[2].fProperty = 0; Lab3D.propertySets[3].fProperty = 1;
-        meter.SendMessage("ApplyPropertyPanel");
-        Wire(meter, 1, r, 0); Wire(r, 1, meter, 0);
-        EngineLoop.Run(3);
+        var meter = SourceAcrossTwentyOhms<_YiBiao_ShuZiShi_OuMuBiao_S>("YiBiao_ShuZiShi_OuMuBiao", out var r, 3, 0, 1);
         Assert.Equal(0.15f, Mathf.Abs(r.cells[0].i), 4);
 
         // Its default name has an underscore: "PowerSupply_<n>".
@@ -694,16 +697,7 @@ public partial class ElectricsTests
     [Fact]
     public void PointerAmmeterTakesTheShuntAProgramWrites()
     {
-        Scene();
-        var src = Place<_DianYuan_LiXiang_S>("DianYuan_LiXiang");
-        var r = Place<_DianZu_DingZhi_S>("DianZu_DingZhi");
-        var meter = Place<_YiBiao_ZhiZhengShi_DianLiuBiao_S>("YiBiao_ZhiZhengShi_DianLiuBiao");
-        EngineLoop.Run(1);
-        meter.SendMessage("SetPropertyPanel");
-        Lab3D.propertySets[2].fProperty = 65f; Lab3D.propertySets[3].fProperty = 0.44f; Lab3D.propertySets[4].fProperty = 0.11f;
-        meter.SendMessage("ApplyPropertyPanel");
-        Wire(src, 1, r, 0); Wire(r, 1, meter, 0); Wire(meter, 2, src, 0);
-        EngineLoop.Run(3);
+        var meter = PointerAmmeterOnPost2(out var r);
 
         // The shunt r3 becomes 20 Ω: 6 V over 20 Ω + (65.44 Ω ∥ 20 Ω).
         Program(meter.labObj.showName + "#_r3电阻 = 20");
