@@ -199,13 +199,14 @@ public class phy_chu_017_guangludekenixing : MonoBehaviour {
         g.LookAt(yuandian.transform.position);
         g.GetChild(0).GetComponent<Renderer>().material.color = c;
 
-        Transform line1 = Instantiate(line, new Vector3(-tmpX, tmpY - yuandian.transform.position.y - 0.003f, 0) + yuandian.transform.position, Quaternion.identity);//入射光线
+        float relY = tmpY - yuandian.transform.position.y;
+        Transform line1 = Instantiate(line, new Vector3(-tmpX, relY - 0.003f, 0) + yuandian.transform.position, Quaternion.identity);//入射光线
         linelist.Add(line1);
         // Stretched to the center-to-linedot length, then moved halfway toward the center so it
         // spans the whole path.
         line1.localScale = new Vector3(line1.localScale.x, line1.localScale.y, a);
         line1.LookAt(yuandian.transform.position);
-        line1.transform.position += new Vector3(tmpX / 2, (-tmpY + yuandian.transform.position.y + 0.003f) / 2);
+        line1.transform.position += new Vector3(tmpX / 2, (-relY + 0.003f) / 2);
         line1.GetComponent<Renderer>().material.color = c;
 
         g = Instantiate(jiantou, new Vector3(0.2f * Mathf.Cos(radRSJ), 0.2f * Mathf.Sin(radRSJ), 0) + yuandian.transform.position, Quaternion.identity);
@@ -215,11 +216,11 @@ public class phy_chu_017_guangludekenixing : MonoBehaviour {
         g.parent = zhi;
         g.GetChild(0).GetComponent<Renderer>().material.color = c;
 
-        Transform line2 = Instantiate(line, new Vector3(tmpX, tmpY - yuandian.transform.position.y - 0.003f, 0) + yuandian.transform.position, Quaternion.identity);//反射光线
+        Transform line2 = Instantiate(line, new Vector3(tmpX, relY - 0.003f, 0) + yuandian.transform.position, Quaternion.identity);//反射光线
         linelist.Add(line2);
         line2.localScale = new Vector3(line2.localScale.x, line2.localScale.y, a);
         line2.LookAt(yuandian.transform.position);
-        line2.transform.position += new Vector3(-tmpX / 2, (-tmpY + yuandian.transform.position.y + 0.003f) / 2);
+        line2.transform.position += new Vector3(-tmpX / 2, (-relY + 0.003f) / 2);
         line2.parent = zhi;
         line2.GetComponent<Renderer>().material.color = c;
     }

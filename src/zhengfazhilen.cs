@@ -90,11 +90,6 @@ public class zhengfazhilen : MonoBehaviour
 
 		if (transform.position.x > 0 && transform.position.x < .1f)
 		{
-			if (jiujing)
-			{
-				zhengfa = 0.6f;
-			}
-
 			// Between 240 and 300 degrees dir keeps its last sign, so the fan turns one way until
 			// it passes a bound.
 			if (shanzi.rotation.eulerAngles.z > 300)
