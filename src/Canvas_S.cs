@@ -116,7 +116,7 @@ public class Canvas_S : MonoBehaviour
 
             // If the prefab or "Canvas_S (2023)_Button_Sun" is missing, the lines below throw.
             Refer_Gme_Canvas_S = Resources.Load("File/Prefab/Canvas_S/Panel Form") as GameObject;     //From assets
-            Refer_Gme = Instantiate(Refer_Gme_Canvas_S, Vector3.zero, Quaternion.identity) as GameObject;
+            Refer_Gme = Instantiate(Refer_Gme_Canvas_S, Vector3.zero, Quaternion.identity);
             Refer_Gme.transform.SetParent(GameObject.Find("Canvas_S (2023)_Button_Sun").transform);    //画布放到被转物体下才能锁定显示
 
             // Uniform scale of PanelFormScaleBase / PanelFormScale on every axis, e.g. 1 / 2 gives

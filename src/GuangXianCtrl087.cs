@@ -744,7 +744,7 @@ public partial class GuangXianCtrl087 : MonoBehaviour {
         // i runs 0..LineSize inclusive, 21 points, which must match SetVertexCount(21).
         for (i = 0; i <= LineSize; i++)
         {
-            t = (float)i / (float)LineSize;
+            t = i / (float)LineSize;
             t2 = 0;
             Pos_R = CalculateCubicBezierPoint(t, controlPoints_R[t2 + 0], controlPoints_R[t2 + 1], controlPoints_R[t2 + 2]);
 
@@ -760,7 +760,7 @@ public partial class GuangXianCtrl087 : MonoBehaviour {
 
         for (i = 0; i <= LineSize; i++)
         {
-            t = (float)i / (float)LineSize;
+            t = i / (float)LineSize;
             t2 = 0;
             Pos_F = CalculateCubicBezierPoint(t, controlPoints_F[t2 + 0], controlPoints_F[t2 + 1], controlPoints_F[t2 + 2]);
 

@@ -136,7 +136,7 @@ public static class LabData
 		{
 			temp = _data[i];
 			_data[i] = _data[i + 2];
-			_data[i + 2] = (byte)temp;
+			_data[i + 2] = temp;
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]

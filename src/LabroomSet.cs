@@ -18,9 +18,9 @@ public class LabroomSet : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Start()
 	{
-		((Component)this.light_Sun).gameObject.SetActive(true);
+		light_Sun.gameObject.SetActive(true);
 		this.gmeOutSide.SetActive(true);
-		((Renderer)this.gmeChuangZi.GetComponent<MeshRenderer>()).material = this.matBoLi_ChuangZi1;
+		this.gmeChuangZi.GetComponent<MeshRenderer>().material = this.matBoLi_ChuangZi1;
 		this.matZhuoMian.shader = Shader.Find(sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(2828));
 		// The colour is set after the shader is assigned, so it lands on the material running the
 		// new shader.

@@ -20,8 +20,8 @@ public static class NewtonCommon//可运动对象的信息
     /// Computed as 6.67 × 1e-11 in double; Init sets the same value as a single literal.
     /// </summary>
     public static double dG = (double)6.67 * 1e-11;//万有引力常量（牛秒量纲）
-    public static double dK = (double)9 * 1e9;//静电力常量（牛秒量纲）
-    public static double dC = (double)3 * 1e8;//光速
+    public static double dK = 9 * 1e9;//静电力常量（牛秒量纲）
+    public static double dC = 3 * 1e8;//光速
     public static double dQ = (double)1.6 * 1e-19;//元电荷
     public static double dMassDianZi = (double)9.1 * 1e-31;//电子的 质量
     public static double dMassZhiZi = (double)1.67 * 1e-27;//质子的 质量
@@ -50,7 +50,7 @@ public static class NewtonCommon//可运动对象的信息
     /// <summary>
     /// Fixed simulation step of one millisecond.
     /// </summary>
-    public static double dFixedDeltaTime = (double)0.001;
+    public static double dFixedDeltaTime = 0.001;
     public static double dFDTime_TS = 1d;
     public static double d_dScale_dTimeScale = 1;
     public static double dNewtonTimeNow = 0;//当前的时间

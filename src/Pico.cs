@@ -46,7 +46,7 @@ public class Pico : MonoBehaviour
 		if (Time.realtimeSinceStartup - m_lastupdatashowtime >= m_updatashowdeltatime)
 		{
 			// The text is rewritten every frame but only changes when a new average is taken.
-			m_fps = (float)m_frameupdata / (Time.realtimeSinceStartup - m_lastupdatashowtime);
+			m_fps = m_frameupdata / (Time.realtimeSinceStartup - m_lastupdatashowtime);
 			m_frameupdata = 0;
 			m_lastupdatashowtime = Time.realtimeSinceStartup;
 		}

@@ -275,10 +275,10 @@ public partial class RunNewton_S : MonoBehaviour
                 ie = lbOb.vectorNewtons.GetEnumerator();
                 while (ie.MoveNext())// 对象的向量组
                 {
-                    vnAx = (LabObjectNewton.VectorNewton)ie.Current;
+                    vnAx = ie.Current;
                     foreach (GameObject gmeAx in vnAx.gmeVectors)
                     {
-                        UnityEngine.Object.Destroy((GameObject)gmeAx);
+                        UnityEngine.Object.Destroy(gmeAx);
                     }
                 }
             }

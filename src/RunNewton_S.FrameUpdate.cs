@@ -128,7 +128,7 @@ public partial class RunNewton_S : MonoBehaviour
         Vector2 referenceResolution = gmeCanvasMain.GetComponent<CanvasScaler>().referenceResolution;
         float fHeightScale = Screen.height / referenceResolution.y;
         float fWidthScale = Screen.width / referenceResolution.x;
-        float fAspect = (float)Screen.width / (float)Screen.height;
+        float fAspect = Screen.width / (float)Screen.height;
         RectTransform rtQiJianXiang = gmeQiJianXiang.GetComponent<RectTransform>();
         // Uses the same 0.75 factor as the localScale above, so keep the two in step.
         float fHalfPanelHeight = rtQiJianXiang.rect.height * 0.75f * 0.5f;

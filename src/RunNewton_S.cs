@@ -205,7 +205,7 @@ public partial class RunNewton_S : MonoBehaviour {
                     gmeCanvas.transform.SetParent(gmeCanvasMain.transform);
                     // The form is scaled by base over current scale, so a base of 100 at scale 200
                     // gives 0.5.
-                    gmeCanvas.transform.localScale = new Vector3((float)Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, (float)Lab3D.PanelFormScaleBase / (float)Lab3D.PanelFormScale, (float)Lab3D.PanelFormScaleBase / (float)Lab3D.PanelFormScale);
+                    gmeCanvas.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
                     RectTransform gmeRect = gmeCanvas.GetComponent<RectTransform>();
                     Rect rect = gmeCanvasMain.GetComponent<RectTransform>().rect;
                     // Shifts the form left by half the width of the main canvas.

@@ -901,7 +901,7 @@ public partial class RunOptics_S : MonoBehaviour
             LabProgram.Load(binReader);
 
             binReader.Close();
-            ((Stream) fileStream).Close();
+            fileStream.Close();
 
             // The saved naming counter is applied only after all objects are created. Whatever
             // creating them did to Lab3D.ObjNameNO, the value from the file is what remains.

@@ -168,7 +168,7 @@ public class TcpClientForXWAndroid_S : MonoBehaviour
 
     void SocketQuit()
     {
-        if ((object)connectThread != null)
+        if (connectThread != null)
         {
             connectThread.Interrupt();
         }

@@ -128,7 +128,7 @@ public partial class WorldCanvasRaycast : BaseRaycaster
             if (graphic.depth == -1 || !graphic.raycastTarget)
                 continue;
 
-            var graphicTransform = (graphic as Component).transform;
+            var graphicTransform = graphic.transform;
 
             Vector3 graphicTmpForward = graphicTransform.forward;
 

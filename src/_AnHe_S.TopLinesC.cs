@@ -19,7 +19,7 @@ public partial class _AnHe_S : UnityEngine.MonoBehaviour
         this.TopLine_C[0].transform.localEulerAngles = new UnityEngine.Vector3(0F - 90F, 90F, 0F);
         this.TopLine_C[0].transform.SetParent(this.Top_EMP_C.transform);
         TCControler tCControler_ = default(TCControler);
-        tCControler_ = (TCControler)this.TopLine_C[0].GetComponent<TCControler>();
+        tCControler_ = this.TopLine_C[0].GetComponent<TCControler>();
         // Both ends take CubLine_0's y and a z of 0, so the line stays level at that height
         // however high CubLine_6 sits.
         tCControler_.lineBegin = new UnityEngine.Vector3(this.CubLine_0.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
@@ -44,7 +44,7 @@ public partial class _AnHe_S : UnityEngine.MonoBehaviour
         this.TopLine_C[1].transform.localEulerAngles = new UnityEngine.Vector3(0F - 90F, 90F, 0F);
         this.TopLine_C[1].transform.SetParent(this.Top_EMP_C.transform);
         TCControler tCControler_2 = default(TCControler);
-        tCControler_2 = (TCControler)this.TopLine_C[1].GetComponent<TCControler>();
+        tCControler_2 = this.TopLine_C[1].GetComponent<TCControler>();
         tCControler_2.lineBegin = new UnityEngine.Vector3(this.CubLine_0.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
         tCControler_2.lineEnd = new UnityEngine.Vector3(this.CubLine_6.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
         tCControler_2.Refresh();
@@ -60,7 +60,7 @@ public partial class _AnHe_S : UnityEngine.MonoBehaviour
         this.TopLine_C[2].transform.localEulerAngles = new UnityEngine.Vector3(0F - 90F, 90F, 0F);
         this.TopLine_C[2].transform.SetParent(this.Top_EMP_C.transform);
         TCControler tCControler_3 = default(TCControler);
-        tCControler_3 = (TCControler)this.TopLine_C[2].GetComponent<TCControler>();
+        tCControler_3 = this.TopLine_C[2].GetComponent<TCControler>();
         tCControler_3.lineBegin = new UnityEngine.Vector3(this.CubLine_0.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
         tCControler_3.lineEnd = new UnityEngine.Vector3(this.CubLine_6.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
         tCControler_3.Refresh();
@@ -76,7 +76,7 @@ public partial class _AnHe_S : UnityEngine.MonoBehaviour
         this.TopLine_C[3].transform.localEulerAngles = new UnityEngine.Vector3(0F - 90F, 90F, 0F);
         this.TopLine_C[3].transform.SetParent(this.Top_EMP_C.transform);
         TCControler tCControler_4 = default(TCControler);
-        tCControler_4 = (TCControler)this.TopLine_C[3].GetComponent<TCControler>();
+        tCControler_4 = this.TopLine_C[3].GetComponent<TCControler>();
         tCControler_4.lineBegin = new UnityEngine.Vector3(this.CubLine_0.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
         tCControler_4.lineEnd = new UnityEngine.Vector3(this.CubLine_6.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
         tCControler_4.Refresh();
@@ -93,7 +93,7 @@ public partial class _AnHe_S : UnityEngine.MonoBehaviour
         this.TopLine_C[4].transform.localEulerAngles = new UnityEngine.Vector3(0F - 90F, 90F, 0F);
         this.TopLine_C[4].transform.SetParent(this.Top_EMP_C.transform);
         TCControler tCControler_5 = default(TCControler);
-        tCControler_5 = (TCControler)this.TopLine_C[4].GetComponent<TCControler>();
+        tCControler_5 = this.TopLine_C[4].GetComponent<TCControler>();
         tCControler_5.lineBegin = new UnityEngine.Vector3(this.CubLine_0.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
         tCControler_5.lineEnd = new UnityEngine.Vector3(this.CubLine_6.transform.localPosition.x + 0F, this.CubLine_0.transform.localPosition.y + 0F, 0F);
         tCControler_5.Refresh();

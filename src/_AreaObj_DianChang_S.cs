@@ -280,7 +280,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
             // such as ".a.b", is skipped after its time stamp has been set.
             string str = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("."), LabProgram.BLs[i].name.Length - iDot);
             LabProgram.BLs[i].dLabTime = NewtonCommon.dNewtonTimeNow;
-            if ((object)bm == null)
+            if (bm == null)
             {
                 // The table is built once on first use and shared by every instance through the
                 // static field.
@@ -359,7 +359,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
     public void WriteBLToObj(string strSubBL)
     {
         strSubBL = "." + strSubBL;
-        if ((object)bn == null)
+        if (bn == null)
         {
             // These codes are numbered independently of bm in RefreshBL. The two tables only need
             // to agree on the suffix strings.

@@ -23,6 +23,6 @@ public class _ButtonSYQC_S : MonoBehaviour
 		string text = path.Substring(0, path.IndexOf("_"));
 		Texture2D resources = (Texture2D)Resources.Load(text);
 		// Centre pivot, 500 pixels per unit.
-		image.sprite = Sprite.Create(resources, new Rect(0f, 0f, (float)resources.width, (float)resources.height), new Vector2(0.5f, 0.5f), 500f);
+		image.sprite = Sprite.Create(resources, new Rect(0f, 0f, resources.width, resources.height), new Vector2(0.5f, 0.5f), 500f);
 	}
 }

@@ -422,18 +422,18 @@ public class _CaiSeQiu_S : MonoBehaviour
 
         {   //信息
             i++;                                                  //标题
-            labObj.showName = (string)Lab3D.propertySets[i++].strProperty;
+            labObj.showName = Lab3D.propertySets[i++].strProperty;
             i++;                                                  //分隔
             i++;                                                  //标题
 
-            labObj.x0 = (double)Lab3D.propertySets[i++].dProperty;
-            labObj.y0 = (double)Lab3D.propertySets[i++].dProperty;
-            labObj.z0 = (double)Lab3D.propertySets[i++].dProperty;
+            labObj.x0 = Lab3D.propertySets[i++].dProperty;
+            labObj.y0 = Lab3D.propertySets[i++].dProperty;
+            labObj.z0 = Lab3D.propertySets[i++].dProperty;
             i++;                                                  //标题
 
-            labObj.rx0 = (double)Lab3D.propertySets[i++].dProperty;
-            labObj.ry0 = (double)Lab3D.propertySets[i++].dProperty;
-            labObj.rz0 = (double)Lab3D.propertySets[i++].dProperty;
+            labObj.rx0 = Lab3D.propertySets[i++].dProperty;
+            labObj.ry0 = Lab3D.propertySets[i++].dProperty;
+            labObj.rz0 = Lab3D.propertySets[i++].dProperty;
 
             // Copies the edited x0..rz0 into x..rz and the transform, so the ball moves at once.
             // The next Update then reads the transform back into x0..rz0.

@@ -87,7 +87,7 @@ public class _CanvasBlackboard_S : MonoBehaviour
     {
         // The notes are reloaded on every tab click. The loaded object's ToString result is
         // treated as the notes text.
-        string text_strNote = ((System.Object)Resources.Load(Lab3D.currentSceneNotesName)).ToString();   //获取实验文件的笔记数据
+        string text_strNote = Resources.Load(Lab3D.currentSceneNotesName).ToString();   //获取实验文件的笔记数据
 
         //去掉笔记中的空白字符
         int nStrip = text_strNote.IndexOf(" ");

@@ -132,7 +132,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
     /**/labProgramBL.name = labObj.showName + "_X";
     /**/labProgramBL.strType = string.Empty;
     /**/labProgramBL.strNote = "X位置";
-    /**/labProgramBL.strInitValue = ((double)labObj.x).ToString();
+    /**/labProgramBL.strInitValue = labObj.x.ToString();
     /**/labProgramBL.strValue = labProgramBL.strInitValue;
     /**/LabProgram.BLs.Add(labProgramBL);
 
@@ -140,7 +140,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
     /**/labProgramBL.name = labObj.showName + "_Y";
     /**/labProgramBL.strType = string.Empty;
     /**/labProgramBL.strNote = "Y位置";
-    /**/labProgramBL.strInitValue = ((double)labObj.y).ToString();
+    /**/labProgramBL.strInitValue = labObj.y.ToString();
     /**/labProgramBL.strValue = labProgramBL.strInitValue;
     /**/LabProgram.BLs.Add(labProgramBL);
 
@@ -148,7 +148,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
     /**/labProgramBL.name = labObj.showName + "_Z";
     /**/labProgramBL.strType = string.Empty;
     /**/labProgramBL.strNote = "Z位置";
-    /**/labProgramBL.strInitValue = ((double)labObj.z).ToString();
+    /**/labProgramBL.strInitValue = labObj.z.ToString();
     /**/labProgramBL.strValue = labProgramBL.strInitValue;
     /**/LabProgram.BLs.Add(labProgramBL);
 
@@ -156,7 +156,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
     /**/labProgramBL.name = labObj.showName + "_全局X";
     /**/labProgramBL.strType = string.Empty;
     /**/labProgramBL.strNote = "绕X轴度数";
-    /**/labProgramBL.strInitValue = ((double)labObj.rx).ToString();
+    /**/labProgramBL.strInitValue = labObj.rx.ToString();
     /**/labProgramBL.strValue = labProgramBL.strInitValue;
     /**/LabProgram.BLs.Add(labProgramBL);
 
@@ -164,7 +164,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
     /**/labProgramBL.name = labObj.showName + "_全局Y";
     /**/labProgramBL.strType = string.Empty;
     /**/labProgramBL.strNote = "绕Y轴度数";
-    /**/labProgramBL.strInitValue = ((double)labObj.ry).ToString();
+    /**/labProgramBL.strInitValue = labObj.ry.ToString();
     /**/labProgramBL.strValue = labProgramBL.strInitValue;
     /**/LabProgram.BLs.Add(labProgramBL);
 
@@ -172,7 +172,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
     /**/labProgramBL.name = labObj.showName + "_全局Z";
     /**/labProgramBL.strType = string.Empty;
     /**/labProgramBL.strNote = "绕Z轴度数";
-    /**/labProgramBL.strInitValue = ((double)labObj.rz).ToString();
+    /**/labProgramBL.strInitValue = labObj.rz.ToString();
     /**/labProgramBL.strValue = labProgramBL.strInitValue;
     /**/LabProgram.BLs.Add(labProgramBL);
     #endregion  //End PreparObjDatasForRun

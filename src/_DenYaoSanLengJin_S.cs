@@ -675,8 +675,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         // The collider is pointed at the rebuilt mesh, then disabled and re-enabled so it picks up
         // the new vertices.
         BoLi_1.GetComponent<MeshCollider>().sharedMesh = BoLi_1.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_1.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_1.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_1.GetComponent<MeshCollider>().enabled = false;
+        BoLi_1.GetComponent<MeshCollider>().enabled = true;
 
 
         MeshVertices_2 = BoLi_2.GetComponent<MeshFilter>().mesh.vertices;
@@ -691,8 +691,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         BoLi_2.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_2;
         BoLi_2.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 3, 1, 0, 2, 3, 0, 1, 5, 0, 5, 4, 2, 7, 3, 2, 6, 7, 2, 0, 4, 2, 4, 6, 5, 6, 4, 5, 7, 6, 5, 1, 3, 5, 3, 7 };
         BoLi_2.GetComponent<MeshCollider>().sharedMesh = BoLi_2.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_2.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_2.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_2.GetComponent<MeshCollider>().enabled = false;
+        BoLi_2.GetComponent<MeshCollider>().enabled = true;
 
         MeshVertices_3 = BoLi_3.GetComponent<MeshFilter>().mesh.vertices;
         MeshVertices_3[0] = transform.InverseTransformPoint(CubLine_1.transform.position);
@@ -706,8 +706,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         BoLi_3.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_3;
         BoLi_3.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 3, 1, 0, 2, 3, 0, 1, 5, 0, 5, 4, 2, 7, 3, 2, 6, 7, 2, 0, 4, 2, 4, 6, 5, 6, 4, 5, 7, 6, 5, 1, 3, 5, 3, 7 };
         BoLi_3.GetComponent<MeshCollider>().sharedMesh = BoLi_3.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_3.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_3.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_3.GetComponent<MeshCollider>().enabled = false;
+        BoLi_3.GetComponent<MeshCollider>().enabled = true;
 
 
 
@@ -724,8 +724,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         BoLi_4.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_4;
         BoLi_4.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 1, 3, 0, 1, 2, 0, 4, 5, 0, 5, 1, 0, 2, 4, 1, 5, 3 };
         BoLi_4.GetComponent<MeshCollider>().sharedMesh = BoLi_4.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_4.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_4.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_4.GetComponent<MeshCollider>().enabled = false;
+        BoLi_4.GetComponent<MeshCollider>().enabled = true;
 
 
         MeshVertices_5 = BoLi_5.GetComponent<MeshFilter>().mesh.vertices;
@@ -738,8 +738,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         BoLi_5.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_5;
         BoLi_5.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 3, 1, 0, 2, 3, 0, 5, 4, 0, 1, 5, 0, 4, 2, 1, 3, 5 };
         BoLi_5.GetComponent<MeshCollider>().sharedMesh = BoLi_5.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_5.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_5.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_5.GetComponent<MeshCollider>().enabled = false;
+        BoLi_5.GetComponent<MeshCollider>().enabled = true;
 
         MeshVertices_Select = ForSelect.GetComponent<MeshFilter>().mesh.vertices;
         // Each selection hull corner is pushed 0.001 units outward, in the direction of its
@@ -756,8 +756,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         // The collider is made convex, and it is toggled off and on after the new mesh is assigned
         // so the collider takes up the rebuilt shape.
         ForSelect.GetComponent<MeshCollider>().convex = true;
-        ((Collider)ForSelect.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)ForSelect.GetComponent<MeshCollider>()).enabled = true;
+        ForSelect.GetComponent<MeshCollider>().enabled = false;
+        ForSelect.GetComponent<MeshCollider>().enabled = true;
     }
 
     /// <summary>
@@ -779,8 +779,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         // reverses each winding.
         BoLi_1.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 1, 3, 0, 3, 2, 0, 5, 1, 0, 4, 5, 2, 3, 7, 2, 7, 6, 2, 4, 0, 2, 6, 4, 5, 4, 6, 5, 6, 7, 5, 3, 1, 5, 7, 3 };
         BoLi_1.GetComponent<MeshCollider>().sharedMesh = BoLi_1.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_1.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_1.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_1.GetComponent<MeshCollider>().enabled = false;
+        BoLi_1.GetComponent<MeshCollider>().enabled = true;
 
 
         MeshVertices_2[0] = transform.InverseTransformPoint(CubLine_2.transform.position);
@@ -794,8 +794,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         BoLi_2.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_2;
         BoLi_2.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 1, 3, 0, 3, 2, 0, 5, 1, 0, 4, 5, 2, 3, 7, 2, 7, 6, 2, 4, 0, 2, 6, 4, 5, 4, 6, 5, 6, 7, 5, 3, 1, 5, 7, 3 };
         BoLi_2.GetComponent<MeshCollider>().sharedMesh = BoLi_2.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_2.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_2.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_2.GetComponent<MeshCollider>().enabled = false;
+        BoLi_2.GetComponent<MeshCollider>().enabled = true;
 
         MeshVertices_3[0] = transform.InverseTransformPoint(CubLine_1.transform.position);
         MeshVertices_3[1] = transform.InverseTransformPoint(CubLine_0.transform.position);
@@ -808,8 +808,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         BoLi_3.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_3;
         BoLi_3.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 1, 3, 0, 3, 2, 0, 5, 1, 0, 4, 5, 2, 3, 7, 2, 7, 6, 2, 4, 0, 2, 6, 4, 5, 4, 6, 5, 6, 7, 5, 3, 1, 5, 7, 3 };
         BoLi_3.GetComponent<MeshCollider>().sharedMesh = BoLi_3.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_3.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_3.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_3.GetComponent<MeshCollider>().enabled = false;
+        BoLi_3.GetComponent<MeshCollider>().enabled = true;
 
 
         // In the flipped shape the caps swap objects: BoLi_4 now takes the front corners 0, 2, 4
@@ -823,8 +823,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         BoLi_4.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_4;
         BoLi_4.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 1, 3, 0, 3, 2, 0, 5, 4, 0, 1, 5, 0, 4, 2, 1, 3, 5 };
         BoLi_4.GetComponent<MeshCollider>().sharedMesh = BoLi_4.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_4.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_4.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_4.GetComponent<MeshCollider>().enabled = false;
+        BoLi_4.GetComponent<MeshCollider>().enabled = true;
 
 
         MeshVertices_5[0] = transform.InverseTransformPoint(CubLine_1.transform.position);
@@ -836,8 +836,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         BoLi_5.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_5;
         BoLi_5.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 1, 3, 0, 3, 2, 0, 4, 5, 0, 5, 1, 0, 2, 4, 1, 5, 3 };
         BoLi_5.GetComponent<MeshCollider>().sharedMesh = BoLi_5.GetComponent<MeshFilter>().mesh;
-        ((Collider)BoLi_5.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)BoLi_5.GetComponent<MeshCollider>()).enabled = true;
+        BoLi_5.GetComponent<MeshCollider>().enabled = false;
+        BoLi_5.GetComponent<MeshCollider>().enabled = true;
 
         MeshVertices_Select[0] = transform.InverseTransformPoint(ForSelect_0.transform.position);
         MeshVertices_Select[1] = transform.InverseTransformPoint(ForSelect_1.transform.position);
@@ -850,8 +850,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
         ForSelect.GetComponent<MeshFilter>().mesh.triangles = new int[] { 0, 1, 3, 0, 3, 2, 0, 2, 4, 2, 3, 5, 2, 5, 4, 4, 5, 1, 4, 1, 0, 1, 5, 3 };
         ForSelect.GetComponent<MeshCollider>().sharedMesh = ForSelect.GetComponent<MeshFilter>().mesh;
         ForSelect.GetComponent<MeshCollider>().convex = true;
-        ((Collider)ForSelect.GetComponent<MeshCollider>()).enabled = false;
-        ((Collider)ForSelect.GetComponent<MeshCollider>()).enabled = true;
+        ForSelect.GetComponent<MeshCollider>().enabled = false;
+        ForSelect.GetComponent<MeshCollider>().enabled = true;
 
     }
 

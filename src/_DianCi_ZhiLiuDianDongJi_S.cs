@@ -370,14 +370,14 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
         // to 5 are the floats, and 6 is the display flag.
         labObj.showName = Lab3D.propertySets[i++].strProperty;
 
-        resistance = (float)Lab3D.propertySets[i++].fProperty;
+        resistance = Lab3D.propertySets[i++].fProperty;
         cells[0].r = resistance;
         cells[0].value = resistance;
         RunElectrics.Circuit.hasChanged = true;
-        fTpower = (float)Lab3D.propertySets[i++].fProperty;
-        fZaShu = (float)Lab3D.propertySets[i++].fProperty;
-        QiZhuangI = (float)Lab3D.propertySets[i++].fProperty;
-        over_current = (float)Lab3D.propertySets[i++].fProperty;
+        fTpower = Lab3D.propertySets[i++].fProperty;
+        fZaShu = Lab3D.propertySets[i++].fProperty;
+        QiZhuangI = Lab3D.propertySets[i++].fProperty;
+        over_current = Lab3D.propertySets[i++].fProperty;
 
         isShowParam = Lab3D.propertySets[i++].bProperty;
         SetParamText();

@@ -159,7 +159,7 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         labObj.floatDates.Add(1f);//像距
         // Stored here so PreparObjDatasForRun in Start reapplies the same count that the end of
         // Awake sets.
-        labObj.floatDates.Add((float)GuangXianShuLiang);//光线数量
+        labObj.floatDates.Add(GuangXianShuLiang);//光线数量
         labObj.boolDates.Add(FZX);//是否显示辅助线       
         labObj.boolDates.Add(Ang);//是否显示角度 
         labObj.boolDates.Add(JT);//是否显示截图面板
@@ -835,7 +835,7 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         i++;
         labObj.showName = Lab3D.propertySets[i++].strProperty;
         // Throws unless the ray count entry is an integer string. The dropdown only offers 2 to 5.
-        labObj.floatDates[3] = (float)int.Parse(Lab3D.propertySets[i++].strProperty);
+        labObj.floatDates[3] = int.Parse(Lab3D.propertySets[i++].strProperty);
         labObj.floatDates[0] = Lab3D.propertySets[i++].fProperty;
         labObj.floatDates[2] = Lab3D.propertySets[i++].fProperty;
         labObj.boolDates[0] = Lab3D.propertySets[i++].bProperty;
@@ -851,7 +851,7 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         }else
         {
             i--;
-            labObj.floatDates[4] = (float)int.Parse(Lab3D.propertySets[i--].strProperty);
+            labObj.floatDates[4] = int.Parse(Lab3D.propertySets[i--].strProperty);
             i++;
             i++;
         }

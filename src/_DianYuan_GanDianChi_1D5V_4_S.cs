@@ -418,11 +418,11 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         // resistance, burnout current, bool.
         int ind = 0;
         string msg = "";
-        labObj.showName = (string)Lab3D.propertySets[ind++].strProperty;
-        voltage = (float)Lab3D.propertySets[ind++].fProperty;
-        resistance = (float)Lab3D.propertySets[ind++].fProperty;
-        over_current = (float)Lab3D.propertySets[ind++].fProperty;
-        isShowParam = (bool)Lab3D.propertySets[ind++].bProperty;
+        labObj.showName = Lab3D.propertySets[ind++].strProperty;
+        voltage = Lab3D.propertySets[ind++].fProperty;
+        resistance = Lab3D.propertySets[ind++].fProperty;
+        over_current = Lab3D.propertySets[ind++].fProperty;
+        isShowParam = Lab3D.propertySets[ind++].bProperty;
         SetShowParam(isShowParam);
         // The messages from the setters are discarded; a refused value produces no feedback here.
         SetU(voltage, out msg);

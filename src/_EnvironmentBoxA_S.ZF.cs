@@ -35,7 +35,7 @@ public class _EnvironmentBoxA_S : MonoBehaviour
         {
             // Rotate below turns each panel relative to gmeLines_H's rotation, so changing that
             // object turns all five panels.
-            gmeFront=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation)as GameObject;
+            gmeFront=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation);
     gmeFront.transform.SetParent(transform);
             gmeFront.transform.localPosition=new Vector3(0,30,30);
             gmeFront.transform.Rotate(-90,0,0);
@@ -44,7 +44,7 @@ public class _EnvironmentBoxA_S : MonoBehaviour
         }
         if(true)
         {
-            gmeBack=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation)as GameObject;
+            gmeBack=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation);
     gmeBack.transform.SetParent(transform);
             gmeBack.transform.localPosition=new Vector3(0,30,-30);
             gmeBack.transform.Rotate(90,0,0);
@@ -53,7 +53,7 @@ public class _EnvironmentBoxA_S : MonoBehaviour
         }
         if(true)
         {
-            gmeLeft=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation)as GameObject;
+            gmeLeft=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation);
   gmeLeft.transform.SetParent(transform);
             gmeLeft.transform.localPosition=new Vector3(-30,30,0);
             gmeLeft.transform.Rotate(0,0,-90);
@@ -61,7 +61,7 @@ public class _EnvironmentBoxA_S : MonoBehaviour
         }
         if(true)
         {
-            gmeRight=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation)as GameObject;
+            gmeRight=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation);
   gmeRight.transform.SetParent(transform);
             gmeRight.transform.localPosition=new Vector3(30,30,0);
             gmeRight.transform.Rotate(0,0,90);
@@ -69,7 +69,7 @@ public class _EnvironmentBoxA_S : MonoBehaviour
         }
         if(true)
         {
-            gmeTop=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation)as GameObject;
+            gmeTop=Instantiate(gmeGround, Vector3.zero, gmeLines_H.transform.rotation);
    gmeTop.transform.SetParent(transform);
             gmeTop.transform.localPosition=new Vector3(0,50,0);
             gmeTop.transform.Rotate(180,0,0);
@@ -84,35 +84,35 @@ public class _EnvironmentBoxA_S : MonoBehaviour
 
             // Spawned at the world origin and then reparented, so only the local position set next
             // decides where it ends up.
-            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity)as GameObject;
+            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity);
   gmeLight.transform.SetParent(transform);
             gmeLight.transform.localPosition=new Vector3(-19.5f,49.8f,19.5f);
 
-            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity)as GameObject;
+            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity);
   gmeLight.transform.SetParent(transform);
             gmeLight.transform.localPosition=new Vector3(19.5f,49.8f,19.5f);
 
-            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity)as GameObject;
+            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity);
   gmeLight.transform.SetParent(transform);
             gmeLight.transform.localPosition=new Vector3(0,49.8f,-19.5f);
 
-            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity)as GameObject;
+            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity);
   gmeLight.transform.SetParent(transform);
             gmeLight.transform.localPosition=new Vector3(-19.5f,49.8f,-19.5f);
 
-            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity)as GameObject;
+            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity);
   gmeLight.transform.SetParent(transform);
             gmeLight.transform.localPosition=new Vector3(19.5f,49.8f,-19.5f);
 
-            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity)as GameObject;
+            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity);
   gmeLight.transform.SetParent(transform);
             gmeLight.transform.localPosition=new Vector3(0,49.8f,0);
 
-            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity)as GameObject;
+            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity);
   gmeLight.transform.SetParent(transform);
             gmeLight.transform.localPosition=new Vector3(-19.5f,49.8f,0);
 
-            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity)as GameObject;
+            gmeLight=Instantiate(gmeCubeLight, Vector3.zero, Quaternion.identity);
   gmeLight.transform.SetParent(transform);
             gmeLight.transform.localPosition=new Vector3(19.5f,49.8f,0);
 

@@ -41,7 +41,7 @@ public class _FuZhuXian_S : MonoBehaviour
         labObj.showName = "辅助线" + (Lab3D.ObjNameNO + iNO);
         for (int i = 0; i < Lab3D.labObjs.Count; i++)
         {
-            if ((object)Lab3D.labObjs[i] != (object)labObj && labObj.showName == Lab3D.labObjs[i].showName)
+            if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
             {
                 iNO++;
                 labObj.showName = "辅助线" + (Lab3D.ObjNameNO + iNO);

@@ -778,7 +778,7 @@ public partial class _GUangXian_S : MonoBehaviour
         // It writes to the renderer at FZXNumber, so it must run after that index is set.
         for (V = 0; V <= LineSize; V++)
         {
-            float d = (float)V / (float)LineSize;
+            float d = V / (float)LineSize;
             int j = 0;
             Vector3 B_p5;
             B_p5 = CalculateCubicBezierPoint(d, controlPoints_R[j], controlPoints_R[j + 1], controlPoints_R[j + 2]);
@@ -798,7 +798,7 @@ public partial class _GUangXian_S : MonoBehaviour
         int V;
         for (V = 0; V <= LineSize; V++)
         {
-            float d = (float)V / (float)LineSize;
+            float d = V / (float)LineSize;
             int j = 0;
             Vector3 B_p5;
             B_p5 = CalculateCubicBezierPoint(d, controlPoints_F[j], controlPoints_F[j + 1], controlPoints_F[j + 2]);

@@ -78,11 +78,11 @@ public class _Ground_S : _CubeArea_S
         Vector3 vector3 = gmeBody.transform.localScale;
         // Scene units times dScale give lab units, which the panel labels with str_cm. Example:
         // with dScale = 100, a local x scale of 2 gives a length of 200.
-        labObj.dLength0 = (double)vector3.x * NewtonCommon.dScale;
+        labObj.dLength0 = vector3.x * NewtonCommon.dScale;
         vector3 = gmeBody.transform.localScale;
-        labObj.dHeight0 = (double)vector3.y * NewtonCommon.dScale;
+        labObj.dHeight0 = vector3.y * NewtonCommon.dScale;
         vector3 = gmeBody.transform.localScale;
-        labObj.dWidth0 = (double)vector3.z * NewtonCommon.dScale;
+        labObj.dWidth0 = vector3.z * NewtonCommon.dScale;
         labObj.dTXXS0 = 1.0;
         labObj.dJFC0 = 0.0;
         labObj.dDFC0 = 0.0;
@@ -656,17 +656,17 @@ public class _Ground_S : _CubeArea_S
     public virtual void DealObjDatasInUpdate_Stop()
     {
         Vector3 vector3 = transform.position;
-        labObj.x0 = (double)vector3.x * NewtonCommon.dScale;
+        labObj.x0 = vector3.x * NewtonCommon.dScale;
         vector3 = transform.position;
-        labObj.y0 = (double)vector3.y * NewtonCommon.dScale;
+        labObj.y0 = vector3.y * NewtonCommon.dScale;
         vector3 = transform.position;
-        labObj.z0 = (double)vector3.z * NewtonCommon.dScale;
+        labObj.z0 = vector3.z * NewtonCommon.dScale;
         Vector3 vector31 = gmeBody.transform.localScale;
-        labObj.dLength0 = (double)vector31.x * NewtonCommon.dScale;
+        labObj.dLength0 = vector31.x * NewtonCommon.dScale;
         vector31 = gmeBody.transform.localScale;
-        labObj.dHeight0 = (double)vector31.y * NewtonCommon.dScale;
+        labObj.dHeight0 = vector31.y * NewtonCommon.dScale;
         vector31 = gmeBody.transform.localScale;
-        labObj.dWidth0 = (double)vector31.z * NewtonCommon.dScale;
+        labObj.dWidth0 = vector31.z * NewtonCommon.dScale;
         vector31 = transform.eulerAngles;
         labObj.rx0 = vector31.x;
         vector31 = transform.eulerAngles;
@@ -686,17 +686,17 @@ public class _Ground_S : _CubeArea_S
     public virtual void DealObjDatasInUpdate_RuningAndPause()
     {
         Vector3 vector3 = base.transform.position;
-        labObj.x = (double)vector3.x * NewtonCommon.dScale;
+        labObj.x = vector3.x * NewtonCommon.dScale;
         vector3 = base.transform.position;
-        labObj.y = (double)vector3.y * NewtonCommon.dScale;
+        labObj.y = vector3.y * NewtonCommon.dScale;
         vector3 = base.transform.position;
-        labObj.z = (double)vector3.z * NewtonCommon.dScale;
+        labObj.z = vector3.z * NewtonCommon.dScale;
         Vector3 vector31 = gmeBody.transform.localScale;
-        labObj.dLength = (double)vector31.x * NewtonCommon.dScale;
+        labObj.dLength = vector31.x * NewtonCommon.dScale;
         vector31 = gmeBody.transform.localScale;
-        labObj.dHeight = (double)vector31.y * NewtonCommon.dScale;
+        labObj.dHeight = vector31.y * NewtonCommon.dScale;
         vector31 = gmeBody.transform.localScale;
-        labObj.dWidth = (double)vector31.z * NewtonCommon.dScale;
+        labObj.dWidth = vector31.z * NewtonCommon.dScale;
         vector31 = base.gameObject.transform.eulerAngles;
         labObj.rx = vector31.x;
         vector31 = base.gameObject.transform.eulerAngles;

@@ -342,7 +342,7 @@ public partial class _GuangXian_S : MonoBehaviour
         {
             // LineSize must be positive: with zero, t is 0/0 and every position is NaN. The loop
             // writes LineSize + 1 positions, so the renderer needs at least that many.
-            float t = (float)i / (float)LineSize;
+            float t = i / (float)LineSize;
             Vector3 pos = CalculateCubicBezierPoint(t, controlPoints_R[0], controlPoints_R[1], controlPoints_R[2]);
             AngleLineRenderer_R[FZXNumber].SetPosition(i, pos);
         }
@@ -352,7 +352,7 @@ public partial class _GuangXian_S : MonoBehaviour
     {
         for (int i = 0; i <= LineSize; i++)
         {
-            float t = (float)i / (float)LineSize;
+            float t = i / (float)LineSize;
             Vector3 pos = CalculateCubicBezierPoint(t, controlPoints_F[0], controlPoints_F[1], controlPoints_F[2]);
             AngleLineRenderer_F[FZXNumber].SetPosition(i, pos);
         }

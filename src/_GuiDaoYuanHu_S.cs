@@ -121,9 +121,9 @@ public class _GuiDaoYuanHu_S : MonoBehaviour {
         labObj.dNewtonDatas.Add(labObj.dNewtonDatas0[6]);
         labObj.dNewtonDatas0.Add(fDistanceZ * NewtonCommon.dScale);
         labObj.dNewtonDatas.Add(labObj.dNewtonDatas0[7]);
-        labObj.dNewtonDatas0.Add((double)fRadStart);
+        labObj.dNewtonDatas0.Add(fRadStart);
         labObj.dNewtonDatas.Add(labObj.dNewtonDatas0[8]);
-        labObj.dNewtonDatas0.Add((double)fRadEnd);
+        labObj.dNewtonDatas0.Add(fRadEnd);
         labObj.dNewtonDatas.Add(labObj.dNewtonDatas0[9]);
 
         // colorDates[0] is the side colour. Refresh applies it to the side display pieces, and the

@@ -651,7 +651,7 @@ public class _JiGuangBi_S : MonoBehaviour
             iPropertyIdx--;
             // Any entry other than "Optimize" is one of the integer strings built in
             // SetPropertyPanel, so it parses as an int.
-            labObj.optFloatDates[0] = (float)int.Parse(Lab3D.propertySets[iPropertyIdx--].strProperty);
+            labObj.optFloatDates[0] = int.Parse(Lab3D.propertySets[iPropertyIdx--].strProperty);
             iPropertyIdx++;
             iPropertyIdx++;
         }

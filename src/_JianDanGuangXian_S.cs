@@ -855,7 +855,7 @@ public class _JianDanGuangXian_S : MonoBehaviour
         }
         else
         {
-            labObj.optFloatDates[0] = (float)int.Parse(Lab3D.propertySets[n - 1].strProperty);
+            labObj.optFloatDates[0] = int.Parse(Lab3D.propertySets[n - 1].strProperty);
         }
 
         labObj.optStrDates[0] = Lab3D.propertySets[n++].strProperty;

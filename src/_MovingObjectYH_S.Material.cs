@@ -78,8 +78,8 @@ public partial class _MovingObjectYH_S : _MovingObject
       // The primary path is loaded into two texture slots, once for each slot.
       material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(28616), Resources.Load(primaryPath) as Texture);
       // A null path sets the slot to null, so presets with fewer paths clear the remaining slots.
-      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31176), tertiaryPath != null ? Resources.Load(tertiaryPath) as Texture : (Texture) null);
-      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31196), quaternaryPath != null ? Resources.Load(quaternaryPath) as Texture : (Texture) null);
+      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31176), tertiaryPath != null ? Resources.Load(tertiaryPath) as Texture : null);
+      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31196), quaternaryPath != null ? Resources.Load(quaternaryPath) as Texture : null);
     }
   }
 
@@ -87,10 +87,10 @@ public partial class _MovingObjectYH_S : _MovingObject
   {
     foreach (Material material in materials)
     {
-      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31082), (Texture) null);
-      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(28616), (Texture) null);
-      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31176), (Texture) null);
-      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31196), (Texture) null);
+      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31082), null);
+      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(28616), null);
+      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31176), null);
+      material.SetTexture(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31196), null);
     }
   }
 }

@@ -59,8 +59,8 @@ public partial class _MovingObjectYH_S : _MovingObject {
 			arrPointList_R[nIdx * 2 + 1] = new Vector3(fR * Mathf.Cos(fDeg * Mathf.Deg2Rad), fR * Mathf.Sin(fDeg * Mathf.Deg2Rad), -fWidth_Half);
 			// U runs from nIdx/nCnt, and the last pair is forced to 1 so the texture reaches the
 			// end of the arc.
-			arrUVs_R[nIdx * 2] = new Vector2((float)nIdx / (float)nCnt, 1f);
-			arrUVs_R[nIdx * 2 + 1] = new Vector2((float)nIdx / (float)nCnt, 0f);
+			arrUVs_R[nIdx * 2] = new Vector2(nIdx / (float)nCnt, 1f);
+			arrUVs_R[nIdx * 2 + 1] = new Vector2(nIdx / (float)nCnt, 0f);
 		}
 		arrPointList_R[(nCnt - 1) * 2] = new Vector3(fR * Mathf.Cos(fMaxDeg * Mathf.Deg2Rad), fR * Mathf.Sin(fMaxDeg * Mathf.Deg2Rad), fWidth_Half);
 		arrPointList_R[(nCnt - 1) * 2 + 1] = new Vector3(fR * Mathf.Cos(fMaxDeg * Mathf.Deg2Rad), fR * Mathf.Sin(fMaxDeg * Mathf.Deg2Rad), -fWidth_Half);

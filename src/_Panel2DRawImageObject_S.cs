@@ -274,11 +274,11 @@ public class _Panel2DRawImageObject_S : MonoBehaviour
                     {
                         // This is the inverse of ReSetPosition: (500,300) - (200,200) * 0.5 puts
                         // the panel back at (400,200).
-                        transform.position = (Vector2)(labObj2DRawImage.labObjTextLink.gmeObj.transform.position - (Vector3)labObj2DRawImage.textPosition * gmeCanvasMain.transform.localScale.x);
+                        transform.position = (Vector2)(labObj2DRawImage.labObjTextLink.gmeObj.transform.position - labObj2DRawImage.textPosition * gmeCanvasMain.transform.localScale.x);
                     }
                     else
                     {
-                        transform.position = (Vector2)(Camera.main.WorldToScreenPoint(labObj2DRawImage.labObjTextLink.gmeObj.transform.position) - (Vector3)labObj2DRawImage.textPosition * gmeCanvasMain.transform.localScale.x);
+                        transform.position = (Vector2)(Camera.main.WorldToScreenPoint(labObj2DRawImage.labObjTextLink.gmeObj.transform.position) - labObj2DRawImage.textPosition * gmeCanvasMain.transform.localScale.x);
                     }
                 }
                 else
@@ -302,11 +302,11 @@ public class _Panel2DRawImageObject_S : MonoBehaviour
                         labObj2DRawImage.labObjTextLink.gmeObj.name.StartsWith("LabObjectTrackLine") ||
                         labObj2DRawImage.labObjTextLink.gmeObj.name.StartsWith("LabObjectChart"))
                     {
-                        transform.position = (Vector2)(labObj2DRawImage.labObjTextLink.gmeObj.transform.position - (Vector3)labObj2DRawImage.textPosition * gmeCanvasMain.transform.localScale.x);
+                        transform.position = (Vector2)(labObj2DRawImage.labObjTextLink.gmeObj.transform.position - labObj2DRawImage.textPosition * gmeCanvasMain.transform.localScale.x);
                     }
                     else
                     {
-                        transform.position = (Vector2)(Camera.main.WorldToScreenPoint(labObj2DRawImage.labObjTextLink.gmeObj.transform.position) - (Vector3)labObj2DRawImage.textPosition * gmeCanvasMain.transform.localScale.x);
+                        transform.position = (Vector2)(Camera.main.WorldToScreenPoint(labObj2DRawImage.labObjTextLink.gmeObj.transform.position) - labObj2DRawImage.textPosition * gmeCanvasMain.transform.localScale.x);
                     }
                 }
                 else

@@ -182,7 +182,7 @@ public class _Panel2DVisualDataObject_S : MonoBehaviour {
 	
 		// This is registered only after the show name is chosen, so the uniqueness loop compares
 		// against other objects only.
-		Lab3D.labObjs.Add((LabObject)labObj2DVisualData);
+		Lab3D.labObjs.Add(labObj2DVisualData);
 	}
 	
 	void Start () {
@@ -460,12 +460,12 @@ public class _Panel2DVisualDataObject_S : MonoBehaviour {
 			}
 
 			textHandle.text = strTXT;
-			((Graphic)textHandle).color = labObj2DVisualData.textColor;
+			textHandle.color = labObj2DVisualData.textColor;
 
 			shadowTextHandle.effectColor = labObj2DVisualData.textShadowColor;
 			shadowTextHandle.effectDistance = new Vector2(labObj2DVisualData.fShadowDeep, -labObj2DVisualData.fShadowDeep);
 
-			((Graphic)imagePanelTextHandle).color = labObj2DVisualData.textBGColor;
+			imagePanelTextHandle.color = labObj2DVisualData.textBGColor;
 
 			// 调整长方形背景板大小
 			if (Lab3D.iPlayStation == 0 || Lab3D.iPlayStation == 2)
@@ -487,8 +487,8 @@ public class _Panel2DVisualDataObject_S : MonoBehaviour {
 			this.gameObject.transform.eulerAngles = labObj2DVisualData.eulerAngles0;
 
 			if (iType == 1) {
-				((Graphic)imageLine).color = labObj2DVisualData.colRect;
-				((Graphic)imageControlVector).color = labObj2DVisualData.colControl;
+				imageLine.color = labObj2DVisualData.colRect;
+				imageControlVector.color = labObj2DVisualData.colControl;
 
 				imageControlVector.gameObject.transform.localPosition = new Vector3(labObj2DVisualData.fRelativeX, labObj2DVisualData.fRelativeY, 0);
 				// 57.29578 converts radians to degrees, so the arrow points along the offset
@@ -503,10 +503,10 @@ public class _Panel2DVisualDataObject_S : MonoBehaviour {
 				imageLine.gameObject.transform.localEulerAngles = imageControlVector.gameObject.transform.localEulerAngles;
 
 				// The label rides with the arrow tip, shifted by vctHandleRelation.
-				gmePanelTextHandle.transform.localPosition = imageControlVector.gameObject.transform.localPosition + (Vector3)labObj2DVisualData.vctHandleRelation;
+				gmePanelTextHandle.transform.localPosition = imageControlVector.gameObject.transform.localPosition + labObj2DVisualData.vctHandleRelation;
 			} else {
-				((Graphic)imageRect).color = labObj2DVisualData.colRect;
-				((Graphic)imageControlBox).color = labObj2DVisualData.colControl;
+				imageRect.color = labObj2DVisualData.colRect;
+				imageControlBox.color = labObj2DVisualData.colControl;
 
 				imageControlBox.gameObject.transform.localPosition = new Vector3(labObj2DVisualData.fRelativeX, labObj2DVisualData.fRelativeY, 0);
 
@@ -543,7 +543,7 @@ public class _Panel2DVisualDataObject_S : MonoBehaviour {
 				imageRect.transform.localPosition = new Vector2(0, 0);
 				imageRect.transform.localScale = new Vector2(xScale, yScale);
 
-				gmePanelTextHandle.transform.localPosition = imageControlBox.gameObject.transform.localPosition + (Vector3)labObj2DVisualData.vctHandleRelation;
+				gmePanelTextHandle.transform.localPosition = imageControlBox.gameObject.transform.localPosition + labObj2DVisualData.vctHandleRelation;
 			}
 		}
 

@@ -1069,10 +1069,10 @@ public class _PanelCurveObject_S : MonoBehaviour
         if (this.labObjCurve.iRecordState == 1)
             return;
 
-        ((Selectable)gmeButtonSetting.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonSetting.GetComponent<Button>().interactable = false;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
         if (this.labObjCurve.iRecordState == 0)
         {
             // A fresh recording clears only live-sourced curves; table-sourced data is kept.
@@ -1107,9 +1107,9 @@ public class _PanelCurveObject_S : MonoBehaviour
     {
         float fLag;
 
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
         if (this.labObjCurve.iRecordState == 1)
         {
             textButtonPause.text = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(5578);
@@ -1130,10 +1130,10 @@ public class _PanelCurveObject_S : MonoBehaviour
     /// </summary>
     public void OnButtonStopClick()
     {
-        ((Selectable)gmeButtonSetting.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = false;
+        gmeButtonSetting.GetComponent<Button>().interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = true;
+        gmeButtonPause.GetComponent<Button>().interactable = false;
+        gmeButtonStop.GetComponent<Button>().interactable = false;
         if (this.labObjCurve.iRecordState == 1 || this.labObjCurve.iRecordState == 2)
         {
             this.labObjCurve.iRecordState = 0;

@@ -509,7 +509,7 @@ public class _PanelTableObject_S : MonoBehaviour
         // Lines go at x = 0, then 55, 120, … for each column start, and a last one at 55 +
         // 65·columns. That makes columns + 2 lines, each offset by the content's x so they scroll
         // with it.
-        gme = GameObject.Instantiate(gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation) as GameObject;
+        gme = GameObject.Instantiate(gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation);
         gme.transform.SetParent(gmePanelVLines.transform);
         gme.transform.localScale = new Vector3(1, 1, 1);
         gme.GetComponent<Image>().color = new Color(labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
@@ -517,14 +517,14 @@ public class _PanelTableObject_S : MonoBehaviour
         gme.GetComponent<RectTransform>().anchoredPosition = new Vector2(0 + gmeTableContent.GetComponent<RectTransform>().anchoredPosition.x, 30);
         for (int i = 0; i < labObjTable.columns.Count; i++)
         {
-            gme = GameObject.Instantiate(gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation) as GameObject;
+            gme = GameObject.Instantiate(gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation);
             gme.transform.SetParent(gmePanelVLines.transform);
             gme.transform.localScale = new Vector3(1, 1, 1);
             gme.GetComponent<Image>().color = new Color(labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
             gme.GetComponent<RectTransform>().sizeDelta = new Vector2(0.8f, fHeight);
             gme.GetComponent<RectTransform>().anchoredPosition = new Vector2(55 + i * 65 + gmeTableContent.GetComponent<RectTransform>().anchoredPosition.x, 30);
         }
-        gme = GameObject.Instantiate(gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation) as GameObject;
+        gme = GameObject.Instantiate(gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation);
         gme.transform.SetParent(gmePanelVLines.transform);
         gme.transform.localScale = new Vector3(1, 1, 1);
         gme.GetComponent<Image>().color = new Color(labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);

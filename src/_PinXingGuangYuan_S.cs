@@ -137,7 +137,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
         labObj.floatDates.Add(0.3f);
         labObj.floatDates.Add(0.972f);
         labObj.floatDates.Add(1);
-        labObj.floatDates.Add((float)GuangXianShuLiang);// 3 光线数量
+        labObj.floatDates.Add(GuangXianShuLiang);// 3 光线数量
         labObj.boolDates.Add(FZX);// 0 FZX
         labObj.boolDates.Add(Ang);// 1 Ang
         labObj.boolDates.Add(JT);// 2 JT
@@ -662,7 +662,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
 
         i++;
         labObj.showName = Lab3D.propertySets[i++].strProperty;
-        labObj.floatDates[3] = (float)int.Parse(Lab3D.propertySets[i++].strProperty);
+        labObj.floatDates[3] = int.Parse(Lab3D.propertySets[i++].strProperty);
 
         ////------光线大小
         labObj.floatDates[0] = Lab3D.propertySets[i++].fProperty;
@@ -688,7 +688,7 @@ public partial class _PinXingGuangYuan_S : MonoBehaviour {
         }
         else
         {
-            labObj.optFloatDates[0] = (float)int.Parse(Lab3D.propertySets[i - 1].strProperty);
+            labObj.optFloatDates[0] = int.Parse(Lab3D.propertySets[i - 1].strProperty);
         }
         // Skips the 位置 title.
         i++;

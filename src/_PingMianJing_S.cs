@@ -72,7 +72,7 @@ public class _PingMianJing_S : MonoBehaviour
         // "MianJing#5", and so on.
         for (int j = 0; j < Lab3D.labObjs.Count; j++)
         {
-            if (((object)Lab3D.labObjs[j] != (object)labObj) && (labObj.showName == Lab3D.labObjs[j].showName))
+            if ((Lab3D.labObjs[j] != labObj) && (labObj.showName == Lab3D.labObjs[j].showName))
             {
                 i++;
                 labObj.showName = "MianJing#" + (Lab3D.ObjNameNO + i);

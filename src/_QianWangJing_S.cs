@@ -258,8 +258,8 @@ public class _QianWangJing_S : MonoBehaviour
         // branch swaps both pairs.
         A_camera_m.GetComponent<Camera>().targetTexture = this.A_mirror_m;
         B_camera_t.GetComponent<Camera>().targetTexture = this.B_mirror_t;
-        ((Renderer) this.A_Mirror.GetComponent<MeshRenderer>()).material.mainTexture = (Texture) this.A_mirror_m;
-        ((Renderer) this.B_Mirror.GetComponent<MeshRenderer>()).material.mainTexture = (Texture) this.B_mirror_t;
+        this.A_Mirror.GetComponent<MeshRenderer>().material.mainTexture = A_mirror_m;
+        this.B_Mirror.GetComponent<MeshRenderer>().material.mainTexture = B_mirror_t;
       }
     }
     else if (this.Dot_A < 0.0f && this.Look_A)
@@ -278,8 +278,8 @@ public class _QianWangJing_S : MonoBehaviour
       {
         this.A_camera_t.GetComponent<Camera>().targetTexture = this.A_mirror_t;
         this.B_camera_m.GetComponent<Camera>().targetTexture = this.B_mirror_m;
-        ((Renderer) this.A_Mirror.GetComponent<MeshRenderer>()).material.mainTexture = (Texture) this.A_mirror_t;
-        ((Renderer) this.B_Mirror.GetComponent<MeshRenderer>()).material.mainTexture = (Texture) this.B_mirror_m;
+        this.A_Mirror.GetComponent<MeshRenderer>().material.mainTexture = A_mirror_t;
+        this.B_Mirror.GetComponent<MeshRenderer>().material.mainTexture = B_mirror_m;
       }
     }
   }

@@ -28,7 +28,7 @@ public class _QiuGreen_S : MonoBehaviour {
         {         // 名称重复时顺延编号并重新检查
             // The reference check skips this object itself. It is not in the list yet, since it is
             // added at the end of Awake.
-            if ((object)Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
+            if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
             {
                 nameNO++;
                 labObj.showName = "光源Sphere" + (Lab3D.ObjNameNO + nameNO);

@@ -336,7 +336,7 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour {
         beamLight.color = labObj.colorDates[0];
         // Alpha 1 gives intensity 8, and alpha 0 switches the beam off. colorDates[0] exists
         // because Awake added it before Start.
-        beamLight.intensity = (float)labObj.colorDates[0].a * 8;
+        beamLight.intensity = labObj.colorDates[0].a * 8;
 
         //修改颜色--需要渲染器
         Renderer render =DengPao.GetComponent<MeshRenderer>();  //获取光源材料

@@ -306,7 +306,7 @@ public class _ShouDianTong_red_S : MonoBehaviour
                 {
                     // Distance drives both dimming and widening. It starts as half the
                     // torch-to-mirror length, e.g. 4 units gives 2.
-                    Distance = Vector3.Distance(dianTongRay.transform.position, (Vector3)hit.point) / 2;
+                    Distance = Vector3.Distance(dianTongRay.transform.position, hit.point) / 2;
                     Vector3 towards3Dhit = (hit.point - dianTongRay.transform.position);
 
                     // The incoming direction points into the surface, so its angle to the normal
@@ -348,7 +348,7 @@ public class _ShouDianTong_red_S : MonoBehaviour
                 {
                     // Running average of the previous value and the new segment: 2 and a 6-unit
                     // segment give 4.
-                    Distance = (Distance + Vector3.Distance(Hit_Point, (Vector3)hit.point)) / 2;
+                    Distance = (Distance + Vector3.Distance(Hit_Point, hit.point)) / 2;
                     print(Distance);
 
                     angle = Vector3.Angle(inDirection, hit.normal) - 90;		//反射叠加角度

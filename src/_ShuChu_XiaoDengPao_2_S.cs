@@ -94,7 +94,7 @@ public class _ShuChu_XiaoDengPao_2_S : ElectricsDevice
             cells[0].i = 0f;                                    //置零电流，灯泡无法发生作用
             PointLight.enabled = false;                         //熄灭灯泡
             PointLight.intensity = 0f;                          //不会发光
-            ((Renderer)this.gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = UnityEngine.Color.white;
+            this.gmeObjDengSi.GetComponent<MeshRenderer>().material.color = UnityEngine.Color.white;
             SetMsgText("灯泡已烧坏，置零电流" + "\n");
             SetTextColor(Color.yellow);
             SetShowMsg(true);
@@ -144,7 +144,7 @@ public class _ShuChu_XiaoDengPao_2_S : ElectricsDevice
         {
             col = UnityEngine.Color.white;
         }
-        ((Renderer)this.gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = col;
+        this.gmeObjDengSi.GetComponent<MeshRenderer>().material.color = col;
 
         // The rated current follows the edited ratings here, with the resistance, so that the
         // current it is compared with next is solved from that resistance.

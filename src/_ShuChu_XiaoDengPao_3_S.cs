@@ -93,7 +93,7 @@ public class _ShuChu_XiaoDengPao_3_S : ElectricsDevice
             cells[0].i = 0f;                         //灯泡无法发生作用，电流置0
             PointLight.enabled = false;
             PointLight.intensity = 0f;
-            ((Renderer)this.gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = UnityEngine.Color.white;
+            this.gmeObjDengSi.GetComponent<MeshRenderer>().material.color = UnityEngine.Color.white;
             SetMsgText("灯泡已烧坏，置零电流" + "\n");           //提示信息
             SetTextColor(Color.yellow);
             SetShowMsg(true);                              //提示框
@@ -139,7 +139,7 @@ public class _ShuChu_XiaoDengPao_3_S : ElectricsDevice
         {
             col = UnityEngine.Color.white;
         }
-        ((Renderer)this.gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = col;//改变灯丝颜色
+        this.gmeObjDengSi.GetComponent<MeshRenderer>().material.color = col;//改变灯丝颜色
 
         // The rated current follows the edited ratings here, with the resistance, so that the
         // current it is compared with next is solved from that resistance.

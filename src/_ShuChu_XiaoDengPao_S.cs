@@ -135,8 +135,8 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 
 	public override void Start()
 	{
-		((Renderer)gmeObjGlass.GetComponent<MeshRenderer>()).material.SetFloat("_Glossiness", 0.625f);
-		((Renderer)gmeObjGlass.GetComponent<MeshRenderer>()).material.SetFloat("_Metallic", 0.833f);
+		gmeObjGlass.GetComponent<MeshRenderer>().material.SetFloat("_Glossiness", 0.625f);
+		gmeObjGlass.GetComponent<MeshRenderer>().material.SetFloat("_Metallic", 0.833f);
 		base.Start();
 		// Stored values override the prefab ratings set in InitCircuit, so a loaded lamp keeps its
 		// edited ratings.
@@ -300,12 +300,12 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 		{
 			// The repair entry's state is 2 while burnt and 0 otherwise.
 			base.labObj.labMenu.iMenuState[1] = 2;
-			if (((Renderer)gmeObjDengSi.GetComponent<MeshRenderer>()).enabled)
+			if (gmeObjDengSi.GetComponent<MeshRenderer>().enabled)
 			{
-				((Renderer)gmeObjDengSi.GetComponent<MeshRenderer>()).enabled = false;
+				gmeObjDengSi.GetComponent<MeshRenderer>().enabled = false;
 				gmeObjDengSiBreak.SetActive(true);
-				((Renderer)gmeObjGlass.GetComponent<MeshRenderer>()).material.color = new Color(0.3f, 0.3f, 0.3f, 0.015686f);
-				((Renderer)gmeObjGlass.GetComponent<MeshRenderer>()).material.SetColor("_EmissionColor", new Color(0f, 0f, 0f));
+				gmeObjGlass.GetComponent<MeshRenderer>().material.color = new Color(0.3f, 0.3f, 0.3f, 0.015686f);
+				gmeObjGlass.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(0f, 0f, 0f));
 			}
 		}
 		else
@@ -313,18 +313,18 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 			base.labObj.labMenu.iMenuState[1] = 0;
 			if (gmeObjDengSiBreak.activeSelf)
 			{
-				((Renderer)gmeObjDengSi.GetComponent<MeshRenderer>()).enabled = true;
+				gmeObjDengSi.GetComponent<MeshRenderer>().enabled = true;
 				gmeObjDengSiBreak.SetActive(false);
-				((Renderer)gmeObjGlass.GetComponent<MeshRenderer>()).material.color = new Color(0.788235f, 0.788235f, 0.788235f, 0.015686f);
+				gmeObjGlass.GetComponent<MeshRenderer>().material.color = new Color(0.788235f, 0.788235f, 0.788235f, 0.015686f);
 			}
 			// The physics step only latches isSetToBurnOut. This call sets burnout, and the broken
 			// filament shows on the next call through the branch above.
 			if (isSetToBurnOut)
 			{
 				burnout = true;
-				((Behaviour)PointLight).enabled = false;
+				PointLight.enabled = false;
 				PointLight.intensity = 0f;
-				((Renderer)gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = Color.white;
+				gmeObjDengSi.GetComponent<MeshRenderer>().material.color = Color.white;
 				SetMsgText("灯丝烧毁");
 				SetTextColor(Color.yellow);
 				SetShowMsg(true);
@@ -355,7 +355,7 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 				float averagePower = powerSum / powerCount;
 				if (averagePower >= minPow)
 				{
-					((Behaviour)PointLight).enabled = true;
+					PointLight.enabled = true;
 					// At maxPow the ratio reaches 0.75, not 1. Above maxPow it keeps growing, so
 					// colour extrapolates past maxColor while intensity is capped at 6.
 					float ratio = (averagePower - minPow) / (maxPow - minPow) * 0.75f;
@@ -371,16 +371,16 @@ public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 					float blue = minColor.b + ratio * (maxColor.b - minColor.b);
 					Color lightColor = new Color(red, green, blue);
 					PointLight.color = lightColor;
-					((Renderer)gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = Color.red;
-					((Renderer)gmeObjDengSi.GetComponent<MeshRenderer>()).material.SetColor("_EmissionColor", Color.red);
-					((Renderer)gmeObjGlass.GetComponent<MeshRenderer>()).material.SetColor("_EmissionColor", new Color(PointLight.color.r * intensity / 12f, PointLight.color.g * intensity / 12f, PointLight.color.b * intensity / 12f));
+					gmeObjDengSi.GetComponent<MeshRenderer>().material.color = Color.red;
+					gmeObjDengSi.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", Color.red);
+					gmeObjGlass.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(PointLight.color.r * intensity / 12f, PointLight.color.g * intensity / 12f, PointLight.color.b * intensity / 12f));
 				}
 				else
 				{
-					((Behaviour)PointLight).enabled = false;
-					((Renderer)gmeObjDengSi.GetComponent<MeshRenderer>()).material.color = Color.white;
-					((Renderer)gmeObjDengSi.GetComponent<MeshRenderer>()).material.SetColor("_EmissionColor", Color.black);
-					((Renderer)gmeObjGlass.GetComponent<MeshRenderer>()).material.SetColor("_EmissionColor", new Color(0f, 0f, 0f));
+					PointLight.enabled = false;
+					gmeObjDengSi.GetComponent<MeshRenderer>().material.color = Color.white;
+					gmeObjDengSi.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", Color.black);
+					gmeObjGlass.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(0f, 0f, 0f));
 				}
 			}
 		}

@@ -18,7 +18,7 @@ public partial class _TanHuang_S : MonoBehaviour
             if (labObjOther1 != null)
             {
                 // dNewtonVector[0] is an offset in labObjOther1's local space, in lab units.
-                startPoint = labObjOther1.gmeObj.transform.TransformPoint(new Vector3((float)labObj.dNewtonVector[0].x / (float)NewtonCommon.dScale, (float)labObj.dNewtonVector[0].y / (float)NewtonCommon.dScale, (float)labObj.dNewtonVector[0].z / (float)NewtonCommon.dScale));
+                startPoint = labObjOther1.gmeObj.transform.TransformPoint(new Vector3(labObj.dNewtonVector[0].x / (float)NewtonCommon.dScale, labObj.dNewtonVector[0].y / (float)NewtonCommon.dScale, labObj.dNewtonVector[0].z / (float)NewtonCommon.dScale));
             }
 
             // Only used when labObjOther1 is set; otherwise startPoint stays at the world origin.
@@ -113,11 +113,11 @@ public partial class _TanHuang_S : MonoBehaviour
 
             if (labObjOther1 != null)
             {
-                startPoint = labObjOther1.gmeObj.transform.TransformPoint(new Vector3((float)labObj.dNewtonVector[0].x / (float)NewtonCommon.dScale, (float)labObj.dNewtonVector[0].y / (float)NewtonCommon.dScale, (float)labObj.dNewtonVector[0].z / (float)NewtonCommon.dScale));
+                startPoint = labObjOther1.gmeObj.transform.TransformPoint(new Vector3(labObj.dNewtonVector[0].x / (float)NewtonCommon.dScale, labObj.dNewtonVector[0].y / (float)NewtonCommon.dScale, labObj.dNewtonVector[0].z / (float)NewtonCommon.dScale));
             }
             else if (labObjOther2 != null)
             {
-                startPoint = labObjOther2.gmeObj.transform.TransformPoint(new Vector3((float)labObj.dNewtonVector[1].x / (float)NewtonCommon.dScale, (float)labObj.dNewtonVector[1].y / (float)NewtonCommon.dScale, (float)labObj.dNewtonVector[1].z / (float)NewtonCommon.dScale));
+                startPoint = labObjOther2.gmeObj.transform.TransformPoint(new Vector3(labObj.dNewtonVector[1].x / (float)NewtonCommon.dScale, labObj.dNewtonVector[1].y / (float)NewtonCommon.dScale, labObj.dNewtonVector[1].z / (float)NewtonCommon.dScale));
             }
             else
             {
@@ -126,7 +126,7 @@ public partial class _TanHuang_S : MonoBehaviour
 
             if (labObjOther1 != null && labObjOther2 != null)
             {
-                endPoint = labObjOther2.gmeObj.transform.TransformPoint(new Vector3((float)labObj.dNewtonVector[1].x / (float)NewtonCommon.dScale, (float)labObj.dNewtonVector[1].y / (float)NewtonCommon.dScale, (float)labObj.dNewtonVector[1].z / (float)NewtonCommon.dScale));
+                endPoint = labObjOther2.gmeObj.transform.TransformPoint(new Vector3(labObj.dNewtonVector[1].x / (float)NewtonCommon.dScale, labObj.dNewtonVector[1].y / (float)NewtonCommon.dScale, labObj.dNewtonVector[1].z / (float)NewtonCommon.dScale));
             }
             else
             {

@@ -73,7 +73,7 @@ public partial class _TanHuang_S : MonoBehaviour
 			labObj.z0 = Lab3D.propertySets[num++].dProperty;
 			// Entered coordinates are divided by dScale for scene units; with dScale 100, x0 = 250
 			// places the object at x = 2.5.
-			base.gameObject.transform.position = new Vector3((float)(labObj.x0 / (double)NewtonCommon.dScale), (float)(labObj.y0 / (double)NewtonCommon.dScale), (float)(labObj.z0 / (double)NewtonCommon.dScale));
+			base.gameObject.transform.position = new Vector3((float)(labObj.x0 / NewtonCommon.dScale), (float)(labObj.y0 / NewtonCommon.dScale), (float)(labObj.z0 / NewtonCommon.dScale));
 			DealObjDatasInUpdate_Stop();
 		}
 		else if (iType == 2)
@@ -137,7 +137,7 @@ public partial class _TanHuang_S : MonoBehaviour
 			labObjOther2 = (Lab3D.FindLabObjectByName(labObj.strDates[1]) as LabObjectNewton);
 			// The same object cannot fill both links, so the second is cleared; this also clears
 			// it when neither link resolves.
-			if ((object)labObjOther1 == labObjOther2)
+			if (labObjOther1 == labObjOther2)
 			{
 				labObj.strDates[1] = string.Empty;
 				labObjOther2 = null;

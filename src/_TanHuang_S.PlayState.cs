@@ -38,9 +38,9 @@ public partial class _TanHuang_S : MonoBehaviour
 
             // dScale turns Unity units into lab units and dividing by it turns them back; with a
             // scale of 100, x of 0.25 gives 25.
-            labObj.x0 = (double)base.transform.position.x * NewtonCommon.dScale;
-            labObj.y0 = (double)base.transform.position.y * NewtonCommon.dScale;
-            labObj.z0 = (double)base.transform.position.z * NewtonCommon.dScale;
+            labObj.x0 = transform.position.x * NewtonCommon.dScale;
+            labObj.y0 = transform.position.y * NewtonCommon.dScale;
+            labObj.z0 = transform.position.z * NewtonCommon.dScale;
 
             // Rotation is kept in degrees as eulerAngles gives it, from 0 to 360, and is not
             // scaled.
@@ -86,9 +86,9 @@ public partial class _TanHuang_S : MonoBehaviour
 
             if (labObjOther1 == null && labObjOther2 == null)
             {
-                labObj.x0 = (double)base.transform.position.x * NewtonCommon.dScale;
-                labObj.y0 = (double)base.transform.position.y * NewtonCommon.dScale;
-                labObj.z0 = (double)base.transform.position.z * NewtonCommon.dScale;
+                labObj.x0 = transform.position.x * NewtonCommon.dScale;
+                labObj.y0 = transform.position.y * NewtonCommon.dScale;
+                labObj.z0 = transform.position.z * NewtonCommon.dScale;
 
                 labObj.rx0 = base.gameObject.transform.eulerAngles.x;
                 labObj.ry0 = base.gameObject.transform.eulerAngles.y;
@@ -100,11 +100,11 @@ public partial class _TanHuang_S : MonoBehaviour
                 // TransformPoint turns it into a world point on the attached object.
                 posTemp11 = this.labObjOther1.gmeObj.transform.TransformPoint(new Vector3((float)(this.labObj.dNewtonVector0[0].x / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector0[0].y / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector0[0].z / NewtonCommon.dScale)));
 
-                this.labObj.x0 = (double)posTemp11.x * NewtonCommon.dScale;
+                this.labObj.x0 = posTemp11.x * NewtonCommon.dScale;
                 // One world unit is taken off y before scaling, so the spring hangs below a single
                 // attachment point; an anchor at y 1.5 gives y 0.5 before scaling.
                 this.labObj.y0 = (double)(posTemp11.y - 1f) * NewtonCommon.dScale;
-                this.labObj.z0 = (double)posTemp11.z * NewtonCommon.dScale;
+                this.labObj.z0 = posTemp11.z * NewtonCommon.dScale;
 
                 // The transform is moved to the computed place so the spring shown follows its
                 // attachment; values pass through double and back to float.
@@ -114,9 +114,9 @@ public partial class _TanHuang_S : MonoBehaviour
             {
                 posTemp01 = this.labObjOther2.gmeObj.transform.TransformPoint(new Vector3((float)(this.labObj.dNewtonVector0[1].x / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector0[1].y / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector0[1].z / NewtonCommon.dScale)));
 
-                this.labObj.x0 = (double)posTemp01.x * NewtonCommon.dScale;
+                this.labObj.x0 = posTemp01.x * NewtonCommon.dScale;
                 this.labObj.y0 = (double)(posTemp01.y - 1f) * NewtonCommon.dScale;
-                this.labObj.z0 = (double)posTemp01.z * NewtonCommon.dScale;
+                this.labObj.z0 = posTemp01.z * NewtonCommon.dScale;
 
                 base.transform.position = new Vector3((float)(labObj.x0 / NewtonCommon.dScale), (float)(labObj.y0 / NewtonCommon.dScale), (float)(labObj.z0 / NewtonCommon.dScale));
             }
@@ -127,9 +127,9 @@ public partial class _TanHuang_S : MonoBehaviour
 
                 // With both ends attached the spring sits at their midpoint with no y offset; x of
                 // 0 and 2 gives 1 before scaling.
-                this.labObj.x0 = ((double)posTemp11.x + (double)posTemp01.x) * NewtonCommon.dScale * 0.5;
-                this.labObj.y0 = ((double)posTemp11.y + (double)posTemp01.y) * NewtonCommon.dScale * 0.5;
-                this.labObj.z0 = ((double)posTemp11.z + (double)posTemp01.z) * NewtonCommon.dScale * 0.5;
+                this.labObj.x0 = (posTemp11.x + (double)posTemp01.x) * NewtonCommon.dScale * 0.5;
+                this.labObj.y0 = (posTemp11.y + (double)posTemp01.y) * NewtonCommon.dScale * 0.5;
+                this.labObj.z0 = (posTemp11.z + (double)posTemp01.z) * NewtonCommon.dScale * 0.5;
 
                 base.transform.position = new Vector3((float)(labObj.x0 / NewtonCommon.dScale), (float)(labObj.y0 / NewtonCommon.dScale), (float)(labObj.z0 / NewtonCommon.dScale));
             }
@@ -152,9 +152,9 @@ public partial class _TanHuang_S : MonoBehaviour
         // Type 1 always takes its own transform, even when an attachment is set.
         if (iType == 1)
         {
-            labObj.x = (double)base.transform.position.x * NewtonCommon.dScale;
-            labObj.y = (double)base.transform.position.y * NewtonCommon.dScale;
-            labObj.z = (double)base.transform.position.z * NewtonCommon.dScale;
+            labObj.x = transform.position.x * NewtonCommon.dScale;
+            labObj.y = transform.position.y * NewtonCommon.dScale;
+            labObj.z = transform.position.z * NewtonCommon.dScale;
 
             labObj.rx = base.gameObject.transform.eulerAngles.x;
             labObj.ry = base.gameObject.transform.eulerAngles.y;
@@ -166,9 +166,9 @@ public partial class _TanHuang_S : MonoBehaviour
             // values unchanged.
             if (labObjOther1 == null && labObjOther2 == null)
             {
-                labObj.x = (double)base.transform.position.x * NewtonCommon.dScale;
-                labObj.y = (double)base.transform.position.y * NewtonCommon.dScale;
-                labObj.z = (double)base.transform.position.z * NewtonCommon.dScale;
+                labObj.x = transform.position.x * NewtonCommon.dScale;
+                labObj.y = transform.position.y * NewtonCommon.dScale;
+                labObj.z = transform.position.z * NewtonCommon.dScale;
 
                 labObj.rx = base.gameObject.transform.eulerAngles.x;
                 labObj.ry = base.gameObject.transform.eulerAngles.y;
@@ -178,9 +178,9 @@ public partial class _TanHuang_S : MonoBehaviour
             {
                 posTemp11 = labObjOther1.gmeObj.transform.TransformPoint(new Vector3((float)(this.labObj.dNewtonVector[0].x / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector[0].y / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector[0].z / NewtonCommon.dScale)));
 
-                this.labObj.x = (double)posTemp11.x * NewtonCommon.dScale;
+                this.labObj.x = posTemp11.x * NewtonCommon.dScale;
                 this.labObj.y = (double)(posTemp11.y - 1f) * NewtonCommon.dScale;
-                this.labObj.z = (double)posTemp11.z * NewtonCommon.dScale;
+                this.labObj.z = posTemp11.z * NewtonCommon.dScale;
 
                 base.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
             }
@@ -188,9 +188,9 @@ public partial class _TanHuang_S : MonoBehaviour
             {
                 posTemp01 = this.labObjOther2.gmeObj.transform.TransformPoint(new Vector3((float)(this.labObj.dNewtonVector[1].x / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector[1].y / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector[1].z / NewtonCommon.dScale)));
 
-                this.labObj.x = (double)posTemp01.x * NewtonCommon.dScale;
+                this.labObj.x = posTemp01.x * NewtonCommon.dScale;
                 this.labObj.y = (double)(posTemp01.y - 1f) * NewtonCommon.dScale;
-                this.labObj.z = (double)posTemp01.z * NewtonCommon.dScale;
+                this.labObj.z = posTemp01.z * NewtonCommon.dScale;
 
                 base.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
             }
@@ -199,9 +199,9 @@ public partial class _TanHuang_S : MonoBehaviour
                 posTemp11 = labObjOther1.gmeObj.transform.TransformPoint(new Vector3((float)(this.labObj.dNewtonVector[0].x / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector[0].y / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector[0].z / NewtonCommon.dScale)));
                 posTemp01 = this.labObjOther2.gmeObj.transform.TransformPoint(new Vector3((float)(this.labObj.dNewtonVector[1].x / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector[1].y / NewtonCommon.dScale), (float)(this.labObj.dNewtonVector[1].z / NewtonCommon.dScale)));
 
-                this.labObj.x = ((double)posTemp11.x + (double)posTemp01.x) * NewtonCommon.dScale * 0.5;
-                this.labObj.y = ((double)posTemp11.y + (double)posTemp01.y) * NewtonCommon.dScale * 0.5;
-                this.labObj.z = ((double)posTemp11.z + (double)posTemp01.z) * NewtonCommon.dScale * 0.5;
+                this.labObj.x = (posTemp11.x + (double)posTemp01.x) * NewtonCommon.dScale * 0.5;
+                this.labObj.y = (posTemp11.y + (double)posTemp01.y) * NewtonCommon.dScale * 0.5;
+                this.labObj.z = (posTemp11.z + (double)posTemp01.z) * NewtonCommon.dScale * 0.5;
 
                 base.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
             }

@@ -71,7 +71,7 @@ public partial class _TanHuang_S : MonoBehaviour
 					// When iPlayStation is not 0, the run data is left alone and only the shown
 					// position follows the new coordinate. With x = 200 and dScale = 100, the
 					// object sits at 2.0.
-					base.transform.position = new Vector3((float)((double)labObj.x / NewtonCommon.dScale), (float)((double)labObj.y / NewtonCommon.dScale), (float)((double)labObj.z / NewtonCommon.dScale));
+					base.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
 				}
 				isNeedRefresh = true;
 				Refresh();
@@ -86,7 +86,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				}
 				else
 				{
-					base.transform.position = new Vector3((float)((double)labObj.x / NewtonCommon.dScale), (float)((double)labObj.y / NewtonCommon.dScale), (float)((double)labObj.z / NewtonCommon.dScale));
+					base.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
 				}
 				isNeedRefresh = true;
 				Refresh();
@@ -101,7 +101,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				}
 				else
 				{
-					base.transform.position = new Vector3((float)((double)labObj.x / NewtonCommon.dScale), (float)((double)labObj.y / NewtonCommon.dScale), (float)((double)labObj.z / NewtonCommon.dScale));
+					base.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
 				}
 				isNeedRefresh = true;
 				Refresh();
@@ -309,6 +309,6 @@ public partial class _TanHuang_S : MonoBehaviour
 		labObj.dNewtonDatas[0] = labObj.dNewtonDatas0[0];
 		labObj.dNewtonDatas[1] = labObj.dNewtonDatas0[1];
 		// The world position is the stored coordinate divided by dScale.
-		base.transform.position = new Vector3((float)((double)labObj.x / NewtonCommon.dScale), (float)((double)labObj.y / NewtonCommon.dScale), (float)((double)labObj.z / NewtonCommon.dScale));
+		base.transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
 	}
 }

@@ -66,7 +66,7 @@ public partial class _TanHuang_S : MonoBehaviour
 			{
 				// Casting to object forces a reference comparison, so the object never collides
 				// with its own entry.
-				if ((object)Lab3D.labObjs[i] == (object)labObj)
+				if (Lab3D.labObjs[i] == labObj)
 				{
 					continue;
 				}

@@ -1762,9 +1762,9 @@ public class _Triangle_CiChang_S :MonoBehaviour {
 		}
 
 		//---------------------------------------
-		Vector2 v0 = new Vector2((float)(this.xLeft),(float)(this.yLeft));
-		Vector2 v1 = new Vector2((float)(this.xRight),(float)(this.yRight));
-        Vector2 v3 = new Vector2((float)(this.xTop), (float)(this.yTop));
+		Vector2 v0 = new Vector2(this.xLeft, this.yLeft);
+		Vector2 v1 = new Vector2(this.xRight, this.yRight);
+        Vector2 v3 = new Vector2(this.xTop, this.yTop);
         Vector2 v2 = new Vector2(pos.x, pos.y);
 
         //---------------------------------------

@@ -1582,45 +1582,45 @@ public class _Triangle_DianChang_S : MonoBehaviour {
 		int ii = 0;
 
 		ii++;
-		labObj.showName = ((PropertySet)Lab3D.propertySets[ii++]).strProperty;
+		labObj.showName = Lab3D.propertySets[ii++].strProperty;
 
-		double dVectorx0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		double dVectory0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		double dVectorz0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
+		double dVectorx0 = Lab3D.propertySets[ii++].dProperty;
+		double dVectory0 = Lab3D.propertySets[ii++].dProperty;
+		double dVectorz0 = Lab3D.propertySets[ii++].dProperty;
 		labObj.dNewtonVector0[0] = new Vector3((float)dVectorx0, (float)dVectory0, (float)dVectorz0);
 		labObj.dNewtonVector[0] = labObj.dNewtonVector0[0];
 
 		ii++;
 		ii++;
-		labObj.colorDates [0] = ((PropertySet)Lab3D.propertySets [ii++]).colProperty;
-		labObj.boolDates[0] = ((PropertySet)Lab3D.propertySets[ii++]).bProperty;
+		labObj.colorDates [0] = Lab3D.propertySets[ii++].colProperty;
+		labObj.boolDates[0] = Lab3D.propertySets[ii++].bProperty;
 		// Converts density back to spacing.
-		labObj.floatDates[0] = 1/((PropertySet)Lab3D.propertySets[ii++]).fProperty;
-		labObj.boolDates[1] = ((PropertySet)Lab3D.propertySets[ii++]).bProperty;
-		labObj.boolDates[2] = ((PropertySet)Lab3D.propertySets[ii++]).bProperty;
+		labObj.floatDates[0] = 1/ Lab3D.propertySets[ii++].fProperty;
+		labObj.boolDates[1] = Lab3D.propertySets[ii++].bProperty;
+		labObj.boolDates[2] = Lab3D.propertySets[ii++].bProperty;
 
 		ii++;
 		ii++;
-		labObj.x0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		labObj.y0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		labObj.z0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
+		labObj.x0 = Lab3D.propertySets[ii++].dProperty;
+		labObj.y0 = Lab3D.propertySets[ii++].dProperty;
+		labObj.z0 = Lab3D.propertySets[ii++].dProperty;
 		labObj.x = labObj.x0;
 		labObj.y = labObj.y0;
 		labObj.z = labObj.z0;
 
 		ii++;
-		labObj.rx0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		labObj.ry0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		labObj.rz0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
+		labObj.rx0 = Lab3D.propertySets[ii++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[ii++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[ii++].dProperty;
 		labObj.rx = labObj.rx0;
 		labObj.ry = labObj.ry0;
 		labObj.rz = labObj.rz0;
 
 		ii++;
-		labObj.dLength0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		labObj.dWidth0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		labObj.dLeftDeg0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
-		labObj.dRightDeg0 = ((PropertySet)Lab3D.propertySets[ii++]).dProperty;
+		labObj.dLength0 = Lab3D.propertySets[ii++].dProperty;
+		labObj.dWidth0 = Lab3D.propertySets[ii++].dProperty;
+		labObj.dLeftDeg0 = Lab3D.propertySets[ii++].dProperty;
+		labObj.dRightDeg0 = Lab3D.propertySets[ii++].dProperty;
 		labObj.dLength = labObj.dLength0;
 		labObj.dWidth = labObj.dWidth0;
 		labObj.dLeftDeg = labObj.dLeftDeg0;

@@ -551,7 +551,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		if (Lab3D.propertySets [i++].strProperty == "预测线") {
 			labObj.optFloatDates [0] = -1;
 		} else {
-			labObj.optFloatDates [0] = (float)int.Parse (Lab3D.propertySets [i - 1].strProperty);
+			labObj.optFloatDates [0] = int.Parse(Lab3D.propertySets[i - 1].strProperty);
 		}
 		// Skips the label row that precedes the x, y and z rows.
 		i++;

@@ -75,14 +75,14 @@ public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
     {
         if (other.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37624))
         {
-            if (((Object)base.transform == (Object)boli))
+            if ((transform == boli))
             {
                 mcblb = true;
             }
-            if (((Object)base.transform == (Object)xiangjiao))
+            if ((transform == xiangjiao))
             {
                 mcxjb = true;
-                ((Component)other).gameObject.GetComponent<Renderer>().material = mat1;
+                other.gameObject.GetComponent<Renderer>().material = mat1;
             }
         }
     }
@@ -92,7 +92,7 @@ public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
         // Restores mat2 on exit for either rod, even when the enter handler never swapped it.
         if (other.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37624))
         {
-            ((Component)other).gameObject.GetComponent<Renderer>().material = mat2;
+            other.gameObject.GetComponent<Renderer>().material = mat2;
         }
     }
 
@@ -106,7 +106,7 @@ public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26752),
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(27784)
         });
-        iTween.ShakePosition(((Component)base.transform).gameObject, val);
+        iTween.ShakePosition(transform.gameObject, val);
     }
 
     private void fun2()
@@ -119,7 +119,7 @@ public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26752),
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(28680)
         });
-        iTween.MoveTo(((Component)base.transform).gameObject, val);
+        iTween.MoveTo(transform.gameObject, val);
     }
 
     /// <summary>
@@ -127,6 +127,6 @@ public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
     /// </summary>
     private void fun3()
     {
-        ((Component)base.transform).GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
+        transform.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
     }
 }

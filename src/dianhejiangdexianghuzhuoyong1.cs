@@ -76,32 +76,32 @@ public class dianhejiangdexianghuzhuoyong1 : MonoBehaviour
         }
         foreach (Transform item in gmeDianHeParent.transform)
         {
-            ListGmeSelfZheng.Add(((Component)item.GetChild(0)).gameObject);
-            ListGmeSelfFu.Add(((Component)item.GetChild(1)).gameObject);
+            ListGmeSelfZheng.Add(item.GetChild(0).gameObject);
+            ListGmeSelfFu.Add(item.GetChild(1).gameObject);
         }
         foreach (Transform item2 in gmeDianHeParentReal.transform)
         {
-            ListGmeRealFu.Add(((Component)item2.GetChild(1)).GetComponent<MeshRenderer>());
-            ListGmeRealZheng.Add(((Component)item2.GetChild(0)).gameObject);
+            ListGmeRealFu.Add(item2.GetChild(1).GetComponent<MeshRenderer>());
+            ListGmeRealZheng.Add(item2.GetChild(0).gameObject);
         }
-        if ((Object)gmeDianHeParentMaoPi != (Object)null)
+        if (gmeDianHeParentMaoPi != null)
         {
             foreach (Transform item3 in gmeDianHeParentMaoPi.transform)
             {
-                ListGmeMaoPiFu.Add(((Component)item3.GetChild(1)).GetComponent<MeshRenderer>());
-                ListGmeMaoPiZheng.Add(((Component)item3.GetChild(0)).gameObject);
+                ListGmeMaoPiFu.Add(item3.GetChild(1).GetComponent<MeshRenderer>());
+                ListGmeMaoPiZheng.Add(item3.GetChild(0).gameObject);
             }
         }
-        if (((Object)base.transform).name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37640))
+        if (transform.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37640))
         {
             IsBoLiBang = true;
         }
-        else if (((Object)base.transform).name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37662))
+        else if (transform.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37662))
         {
             IsBoLiBang = true;
         }
         // This name is checked after the other two, so it wins and marks the rod as not glass.
-        if (((Object)base.transform).name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37684))
+        if (transform.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37684))
         {
             IsBoLiBang = false;
         }
@@ -112,9 +112,9 @@ public class dianhejiangdexianghuzhuoyong1 : MonoBehaviour
     {
         // Runs once after rubbing, when mcbang is hidden again. It puts the rod back and shows its
         // markers. Setting isAlldianhe stops any further transfer.
-        if (!((Component)mcbang).gameObject.activeSelf && isFirstResetPos)
+        if (!mcbang.gameObject.activeSelf && isFirstResetPos)
         {
-            ((Component)base.transform.GetChild(0)).GetComponent<Renderer>().enabled = true;
+            base.transform.GetChild(0).GetComponent<Renderer>().enabled = true;
             base.transform.position = gmeResetPos.transform.position;
             gmeDianHeParent.SetActive(true);
             isFirstResetPos = false;
@@ -164,39 +164,39 @@ public class dianhejiangdexianghuzhuoyong1 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Touches are ignored while this rod's or the other rod's rubbing is under way.
-        if (((Component)mcbang).gameObject.activeSelf)
+        if (mcbang.gameObject.activeSelf)
         {
             return;
         }
-        if (IsBoLiBang && ((Component)phy_chu_037_S.instance.scriptsXiangJiaoBang.mcbang).gameObject.activeSelf)
+        if (IsBoLiBang && phy_chu_037_S.instance.scriptsXiangJiaoBang.mcbang.gameObject.activeSelf)
         {
             return;
         }
-        if (!IsBoLiBang && ((Component)phy_chu_037_S.instance.scriptsBoLiBang1.mcbang).gameObject.activeSelf)
+        if (!IsBoLiBang && phy_chu_037_S.instance.scriptsBoLiBang1.mcbang.gameObject.activeSelf)
         {
             return;
         }
-        if (!(((Object)other).name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37624)))
+        if (!(other.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37624)))
         {
             return;
         }
         base.gameObject.layer = 0;
         ShowLine.UseObj = null;
-        if (((Object)base.transform).name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37706) || IsBoLiBang)
+        if (transform.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37706) || IsBoLiBang)
         {
             b = true;
             isFirstResetPos = true;
             Sichou.SetActive(true);
             MaoPi.SetActive(false);
-            if (((Object)base.transform).name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37640))
+            if (transform.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37640))
             {
-                ((Component)((Component)mcbang).transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37726))).gameObject.SetActive(true);
-                ((Component)((Component)mcbang).transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37736))).gameObject.SetActive(false);
+                mcbang.transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37726)).gameObject.SetActive(true);
+                mcbang.transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37736)).gameObject.SetActive(false);
             }
-            if (((Object)base.transform).name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37662))
+            if (transform.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37662))
             {
-                ((Component)((Component)mcbang).transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37736))).gameObject.SetActive(true);
-                ((Component)((Component)mcbang).transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37726))).gameObject.SetActive(false);
+                mcbang.transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37736)).gameObject.SetActive(true);
+                mcbang.transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37726)).gameObject.SetActive(false);
             }
         }
         if (!IsBoLiBang)
@@ -206,9 +206,9 @@ public class dianhejiangdexianghuzhuoyong1 : MonoBehaviour
             MaoPi.SetActive(true);
         }
         mcbang.timetmp = Time.realtimeSinceStartup;
-        ((Component)mcbang).gameObject.SetActive(true);
+        mcbang.gameObject.SetActive(true);
         mcbang.bangbang = base.transform;
-        ((Component)base.transform.GetChild(0)).GetComponent<Renderer>().enabled = false;
+        base.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
         gmeDianHeParent.SetActive(false);
         b = true;
     }

@@ -95,7 +95,7 @@ public partial class guanchashengyingdeboxing : MonoBehaviour
 		{
 			// The phase advances half of pi per dot, so four dots span one period. With 16 dots
 			// the trace shows twice the cycles of 8. The amplitude follows height.
-			dots[i].localPosition = new Vector3(dots[i].localPosition.x, Mathf.Sin(0.5f * (n + (float)i) * 3.14159274f) * height / 64f * bili, 0f);
+			dots[i].localPosition = new Vector3(dots[i].localPosition.x, Mathf.Sin(0.5f * (n + i) * 3.14159274f) * height / 64f * bili, 0f);
 		}
 		for (int j = count; j < 16; j++)
 		{
@@ -171,7 +171,7 @@ public partial class guanchashengyingdeboxing : MonoBehaviour
 		{
 			// Dots are spread evenly from x −1.74 to 1.80. For m = 8 the step is 3.54 / 7 ≈ 0.506.
 			// m must be between 2 and 16.
-			dots[i].localPosition = new Vector3( -1.74f + (float)i * 3.54f/ ((float)m - 1f), 0f, 0f);
+			dots[i].localPosition = new Vector3( -1.74f + i * 3.54f/ (m - 1f), 0f, 0f);
 		}
 		for (int k = m; k < 16; k++)
 		{

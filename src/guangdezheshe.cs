@@ -331,7 +331,7 @@ public partial class guangdezheshe : MonoBehaviour
         for (j = 0; j <= LineSize; j++)
         {
             //转小数 让curveCount为0~1
-            jDivide = (float)j / (float)LineSize;
+            jDivide = j / (float)LineSize;
             pointNumber = 0;
             pixel = CalculateCubicBezierPoint(jDivide, controlPoints_Z[pointNumber], controlPoints_Z[pointNumber + 1], controlPoints_Z[pointNumber + 2]);
 

@@ -112,8 +112,8 @@ public partial class qitikuosandeshiyan : MonoBehaviour {
             return;
         }
 
-        ((Collider)PZShang.GetComponent<BoxCollider>()).enabled = false;
-        ((Collider)GeBan.GetComponent<BoxCollider>()).enabled = true;
+        PZShang.GetComponent<BoxCollider>().enabled = false;
+        GeBan.GetComponent<BoxCollider>().enabled = true;
         // Pinned every frame in downPing's local space. YY is 0.0989 on snap and drops to 0.0974
         // once the partition is out.
         PZShang.transform.localPosition = new Vector3(0.005f, YY, 0.0165f);
@@ -149,15 +149,15 @@ public partial class qitikuosandeshiyan : MonoBehaviour {
                 bl.transform.parent = null;
                 IsK = true;
                 YY = 0.0974f;
-                ((Component)downPing).GetComponent<BoxCollider>().center = new Vector3(0.005f, 0.125f, 0f);
-                ((Component)downPing).GetComponent<BoxCollider>().size = new Vector3(0.07f, 0.25f, 0.1f);
+                downPing.GetComponent<BoxCollider>().center = new Vector3(0.005f, 0.125f, 0f);
+                downPing.GetComponent<BoxCollider>().size = new Vector3(0.07f, 0.25f, 0.1f);
             }
         }
 
         // The partition's collider turns off once it is within 0.01 of the point bl is sent to.
         if (Vector3.Distance(new Vector3(0.124f, 0.00026f, 0.0006f), GeBan.transform.position) < 0.01f)
         {
-            ((Collider)GeBan.GetComponent<BoxCollider>()).enabled = false;
+            GeBan.GetComponent<BoxCollider>().enabled = false;
         }
 
         weiGuanButtonText.transform.parent.gameObject.SetActive(true);

@@ -182,11 +182,11 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
 				{
 					float temperature = (kedu.localScale.y - 3.7f) / 0.0655f;
 					lr.SetVertexCount(icount);
-					lr.SetPosition(icount - 1, new Vector3(0.00118f * (float)(icount - 1) * 4f, 0.00359f * temperature * 11f, 0f));
+					lr.SetPosition(icount - 1, new Vector3(0.00118f * (icount - 1) * 4f, 0.00359f * temperature * 11f, 0f));
 					// Every 16 samples, or 8 s, is announced as one more minute.
 					if (icount % 16 == 0)
 					{
-						float minutes = 1f * (float)(icount / 16);
+						float minutes = 1f * (icount / 16);
 						TiShiCtrl.instance.TiShiMessageSet(minutes.ToString() + EncryptedStrings.Get(47404));
 					}
 				}

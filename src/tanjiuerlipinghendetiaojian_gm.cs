@@ -134,7 +134,7 @@ public class tanjiuerlipinghendetiaojian_gm : MonoBehaviour
 
         //将悬空的物体弹回来
         Lab3D.FixPosition(labObj);
-        ((Transform)this.transform).GetComponent<Rigidbody>().freezeRotation = true;
+        transform.GetComponent<Rigidbody>().freezeRotation = true;
 
         //更新连接点的属性
         UpdateLinkByPropertys();

@@ -99,7 +99,7 @@ public partial class tanjiulazhuderonghuatedian : MonoBehaviour
 		int num = qipao.GetParticles(array);
 		if (fWenDu >= feiTeng - 2f)
 		{
-			qipao.startSize = 0.0015f + (float)Random.Range(0, 10) / 10000f;
+			qipao.startSize = 0.0015f + Random.Range(0, 10) / 10000f;
 		}
 		else if (fWenDu >= 40f)
 		{
@@ -170,7 +170,7 @@ public partial class tanjiulazhuderonghuatedian : MonoBehaviour
 				if (icount < 320)
 				{
 					lr.SetVertexCount(icount);
-					lr.SetPosition(icount - 1, new Vector3(0.00118f * (float)(icount - 1), 0.0072f * fWenDu - 0.073f, 0f));
+					lr.SetPosition(icount - 1, new Vector3(0.00118f * (icount - 1), 0.0072f * fWenDu - 0.073f, 0f));
 					// Every 30th point (about every 15 s) posts a prompt carrying icount/30.
 					if (icount % 30 == 0)
 					{

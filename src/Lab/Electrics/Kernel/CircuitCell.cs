@@ -21,7 +21,7 @@ namespace Lab.Electrics.Kernel {
 		/// 1.5".
 		/// </summary>
 		public override string ToString() {
-			return string.Concat(((object)(this.xID)), " ", ((object)(this.v)));
+			return string.Concat(this.xID, " ", this.v);
 		}
 	}
 	
@@ -79,7 +79,7 @@ namespace Lab.Electrics.Kernel {
 		public override string ToString() {
 			// Type and xID are joined without a separator; for example, xID 2 with r 10 gives
 			// "...2,r=10,i=...".
-			return string.Concat(string.Empty, "", ((object)(this.Type)), "", ((object)(this.xID)), ",r=", ((object)(this.r)), ",i=", ((object)(this.i)), ",u=", ((object)(this.u)), ",value=", ((object)(this.value)));
+			return string.Concat(string.Empty, "", this.Type, "", this.xID, ",r=", this.r, ",i=", this.i, ",u=", this.u, ",value=", this.value);
 		}
 	}
 	
