@@ -19,13 +19,13 @@ public static class NewtonCommon//可运动对象的信息
     /// <summary>
     /// Computed as 6.67 × 1e-11 in double; Init sets the same value as a single literal.
     /// </summary>
-    public static double dG = (double)6.67 * 1e-11;//万有引力常量（牛秒量纲）
+    public static double dG = 6.67 * 1e-11;//万有引力常量（牛秒量纲）
     public static double dK = 9 * 1e9;//静电力常量（牛秒量纲）
     public static double dC = 3 * 1e8;//光速
-    public static double dQ = (double)1.6 * 1e-19;//元电荷
-    public static double dMassDianZi = (double)9.1 * 1e-31;//电子的 质量
-    public static double dMassZhiZi = (double)1.67 * 1e-27;//质子的 质量
-    public static double dMassZhongZi = (double)1.67 * 1e-27;//中子的 质量
+    public static double dQ = 1.6 * 1e-19;//元电荷
+    public static double dMassDianZi = 9.1 * 1e-31;//电子的 质量
+    public static double dMassZhiZi = 1.67 * 1e-27;//质子的 质量
+    public static double dMassZhongZi = 1.67 * 1e-27;//中子的 质量
 
     public static float fTXXS_Min = 0.00000001f;//通用小数 的最小值
     public static Color colDCX = new Color(0.0f, 0.7f, 0.8f);//电场线设置-电场线 颜色
