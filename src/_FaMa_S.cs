@@ -344,11 +344,9 @@ public class _FaMa_S : MonoBehaviour {
 
             // Links of this one type align only z with the linked object.
             if(labObj.gmeObj.layer == LayerMask.NameToLayer("nhsw") || labObj.linkedTos.Count==1) {               
-                // This local hides the component's gameObject. Inside this block it refers to the
-                // linked object.
-                GameObject gameObject;
-                gameObject = Lab3D.FindLabObjectByGuid(linkedTo.guid).gmeObj;
-                labObj.gmeObj.transform.position = new Vector3(labObj.gmeObj.transform.position.x,labObj.gmeObj.transform.position.y,gameObject.transform.position.z);
+                GameObject gmeLinked;
+                gmeLinked = Lab3D.FindLabObjectByGuid(linkedTo.guid).gmeObj;
+                labObj.gmeObj.transform.position = new Vector3(labObj.gmeObj.transform.position.x,labObj.gmeObj.transform.position.y,gmeLinked.transform.position.z);
             }
         }
     }
