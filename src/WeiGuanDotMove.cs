@@ -43,11 +43,11 @@ public class WeiGuanDotMove : MonoBehaviour
         // times its scale, e.g. Speed 2 with xSpeedScale 0.5 gives x in [-1, 1].
         if (time > 0.25f)
         {
-            for (int num1 = 0; num1 < base.transform.childCount; num1++)
+            for (int iChild = 0; iChild < base.transform.childCount; iChild++)
             {
-                for (int num2 = 0; num2 < base.transform.GetChild(num1).childCount; num2++)
+                for (int iGrandChild = 0; iGrandChild < base.transform.GetChild(iChild).childCount; iGrandChild++)
                 {
-                    base.transform.GetChild(num1).GetChild(num2).GetComponent<Rigidbody>().velocity = new Vector3(
+                    base.transform.GetChild(iChild).GetChild(iGrandChild).GetComponent<Rigidbody>().velocity = new Vector3(
                         xSpeedScale * UnityEngine.Random.Range(-Speed, Speed),
                         ySpeedScale * UnityEngine.Random.Range(-Speed, Speed),
                         zSpeedScale * UnityEngine.Random.Range(-Speed, Speed));

@@ -208,11 +208,11 @@ public partial class qitikuosandeshiyan : MonoBehaviour {
             PingZiNeiDan.GetComponent<MeshRenderer>().enabled = false;
 
             // Only grandchildren are switched, and each must carry a MeshRenderer.
-            for (int num1 = 0; num1 < weiGuanShiYiTuTra.childCount; num1++)
+            for (int iChild = 0; iChild < weiGuanShiYiTuTra.childCount; iChild++)
             {
-                for (int num2 = 0; num2 < weiGuanShiYiTuTra.GetChild(num1).childCount; num2++)
+                for (int iGrandChild = 0; iGrandChild < weiGuanShiYiTuTra.GetChild(iChild).childCount; iGrandChild++)
                 {
-                    weiGuanShiYiTuTra.GetChild(num1).GetChild(num2).GetComponent<MeshRenderer>().enabled = true;
+                    weiGuanShiYiTuTra.GetChild(iChild).GetChild(iGrandChild).GetComponent<MeshRenderer>().enabled = true;
                 }
             }
         }
@@ -223,11 +223,11 @@ public partial class qitikuosandeshiyan : MonoBehaviour {
             pingZiDi.GetComponent<MeshRenderer>().enabled = true;
             PingZiNeiDan.GetComponent<MeshRenderer>().enabled = true;
 
-            for (int num1 = 0; num1 < weiGuanShiYiTuTra.childCount; num1++)
+            for (int iChild = 0; iChild < weiGuanShiYiTuTra.childCount; iChild++)
             {
-                for (int num2 = 0; num2 < weiGuanShiYiTuTra.GetChild(num1).childCount; num2++)
+                for (int iGrandChild = 0; iGrandChild < weiGuanShiYiTuTra.GetChild(iChild).childCount; iGrandChild++)
                 {
-                    weiGuanShiYiTuTra.GetChild(num1).GetChild(num2).GetComponent<MeshRenderer>().enabled = false;
+                    weiGuanShiYiTuTra.GetChild(iChild).GetChild(iGrandChild).GetComponent<MeshRenderer>().enabled = false;
                 }
             }
         }
