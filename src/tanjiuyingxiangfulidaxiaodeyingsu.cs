@@ -70,19 +70,19 @@ public partial class tanjiuyingxiangfulidaxiaodeyingsu : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = false;
-		bool flag2 = false;
+		bool bInShui = false;
+		bool bInYanShui = false;
 		// Velocity is cleared every frame so the non-kinematic body never drifts on its own.
 		GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
 		if (b)
 		{
 			if (s == "DaBTianPingParent")
 			{
-				flag = true;
+				bInShui = true;
 			}
 			if (s == "qhvfwz")
 			{
-				flag2 = true;
+				bInYanShui = true;
 			}
 		}
 		else
@@ -90,27 +90,27 @@ public partial class tanjiuyingxiangfulidaxiaodeyingsu : MonoBehaviour
 			// Outside any liquid the pointer sits at its rest offset.
 			zhizhen.localPosition = new Vector3(zhizhen.localPosition.x, zhizhen.localPosition.y, 0.22538f - 2.7f * disScale);
 		}
-		if (flag)
+		if (bInShui)
 		{
 			// Immersion depth below maxy, clamped to 0–0.02 and scaled to 0–1. With maxy 0.32 and
 			// y 0.31 this gives 0.5: the pointer moves by 0.5 × disScale and the water's z scale
 			// grows by 0.1.
-			float num = Mathf.Clamp(maxy - transform.position.y, 0f, 0.02f) / 0.02f;
-			zhizhen.localPosition = new Vector3(zhizhen.localPosition.x, zhizhen.localPosition.y, 0.22538f - 2.7f * disScale + num * disScale);
-			shui.localScale = new Vector3(shui.localScale.x, shui.localScale.y, Shui_s0.z + num * 0.2f);
+			float fShuiDepth = Mathf.Clamp(maxy - transform.position.y, 0f, 0.02f) / 0.02f;
+			zhizhen.localPosition = new Vector3(zhizhen.localPosition.x, zhizhen.localPosition.y, 0.22538f - 2.7f * disScale + fShuiDepth * disScale);
+			shui.localScale = new Vector3(shui.localScale.x, shui.localScale.y, Shui_s0.z + fShuiDepth * 0.2f);
 		}
 		else
 		{
 			// Resets to the scale captured in Awake whenever the object is not in fresh water.
 			shui.localScale = Shui_s0;
 		}
-		if (flag2)
+		if (bInYanShui)
 		{
-			float num2 = Mathf.Clamp(maxy - transform.position.y, 0f, 0.02f) / 0.02f;
+			float fYanShuiDepth = Mathf.Clamp(maxy - transform.position.y, 0f, 0.02f) / 0.02f;
 			// Same depth fraction as fresh water, but the pointer shift is also multiplied by
 			// yanShuiScale so salt water deflects it differently.
-			zhizhen.localPosition = new Vector3(zhizhen.localPosition.x, zhizhen.localPosition.y, 0.22538f - 2.7f * disScale + num2 * disScale * yanShuiScale);
-			yanshui.localScale = new Vector3(yanshui.localScale.x, yanshui.localScale.y, yanshui_s0.z + num2 * 0.2f);
+			zhizhen.localPosition = new Vector3(zhizhen.localPosition.x, zhizhen.localPosition.y, 0.22538f - 2.7f * disScale + fYanShuiDepth * disScale * yanShuiScale);
+			yanshui.localScale = new Vector3(yanshui.localScale.x, yanshui.localScale.y, yanshui_s0.z + fYanShuiDepth * 0.2f);
 		}
 		else
 		{
@@ -130,10 +130,10 @@ public partial class tanjiuyingxiangfulidaxiaodeyingsu : MonoBehaviour
 			labObj.gmeObj.GetComponent<Rigidbody>().useGravity = labObj.isUseGravity;
 		}
 		Lab3D.FixPosition(labObj);
-		Vector3 position = tanHuang.position;
+		Vector3 vctTanHuangPos = tanHuang.position;
 		// In these x bands the spring's minimum height becomes 0.4, and elsewhere it is 0.275.
 		// Refresh runs only when the value changes.
-		if ((position.x < -0.125f && position.x > -0.165f) || (position.x > -0.07f && position.x < -0.04f) || (position.x > 0.032f && position.x < 0.068f) || (position.x > 0.12f && position.x < 0.155f))
+		if ((vctTanHuangPos.x < -0.125f && vctTanHuangPos.x > -0.165f) || (vctTanHuangPos.x > -0.07f && vctTanHuangPos.x < -0.04f) || (vctTanHuangPos.x > 0.032f && vctTanHuangPos.x < 0.068f) || (vctTanHuangPos.x > 0.12f && vctTanHuangPos.x < 0.155f))
 		{
 			if (tanHuangTc.min.y != 0.4f)
 			{
@@ -146,10 +146,10 @@ public partial class tanjiuyingxiangfulidaxiaodeyingsu : MonoBehaviour
 			tanHuangTc.min = new Vector3(tanHuangTc.min.x, 0.275f, tanHuangTc.min.z);
 			tanHuangTc.Refresh();
 		}
-		Vector3 position2 = tanHuang.position;
+		Vector3 vctTanHuangPosShui = tanHuang.position;
 		// The water collider is off while the spring is over this x range, so the object can enter
 		// the liquid.
-		if (position2.x > -0.115f && position2.x < -0.02f)
+		if (vctTanHuangPosShui.x > -0.115f && vctTanHuangPosShui.x < -0.02f)
 		{
 			shuiTra.GetComponent<MeshCollider>().enabled = false;
 		}
@@ -157,8 +157,8 @@ public partial class tanjiuyingxiangfulidaxiaodeyingsu : MonoBehaviour
 		{
 			shuiTra.GetComponent<MeshCollider>().enabled = true;
 		}
-		Vector3 position3 = tanHuang.position;
-		if (position3.x > 0.08f && position3.x < 0.11f)
+		Vector3 vctTanHuangPosYanShui = tanHuang.position;
+		if (vctTanHuangPosYanShui.x > 0.08f && vctTanHuangPosYanShui.x < 0.11f)
 		{
 			yanShuiTra.GetComponent<MeshCollider>().enabled = false;
 		}
