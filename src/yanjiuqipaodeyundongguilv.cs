@@ -70,16 +70,16 @@ public partial class yanjiuqipaodeyundongguilv : MonoBehaviour
                 }
             }
 
-            Vector3 vector3;
-            vector3 = qipao.transform.position;
-            if (vector3.y < 0.1462f)
+            Vector3 vctQiPaoPosStart;
+            vctQiPaoPosStart = qipao.transform.position;
+            if (vctQiPaoPosStart.y < 0.1462f)
             {
                 qipao.AddForce(new Vector3(0f, +0.000025f, 0f));
                 dlty = this.qipao.transform.position.y;
             }
 
-            Vector3 position = this.qipao.transform.position;
-            if (position.y >= 0.965f)
+            Vector3 vctQiPaoPosEnd = this.qipao.transform.position;
+            if (vctQiPaoPosEnd.y >= 0.965f)
             {
                 qipao.velocity = Vector3.zero;
                 gmeBtnShow.SetActive(true);
