@@ -92,19 +92,19 @@ public class dianliuyuedadiancitiecixingyueqiang_huakuai : MonoBehaviour
     }
     void Update()
     {
-        Quaternion rotation = kaiguan.rotation;
+        Quaternion qKaiGuan = kaiguan.rotation;
 
-        Vector3 vector3 = rotation.eulerAngles;
+        Vector3 vctKaiGuanEuler = qKaiGuan.eulerAngles;
         // Switch z above 20 means open, so force and current drop to zero. Between 1 and 20
         // neither branch runs and the last values hold.
-        if (vector3.z > 20f)
+        if (vctKaiGuanEuler.z > 20f)
         {
             dianliuyuedadiancitiecixingyueqiang_huixingzhen.f = 0;
             dl = 0;
             b = true;
         }
 
-        if (vector3.z < 1f)
+        if (vctKaiGuanEuler.z < 1f)
         {
             if (gmeTieDing.enabled)
             {
