@@ -79,17 +79,17 @@ public class dianhejiangdexianghuzhuoyong1 : MonoBehaviour
             ListGmeSelfZheng.Add(item.GetChild(0).gameObject);
             ListGmeSelfFu.Add(item.GetChild(1).gameObject);
         }
-        foreach (Transform item2 in gmeDianHeParentReal.transform)
+        foreach (Transform tranRealDianHe in gmeDianHeParentReal.transform)
         {
-            ListGmeRealFu.Add(item2.GetChild(1).GetComponent<MeshRenderer>());
-            ListGmeRealZheng.Add(item2.GetChild(0).gameObject);
+            ListGmeRealFu.Add(tranRealDianHe.GetChild(1).GetComponent<MeshRenderer>());
+            ListGmeRealZheng.Add(tranRealDianHe.GetChild(0).gameObject);
         }
         if (gmeDianHeParentMaoPi != null)
         {
-            foreach (Transform item3 in gmeDianHeParentMaoPi.transform)
+            foreach (Transform tranMaoPiDianHe in gmeDianHeParentMaoPi.transform)
             {
-                ListGmeMaoPiFu.Add(item3.GetChild(1).GetComponent<MeshRenderer>());
-                ListGmeMaoPiZheng.Add(item3.GetChild(0).gameObject);
+                ListGmeMaoPiFu.Add(tranMaoPiDianHe.GetChild(1).GetComponent<MeshRenderer>());
+                ListGmeMaoPiZheng.Add(tranMaoPiDianHe.GetChild(0).gameObject);
             }
         }
         if (transform.name == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37640))
@@ -218,10 +218,10 @@ public class dianhejiangdexianghuzhuoyong1 : MonoBehaviour
         // The loop only swaps, so the array stays a permutation of its starting values.
         for (int i = 0; i < intArray.Length; i++)
         {
-            int num = intArray[i];
-            int num2 = Random.Range(0, intArray.Length);
-            intArray[i] = intArray[num2];
-            intArray[num2] = num;
+            int iTemp = intArray[i];
+            int iRandomIndex = Random.Range(0, intArray.Length);
+            intArray[i] = intArray[iRandomIndex];
+            intArray[iRandomIndex] = iTemp;
         }
     }
 }
