@@ -98,7 +98,7 @@ public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
 
     private void fun1()
     {
-        Hashtable val = iTween.Hash(new object[6] {
+        Hashtable shakeArgs = iTween.Hash(new object[6] {
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(27146),
             new Vector3(0.01f, 0f, 0.05f),
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26740),
@@ -106,12 +106,12 @@ public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26752),
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(27784)
         });
-        iTween.ShakePosition(transform.gameObject, val);
+        iTween.ShakePosition(transform.gameObject, shakeArgs);
     }
 
     private void fun2()
     {
-        Hashtable val = iTween.Hash(new object[6] {
+        Hashtable moveArgs = iTween.Hash(new object[6] {
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26720),
             ysd,
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26740),
@@ -119,7 +119,7 @@ public partial class dianhejiangdexianghuzhuoyong : MonoBehaviour
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26752),
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(28680)
         });
-        iTween.MoveTo(transform.gameObject, val);
+        iTween.MoveTo(transform.gameObject, moveArgs);
     }
 
     /// <summary>
