@@ -15,8 +15,8 @@ public partial class gucedaqiyadezhi : MonoBehaviour
         // 0.021 shift along its own z.
         this.transZhenTou.Translate(new Vector3(0f, 0f, -0.021f), Space.Self);
         this.vecTrans = base.transform.position;
-        Vector3 vector = this.transZhiZhen.position;
-        this.dlt = vector.x;
+        Vector3 vctZhiZhenPos = this.transZhiZhen.position;
+        this.dlt = vctZhiZhenPos.x;
         this.tmp = this.transLaTiao.position;
         Lab3D.labScene.initCameraPosition1 = new Vector3(-0.0497f, 0.17f, -0.217f);
         Lab3D.labScene.initLookAtPosition1 = new Vector3(-0.0497f, 0.18f, 0f);
@@ -80,9 +80,9 @@ public partial class gucedaqiyadezhi : MonoBehaviour
                 this.transSaiZi.localPosition = Vector3.zero;
                 this.IsFirstProtent = true;
             }
-            Vector3 vector = this.transZhiZhen.position;
+            Vector3 vctZhiZhenPos = this.transZhiZhen.position;
             // Lower stop of the pointer, e.g. on PC 0.06291508 - 0.037653 = 0.02526208.
-            if (vector.x <= this.dlt - 0.037653f * this.scale)
+            if (vctZhiZhenPos.x <= this.dlt - 0.037653f * this.scale)
             {
                 this.bbb = true;
                 this.transZhiZhen.position = new Vector3(this.dlt - 0.037653f * this.scale, this.transZhiZhen.position.y, this.transZhiZhen.position.z);
@@ -122,10 +122,10 @@ public partial class gucedaqiyadezhi : MonoBehaviour
             }
         }
         this.tmp = base.transform.position;
-        Vector3 vector2 = this.transZhiZhen.position;
+        Vector3 vctZhiZhenPosAfter = this.transZhiZhen.position;
         // A pointer closer than 0.1189151 * scale (0.3567453 in VR) snaps back to that gap and the
         // tip returns to its rest pose.
-        if (Mathf.Abs(vector2.x - base.transform.position.x) < 0.1189151f * this.scale)
+        if (Mathf.Abs(vctZhiZhenPosAfter.x - base.transform.position.x) < 0.1189151f * this.scale)
         {
             this.transZhiZhen.position = new Vector3(base.transform.position.x + 0.1189151f * this.scale, this.transZhiZhen.position.y, this.transZhiZhen.position.z);
             this.transZhenTou.localPosition = new Vector3(-2.767f, 0f, -1.6952f);
