@@ -86,12 +86,12 @@ public class _kaTongJueSeS : MonoBehaviour
 		else if (this.labObj.gmeObj.GetComponent<Rigidbody>() != null)
 		{
 			this.labObj.gmeObj.GetComponent<Rigidbody>().useGravity = this.labObj.isUseGravity;
-			Rigidbody component = this.labObj.gmeObj.GetComponent<Rigidbody>();
+			Rigidbody rbLabObj = this.labObj.gmeObj.GetComponent<Rigidbody>();
 			// Otherwise x and z velocity are zeroed every frame, so physics only moves the object
 			// vertically.
 			float x = 0f;
 			Vector3 velocity = this.labObj.gmeObj.GetComponent<Rigidbody>().velocity;
-			component.velocity = new Vector3(x, velocity.y, 0f);
+			rbLabObj.velocity = new Vector3(x, velocity.y, 0f);
 		}
 		// The link position is refreshed before links are resolved and again at the end, since
 		// following a link or FixPosition can move the object.
