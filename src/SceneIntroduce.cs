@@ -57,8 +57,8 @@ public class SceneIntroduce: MonoBehaviour
         //滑动与惯性功能
         if (out0 == true) //==左滑出视频中canvas，视频外canvas跟随滑入
         {
-            Vector3 position = rectTransform1.position;
-            if (position.x - initPosition0.x > -width0 * scale0.x / 2)
+            Vector3 vctCanvasInsidePos = rectTransform1.position;
+            if (vctCanvasInsidePos.x - initPosition0.x > -width0 * scale0.x / 2)
             {
                 speed -= Time.deltaTime * 500;
             }
@@ -83,8 +83,8 @@ public class SceneIntroduce: MonoBehaviour
         }
         else if (in0 == true)//==右滑出视频外canvas，视频中canvas跟随滑入
         {
-            Vector3 position = rectTransform2.position;
-            if (position.x - initPosition0.x < width0 * scale0.x / 2)
+            Vector3 vctCanvasOutsidePos = rectTransform2.position;
+            if (vctCanvasOutsidePos.x - initPosition0.x < width0 * scale0.x / 2)
             {
                 speed += Time.deltaTime * 500;
             }
@@ -139,12 +139,12 @@ public class SceneIntroduce: MonoBehaviour
             Debug.LogError("Please  AssetBundle load by resources  theappconfig");
             return;
         }
-        string text = Lab3D.astPhy_Chu_Notes.LoadAsset("色散实验简介必读.txt").ToString();
-        int index1 = text.IndexOf("3.1.简介");
-        int index2 = text.IndexOf("3.2.实验说明");//==最后要截取的内容
+        string strNotes = Lab3D.astPhy_Chu_Notes.LoadAsset("色散实验简介必读.txt").ToString();
+        int index1 = strNotes.IndexOf("3.1.简介");
+        int index2 = strNotes.IndexOf("3.2.实验说明");//==最后要截取的内容
         Text x = gmeTextSYMD.GetComponent<Text>();
-        string text1 = "\n" + text.Substring(index1 + 13, index2 - index1 - 13);
-        x.text = text1;
+        string strIntro = "\n" + strNotes.Substring(index1 + 13, index2 - index1 - 13);
+        x.text = strIntro;
     }
 
     public void BackToIntroduce()//按钮***返回简介界面
