@@ -193,33 +193,33 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         {
             float mainCurrent = 0f;
             float time = gITimes[index];
-            int num1 = index;
+            int iSlot = index;
 
             // Walks backward from the newest sample, wrapping from slot 0 to 999. It stops at a
             // never-written slot (time 0) or at anything older than 0.3 s. At a 0.02 s fixed step
             // that is about 15 samples, so the 1000-slot ring is never fully scanned in practice.
             for (int j = 0; j <= 1000; j++)
             {
-                if (num1 == -1)
+                if (iSlot == -1)
                 {
-                    num1 = 999;
+                    iSlot = 999;
                 }
 
-                if (gITimes[num1] == 0)
+                if (gITimes[iSlot] == 0)
                 {
                     break;
                 }
 
-                if (time - gITimes[num1] > 0.3f)
+                if (time - gITimes[iSlot] > 0.3f)
                 {
                     break;
                 }
 
-                if (Mathf.Abs(gIs[num1]) > mainCurrent)
+                if (Mathf.Abs(gIs[iSlot]) > mainCurrent)
                 {
-                    mainCurrent = Mathf.Abs(gIs[num1]);
+                    mainCurrent = Mathf.Abs(gIs[iSlot]);
                 }
-                num1--;
+                iSlot--;
             }
 
             // Peak times 1/√2 gives the RMS value of a sine wave. For example, a peak of 0.01 A
@@ -423,10 +423,10 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
             }
             else
             {
-                GameObject gmeXuanNiuOuMuTiaoLing2 = this.gmeXuanNiuOuMuTiaoLing;
+                GameObject gmeKnob = this.gmeXuanNiuOuMuTiaoLing;
                 float x = 339.2137f, y = -180f;
                 Vector3 localEulerAngles = this.gmeXuanNiuOuMuTiaoLing.transform.localEulerAngles;
-                gmeXuanNiuOuMuTiaoLing2.transform.localEulerAngles = new Vector3(x, y, localEulerAngles.z + 5f);
+                gmeKnob.transform.localEulerAngles = new Vector3(x, y, localEulerAngles.z + 5f);
             }
         }
 
@@ -440,10 +440,10 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
             }
             else
             {
-                GameObject gmeXuanNiuOuMuTiaoLing2 = this.gmeXuanNiuOuMuTiaoLing;
+                GameObject gmeKnob = this.gmeXuanNiuOuMuTiaoLing;
                 float x = 339.2137f, y = -180f;
                 Vector3 localEulerAngles = this.gmeXuanNiuOuMuTiaoLing.transform.localEulerAngles;
-                gmeXuanNiuOuMuTiaoLing2.transform.localEulerAngles = new Vector3(x, y, localEulerAngles.z - 5f);
+                gmeKnob.transform.localEulerAngles = new Vector3(x, y, localEulerAngles.z - 5f);
             }
         }
 
@@ -649,76 +649,76 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         labObj.showName = Lab3D.propertySets[i++].strProperty;
 
         // A string that matches no gear leaves xuanNiuGear unchanged.
-        var val = Lab3D.propertySets[i++].strProperty;
-        if (val == "OFF")
+        var strGear = Lab3D.propertySets[i++].strProperty;
+        if (strGear == "OFF")
         {
             xuanNiuGear = XuanNiuGear.OFF;
         }
-        else if (val == "Rx1K")
+        else if (strGear == "Rx1K")
         {
             xuanNiuGear = XuanNiuGear.Rx1K;
         }
-        else if (val == "Rx100")
+        else if (strGear == "Rx100")
         {
             xuanNiuGear = XuanNiuGear.Rx100;
         }
-        else if (val == "Rx10")
+        else if (strGear == "Rx10")
         {
             xuanNiuGear = XuanNiuGear.Rx10;
         }
-        else if (val == "Rx1")
+        else if (strGear == "Rx1")
         {
             xuanNiuGear = XuanNiuGear.Rx1;
         }
-        else if (val == "AV2_5")
+        else if (strGear == "AV2_5")
         {
             xuanNiuGear = XuanNiuGear.AV2_5;
         }
-        else if (val == "AV10")
+        else if (strGear == "AV10")
         {
             xuanNiuGear = XuanNiuGear.AV10;
         }
-        else if (val == "AV50")
+        else if (strGear == "AV50")
         {
             xuanNiuGear = XuanNiuGear.AV50;
         }
-        else if (val == "AV250")
+        else if (strGear == "AV250")
         {
             xuanNiuGear = XuanNiuGear.AV250;
         }
-        else if (val == "AV500")
+        else if (strGear == "AV500")
         {
             xuanNiuGear = XuanNiuGear.AV500;
         }
-        else if (val == "DV500")
+        else if (strGear == "DV500")
         {
             xuanNiuGear = XuanNiuGear.DV500;
         }
-        else if (val == "DV250")
+        else if (strGear == "DV250")
         {
             xuanNiuGear = XuanNiuGear.DV250;
         }
-        else if (val == "DV50")
+        else if (strGear == "DV50")
         {
             xuanNiuGear = XuanNiuGear.DV50;
         }
-        else if (val == "DV10")
+        else if (strGear == "DV10")
         {
             xuanNiuGear = XuanNiuGear.DV10;
         }
-        else if (val == "DV2_5")
+        else if (strGear == "DV2_5")
         {
             xuanNiuGear = XuanNiuGear.DV2_5;
         }
-        else if (val == "DA1")
+        else if (strGear == "DA1")
         {
             xuanNiuGear = XuanNiuGear.DA1;
         }
-        else if (val == "DA10")
+        else if (strGear == "DA10")
         {
             xuanNiuGear = XuanNiuGear.DA10;
         }
-        else if (val == "DA100")
+        else if (strGear == "DA100")
         {
             xuanNiuGear = XuanNiuGear.DA100;
         }
