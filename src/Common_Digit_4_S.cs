@@ -34,11 +34,11 @@ public class Common_Digit_4_S : MonoBehaviour
 
 	private GameObject GetChild(string childName)
 	{
-		foreach (Transform transform in this.gameObject.transform)
+		foreach (Transform tranChild in this.gameObject.transform)
 		{
-			if (transform.gameObject.name == childName)
+			if (tranChild.gameObject.name == childName)
 			{
-				return transform.gameObject;
+				return tranChild.gameObject;
 			}
 		}
 		return null;
@@ -50,78 +50,78 @@ public class Common_Digit_4_S : MonoBehaviour
 	/// </summary>
 	private void UpdateShowUnsigned4()
 	{
-		float num;
+		float fClamped;
 		if (this.Value >= 10000f)
 		{
-			num = 9999f;
+			fClamped = 9999f;
 		}
 		else if (this.Value <= 0.0001)
 		{
-			num = 0f;
+			fClamped = 0f;
 		}
 		else
 		{
-			num = this.Value;
+			fClamped = this.Value;
 		}
-		string text = num.ToString("F3");
-		while (text[text.Length - 1] == '0')
+		string strDigits = fClamped.ToString("F3");
+		while (strDigits[strDigits.Length - 1] == '0')
 		{
-			text = text.Substring(0, text.Length - 1);
+			strDigits = strDigits.Substring(0, strDigits.Length - 1);
 		}
-		while (text.Length < 5)
+		while (strDigits.Length < 5)
 		{
-			text = "0" + text;
+			strDigits = "0" + strDigits;
 		}
-		int startIndex = text.IndexOf('.');
+		int startIndex = strDigits.IndexOf('.');
 		this.Point1.SetActive(startIndex == 3);
 		this.Point2.SetActive(startIndex == 2);
 		this.Point3.SetActive(startIndex == 1);
-		text = text.Substring(0, startIndex) + text.Substring(startIndex + 1, text.Length - startIndex - 1);
-		this.Number4.Value = text[0];
-		this.Number3.Value = text[1];
-		this.Number2.Value = text[2];
-		this.Number1.Value = text[3];
+		strDigits = strDigits.Substring(0, startIndex) + strDigits.Substring(startIndex + 1, strDigits.Length - startIndex - 1);
+		this.Number4.Value = strDigits[0];
+		this.Number3.Value = strDigits[1];
+		this.Number2.Value = strDigits[2];
+		this.Number1.Value = strDigits[3];
 	}
 
 	private void UpdateShowSigned3()
 	{
-		bool flag = this.Value < 0f;
-		float num = Mathf.Abs(this.Value);
-		if (num >= 1000f)
+		bool bNegative = this.Value < 0f;
+		float fClamped = Mathf.Abs(this.Value);
+		if (fClamped >= 1000f)
 		{
-			num = 999f;
+			fClamped = 999f;
 		}
-		else if (num <= 0.001)
+		else if (fClamped <= 0.001)
 		{
-			num = 0f;
+			fClamped = 0f;
 		}
-		string text = num.ToString("F2");
-		while (text[text.Length - 1] == '0')
+		string strDigits = fClamped.ToString("F2");
+		while (strDigits[strDigits.Length - 1] == '0')
 		{
-			text = text.Substring(0, text.Length - 1);
+			strDigits = strDigits.Substring(0, strDigits.Length - 1);
 		}
-		while (text.Length < 4)
+		while (strDigits.Length < 4)
 		{
-			text = "0" + text;
+			strDigits = "0" + strDigits;
 		}
 		// The "000." check keeps a zero readout from showing a minus sign.
-		if (flag && text != "000.")
+		if (bNegative && strDigits != "000.")
 		{
-			text = "-" + text;
+			strDigits = "-" + strDigits;
 		}
 		else
 		{
-			text = "0" + text;
+			strDigits = "0" + strDigits;
 		}
-		int num2 = text.IndexOf('.');
-		this.Point1.SetActive(num2 == 3);
-		this.Point2.SetActive(num2 == 2);
-		this.Point3.SetActive(num2 == 1);
-		text = text.Substring(0, num2) + text.Substring(num2 + 1, text.Length - num2 - 1);
-		this.Number4.Value = text[0];
-		this.Number3.Value = text[1];
-		this.Number2.Value = text[2];
-		this.Number1.Value = text[3];
+		int iDot = strDigits.IndexOf('.');
+		this.Point1.SetActive(iDot == 3);
+		this.Point2.SetActive(iDot == 2);
+		this.Point3.SetActive(iDot == 1);
+		strDigits = strDigits.Substring(0, iDot) + strDigits.Substring(iDot + 1, strDigits.Length - iDot - 1);
+		this.Number4.Value = strDigits[0];
+		this.Number3.Value = strDigits[1];
+		this.Number2.Value = strDigits[2];
+		this.Number1.Value = strDigits[3];
 	}
 
 	/// <summary>
@@ -130,56 +130,56 @@ public class Common_Digit_4_S : MonoBehaviour
 	/// </summary>
 	private void UpdateShowSigned4()
 	{
-		string text;
+		string strDigits;
 		if (this.Value <= -999f)
 		{
-			text = "----";
+			strDigits = "----";
 		}
 		else if (this.Value <= -100f)
 		{
-			text = this.Value.ToString("F0");
+			strDigits = this.Value.ToString("F0");
 		}
 		else if (this.Value <= -10f)
 		{
-			text = this.Value.ToString("F1");
+			strDigits = this.Value.ToString("F1");
 		}
 		else if (this.Value <= -0.01)
 		{
-			text = this.Value.ToString("F2");
+			strDigits = this.Value.ToString("F2");
 		}
 		else if (this.Value < 0.001)
 		{
-			text = "0.000";
+			strDigits = "0.000";
 		}
 		else if (this.Value < 10f)
 		{
-			text = this.Value.ToString("F3");
+			strDigits = this.Value.ToString("F3");
 		}
 		else if (this.Value < 100f)
 		{
-			text = this.Value.ToString("F2");
+			strDigits = this.Value.ToString("F2");
 		}
 		else if (this.Value < 1000f)
 		{
-			text = this.Value.ToString("F1");
+			strDigits = this.Value.ToString("F1");
 		}
 		else if (this.Value < 9999f)
 		{
-			text = this.Value.ToString("F0");
+			strDigits = this.Value.ToString("F0");
 		}
 		else
 		{
-			text = "----";
+			strDigits = "----";
 		}
 		// A dot index of 1, 2 or 3 picks Point3, Point2 or Point1. The dot is then cut out so the
 		// four remaining characters map one to one onto the slots.
-		int num = text.IndexOf('.');
-		if (num >= 0)
+		int iDot = strDigits.IndexOf('.');
+		if (iDot >= 0)
 		{
-			this.Point1.SetActive(num == 3);
-			this.Point2.SetActive(num == 2);
-			this.Point3.SetActive(num == 1);
-			text = text.Substring(0, num) + text.Substring(num + 1, text.Length - num - 1);
+			this.Point1.SetActive(iDot == 3);
+			this.Point2.SetActive(iDot == 2);
+			this.Point3.SetActive(iDot == 1);
+			strDigits = strDigits.Substring(0, iDot) + strDigits.Substring(iDot + 1, strDigits.Length - iDot - 1);
 		}
 		else
 		{
@@ -188,9 +188,9 @@ public class Common_Digit_4_S : MonoBehaviour
 			this.Point3.SetActive(false);
 		}
 		// Number4 holds the leftmost character and Number1 the rightmost.
-		this.Number4.Value = text[0];
-		this.Number3.Value = text[1];
-		this.Number2.Value = text[2];
-		this.Number1.Value = text[3];
+		this.Number4.Value = strDigits[0];
+		this.Number3.Value = strDigits[1];
+		this.Number2.Value = strDigits[2];
+		this.Number1.Value = strDigits[3];
 	}
 }
