@@ -48,13 +48,13 @@ public class Common_Digit_Number_S : MonoBehaviour
     private GameObject GetChild(string childName)
     {
         GameObject result = null;
-        foreach (object transform in base.gameObject.transform)
+        foreach (object objChild in base.gameObject.transform)
         {
-            Transform transform2 = (Transform)transform;
-            bool flag = transform2.gameObject.name == childName;
-            if (flag)
+            Transform tranChild = (Transform)objChild;
+            bool bMatch = tranChild.gameObject.name == childName;
+            if (bMatch)
             {
-                result = transform2.gameObject;
+                result = tranChild.gameObject;
                 break;
             }
         }
