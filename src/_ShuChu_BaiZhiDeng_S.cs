@@ -58,10 +58,10 @@ public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
         {
             return;
         }
-        float num = Mathf.Abs(cells[0].i);
+        float fCurrent = Mathf.Abs(cells[0].i);
         // Burnout trips once the current magnitude exceeds 110% of the rated current. For 220 V
         // and 40 W that is about 0.18 A rated, so it trips above about 0.2 A.
-        if (num > 1.1 * rated_current)
+        if (fCurrent > 1.1 * rated_current)
         {
             burnout = true;
             SetMsgText(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(25124));
@@ -78,14 +78,14 @@ public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
         {
             // The resistance is recomputed on every update so that edits to rated voltage or power
             // made in the panel reach the circuit. For 220 V and 40 W this gives 1210 Ω.
-            float num2 = rated_voltage * rated_voltage / rated_power;
-            cells[0].value = num2;
+            float fResistance = rated_voltage * rated_voltage / rated_power;
+            cells[0].value = fResistance;
             RunElectrics.Circuit.hasChanged = true;//告诉电路模拟器需要重新计算
-            float num3 = num / rated_current;
+            float fBrightness = fCurrent / rated_current;
             PointLight.enabled = true;
             // Brightness is the ratio of current to rated current, so it is 1 at the rated
             // current.
-            PointLight.intensity = num3;
+            PointLight.intensity = fBrightness;
             // The rated current follows the edited ratings here, with the resistance, so that the
             // current it is compared with next is solved from that resistance.
             rated_current = rated_power / rated_voltage;
@@ -101,8 +101,8 @@ public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
         burnout = false;
         RunElectrics.Circuit.AddCell(new CircuitCell[1] { cells[0] });
         PointLight.enabled = true;
-        float num = Mathf.Abs(cells[0].i);
-        float num3 = num / rated_current;
-        PointLight.intensity = num3;
+        float fCurrent = Mathf.Abs(cells[0].i);
+        float fBrightness = fCurrent / rated_current;
+        PointLight.intensity = fBrightness;
     }
 }
