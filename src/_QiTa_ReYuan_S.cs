@@ -22,7 +22,7 @@ public _QiTa_ReYuan_S()
     [MethodImpl(MethodImplOptions.NoInlining)]
 private void Awake()
     {
-        Rigidbody component;
+        Rigidbody body;
         // Registration is put off while ShowLine.IsCreating is set; Update calls Awake and Start
         // once it clears.
         if (ShowLine.IsCreating)
@@ -42,13 +42,13 @@ private void Awake()
         this.labObj.scale0 = base.transform.localScale;
         this.labObj.isCastShadows = true;
         this.labObj.isSeparateXZ = true;
-        component = this.labObj.gmeObj.GetComponent<Rigidbody>();
-        if (component != null)
+        body = this.labObj.gmeObj.GetComponent<Rigidbody>();
+        if (body != null)
         {
             this.labObj.isRigidbody = true;
-            this.labObj.isUseGravity = component.useGravity;
-            this.labObj.isKinematic = component.isKinematic;
-            this.labObj.mass = component.mass;
+            this.labObj.isUseGravity = body.useGravity;
+            this.labObj.isKinematic = body.isKinematic;
+            this.labObj.mass = body.mass;
         }
         else
         {
@@ -93,14 +93,14 @@ private void Start()
         this.Spotlight.intensity = 4.5f * this.labObj.fSwitch1;
         // Because of the clamp, the filament base colour never drops below 0.5 grey. For fSwitch1
         // from 0 to 1 it is always 0.5; only a negative value brightens it.
-        float num = 0.5f * (1f - this.labObj.fSwitch1);
-        if (num < 0.5f)
+        float fGrey = 0.5f * (1f - this.labObj.fSwitch1);
+        if (fGrey < 0.5f)
         {
-            num = 0.5f;
+            fGrey = 0.5f;
         }
         // .material gives this renderer its own material instance, so these colours do not change
         // other objects.
-        this.gmeDianReSi.GetComponent<MeshRenderer>().material.color = new Color(num, num, num);
+        this.gmeDianReSi.GetComponent<MeshRenderer>().material.color = new Color(fGrey, fGrey, fGrey);
         // The glow scales linearly with fSwitch1, e.g. 0.5 gives (0.5, 0.129, 0.129), and 0 gives
         // black.
         this.gmeDianReSi.GetComponent<MeshRenderer>().material.SetColor("_LiangdiaoColor", new Color(1f * this.labObj.fSwitch1, 0.2573529f * this.labObj.fSwitch1, 0.2573529f * this.labObj.fSwitch1));
@@ -131,12 +131,12 @@ private void Update()
         }
         this.oldSwitch1 = this.labObj.fSwitch1;
         this.Spotlight.intensity = 4.5f * this.labObj.fSwitch1;
-        float num = 0.5f * (1f - this.labObj.fSwitch1);
-        if (num < 0.5f)
+        float fGrey = 0.5f * (1f - this.labObj.fSwitch1);
+        if (fGrey < 0.5f)
         {
-            num = 0.5f;
+            fGrey = 0.5f;
         }
-        this.gmeDianReSi.GetComponent<MeshRenderer>().material.color = new Color(num, num, num);
+        this.gmeDianReSi.GetComponent<MeshRenderer>().material.color = new Color(fGrey, fGrey, fGrey);
         this.gmeDianReSi.GetComponent<MeshRenderer>().material.SetColor("_LiangdiaoColor", new Color(1f * this.labObj.fSwitch1, 0.2573529f * this.labObj.fSwitch1, 0.2573529f * this.labObj.fSwitch1));
         this.gmeFanSheJing.GetComponent<MeshRenderer>().material.SetColor("_LiangdiaoColor", new Color(0.65f * this.labObj.fSwitch1, 0.186397f * this.labObj.fSwitch1, 0.186397f * this.labObj.fSwitch1));
     }
