@@ -19,7 +19,7 @@ public _QiTa_GuanYuan_S()
     [MethodImpl(MethodImplOptions.NoInlining)]
 private void Awake()
     {
-        Rigidbody component;
+        Rigidbody body;
         // While ShowLine.IsCreating is set, registration is put off; Update calls Awake and Start
         // once it clears.
         if (ShowLine.IsCreating)
@@ -43,13 +43,13 @@ private void Awake()
         this.labObj.isSeparateXZ = true;
         // Physics flags copy an attached Rigidbody. Without one, the object is registered as
         // non-physical with unit mass.
-        component = this.labObj.gmeObj.GetComponent<Rigidbody>();
-        if (component != null)
+        body = this.labObj.gmeObj.GetComponent<Rigidbody>();
+        if (body != null)
         {
             this.labObj.isRigidbody = true;
-            this.labObj.isUseGravity = component.useGravity;
-            this.labObj.isKinematic = component.isKinematic;
-            this.labObj.mass = component.mass;
+            this.labObj.isUseGravity = body.useGravity;
+            this.labObj.isKinematic = body.isKinematic;
+            this.labObj.mass = body.mass;
         }
         else
         {
