@@ -74,9 +74,9 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
     {
         // Negated so that forward bias reads as zero or positive; the cell's own voltage runs the
         // other way.
-        float num = -cells[0].u;
-        float num2 = resistance;
-        if (num >= 0f)
+        float fVoltage = -cells[0].u;
+        float fOldResistance = resistance;
+        if (fVoltage >= 0f)
         {
             if (strType == "LED回路连接")
             {
@@ -95,7 +95,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
                 resistance = 300f;
             }
         }
-        else if (num < breakdown_back_V)
+        else if (fVoltage < breakdown_back_V)
         {
             resistance = 300f;
             SetMsgText("电路已恢复正常");
@@ -112,7 +112,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         cells[0].value = resistance;
         // Flags the shared solver only when the resistance actually changed, so an unchanged step
         // does not ask for a recalculation.
-        if (resistance != num2)
+        if (resistance != fOldResistance)
         {
             ElectricsCommon.hasChanged = true;
         }
@@ -153,22 +153,22 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
             {
                 // Brightness follows current. For example, 0.02 A gives an intensity of 2, and a
                 // red emission of 2 * 1.5 / 3 = 1.
-                float num = Mathf.Abs(cells[0].i) * 100f;
+                float fIntensity = Mathf.Abs(cells[0].i) * 100f;
                 lightDot.enabled = true;
                 lightMain.enabled = true;
-                lightDot.intensity = num;
-                lightMain.intensity = num;
+                lightDot.intensity = fIntensity;
+                lightMain.intensity = fIntensity;
                 if (strType == "LED回路连接")
                 {
-                    gmeSphere.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(num * 1.5f / 3f, 0f, 0f));
+                    gmeSphere.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(fIntensity * 1.5f / 3f, 0f, 0f));
                 }
                 else if (strType == "LED回路接物")
                 {
-                    gmeSphere.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(0f, num / 3f, 0f));
+                    gmeSphere.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(0f, fIntensity / 3f, 0f));
                 }
                 else if (strType == "LED回路线索")
                 {
-                    gmeSphere.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(0f, 0f, num * 1.5f / 3f));
+                    gmeSphere.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(0f, 0f, fIntensity * 1.5f / 3f));
                 }
             }
             SetTextColor(Color.white);
@@ -187,29 +187,29 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void SetParamText()
     {
-        string text = string.Empty;
+        string strParamText = string.Empty;
         if (strType == "LED回路连接")
         {
-            text = "SetParamText:已连接LED回路";
-            text += "\r\n\r\n长按灯泡接线柱，\r\n即可拆LED回路线索";
+            strParamText = "SetParamText:已连接LED回路";
+            strParamText += "\r\n\r\n长按灯泡接线柱，\r\n即可拆LED回路线索";
         }
         else if (strType == "LED回路接物")
         {
-            text = "SetParamText:线索限流0.25安";
-            text += "\r\n一节干电池，\r\n将电池靠近LED回路接物，\r\n即可连接LED回路线索。";
+            strParamText = "SetParamText:线索限流0.25安";
+            strParamText += "\r\n一节干电池，\r\n将电池靠近LED回路接物，\r\n即可连接LED回路线索。";
         }
         else if (strType == "LED回路线索")
         {
-            text = "SetParamText:LED回路线索";
-            text += "\r\n\r\n长按LED回路线索，\r\n即可拆卸LED回路线索";
+            strParamText = "SetParamText:LED回路线索";
+            strParamText += "\r\n\r\n长按LED回路线索，\r\n即可拆卸LED回路线索";
         }
         else
         {
-            text = "SetParamText:请连接LED回路";
-            text += "\r\n\r\n双击灯泡接线柱，\r\n再使灯泡靠近底座接线柱，\r\n即可连接LED回路。";
+            strParamText = "SetParamText:请连接LED回路";
+            strParamText += "\r\n\r\n双击灯泡接线柱，\r\n再使灯泡靠近底座接线柱，\r\n即可连接LED回路。";
         }
-        text += "\r\n\r\n\r\n有一盏LED台灯，长按台灯电源线，\r\n使台灯接物，\r\n将台灯靠近“接线柱台灯”，\r\n即可连接台灯。\r\n\r\n双击台灯接线柱，\r\n即可拆卸台灯。";
-        SetParamText(text);
+        strParamText += "\r\n\r\n\r\n有一盏LED台灯，长按台灯电源线，\r\n使台灯接物，\r\n将台灯靠近“接线柱台灯”，\r\n即可连接台灯。\r\n\r\n双击台灯接线柱，\r\n即可拆卸台灯。";
+        SetParamText(strParamText);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
