@@ -64,7 +64,7 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
 
 
 	void Awake(){
-        int num;
+        int iNameOffset;
         int i;
         Point = Lab3D.GetChildGameObjectStartsWith(gameObject, "Point");
         Guang = Lab3D.GetChildGameObjectStartsWith(gameObject, "Guang");
@@ -88,11 +88,11 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         gameObject.name = "Dian_Guang_Yuan_S_" + Lab3D.ObjNameNO++;
         labObj.name = gameObject.name;
         //显示名称不能与其它物体重复
-        num = 0;
+        iNameOffset = 0;
         // ObjNameNO was already incremented on the line above, so the display number is one past
         // the object-name suffix. With ObjNameNO at 5, the name ends in _5 and the display name is
         // 点光源6.
-        labObj.showName = "点光源" + (Lab3D.ObjNameNO + num);
+        labObj.showName = "点光源" + (Lab3D.ObjNameNO + iNameOffset);
         i = 0;
         // Bump the number and rescan from the start until no other registered object shares the
         // display name. Each clash restarts the scan, so earlier entries are checked again against
@@ -101,8 +101,8 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         {
             if(Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
             {
-                num++;
-                labObj.showName = "点光源" + (Lab3D.ObjNameNO + num);
+                iNameOffset++;
+                labObj.showName = "点光源" + (Lab3D.ObjNameNO + iNameOffset);
                 i = 0;
             }else{
                 i++;
@@ -398,7 +398,7 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
         float Di_3;
         string ob;
         Dictionary<string , int > tmpDy;
-        int num;
+        int iRay;
 
         if(CubLine_bool)
         {
@@ -420,9 +420,9 @@ public partial class _DianGuangYuan_S : UnityEngine.MonoBehaviour
 
                 // Rods are matched by GameObject name, so the five handles must keep the names
                 // CubLine_0 to CubLine_4 exactly. Any other name leaves every ray unchanged.
-                if(dy.TryGetValue(ob , out num))
+                if(dy.TryGetValue(ob , out iRay))
                 {
-                    switch(num)
+                    switch(iRay)
                     {
                     case 0:
                         Di_0 = Vector3.Distance(Guang.transform.position , CubLine_0.transform.position);//获取两点之间的距离
