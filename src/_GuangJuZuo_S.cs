@@ -670,9 +670,9 @@ public class _GuangJuZuo_S : MonoBehaviour {
 				}
 				// Here the zoom marker attaches to whatever object Lab3D last recorded as
 				// selected, rather than to the prism itself.
-				GameObject obj = GameObject.Find(Lab3D.lastSelectedGmeObjName);
-				FanDaBiaoJi.transform.position = new Vector3(obj.transform.position.x,0.076f,-0.0936f);
-				FanDaBiaoJi.transform.SetParent(obj.transform);
+				GameObject gmeLastSelected = GameObject.Find(Lab3D.lastSelectedGmeObjName);
+				FanDaBiaoJi.transform.position = new Vector3(gmeLastSelected.transform.position.x,0.076f,-0.0936f);
+				FanDaBiaoJi.transform.SetParent(gmeLastSelected.transform);
 				SetBiaoJiCam = true;
 			}
 		}
@@ -684,9 +684,9 @@ public class _GuangJuZuo_S : MonoBehaviour {
 				{
 					FanDaBiaoJi.SetActive(true);
 				}
-				GameObject obj = GameObject.Find(Lab3D.lastSelectedGmeObjName);
-				FanDaBiaoJi.transform.position = new Vector3(obj.transform.position.x,0.076f,-0.0936f);
-				FanDaBiaoJi.transform.SetParent(obj.transform);
+				GameObject gmeLastSelected = GameObject.Find(Lab3D.lastSelectedGmeObjName);
+				FanDaBiaoJi.transform.position = new Vector3(gmeLastSelected.transform.position.x,0.076f,-0.0936f);
+				FanDaBiaoJi.transform.SetParent(gmeLastSelected.transform);
 				SetBiaoJiCam = true;
 			}
 		}
@@ -698,9 +698,9 @@ public class _GuangJuZuo_S : MonoBehaviour {
 				{
 					FanDaBiaoJi.SetActive(true);
 				}
-				GameObject obj = GameObject.Find(Lab3D.lastSelectedGmeObjName);
-				FanDaBiaoJi.transform.position = new Vector3(obj.transform.position.x,0.076f,-0.0936f);
-				FanDaBiaoJi.transform.SetParent(obj.transform);
+				GameObject gmeLastSelected = GameObject.Find(Lab3D.lastSelectedGmeObjName);
+				FanDaBiaoJi.transform.position = new Vector3(gmeLastSelected.transform.position.x,0.076f,-0.0936f);
+				FanDaBiaoJi.transform.SetParent(gmeLastSelected.transform);
 				SetBiaoJiCam = true;
 			}
 		}
@@ -719,8 +719,8 @@ public class _GuangJuZuo_S : MonoBehaviour {
 				{
 					FanDaBiaoJi.SetActive(true);
 				}
-				GameObject obj = GameObject.Find(Lab3D.lastSelectedGmeObjName);
-				FanDaBiaoJi.transform.position = new Vector3(obj.transform.position.x,0.076f,-0.0936f);
+				GameObject gmeLastSelected = GameObject.Find(Lab3D.lastSelectedGmeObjName);
+				FanDaBiaoJi.transform.position = new Vector3(gmeLastSelected.transform.position.x,0.076f,-0.0936f);
 				FanDaBiaoJi.transform.SetParent(MoShaBoLi.transform);
 				SetBiaoJiCam = true;
 			}
@@ -788,9 +788,9 @@ public class _GuangJuZuo_S : MonoBehaviour {
 				{
 					FanDaBiaoJi.SetActive(true);
 				}
-				GameObject obj = GameObject.Find(Lab3D.lastSelectedGmeObjName);
-				FanDaBiaoJi.transform.position = new Vector3(obj.transform.position.x,0.076f,-0.0936f);
-				FanDaBiaoJi.transform.SetParent(obj.transform);
+				GameObject gmeLastSelected = GameObject.Find(Lab3D.lastSelectedGmeObjName);
+				FanDaBiaoJi.transform.position = new Vector3(gmeLastSelected.transform.position.x,0.076f,-0.0936f);
+				FanDaBiaoJi.transform.SetParent(gmeLastSelected.transform);
 				SetBiaoJiCam = true;
 			}
 		}
