@@ -236,8 +236,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		if(CameraMain_S.IsVR)
 		{
 			Bi_ray = new Ray(ShowLine.HandPos.position, ShowLine.HandPos.forward);
-			int layerMask2 = 1 << LayerMask.NameToLayer ("ColliderTable");
-			if (Physics.Raycast (Bi_ray, out Bi_hit, 1000, layerMask2)) {
+			int iTableMask = 1 << LayerMask.NameToLayer ("ColliderTable");
+			if (Physics.Raycast (Bi_ray, out Bi_hit, 1000, iTableMask)) {
 				// Only hit points on the up side of JGB_Angle (dot >= 0) turn the pen. Points
 				// behind it leave the last angle in place.
 				AngleControl = Vector3.Dot (JGB_Angle.transform.up, Bi_hit.point - JGB_Angle.transform.position);
@@ -252,8 +252,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		//调用PC激光笔函数
 		else {
 			Bi_ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			int layerMask3 = 1 << LayerMask.NameToLayer ("ColliderTable");
-			if (Physics.Raycast (Bi_ray, out Bi_hit, 1000, layerMask3)) {
+			int iTableMask = 1 << LayerMask.NameToLayer ("ColliderTable");
+			if (Physics.Raycast (Bi_ray, out Bi_hit, 1000, iTableMask)) {
 				AngleControl = Vector3.Dot (JGB_Angle.transform.up, Bi_hit.point - JGB_Angle.transform.position);
 				if (AngleControl >= 0) {
 					Bi_angle = Vector3.Angle (JGB_Angle.transform.right, Bi_hit.point - JGB_Angle.transform.position);
