@@ -179,55 +179,55 @@ public class _LaZhu_S : MonoBehaviour
 		PreparObjDatasForRun();
 		
 		
-		LabProgram.BL bL0 = null;
+		LabProgram.BL bl = null;
 		
-		bL0 = new LabProgram.BL();
-		bL0.name = labObj.showName + ".x";
-		bL0.strType = string.Empty;
-		bL0.strNote = "这是X坐标";
-		bL0.strInitValue = labObj.x.ToString();
-		bL0.strValue = bL0.strInitValue;
-		LabProgram.BLs.Add(bL0);
+		bl = new LabProgram.BL();
+		bl.name = labObj.showName + ".x";
+		bl.strType = string.Empty;
+		bl.strNote = "这是X坐标";
+		bl.strInitValue = labObj.x.ToString();
+		bl.strValue = bl.strInitValue;
+		LabProgram.BLs.Add(bl);
 		
-		bL0 = new LabProgram.BL();
-		bL0.name = labObj.showName + ".y";
-		bL0.strType = string.Empty;
-		bL0.strNote = "这是Y坐标";
-		bL0.strInitValue = labObj.y.ToString();
-		bL0.strValue = bL0.strInitValue;
-		LabProgram.BLs.Add(bL0);
+		bl = new LabProgram.BL();
+		bl.name = labObj.showName + ".y";
+		bl.strType = string.Empty;
+		bl.strNote = "这是Y坐标";
+		bl.strInitValue = labObj.y.ToString();
+		bl.strValue = bl.strInitValue;
+		LabProgram.BLs.Add(bl);
 		
-		bL0 = new LabProgram.BL();
-		bL0.name = labObj.showName + ".z";
-		bL0.strType = string.Empty;
-		bL0.strNote = "这是Z坐标";
-		bL0.strInitValue = labObj.z.ToString();
-		bL0.strValue = bL0.strInitValue;
-		LabProgram.BLs.Add(bL0);
+		bl = new LabProgram.BL();
+		bl.name = labObj.showName + ".z";
+		bl.strType = string.Empty;
+		bl.strNote = "这是Z坐标";
+		bl.strInitValue = labObj.z.ToString();
+		bl.strValue = bl.strInitValue;
+		LabProgram.BLs.Add(bl);
 		
-		bL0 = new LabProgram.BL();
-		bL0.name = labObj.showName + ".rx";
-		bL0.strType = string.Empty;
-		bL0.strNote = "这是X欧拉角";
-		bL0.strInitValue = labObj.rx.ToString();
-		bL0.strValue = bL0.strInitValue;
-		LabProgram.BLs.Add(bL0);
+		bl = new LabProgram.BL();
+		bl.name = labObj.showName + ".rx";
+		bl.strType = string.Empty;
+		bl.strNote = "这是X欧拉角";
+		bl.strInitValue = labObj.rx.ToString();
+		bl.strValue = bl.strInitValue;
+		LabProgram.BLs.Add(bl);
 		
-		bL0 = new LabProgram.BL();
-		bL0.name = labObj.showName + ".ry";
-		bL0.strType = string.Empty;
-		bL0.strNote = "这是Y欧拉角";
-		bL0.strInitValue = labObj.ry.ToString();
-		bL0.strValue = bL0.strInitValue;
-		LabProgram.BLs.Add(bL0);
+		bl = new LabProgram.BL();
+		bl.name = labObj.showName + ".ry";
+		bl.strType = string.Empty;
+		bl.strNote = "这是Y欧拉角";
+		bl.strInitValue = labObj.ry.ToString();
+		bl.strValue = bl.strInitValue;
+		LabProgram.BLs.Add(bl);
 		
-		bL0 = new LabProgram.BL();
-		bL0.name = labObj.showName + ".rz";
-		bL0.strType = string.Empty;
-		bL0.strNote = "这是Z欧拉角";
-		bL0.strInitValue = labObj.rz.ToString();
-		bL0.strValue = bL0.strInitValue;
-		LabProgram.BLs.Add(bL0);
+		bl = new LabProgram.BL();
+		bl.name = labObj.showName + ".rz";
+		bl.strType = string.Empty;
+		bl.strNote = "这是Z欧拉角";
+		bl.strInitValue = labObj.rz.ToString();
+		bl.strValue = bl.strInitValue;
+		LabProgram.BLs.Add(bl);
 	}
 	
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -509,217 +509,217 @@ public class _LaZhu_S : MonoBehaviour
 		Lab3D.isPropertySetsFormHasInitButton = false;
 		Lab3D.isPropertySetsFormHasBLButton = false;
 		
-		PropertySet propertySet9 = new PropertySet();
-		propertySet9.strName = string.Empty;
-		propertySet9.strCenter = "位置位置";
-		propertySet9.strType = "title";
-		Lab3D.propertySets.Add(propertySet9);
+		PropertySet psPositionTitle = new PropertySet();
+		psPositionTitle.strName = string.Empty;
+		psPositionTitle.strCenter = "位置位置";
+		psPositionTitle.strType = "title";
+		Lab3D.propertySets.Add(psPositionTitle);
 		
 		//显示名称
-		PropertySet propertySet0 = new PropertySet();
-		propertySet0.strName = "显示名称";
-		propertySet0.strEnd = string.Empty;
-		propertySet0.strType = "string";
-		propertySet0.strPlaceholder = string.Empty;
-		propertySet0.strProperty = labObj.showName;
-		propertySet0.isStrCannotEmpty = true;
-		propertySet0.isNameOrder = true;
-		Lab3D.propertySets.Add(propertySet0);
+		PropertySet psShowName = new PropertySet();
+		psShowName.strName = "显示名称";
+		psShowName.strEnd = string.Empty;
+		psShowName.strType = "string";
+		psShowName.strPlaceholder = string.Empty;
+		psShowName.strProperty = labObj.showName;
+		psShowName.isStrCannotEmpty = true;
+		psShowName.isNameOrder = true;
+		Lab3D.propertySets.Add(psShowName);
 		
-		PropertySet propertySet16 = new PropertySet();
-		propertySet16.strName = "启用X轴激光器设备";
-		propertySet16.strEnd = string.Empty;
-		propertySet16.strType = "checkbox";
-		propertySet16.bProperty = labObj.boolDates[0];
-		Lab3D.propertySets.Add(propertySet16);
+		PropertySet psXLaserEnabled = new PropertySet();
+		psXLaserEnabled.strName = "启用X轴激光器设备";
+		psXLaserEnabled.strEnd = string.Empty;
+		psXLaserEnabled.strType = "checkbox";
+		psXLaserEnabled.bProperty = labObj.boolDates[0];
+		Lab3D.propertySets.Add(psXLaserEnabled);
 		
 		//
-		PropertySet propertySet66 = new PropertySet();
-		propertySet66.strName = "选择光源连接器对象";
-		propertySet66.strEnd = string.Empty;
-		propertySet66.strType = "dropdown";
-		propertySet66.strPlaceholder = string.Empty;
+		PropertySet psConnector = new PropertySet();
+		psConnector.strName = "选择光源连接器对象";
+		psConnector.strEnd = string.Empty;
+		psConnector.strType = "dropdown";
+		psConnector.strPlaceholder = string.Empty;
 		// Every dropdown starts with "_None_", followed by the display names of objects whose type
 		// is one of the three listed. Objects registered after the panel is built do not appear in
 		// it.
-		propertySet66.dropdownLists.Add("_None_");
+		psConnector.dropdownLists.Add("_None_");
 		for(int i = 0; i < Lab3D.labObjs.Count;i++)
 		{
 			if(Lab3D.labObjs[i].type == "_GuangXianZhongJie_Panel"
 				|| Lab3D.labObjs[i].type == "_GuangXianDiTai_"
 				|| Lab3D.labObjs[i].type == "_XuanZhuan_")
 			{
-				propertySet66.dropdownLists.Add(Lab3D.labObjs[i].showName);
+				psConnector.dropdownLists.Add(Lab3D.labObjs[i].showName);
 			}
 		}
-		propertySet66.strProperty = labObj.optStrDates[0];
-		Lab3D.propertySets.Add(propertySet66);
+		psConnector.strProperty = labObj.optStrDates[0];
+		Lab3D.propertySets.Add(psConnector);
 		
 		//
-		PropertySet propertySet67 = new PropertySet();
-		propertySet67.strName = "指示方向对象";
-		propertySet67.strEnd = string.Empty;
-		propertySet67.strType = "dropdown";
-		propertySet67.strPlaceholder = string.Empty;
-		propertySet67.dropdownLists.Add("_None_");
+		PropertySet psDirectionTarget = new PropertySet();
+		psDirectionTarget.strName = "指示方向对象";
+		psDirectionTarget.strEnd = string.Empty;
+		psDirectionTarget.strType = "dropdown";
+		psDirectionTarget.strPlaceholder = string.Empty;
+		psDirectionTarget.dropdownLists.Add("_None_");
 		for(int i = 0; i < Lab3D.labObjs.Count;i++)
 		{
 			if(Lab3D.labObjs[i].type == "_GuangXianZhongJie_Panel"
 				|| Lab3D.labObjs[i].type == "_GuangXianDiTai_"
 				|| Lab3D.labObjs[i].type == "_XuanZhuan_")
 			{
-				propertySet67.dropdownLists.Add(Lab3D.labObjs[i].showName);
+				psDirectionTarget.dropdownLists.Add(Lab3D.labObjs[i].showName);
 			}
 		}
-		propertySet67.strProperty = labObj.optStrDates[1];
-		Lab3D.propertySets.Add(propertySet67);
+		psDirectionTarget.strProperty = labObj.optStrDates[1];
+		Lab3D.propertySets.Add(psDirectionTarget);
 		
-		PropertySet propertySet34 = new PropertySet();
-		propertySet34.strName = "激光线启动按钮";
-		propertySet34.strEnd = string.Empty;
-		propertySet34.strType = "checkbox";
-		propertySet34.bProperty = labObj.boolDates[1];
-		Lab3D.propertySets.Add(propertySet34);
+		PropertySet psLaserOn = new PropertySet();
+		psLaserOn.strName = "激光线启动按钮";
+		psLaserOn.strEnd = string.Empty;
+		psLaserOn.strType = "checkbox";
+		psLaserOn.bProperty = labObj.boolDates[1];
+		Lab3D.propertySets.Add(psLaserOn);
 		
 		//
-		PropertySet propertySet77 = new PropertySet();
-		propertySet77.strName = "呈现命中对象..Z轴阻挡";
-		propertySet77.strEnd = string.Empty;
-		propertySet77.strType = "dropdown";
-		propertySet77.strPlaceholder = string.Empty;
-		propertySet77.dropdownLists.Add("_None_");
+		PropertySet psZBlocker = new PropertySet();
+		psZBlocker.strName = "呈现命中对象..Z轴阻挡";
+		psZBlocker.strEnd = string.Empty;
+		psZBlocker.strType = "dropdown";
+		psZBlocker.strPlaceholder = string.Empty;
+		psZBlocker.dropdownLists.Add("_None_");
 		for(int i = 0; i < Lab3D.labObjs.Count;i++)
 		{
 			if(Lab3D.labObjs[i].type == "_GuangXianZhongJie_Panel"
 				|| Lab3D.labObjs[i].type == "_GuangXianDiTai_"
 				|| Lab3D.labObjs[i].type == "_XuanZhuan_")
 			{
-				propertySet77.dropdownLists.Add(Lab3D.labObjs[i].showName);
+				psZBlocker.dropdownLists.Add(Lab3D.labObjs[i].showName);
 			}
 		}
-		propertySet77.strProperty = labObj.optStrDates[2];
-		Lab3D.propertySets.Add(propertySet77);
+		psZBlocker.strProperty = labObj.optStrDates[2];
+		Lab3D.propertySets.Add(psZBlocker);
 		
 		//
-		PropertySet propertySet75 = new PropertySet();
-		propertySet75.strName = "选择命中对象";
-		propertySet75.strEnd = string.Empty;
-		propertySet75.strType = "dropdown";
-		propertySet75.strPlaceholder = string.Empty;
-		propertySet75.dropdownLists.Add("_None_");
+		PropertySet psHitTarget = new PropertySet();
+		psHitTarget.strName = "选择命中对象";
+		psHitTarget.strEnd = string.Empty;
+		psHitTarget.strType = "dropdown";
+		psHitTarget.strPlaceholder = string.Empty;
+		psHitTarget.dropdownLists.Add("_None_");
 		for(int i = 0; i < Lab3D.labObjs.Count;i++)
 		{
 			if(Lab3D.labObjs[i].type == "_GuangXianZhongJie_Panel"
 				|| Lab3D.labObjs[i].type == "_GuangXianDiTai_"
 				|| Lab3D.labObjs[i].type == "_XuanZhuan_")
 			{
-				propertySet75.dropdownLists.Add(Lab3D.labObjs[i].showName);
+				psHitTarget.dropdownLists.Add(Lab3D.labObjs[i].showName);
 			}
 		}
-		propertySet75.strProperty = labObj.optStrDates[3];
-		Lab3D.propertySets.Add(propertySet75);
+		psHitTarget.strProperty = labObj.optStrDates[3];
+		Lab3D.propertySets.Add(psHitTarget);
 		
 		
-		PropertySet propertySet1 = new PropertySet();
-		propertySet1.strName = string.Empty;
-		propertySet1.strCenter = "物理坐标";
-		propertySet1.strType = "title";
-		Lab3D.propertySets.Add(propertySet1);
+		PropertySet psCoordTitle = new PropertySet();
+		psCoordTitle.strName = string.Empty;
+		psCoordTitle.strCenter = "物理坐标";
+		psCoordTitle.strType = "title";
+		Lab3D.propertySets.Add(psCoordTitle);
 		
-		PropertySet propertySet3 = new PropertySet();
-		propertySet3.strName = "位置.X坐标";
-		propertySet3.strEnd = "m";
-		propertySet3.strType = "number";
-		propertySet3.strPlaceholder = string.Empty;
+		PropertySet psX = new PropertySet();
+		psX.strName = "位置.X坐标";
+		psX.strEnd = "m";
+		psX.strType = "number";
+		psX.strPlaceholder = string.Empty;
 		// The value is formatted with Lab3D.strNumberRule and parsed back, so the field shows it
 		// rounded to that rule. X is limited to -1..1, Y to 0..1 and Z to -0.75..0.75, with both
 		// ends included.
-		propertySet3.dProperty = double.Parse(labObj.x0.ToString(Lab3D.strNumberRule));
-		propertySet3.isStrCannotEmpty = true;
-		propertySet3.isdMinMax = true;
-		propertySet3.dmin = -1;
-		propertySet3.isdminInclude = true;
-		propertySet3.dmax = 1;
-		propertySet3.isdmaxInclude = true;
-		Lab3D.propertySets.Add(propertySet3);
+		psX.dProperty = double.Parse(labObj.x0.ToString(Lab3D.strNumberRule));
+		psX.isStrCannotEmpty = true;
+		psX.isdMinMax = true;
+		psX.dmin = -1;
+		psX.isdminInclude = true;
+		psX.dmax = 1;
+		psX.isdmaxInclude = true;
+		Lab3D.propertySets.Add(psX);
 		
-		PropertySet propertySet2 = new PropertySet();
-		propertySet2.strName = "位置.Y坐标";
-		propertySet2.strEnd = "m";
-		propertySet2.strType = "number";
-		propertySet2.strPlaceholder = string.Empty;
-		propertySet2.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
-		propertySet2.isStrCannotEmpty = true;
-		propertySet2.isdMinMax = true;
-		propertySet2.dmin = 0;
-		propertySet2.isdminInclude = true;
-		propertySet2.dmax = 1;
-		propertySet2.isdmaxInclude = true;
-		Lab3D.propertySets.Add(propertySet2);
+		PropertySet psY = new PropertySet();
+		psY.strName = "位置.Y坐标";
+		psY.strEnd = "m";
+		psY.strType = "number";
+		psY.strPlaceholder = string.Empty;
+		psY.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
+		psY.isStrCannotEmpty = true;
+		psY.isdMinMax = true;
+		psY.dmin = 0;
+		psY.isdminInclude = true;
+		psY.dmax = 1;
+		psY.isdmaxInclude = true;
+		Lab3D.propertySets.Add(psY);
 		
-		PropertySet propertySet4 = new PropertySet();
-		propertySet4.strName = "位置.Z坐标";
-		propertySet4.strEnd = "m";
-		propertySet4.strType = "number";
-		propertySet4.strPlaceholder = string.Empty;
-		propertySet4.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
-		propertySet4.isStrCannotEmpty = true;
-		propertySet4.isdMinMax = true;
-		propertySet4.dmin = -0.75;
-		propertySet4.isdminInclude = true;
-		propertySet4.dmax = 0.75;
-		propertySet4.isdmaxInclude = true;
-		Lab3D.propertySets.Add(propertySet4);
+		PropertySet psZ = new PropertySet();
+		psZ.strName = "位置.Z坐标";
+		psZ.strEnd = "m";
+		psZ.strType = "number";
+		psZ.strPlaceholder = string.Empty;
+		psZ.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
+		psZ.isStrCannotEmpty = true;
+		psZ.isdMinMax = true;
+		psZ.dmin = -0.75;
+		psZ.isdminInclude = true;
+		psZ.dmax = 0.75;
+		psZ.isdmaxInclude = true;
+		Lab3D.propertySets.Add(psZ);
 		
 		
-		PropertySet propertySet8 = new PropertySet();
-		propertySet8.strName = string.Empty;
-		propertySet8.strCenter = "欧拉角坐标";
-		propertySet8.strType = "title";
-		Lab3D.propertySets.Add(propertySet8);
+		PropertySet psAngleTitle = new PropertySet();
+		psAngleTitle.strName = string.Empty;
+		psAngleTitle.strCenter = "欧拉角坐标";
+		psAngleTitle.strType = "title";
+		Lab3D.propertySets.Add(psAngleTitle);
 		
-		PropertySet propertySet6 = new PropertySet();
-		propertySet6.strName = "俯仰角";
-		propertySet6.strEnd = "度";
-		propertySet6.strType = "number";
-		propertySet6.strPlaceholder = string.Empty;
-		propertySet6.dProperty = double.Parse(labObj.rx0.ToString(Lab3D.strNumberRule));
-		propertySet6.isStrCannotEmpty = true;
-		propertySet6.isdMinMax = true;
+		PropertySet psPitch = new PropertySet();
+		psPitch.strName = "俯仰角";
+		psPitch.strEnd = "度";
+		psPitch.strType = "number";
+		psPitch.strPlaceholder = string.Empty;
+		psPitch.dProperty = double.Parse(labObj.rx0.ToString(Lab3D.strNumberRule));
+		psPitch.isStrCannotEmpty = true;
+		psPitch.isdMinMax = true;
 		// All three angles accept -360..360, both ends included.
-		propertySet6.dmin = -360;
-		propertySet6.isdminInclude = true;
-		propertySet6.dmax = 360;
-		propertySet6.isdmaxInclude = true;
-		Lab3D.propertySets.Add(propertySet6);
+		psPitch.dmin = -360;
+		psPitch.isdminInclude = true;
+		psPitch.dmax = 360;
+		psPitch.isdmaxInclude = true;
+		Lab3D.propertySets.Add(psPitch);
 		
-		PropertySet propertySet5 = new PropertySet();
-		propertySet5.strName = "水平方向角";
-		propertySet5.strEnd = "度";
-		propertySet5.strType = "number";
-		propertySet5.strPlaceholder = string.Empty;
-		propertySet5.dProperty = double.Parse(labObj.ry0.ToString(Lab3D.strNumberRule));
-		propertySet5.isStrCannotEmpty = true;
-		propertySet5.isdMinMax = true;
-		propertySet5.dmin = -360;
-		propertySet5.isdminInclude = true;
-		propertySet5.dmax = 360;
-		propertySet5.isdmaxInclude = true;
-		Lab3D.propertySets.Add(propertySet5);
+		PropertySet psYaw = new PropertySet();
+		psYaw.strName = "水平方向角";
+		psYaw.strEnd = "度";
+		psYaw.strType = "number";
+		psYaw.strPlaceholder = string.Empty;
+		psYaw.dProperty = double.Parse(labObj.ry0.ToString(Lab3D.strNumberRule));
+		psYaw.isStrCannotEmpty = true;
+		psYaw.isdMinMax = true;
+		psYaw.dmin = -360;
+		psYaw.isdminInclude = true;
+		psYaw.dmax = 360;
+		psYaw.isdmaxInclude = true;
+		Lab3D.propertySets.Add(psYaw);
 		
-		PropertySet propertySet24 = new PropertySet();
-		propertySet24.strName = "横滚角";
-		propertySet24.strEnd = "度";
-		propertySet24.strType = "number";
-		propertySet24.strPlaceholder = string.Empty;
-		propertySet24.dProperty = double.Parse(labObj.rz0.ToString(Lab3D.strNumberRule));
-		propertySet24.isStrCannotEmpty = true;
-		propertySet24.isdMinMax = true;
-		propertySet24.dmin = -360;
-		propertySet24.isdminInclude = true;
-		propertySet24.dmax = 360;
-		propertySet24.isdmaxInclude = true;
-		Lab3D.propertySets.Add(propertySet24);
+		PropertySet psRoll = new PropertySet();
+		psRoll.strName = "横滚角";
+		psRoll.strEnd = "度";
+		psRoll.strType = "number";
+		psRoll.strPlaceholder = string.Empty;
+		psRoll.dProperty = double.Parse(labObj.rz0.ToString(Lab3D.strNumberRule));
+		psRoll.isStrCannotEmpty = true;
+		psRoll.isdMinMax = true;
+		psRoll.dmin = -360;
+		psRoll.isdminInclude = true;
+		psRoll.dmax = 360;
+		psRoll.isdmaxInclude = true;
+		Lab3D.propertySets.Add(psRoll);
 	}
 	
 	
