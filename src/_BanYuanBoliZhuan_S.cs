@@ -170,53 +170,53 @@ public class _BanYuanBoliZhuan_S : UnityEngine.MonoBehaviour
 
         // Six program variables are added, for x, y, z, rx, ry and rz in that order. Each is named
         // from showName as it is now, so a later rename does not change these names.
-        LabProgram.BL item = new LabProgram.BL();
-        item.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14718);
-        item.strType = string.Empty;
-        item.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14726);
-        item.strInitValue = labObj.x.ToString();
-        item.strValue = item.strInitValue;
-        LabProgram.BLs.Add(item);
+        LabProgram.BL bl = new LabProgram.BL();
+        bl.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14718);
+        bl.strType = string.Empty;
+        bl.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14726);
+        bl.strInitValue = labObj.x.ToString();
+        bl.strValue = bl.strInitValue;
+        LabProgram.BLs.Add(bl);
 
-        item = new LabProgram.BL();
-        item.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14740);
-        item.strType = string.Empty;
-        item.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14748);
-        item.strInitValue = labObj.y.ToString();
-        item.strValue = item.strInitValue;
-        LabProgram.BLs.Add(item);
+        bl = new LabProgram.BL();
+        bl.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14740);
+        bl.strType = string.Empty;
+        bl.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14748);
+        bl.strInitValue = labObj.y.ToString();
+        bl.strValue = bl.strInitValue;
+        LabProgram.BLs.Add(bl);
 
-        item = new LabProgram.BL();
-        item.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14762);
-        item.strType = string.Empty;
-        item.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14770);
-        item.strInitValue = labObj.z.ToString();
-        item.strValue = item.strInitValue;
-        LabProgram.BLs.Add(item);
+        bl = new LabProgram.BL();
+        bl.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14762);
+        bl.strType = string.Empty;
+        bl.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14770);
+        bl.strInitValue = labObj.z.ToString();
+        bl.strValue = bl.strInitValue;
+        LabProgram.BLs.Add(bl);
 
-        item = new LabProgram.BL();
-        item.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14784);
-        item.strType = string.Empty;
-        item.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14800);
-        item.strInitValue = labObj.rx.ToString();
-        item.strValue = item.strInitValue;
-        LabProgram.BLs.Add(item);
+        bl = new LabProgram.BL();
+        bl.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14784);
+        bl.strType = string.Empty;
+        bl.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14800);
+        bl.strInitValue = labObj.rx.ToString();
+        bl.strValue = bl.strInitValue;
+        LabProgram.BLs.Add(bl);
 
-        item = new LabProgram.BL();
-        item.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14816);
-        item.strType = string.Empty;
-        item.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14832);
-        item.strInitValue = labObj.ry.ToString();
-        item.strValue = item.strInitValue;
-        LabProgram.BLs.Add(item);
+        bl = new LabProgram.BL();
+        bl.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14816);
+        bl.strType = string.Empty;
+        bl.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14832);
+        bl.strInitValue = labObj.ry.ToString();
+        bl.strValue = bl.strInitValue;
+        LabProgram.BLs.Add(bl);
 
-        item = new LabProgram.BL();
-        item.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14848);
-        item.strType = string.Empty;
-        item.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14864);
-        item.strInitValue = labObj.rz.ToString();
-        item.strValue = item.strInitValue;
-        LabProgram.BLs.Add(item);
+        bl = new LabProgram.BL();
+        bl.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14848);
+        bl.strType = string.Empty;
+        bl.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(14864);
+        bl.strInitValue = labObj.rz.ToString();
+        bl.strValue = bl.strInitValue;
+        LabProgram.BLs.Add(bl);
     }
 
     private void Update()
