@@ -211,17 +211,17 @@ public partial class CameraMain_S : MonoBehaviour
 			// The reset closes a third of the remaining gap each frame. A gap of 3 becomes 2, then
 			// 1.33, then 0.89, and so on. It ends once every step is under 0.001, which means the
 			// remaining gap is under 0.003.
-			float num = (Lab3D.labScene.initCameraPosition1.x - this.transform.position.x) / 3f;
-			float num2 = (Lab3D.labScene.initCameraPosition1.y - this.transform.position.y) / 3f;
-			float num3 = (Lab3D.labScene.initCameraPosition1.z - this.transform.position.z) / 3f;
-			float num4 = (Lab3D.labScene.initfieldOfView1 - this.cameraMain.fieldOfView) / 3f;
-			float num5 = (Lab3D.labScene.initLookAtPosition1.x - Lab3D.labScene.lookAtPositionNow1.x) / 3f;
-			float num6 = (Lab3D.labScene.initLookAtPosition1.y - Lab3D.labScene.lookAtPositionNow1.y) / 3f;
-			float num7 = (Lab3D.labScene.initLookAtPosition1.z - Lab3D.labScene.lookAtPositionNow1.z) / 3f;
-			this.transform.Translate(new Vector3(num, num2, num3), Space.World);
-			Lab3D.labScene.lookAtPositionNow1 += new Vector3(num5, num6, num7);
-			this.cameraMain.fieldOfView += num4;
-			if (Mathf.Abs(num) < 0.001f && Mathf.Abs(num2) < 0.001f && Mathf.Abs(num3) < 0.001f && Mathf.Abs(num4) < 0.001f && Mathf.Abs(num5) < 0.001f && Mathf.Abs(num6) < 0.001f && Mathf.Abs(num7) < 0.001f)
+			float fStepX = (Lab3D.labScene.initCameraPosition1.x - this.transform.position.x) / 3f;
+			float fStepY = (Lab3D.labScene.initCameraPosition1.y - this.transform.position.y) / 3f;
+			float fStepZ = (Lab3D.labScene.initCameraPosition1.z - this.transform.position.z) / 3f;
+			float fStepFov = (Lab3D.labScene.initfieldOfView1 - this.cameraMain.fieldOfView) / 3f;
+			float fStepLookX = (Lab3D.labScene.initLookAtPosition1.x - Lab3D.labScene.lookAtPositionNow1.x) / 3f;
+			float fStepLookY = (Lab3D.labScene.initLookAtPosition1.y - Lab3D.labScene.lookAtPositionNow1.y) / 3f;
+			float fStepLookZ = (Lab3D.labScene.initLookAtPosition1.z - Lab3D.labScene.lookAtPositionNow1.z) / 3f;
+			this.transform.Translate(new Vector3(fStepX, fStepY, fStepZ), Space.World);
+			Lab3D.labScene.lookAtPositionNow1 += new Vector3(fStepLookX, fStepLookY, fStepLookZ);
+			this.cameraMain.fieldOfView += fStepFov;
+			if (Mathf.Abs(fStepX) < 0.001f && Mathf.Abs(fStepY) < 0.001f && Mathf.Abs(fStepZ) < 0.001f && Mathf.Abs(fStepFov) < 0.001f && Mathf.Abs(fStepLookX) < 0.001f && Mathf.Abs(fStepLookY) < 0.001f && Mathf.Abs(fStepLookZ) < 0.001f)
 			{
 				Lab3D.labScene.iniTCamrea(base.GetComponent<Camera>(), 1);
 				Lab3D.mouseState = 0;
@@ -550,12 +550,12 @@ public partial class CameraMain_S : MonoBehaviour
 			// parent are moved.
 			if (Lab3D.mouseState == 1 && (Mathf.Abs(this.tmpMouseX - Lab3D.mouseX) > 1f || Mathf.Abs(this.tmpMouseY - Lab3D.mouseY) > 1f))
 			{
-				bool flag = false;
+				bool bMovedObject = false;
 				foreach (GameObject player in Lab3D.Players)
 				{
 					if (player.layer == LayerMask.NameToLayer("Selected") && player.transform.parent == null)
 					{
-						flag = true;
+						bMovedObject = true;
 						this.MoveGameObjectByMouse(player, Lab3D.mouseX, Lab3D.mouseY, this.tmpMouseX, this.tmpMouseY);
 					}
 				}
@@ -563,13 +563,13 @@ public partial class CameraMain_S : MonoBehaviour
 				{
 					if (controller.layer == LayerMask.NameToLayer("Selected"))
 					{
-						flag = true;
+						bMovedObject = true;
 						this.MoveGameObjectByMouse(controller, Lab3D.mouseX, Lab3D.mouseY, this.tmpMouseX, this.tmpMouseY);
 					}
 				}
 				// With nothing selected, a left drag orbits: each pixel is 1/15° of yaw and 1/540
 				// rad of pitch.
-				if (!flag)
+				if (!bMovedObject)
 				{
 					this.step_SP = (this.tmpMouseX - Lab3D.mouseX) / 15f;
 					this.step_FY = (-this.tmpMouseY + Lab3D.mouseY) / 540f;
@@ -674,10 +674,10 @@ public partial class CameraMain_S : MonoBehaviour
 				// clamped to the range -30° to 85° (-0.5236 to 1.4835 rad).
 				if (Mathf.Abs(this.speed_FY) > 0.001745329238474369)
 				{
-					Vector3 position = this.transform.position;
-					float horizontal = Mathf.Sqrt(Mathf.Pow(position.x - Lab3D.labScene.lookAtPositionNow1.x, 2f) + Mathf.Pow(position.z - Lab3D.labScene.lookAtPositionNow1.z, 2f));
+					Vector3 vctPosBeforePitch = this.transform.position;
+					float horizontal = Mathf.Sqrt(Mathf.Pow(vctPosBeforePitch.x - Lab3D.labScene.lookAtPositionNow1.x, 2f) + Mathf.Pow(vctPosBeforePitch.z - Lab3D.labScene.lookAtPositionNow1.z, 2f));
 					float angle = Mathf.Acos(horizontal / Lab3D.labScene.cameraDistance31);
-					if (position.y < Lab3D.labScene.lookAtPositionNow1.y)
+					if (vctPosBeforePitch.y < Lab3D.labScene.lookAtPositionNow1.y)
 					{
 						angle = -angle;
 					}
@@ -696,7 +696,7 @@ public partial class CameraMain_S : MonoBehaviour
 					float ratio = Lab3D.labScene.cameraDistance31 * Mathf.Cos(angle) / horizontal;
 					if (!float.IsNaN(ratio))
 					{
-						this.transform.position = new Vector3(Lab3D.labScene.lookAtPositionNow1.x + (position.x - Lab3D.labScene.lookAtPositionNow1.x) * ratio, Lab3D.labScene.lookAtPositionNow1.y + Lab3D.labScene.cameraDistance31 * Mathf.Sin(angle), Lab3D.labScene.lookAtPositionNow1.z + (position.z - Lab3D.labScene.lookAtPositionNow1.z) * ratio);
+						this.transform.position = new Vector3(Lab3D.labScene.lookAtPositionNow1.x + (vctPosBeforePitch.x - Lab3D.labScene.lookAtPositionNow1.x) * ratio, Lab3D.labScene.lookAtPositionNow1.y + Lab3D.labScene.cameraDistance31 * Mathf.Sin(angle), Lab3D.labScene.lookAtPositionNow1.z + (vctPosBeforePitch.z - Lab3D.labScene.lookAtPositionNow1.z) * ratio);
 					}
 				}
 			}
@@ -705,7 +705,7 @@ public partial class CameraMain_S : MonoBehaviour
 		{
 			if (Lab3D.mouseState == 0 || Lab3D.mouseState == 3)
 			{
-				Vector3 position2 = this.transform.position;
+				Vector3 vctPosBeforeWalk = this.transform.position;
 				if (Mathf.Abs(this.speedLeftArrow) > 0.0001f || Mathf.Abs(this.speedFrontArrow) > 0.0001f)
 				{
 					float height = this.transform.position.y;
@@ -714,7 +714,7 @@ public partial class CameraMain_S : MonoBehaviour
 					// same delta, which keeps the view direction.
 					this.transform.Translate(new Vector3(this.speedLeftArrow, 0f, this.speedFrontArrow), Space.Self);
 					this.transform.position = new Vector3(this.transform.position.x, height, this.transform.position.z);
-					Lab3D.labScene.lookAtPositionNow1 += this.transform.position - position2;
+					Lab3D.labScene.lookAtPositionNow1 += this.transform.position - vctPosBeforeWalk;
 				}
 				if (Mathf.Abs(this.speedLeftArrow) < 0.0001f)
 				{
@@ -731,13 +731,13 @@ public partial class CameraMain_S : MonoBehaviour
 			}
 			else if (Lab3D.mouseState == 2)
 			{
-				Vector3 position3 = this.transform.position;
+				Vector3 vctPosBeforePan = this.transform.position;
 				this.speed_ALP = (2f * this.speed_ALP + this.step_ALP) / 3f;
 				this.speed_AUP = (2f * this.speed_AUP + this.step_AUP) / 3f;
 				if (Mathf.Abs(this.speed_ALP) > 1E-05f || Mathf.Abs(this.speed_AUP) > 1E-05f)
 				{
 					this.transform.Translate(new Vector3(-this.speed_ALP * 2f, -this.speed_AUP * 2f, 0f), Space.Self);
-					Lab3D.labScene.lookAtPositionNow1 += this.transform.position - position3;
+					Lab3D.labScene.lookAtPositionNow1 += this.transform.position - vctPosBeforePan;
 				}
 			}
 		}
@@ -750,7 +750,7 @@ public partial class CameraMain_S : MonoBehaviour
 				if (this.speed_SF > 0.1f || this.speed_SF < -0.1f)
 				{
 					this.speed_SF *= 0.8f;
-					Vector3 position4 = this.transform.position;
+					Vector3 vctPosBeforeZoom = this.transform.position;
 					// A wheel notch sets speed ±1. The speed then shrinks by 0.8 each frame,
 					// falling to 0.8, 0.64, and so on, and drops to 0 below 0.1 after about ten
 					// frames.
@@ -765,7 +765,7 @@ public partial class CameraMain_S : MonoBehaviour
 					// pivot.
 					if (Vector3.Distance(this.transform.position, Lab3D.labScene.lookAtPositionNow1) < 0.05f)
 					{
-						Lab3D.labScene.lookAtPositionNow1 += this.transform.position - position4;
+						Lab3D.labScene.lookAtPositionNow1 += this.transform.position - vctPosBeforeZoom;
 						this.transform.LookAt(Lab3D.labScene.lookAtPositionNow1);
 					}
 				}
@@ -782,8 +782,8 @@ public partial class CameraMain_S : MonoBehaviour
 				this.step_FY = 0f;
 				if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
 				{
-					Vector2 touchPosition = Input.GetTouch(0).position;
-					Vector2 touchPosition2 = Input.GetTouch(1).position;
+					Vector2 vctTouchPos1 = Input.GetTouch(0).position;
+					Vector2 vctTouchPos2 = Input.GetTouch(1).position;
 					// On the first moved frame the zero positions only record the fingers. Zoom
 					// follows the change in finger spacing times f_Touch2_SuoFang. The look-at
 					// point moves with the camera, so the pinch dollies the camera instead of
@@ -791,23 +791,23 @@ public partial class CameraMain_S : MonoBehaviour
 					if (this.lastTouchPos1 != Vector2.zero && this.lastTouchPos2 != Vector2.zero)
 					{
 						float oldDistance = Vector2.Distance(this.lastTouchPos1, this.lastTouchPos2);
-						float newDistance = Vector2.Distance(touchPosition, touchPosition2);
+						float newDistance = Vector2.Distance(vctTouchPos1, vctTouchPos2);
 						this.speed_SF = (newDistance - oldDistance) * Lab3D.f_Touch2_SuoFang;
 						if (this.speed_SF > 0.1f || this.speed_SF < -0.1f)
 						{
 							this.speed_SF *= 0.8f;
 							float step = 0.033f;
-							Vector3 position5 = this.transform.position;
+							Vector3 vctPosBeforePinch = this.transform.position;
 							this.transform.Translate(Vector3.forward * this.speed_SF * step, Space.Self);
-							Lab3D.labScene.lookAtPositionNow1 += this.transform.position - position5;
+							Lab3D.labScene.lookAtPositionNow1 += this.transform.position - vctPosBeforePinch;
 						}
 						else
 						{
 							this.speed_SF = 0f;
 						}
 					}
-					this.lastTouchPos1 = touchPosition;
-					this.lastTouchPos2 = touchPosition2;
+					this.lastTouchPos1 = vctTouchPos1;
+					this.lastTouchPos2 = vctTouchPos2;
 				}
 				else
 				{
@@ -816,10 +816,10 @@ public partial class CameraMain_S : MonoBehaviour
 				}
 			}
 		}
-		Vector3 position6 = this.cameraMain.transform.position;
-		float x = position6.x;
-		float y = position6.y;
-		float z = position6.z;
+		Vector3 vctCameraPos = this.cameraMain.transform.position;
+		float x = vctCameraPos.x;
+		float y = vctCameraPos.y;
+		float z = vctCameraPos.z;
 		// Clamping to the scene box happens after every move in the frame. LookAt then aims from
 		// the final, clamped position.
 		if (x < Lab3D.labScene.minCameraPosition1.x)
