@@ -61,17 +61,17 @@ public partial class _AnHe_S : MonoBehaviour
 				TopLine_R[a].GetComponent<TCControler>().Refresh();
 				// The position is read only after Refresh, so the clamp acts on wherever the line
 				// sits once it has been rebuilt.
-				Vector3 position = TopLine_R[a].transform.position;
+				Vector3 vctTopRowPos = TopLine_R[a].transform.position;
 				// x is clamped to the span from CubLine_0.x to CubLine_6.x, and y and z are always
 				// overwritten. A value exactly on a bound falls to the else branch, which gives
 				// the same x.
-				if (position.x < CubLine_0.transform.position.x)
+				if (vctTopRowPos.x < CubLine_0.transform.position.x)
 				{
 					// z is placed halfway between two faces. For example, CubLine_0.z = 2 and
 					// CubLine_1.z = 4 give z = 3.
 					TopLine_R[a].transform.position = new Vector3(CubLine_0.transform.position.x, CubLine_0.transform.position.y, (CubLine_0.transform.position.z + CubLine_1.transform.position.z) / 2f);
 				}
-				else if (position.x > CubLine_6.transform.position.x)
+				else if (vctTopRowPos.x > CubLine_6.transform.position.x)
 				{
 					TopLine_R[a].transform.position = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y, (CubLine_0.transform.position.z + CubLine_1.transform.position.z) / 2f);
 				}
@@ -88,14 +88,14 @@ public partial class _AnHe_S : MonoBehaviour
 				DownLine_R[b].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_2.transform.localPosition.x, CubLine_2.transform.localPosition.y, 0f);
 				DownLine_R[b].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_4.transform.localPosition.x, CubLine_2.transform.localPosition.y, 0f);
 				DownLine_R[b].GetComponent<TCControler>().Refresh();
-				Vector3 position2 = DownLine_R[b].transform.position;
-				if (position2.x < CubLine_2.transform.position.x)
+				Vector3 vctDownRowPos = DownLine_R[b].transform.position;
+				if (vctDownRowPos.x < CubLine_2.transform.position.x)
 				{
 					// Bottom rows use the CubLine_2 to CubLine_4 span and centre between CubLine_2
 					// and CubLine_3 in z.
 					DownLine_R[b].transform.position = new Vector3(CubLine_2.transform.position.x, CubLine_2.transform.position.y, (CubLine_2.transform.position.z + CubLine_3.transform.position.z) / 2f);
 				}
-				else if (position2.x > CubLine_4.transform.position.x)
+				else if (vctDownRowPos.x > CubLine_4.transform.position.x)
 				{
 					DownLine_R[b].transform.position = new Vector3(CubLine_4.transform.position.x, CubLine_2.transform.position.y, (CubLine_2.transform.position.z + CubLine_3.transform.position.z) / 2f);
 				}
@@ -114,14 +114,14 @@ public partial class _AnHe_S : MonoBehaviour
 				LiftLine_R[c].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_0.transform.localPosition.x, CubLine_2.transform.localPosition.y, 0f);
 				LiftLine_R[c].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_0.transform.localPosition.x, CubLine_0.transform.localPosition.y, 0f);
 				LiftLine_R[c].GetComponent<TCControler>().Refresh();
-				Vector3 position3 = LiftLine_R[c].transform.position;
+				Vector3 vctLiftRowPos = LiftLine_R[c].transform.position;
 				// The y clamp expects CubLine_2.y to be at or below CubLine_0.y. If they are
 				// swapped, the first test decides every case.
-				if (position3.y > CubLine_0.transform.position.y)
+				if (vctLiftRowPos.y > CubLine_0.transform.position.y)
 				{
 					LiftLine_R[c].transform.position = new Vector3(CubLine_0.transform.position.x, CubLine_0.transform.position.y, (CubLine_0.transform.position.z + CubLine_1.transform.position.z) / 2f);
 				}
-				else if (position3.y < CubLine_2.transform.position.y)
+				else if (vctLiftRowPos.y < CubLine_2.transform.position.y)
 				{
 					LiftLine_R[c].transform.position = new Vector3(CubLine_0.transform.position.x, CubLine_2.transform.position.y, (CubLine_0.transform.position.z + CubLine_1.transform.position.z) / 2f);
 				}
@@ -140,12 +140,12 @@ public partial class _AnHe_S : MonoBehaviour
 				RightLine_R[d].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
 				RightLine_R[d].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
 				RightLine_R[d].GetComponent<TCControler>().Refresh();
-				Vector3 position4 = RightLine_R[d].transform.position;
-				if (position4.y > CubLine_6.transform.position.y)
+				Vector3 vctRightRowPos = RightLine_R[d].transform.position;
+				if (vctRightRowPos.y > CubLine_6.transform.position.y)
 				{
 					RightLine_R[d].transform.position = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y, (CubLine_4.transform.position.z + CubLine_5.transform.position.z) / 2f);
 				}
-				else if (position4.y < CubLine_4.transform.position.y)
+				else if (vctRightRowPos.y < CubLine_4.transform.position.y)
 				{
 					RightLine_R[d].transform.position = new Vector3(CubLine_4.transform.position.x, CubLine_4.transform.position.y, (CubLine_4.transform.position.z + CubLine_5.transform.position.z) / 2f);
 				}
@@ -164,12 +164,12 @@ public partial class _AnHe_S : MonoBehaviour
 				TopLine_C[e].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_0.transform.localPosition.x, CubLine_0.transform.localPosition.y, 0f);
 				TopLine_C[e].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_0.transform.localPosition.y, 0f);
 				TopLine_C[e].GetComponent<TCControler>().Refresh();
-				Vector3 position5 = TopLine_C[e].transform.position;
-				if (position5.x < CubLine_0.transform.position.x)
+				Vector3 vctTopColPos = TopLine_C[e].transform.position;
+				if (vctTopColPos.x < CubLine_0.transform.position.x)
 				{
 					TopLine_C[e].transform.position = new Vector3(CubLine_0.transform.position.x, CubLine_0.transform.position.y, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 				}
-				else if (position5.x > CubLine_6.transform.position.x)
+				else if (vctTopColPos.x > CubLine_6.transform.position.x)
 				{
 					TopLine_C[e].transform.position = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 				}
@@ -186,12 +186,12 @@ public partial class _AnHe_S : MonoBehaviour
 				DownLine_C[f].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_2.transform.localPosition.x, CubLine_2.transform.localPosition.y, 0f);
 				DownLine_C[f].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_4.transform.localPosition.x, CubLine_2.transform.localPosition.y, 0f);
 				DownLine_C[f].GetComponent<TCControler>().Refresh();
-				Vector3 position6 = DownLine_C[f].transform.position;
-				if (position6.x < CubLine_2.transform.position.x)
+				Vector3 vctDownColPos = DownLine_C[f].transform.position;
+				if (vctDownColPos.x < CubLine_2.transform.position.x)
 				{
 					DownLine_C[f].transform.position = new Vector3(CubLine_2.transform.position.x, CubLine_2.transform.position.y, (CubLine_4.transform.position.z + CubLine_5.transform.position.z) / 2f);
 				}
-				else if (position6.x > CubLine_4.transform.position.x)
+				else if (vctDownColPos.x > CubLine_4.transform.position.x)
 				{
 					DownLine_C[f].transform.position = new Vector3(CubLine_4.transform.position.x, CubLine_4.transform.position.y, (CubLine_4.transform.position.z + CubLine_5.transform.position.z) / 2f);
 				}
@@ -208,12 +208,12 @@ public partial class _AnHe_S : MonoBehaviour
 				LiftLine_C[g].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_0.transform.localPosition.x, CubLine_0.transform.localPosition.y, 0f);
 				LiftLine_C[g].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_0.transform.localPosition.x, CubLine_2.transform.localPosition.y, 0f);
 				LiftLine_C[g].GetComponent<TCControler>().Refresh();
-				Vector3 position7 = LiftLine_C[g].transform.position;
-				if (position7.y > CubLine_0.transform.position.y)
+				Vector3 vctLiftColPos = LiftLine_C[g].transform.position;
+				if (vctLiftColPos.y > CubLine_0.transform.position.y)
 				{
 					LiftLine_C[g].transform.position = new Vector3(CubLine_0.transform.position.x, CubLine_0.transform.position.y, (CubLine_0.transform.position.z + CubLine_1.transform.position.z) / 2f);
 				}
-				else if (position7.y < CubLine_2.transform.position.y)
+				else if (vctLiftColPos.y < CubLine_2.transform.position.y)
 				{
 					LiftLine_C[g].transform.position = new Vector3(CubLine_0.transform.position.x, CubLine_2.transform.position.y, (CubLine_0.transform.position.z + CubLine_1.transform.position.z) / 2f);
 				}
@@ -230,12 +230,12 @@ public partial class _AnHe_S : MonoBehaviour
 				RightLine_C[h].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
 				RightLine_C[h].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
 				RightLine_C[h].GetComponent<TCControler>().Refresh();
-				Vector3 position8 = RightLine_C[h].transform.position;
-				if (position8.y > CubLine_6.transform.position.y)
+				Vector3 vctRightColPos = RightLine_C[h].transform.position;
+				if (vctRightColPos.y > CubLine_6.transform.position.y)
 				{
 					RightLine_C[h].transform.position = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 				}
-				else if (position8.y < CubLine_4.transform.position.y)
+				else if (vctRightColPos.y < CubLine_4.transform.position.y)
 				{
 					RightLine_C[h].transform.position = new Vector3(CubLine_4.transform.position.x, CubLine_4.transform.position.y, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 				}
