@@ -9,10 +9,10 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 		int i = 0;
 		i++;
 		labObj.showName = Lab3D.propertySets[i++].strProperty;
-		double num = Lab3D.propertySets[i++].dProperty;
-		double num2 = Lab3D.propertySets[i++].dProperty;
-		double num3 = Lab3D.propertySets[i++].dProperty;
-		labObj.dNewtonVector0[0] = new Vector3((float)num, (float)num2, (float)num3);
+		double dFieldX = Lab3D.propertySets[i++].dProperty;
+		double dFieldY = Lab3D.propertySets[i++].dProperty;
+		double dFieldZ = Lab3D.propertySets[i++].dProperty;
+		labObj.dNewtonVector0[0] = new Vector3((float)dFieldX, (float)dFieldY, (float)dFieldZ);
 		labObj.dNewtonVector[0] = labObj.dNewtonVector0[0];
 		i++;
 		i++;
@@ -45,9 +45,9 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 		// in.
 		if (labObj.dR0 > labObj.dLength0)
 		{
-			double num4 = labObj.dR0;
+			double dSwap = labObj.dR0;
 			labObj.dR0 = labObj.dLength0;
-			labObj.dLength0 = num4;
+			labObj.dLength0 = dSwap;
 		}
 		// Equal radii would leave a ring of zero thickness, so the outer radius is widened
 		// slightly; dR0 = 2 gives dLength0 ≈ 2.002.
@@ -103,19 +103,19 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 
 	public bool IsInArc_Vector3(Vector3 worldPosition)
 	{
-		Vector3 vector = base.transform.InverseTransformPoint(worldPosition);
+		Vector3 vctLocalPos = base.transform.InverseTransformPoint(worldPosition);
 		// Local z is scaled back to panel units and compared with half the width, centring the
 		// slab on the arc's plane.
-		if (!(Mathf.Abs(vector.z * (float)NewtonCommon.dScale) <= labObj.dWidth * 0.5))
+		if (!(Mathf.Abs(vctLocalPos.z * (float)NewtonCommon.dScale) <= labObj.dWidth * 0.5))
 		{
 			return false;
 		}
-		float num = Mathf.Sqrt(vector.x * vector.x + vector.y * vector.y);
-		if (!(num >= fr))
+		float fRadius = Mathf.Sqrt(vctLocalPos.x * vctLocalPos.x + vctLocalPos.y * vctLocalPos.y);
+		if (!(fRadius >= fr))
 		{
 			return false;
 		}
-		if (!(num <= fR))
+		if (!(fRadius <= fR))
 		{
 			return false;
 		}
@@ -124,31 +124,31 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 		{
 			return true;
 		}
-		float num2 = Math3D.XYToRad(vector.x, vector.y) * 57.29578f;
+		float fDeg = Math3D.XYToRad(vctLocalPos.x, vctLocalPos.y) * 57.29578f;
 		if (labObj.dRightDeg > labObj.dLeftDeg)
 		{
 			if (labObj.dLeftDeg >= 0.0)
 			{
-				return num2 >= labObj.dLeftDeg && num2 <= labObj.dRightDeg;
+				return fDeg >= labObj.dLeftDeg && fDeg <= labObj.dRightDeg;
 			}
 			if (labObj.dRightDeg < 0.0)
 			{
-				return num2 - 360f >= labObj.dLeftDeg && num2 - 360f <= labObj.dRightDeg;
+				return fDeg - 360f >= labObj.dLeftDeg && fDeg - 360f <= labObj.dRightDeg;
 			}
 			// The left limit is negative and the right is not, so the span crosses zero and either
 			// side of zero counts.
-			return num2 - 360f >= labObj.dLeftDeg || num2 < labObj.dRightDeg;
+			return fDeg - 360f >= labObj.dLeftDeg || fDeg < labObj.dRightDeg;
 		}
 		// The limits may be entered in either order; this branch mirrors the one above.
 		if (labObj.dRightDeg >= 0.0)
 		{
-			return num2 >= labObj.dRightDeg && num2 <= labObj.dLeftDeg;
+			return fDeg >= labObj.dRightDeg && fDeg <= labObj.dLeftDeg;
 		}
 		if (labObj.dLeftDeg < 0.0)
 		{
-			return num2 - 360f <= labObj.dLeftDeg && num2 - 360f >= labObj.dRightDeg;
+			return fDeg - 360f <= labObj.dLeftDeg && fDeg - 360f >= labObj.dRightDeg;
 		}
-		return num2 - 360f >= labObj.dRightDeg || num2 < labObj.dLeftDeg;
+		return fDeg - 360f >= labObj.dRightDeg || fDeg < labObj.dLeftDeg;
 	}
 
 	/// <summary>
@@ -156,13 +156,13 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 	/// </summary>
 	public bool IsInArc_OnlyWith_Z_R_Vector3(Vector3 worldPosition)
 	{
-		Vector3 vector = base.transform.InverseTransformPoint(worldPosition);
-		if (!(Mathf.Abs(vector.z * (float)NewtonCommon.dScale) <= labObj.dWidth * 0.5))
+		Vector3 vctLocalPos = base.transform.InverseTransformPoint(worldPosition);
+		if (!(Mathf.Abs(vctLocalPos.z * (float)NewtonCommon.dScale) <= labObj.dWidth * 0.5))
 		{
 			return false;
 		}
-		float num = Mathf.Sqrt(vector.x * vector.x + vector.y * vector.y);
-		if (!(num <= fR))
+		float fRadius = Mathf.Sqrt(vctLocalPos.x * vctLocalPos.x + vctLocalPos.y * vctLocalPos.y);
+		if (!(fRadius <= fR))
 		{
 			return false;
 		}
@@ -171,8 +171,8 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 
 	public bool IsInArea(float x, float y, float z)
 	{
-		Vector3 value = new Vector3(x, y, z);
-		return IsInArc_Vector3(value);
+		Vector3 vctWorldPos = new Vector3(x, y, z);
+		return IsInArc_Vector3(vctWorldPos);
 	}
 
 	public void OnDestroy()
