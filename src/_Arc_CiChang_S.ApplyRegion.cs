@@ -7,44 +7,44 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ApplyPropertyPanel()
 	{
-		// The property slots are read in a fixed order, and each bare num++ skips a slot that is
+		// The property slots are read in a fixed order, and each bare iRow++ skips a slot that is
 		// not used. Adding or removing a row on the panel shifts every later read.
-		int num = 0;
-		num++;
-		this.labObj.showName = Lab3D.propertySets[num++].strProperty;
-		double x = Lab3D.propertySets[num++].dProperty;
-		double y = Lab3D.propertySets[num++].dProperty;
-		double z = Lab3D.propertySets[num++].dProperty;
+		int iRow = 0;
+		iRow++;
+		this.labObj.showName = Lab3D.propertySets[iRow++].strProperty;
+		double x = Lab3D.propertySets[iRow++].dProperty;
+		double y = Lab3D.propertySets[iRow++].dProperty;
+		double z = Lab3D.propertySets[iRow++].dProperty;
 		this.labObj.dNewtonVector0[0] = new Vector3((float)x, (float)y, (float)z);
 		this.labObj.dNewtonVector[0] = this.labObj.dNewtonVector0[0];
-		num++;
-		num++;
-		this.labObj.colorDates[0] = Lab3D.propertySets[num++].colProperty;
-		this.labObj.boolDates[0] = Lab3D.propertySets[num++].bProperty;
+		iRow++;
+		iRow++;
+		this.labObj.colorDates[0] = Lab3D.propertySets[iRow++].colProperty;
+		this.labObj.boolDates[0] = Lab3D.propertySets[iRow++].bProperty;
 		// This stores the reciprocal of the panel value. A panel value of 0 gives infinity here,
 		// not an exception.
-		this.labObj.floatDates[0] = 1f / Lab3D.propertySets[num++].fProperty;
-		this.labObj.boolDates[1] = Lab3D.propertySets[num++].bProperty;
-		this.labObj.boolDates[2] = Lab3D.propertySets[num++].bProperty;
-		num++;
-		num++;
-		num++;
-		this.labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.z0 = Lab3D.propertySets[num++].dProperty;
+		this.labObj.floatDates[0] = 1f / Lab3D.propertySets[iRow++].fProperty;
+		this.labObj.boolDates[1] = Lab3D.propertySets[iRow++].bProperty;
+		this.labObj.boolDates[2] = Lab3D.propertySets[iRow++].bProperty;
+		iRow++;
+		iRow++;
+		iRow++;
+		this.labObj.x0 = Lab3D.propertySets[iRow++].dProperty;
+		this.labObj.y0 = Lab3D.propertySets[iRow++].dProperty;
+		this.labObj.z0 = Lab3D.propertySets[iRow++].dProperty;
 		this.labObj.x = this.labObj.x0;
 		this.labObj.y = this.labObj.y0;
 		this.labObj.z = this.labObj.z0;
-		num++;
-		this.labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		iRow++;
+		this.labObj.rx0 = Lab3D.propertySets[iRow++].dProperty;
+		this.labObj.ry0 = Lab3D.propertySets[iRow++].dProperty;
+		this.labObj.rz0 = Lab3D.propertySets[iRow++].dProperty;
 		this.labObj.rx = this.labObj.rx0;
 		this.labObj.ry = this.labObj.ry0;
 		this.labObj.rz = this.labObj.rz0;
-		num++;
-		this.labObj.dLength0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.dR0 = Lab3D.propertySets[num++].dProperty;
+		iRow++;
+		this.labObj.dLength0 = Lab3D.propertySets[iRow++].dProperty;
+		this.labObj.dR0 = Lab3D.propertySets[iRow++].dProperty;
 		// Keep dR0 as the inner radius and dLength0 as the outer one, whichever order the panel
 		// gave them in.
 		if (this.labObj.dR0 > this.labObj.dLength0)
@@ -59,9 +59,9 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 		{
 			this.labObj.dLength0 = this.labObj.dR0 * 1.001f;
 		}
-		this.labObj.dWidth0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.dLeftDeg0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.dRightDeg0 = Lab3D.propertySets[num++].dProperty;
+		this.labObj.dWidth0 = Lab3D.propertySets[iRow++].dProperty;
+		this.labObj.dLeftDeg0 = Lab3D.propertySets[iRow++].dProperty;
+		this.labObj.dRightDeg0 = Lab3D.propertySets[iRow++].dProperty;
 		this.labObj.dLength = this.labObj.dLength0;
 		this.labObj.dR = this.labObj.dR0;
 		this.labObj.dWidth = this.labObj.dWidth0;
@@ -174,8 +174,8 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool IsInArea(float x, float y, float z)
 	{
-		Vector3 position = new Vector3(x, y, z);
-		return IsInArc_Vector3(position);
+		Vector3 vctWorldPos = new Vector3(x, y, z);
+		return IsInArc_Vector3(vctWorldPos);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
