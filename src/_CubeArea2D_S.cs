@@ -85,21 +85,21 @@ public class _CubeArea2D_S : MonoBehaviour
 
 	public bool IsInArea(float x, float y, float z)
 	{
-		Vector3 vector = new Vector3(x, y, z);
-		Vector3 vector2 = base.transform.InverseTransformPoint(vector);
+		Vector3 vctWorldPos = new Vector3(x, y, z);
+		Vector3 vctLocalPos = base.transform.InverseTransformPoint(vctWorldPos);
 
 		// The test measures against half the body scale in this object's local space. This assumes
 		// the body is centred at the local origin and unrotated. The bounds are inclusive, so
 		// points on a face count as inside.
-		if (!(Mathf.Abs(vector2.x) <= gmeBody.transform.localScale.x * 0.5f))
+		if (!(Mathf.Abs(vctLocalPos.x) <= gmeBody.transform.localScale.x * 0.5f))
 		{
 			return false;
 		}
-		if (!(Mathf.Abs(vector2.y) <= gmeBody.transform.localScale.y * 0.5f))
+		if (!(Mathf.Abs(vctLocalPos.y) <= gmeBody.transform.localScale.y * 0.5f))
 		{
 			return false;
 		}
-		if (!(Mathf.Abs(vector2.z) <= gmeBody.transform.localScale.z * 0.5f))
+		if (!(Mathf.Abs(vctLocalPos.z) <= gmeBody.transform.localScale.z * 0.5f))
 		{
 			return false;
 		}
@@ -109,17 +109,17 @@ public class _CubeArea2D_S : MonoBehaviour
 	public bool IsInArea_Vector3(Vector3 worldPosition)
 	{
 		// This is the same inclusive test as IsInArea, taking a world-space point.
-		Vector3 vector = base.transform.InverseTransformPoint(worldPosition);
+		Vector3 vctLocalPos = base.transform.InverseTransformPoint(worldPosition);
 
-		if (!(Mathf.Abs(vector.x) <= gmeBody.transform.localScale.x * 0.5f))
+		if (!(Mathf.Abs(vctLocalPos.x) <= gmeBody.transform.localScale.x * 0.5f))
 		{
 			return false;
 		}
-		if (!(Mathf.Abs(vector.y) <= gmeBody.transform.localScale.y * 0.5f))
+		if (!(Mathf.Abs(vctLocalPos.y) <= gmeBody.transform.localScale.y * 0.5f))
 		{
 			return false;
 		}
-		if (!(Mathf.Abs(vector.z) <= gmeBody.transform.localScale.z * 0.5f))
+		if (!(Mathf.Abs(vctLocalPos.z) <= gmeBody.transform.localScale.z * 0.5f))
 		{
 			return false;
 		}
