@@ -132,7 +132,7 @@ public partial class _MovingObject : MonoBehaviour
 		this.myRigidbody.mass = (float)this.labObj.dMass;
 		// Both frictions scale by dFC_Adjust, e.g. dJFC 0.4 with dFC_Adjust 2 gives static
 		// friction 0.8.
-		float num = 1f * this.labObj.dFC_Adjust;
+		float fFrictionScale = 1f * this.labObj.dFC_Adjust;
 		if (this.labObj.iNewtonType == 100)
 		{
 			this.gmeBody.GetComponent<SphereCollider>().material.bounciness = (float)this.labObj.dTXXS;
@@ -142,8 +142,8 @@ public partial class _MovingObject : MonoBehaviour
 			{
 				this.gmeBody.GetComponent<SphereCollider>().material.bounciness = NewtonCommon.fTXXS_Min;
 			}
-			this.gmeBody.GetComponent<SphereCollider>().material.staticFriction = (float)this.labObj.dJFC * num;
-			this.gmeBody.GetComponent<SphereCollider>().material.dynamicFriction = (float)this.labObj.dDFC * num;
+			this.gmeBody.GetComponent<SphereCollider>().material.staticFriction = (float)this.labObj.dJFC * fFrictionScale;
+			this.gmeBody.GetComponent<SphereCollider>().material.dynamicFriction = (float)this.labObj.dDFC * fFrictionScale;
 			// Disabling collision turns the collider into a trigger, so the object passes through
 			// others but still raises trigger events.
 			if (!this.labObj.isEnableCollision)
@@ -162,8 +162,8 @@ public partial class _MovingObject : MonoBehaviour
 			{
 				this.gmeBody.GetComponent<BoxCollider>().material.bounciness = NewtonCommon.fTXXS_Min;
 			}
-			this.gmeBody.GetComponent<BoxCollider>().material.staticFriction = (float)this.labObj.dJFC * num;
-			this.gmeBody.GetComponent<BoxCollider>().material.dynamicFriction = (float)this.labObj.dDFC * num;
+			this.gmeBody.GetComponent<BoxCollider>().material.staticFriction = (float)this.labObj.dJFC * fFrictionScale;
+			this.gmeBody.GetComponent<BoxCollider>().material.dynamicFriction = (float)this.labObj.dDFC * fFrictionScale;
 			if (!this.labObj.isEnableCollision)
 			{
 				this.gmeBody.GetComponent<BoxCollider>().isTrigger = true;
@@ -183,8 +183,8 @@ public partial class _MovingObject : MonoBehaviour
 				{
 					this.gmeBody.GetComponent<MeshCollider>().material.bounciness = NewtonCommon.fTXXS_Min;
 				}
-				this.gmeBody.GetComponent<MeshCollider>().material.staticFriction = (float)this.labObj.dJFC * num;
-				this.gmeBody.GetComponent<MeshCollider>().material.dynamicFriction = (float)this.labObj.dDFC * num;
+				this.gmeBody.GetComponent<MeshCollider>().material.staticFriction = (float)this.labObj.dJFC * fFrictionScale;
+				this.gmeBody.GetComponent<MeshCollider>().material.dynamicFriction = (float)this.labObj.dDFC * fFrictionScale;
 				if (!this.labObj.isEnableCollision)
 				{
 					this.gmeBody.GetComponent<MeshCollider>().isTrigger = true;
