@@ -186,27 +186,27 @@ public partial class _Arc_DianChang_S : MonoBehaviour
         });
         labObj.name = base.gameObject.name;
 
-        int num = 0;
+        int iNameSuffix = 0;
         // The ++ above already advanced ObjNameNO, so subtracting 1 gives this object the same
         // number as its scene name. For example, a counter of 5 names the object with 5 and leaves
         // the counter at 6.
         labObj.showName = string.Concat(new object[]
         {
             JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(27086),
-            Lab3D.ObjNameNO - 1 + num
+            Lab3D.ObjNameNO - 1 + iNameSuffix
         });
         // This loop ends only when no other registered object has the same display name. Each
-        // clash bumps num and restarts the scan. For example, if the names ending in 5 and 6 are
+        // clash bumps iNameSuffix and restarts the scan. For example, if the names ending in 5 and 6 are
         // taken, the name ends in 7.
         for (int i = 0; i < Lab3D.labObjs.Count; i++)
         {
             if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
             {
-                num++;
+                iNameSuffix++;
                 labObj.showName = string.Concat(new object[]
                 {
                     JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(27086),
-                    Lab3D.ObjNameNO - 1 + num
+                    Lab3D.ObjNameNO - 1 + iNameSuffix
                 });
                 // This restarts from index 0 after the loop's i++, so a new name is checked
                 // against objects that were already passed.
