@@ -80,10 +80,10 @@ public class _NormalObj : MonoBehaviour
         }
         else
         {
-            Rigidbody component = labObj.gmeObj.GetComponent<Rigidbody>();
+            Rigidbody body = labObj.gmeObj.GetComponent<Rigidbody>();
             float x = 0f;
             Vector3 velocity = labObj.gmeObj.GetComponent<Rigidbody>().velocity;
-            component.velocity = new Vector3(x, velocity.y, 0f);
+            body.velocity = new Vector3(x, velocity.y, 0f);
         }
 
         if (gmeObjMain.layer == LayerMask.NameToLayer(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(388))

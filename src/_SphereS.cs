@@ -87,11 +87,11 @@ public class _SphereS : MonoBehaviour
 		else if (this.labObj.gmeObj.GetComponent<Rigidbody>() != null)
 		{
 			this.labObj.gmeObj.GetComponent<Rigidbody>().useGravity = this.labObj.isUseGravity;
-			Rigidbody component = this.labObj.gmeObj.GetComponent<Rigidbody>();
+			Rigidbody body = this.labObj.gmeObj.GetComponent<Rigidbody>();
 			float x = 0f;
 			Vector3 velocity = this.labObj.gmeObj.GetComponent<Rigidbody>().velocity;
 			// Only vertical velocity is kept; x and z drift is cancelled every frame.
-			component.velocity = new Vector3(x, velocity.y, 0f);
+			body.velocity = new Vector3(x, velocity.y, 0f);
 		}
 		this.UpdateLinkByPropertys();
 		this.UpdateLinkToPropertys();

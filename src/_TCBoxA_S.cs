@@ -100,10 +100,10 @@ public class _TCBoxA_S : MonoBehaviour
 		{
 			labObj.gmeObj.GetComponent<Rigidbody>().useGravity = labObj.isUseGravity;
 			labObj.gmeObj.GetComponent<Rigidbody>().WakeUp();
-			Rigidbody component = labObj.gmeObj.GetComponent<Rigidbody>();
+			Rigidbody body = labObj.gmeObj.GetComponent<Rigidbody>();
 			Vector3 velocity = labObj.gmeObj.GetComponent<Rigidbody>().velocity;
 			// Only vertical velocity is kept, so a released box can fall but not drift sideways.
-			component.velocity = new Vector3(0f, velocity.y, 0f);
+			body.velocity = new Vector3(0f, velocity.y, 0f);
 		}
 		UpdateLinkByPropertys();
 		UpdateLinkToPropertys();
