@@ -11,11 +11,11 @@ public class RunNewtonLast_S : MonoBehaviour
         {
             for (i = 0; i < NewtonCommon.labObjNewtons.Count; i++)
             {
-                LabObjectNewton labObjectNewton4 = NewtonCommon.labObjNewtons[i];
-                if (labObjectNewton4.iNewtonType > 99 && labObjectNewton4.iNewtonType < 145)
+                LabObjectNewton labNewtonReset = NewtonCommon.labObjNewtons[i];
+                if (labNewtonReset.iNewtonType > 99 && labNewtonReset.iNewtonType < 145)
                 {
-                    labObjectNewton4.gmeObj.transform.position = labObjectNewton4.vctPositionForMouse;
-                    labObjectNewton4.gmeObj.transform.eulerAngles = labObjectNewton4.vctEularAnglesForMouse;
+                    labNewtonReset.gmeObj.transform.position = labNewtonReset.vctPositionForMouse;
+                    labNewtonReset.gmeObj.transform.eulerAngles = labNewtonReset.vctEularAnglesForMouse;
                 }
             }
         }
@@ -33,37 +33,37 @@ public class RunNewtonLast_S : MonoBehaviour
                         || script_MovingObject.iType_F_SZGGL[i] == 702)
                     {
                         bool isMatched = false;
-                        foreach (LabObjectNewton labObjectNewton2 in NewtonCommon.labObjNewtons)
+                        foreach (LabObjectNewton labPartner in NewtonCommon.labObjNewtons)
                         {
-                            if (labObjectNewton2 == labObjectNewton)
+                            if (labPartner == labObjectNewton)
                             {
                                 continue;
                             }
 
-                            if (!labObjectNewton2.name.StartsWith("_MovingObject"))
+                            if (!labPartner.name.StartsWith("_MovingObject"))
                             {
                                 continue;
                             }
 
-                            _MovingObject script_MovingObject2 = labObjectNewton2.script_MovingObject;
-                            for (int j = 0; j < script_MovingObject2.iCount_SZGGL; j++)
+                            _MovingObject script_Partner = labPartner.script_MovingObject;
+                            for (int j = 0; j < script_Partner.iCount_SZGGL; j++)
                             {
                                 // A pair is two entries with the same force name on different
                                 // moving objects.
-                                if (script_MovingObject.strName_F_SZGGL[i] == script_MovingObject2.strName_F_SZGGL[j]
-                                    && script_MovingObject2.iType_F_SZGGL[j] == script_MovingObject.iType_F_SZGGL[i])
+                                if (script_MovingObject.strName_F_SZGGL[i] == script_Partner.strName_F_SZGGL[j]
+                                    && script_Partner.iType_F_SZGGL[j] == script_MovingObject.iType_F_SZGGL[i])
                                 {
-                                    float magnitude = script_MovingObject.vctF_SZGGL[i].magnitude;
-                                    float magnitude2 = script_MovingObject2.vctF_SZGGL[j].magnitude;
+                                    float fMagnitude = script_MovingObject.vctF_SZGGL[i].magnitude;
+                                    float fMagnitudePartner = script_Partner.vctF_SZGGL[j].magnitude;
                                     // For example, magnitudes 3 and 5 give 4 for both sides, each
                                     // applied along its own direction.
-                                    float num3 = (magnitude + magnitude2) * 0.5f;
-                                    script_MovingObject.vctF_SZGGL[i] = script_MovingObject.vctDirect_SZGGL[i] * num3;
-                                    script_MovingObject2.vctF_SZGGL[j] = script_MovingObject2.vctDirect_SZGGL[j] * num3;
+                                    float fMeanMagnitude = (fMagnitude + fMagnitudePartner) * 0.5f;
+                                    script_MovingObject.vctF_SZGGL[i] = script_MovingObject.vctDirect_SZGGL[i] * fMeanMagnitude;
+                                    script_Partner.vctF_SZGGL[j] = script_Partner.vctDirect_SZGGL[j] * fMeanMagnitude;
                                     // Setting both types to 0 stops the partner entry from being
                                     // matched again when the outer loop reaches it.
                                     script_MovingObject.iType_F_SZGGL[i] = 0;
-                                    script_MovingObject2.iType_F_SZGGL[j] = 0;
+                                    script_Partner.iType_F_SZGGL[j] = 0;
                                     isMatched = true;
                                     // Only the first partner found is used; the outer break also
                                     // stops the search over other objects.
@@ -81,17 +81,17 @@ public class RunNewtonLast_S : MonoBehaviour
             }
         }
 
-        foreach (LabObjectNewton labObjectNewton5 in NewtonCommon.labObjNewtons)
+        foreach (LabObjectNewton labRecompute in NewtonCommon.labObjNewtons)
         {
             // Only enabled moving objects are recomputed, and only visible ones get a flash.
-            if (labObjectNewton5.name.StartsWith("_MovingObject") && labObjectNewton5.isEnable)
+            if (labRecompute.name.StartsWith("_MovingObject") && labRecompute.isEnable)
             {
-                _MovingObject script_MovingObject3 = labObjectNewton5.script_MovingObject;
-                script_MovingObject3.Compute_Physics_p_v();
-                script_MovingObject3.Compute_Physics_a_mc(false);
-                if (labObjectNewton5.isVisible)
+                _MovingObject script_Recompute = labRecompute.script_MovingObject;
+                script_Recompute.Compute_Physics_p_v();
+                script_Recompute.Compute_Physics_a_mc(false);
+                if (labRecompute.isVisible)
                 {
-                    script_MovingObject3.CreatFlash();
+                    script_Recompute.CreatFlash();
                 }
             }
         }
