@@ -147,53 +147,53 @@ public class _DianDianHe_S : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void RefreshBL()
     {
-        int num;
+        int iBL;
         string str;
-        int num2;
+        int iSeparator;
 
-        for (num = 0; num < LabProgram.BLs.Count; num++)
+        for (iBL = 0; iBL < LabProgram.BLs.Count; iBL++)
         {
-            if (!LabProgram.BLs[num].name.Contains(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(8354)))
+            if (!LabProgram.BLs[iBL].name.Contains(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(8354)))
             {
                 continue;
             }
 
             // Only variables whose text before the first separator equals this charge's showName
             // belong to it. Script variables are named showName plus separator plus sub-name.
-            if (LabProgram.BLs[num].name.Substring(0, LabProgram.BLs[num].name.IndexOf(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(8354))) != this.labObj.showName)
+            if (LabProgram.BLs[iBL].name.Substring(0, LabProgram.BLs[iBL].name.IndexOf(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(8354))) != this.labObj.showName)
             {
                 continue;
             }
 
-            num2 = LabProgram.BLs[num].name.IndexOf(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(8354));
+            iSeparator = LabProgram.BLs[iBL].name.IndexOf(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(8354));
             // The sub-name keeps its leading separator, so every key compared below includes it.
             // WriteBLToObj prepends the same separator so both sides match.
-            str = LabProgram.BLs[num].name.Substring(num2, LabProgram.BLs[num].name.Length - num2);
-            LabProgram.BLs[num].dLabTime = NewtonCommon.dNewtonTimeNow;
+            str = LabProgram.BLs[iBL].name.Substring(iSeparator, LabProgram.BLs[iBL].name.Length - iSeparator);
+            LabProgram.BLs[iBL].dLabTime = NewtonCommon.dNewtonTimeNow;
 
             if (str == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(28894))
             {
-                LabProgram.BLs[num].strValue = this.labObj.dNewtonDatas[0].ToString();
+                LabProgram.BLs[iBL].strValue = this.labObj.dNewtonDatas[0].ToString();
             }
             else if (str == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26104))
             {
-                LabProgram.BLs[num].strValue = this.labObj.x.ToString();
+                LabProgram.BLs[iBL].strValue = this.labObj.x.ToString();
             }
             else if (str == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26126))
             {
-                LabProgram.BLs[num].strValue = this.labObj.y.ToString();
+                LabProgram.BLs[iBL].strValue = this.labObj.y.ToString();
             }
             else if (str == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26148))
             {
-                LabProgram.BLs[num].strValue = this.labObj.z.ToString();
+                LabProgram.BLs[iBL].strValue = this.labObj.z.ToString();
             }
             else if (str == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26394))
             {
-                LabProgram.BLs[num].strValue = this.labObj.isEnable ? JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(3472) : JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(4032);
+                LabProgram.BLs[iBL].strValue = this.labObj.isEnable ? JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(3472) : JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(4032);
             }
             else if (str == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26422))
             {
-                LabProgram.BLs[num].strValue = this.labObj.isVisible ? JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(3472) : JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(4032);
+                LabProgram.BLs[iBL].strValue = this.labObj.isVisible ? JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(3472) : JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(4032);
             }
         }
     }
@@ -666,21 +666,21 @@ public class _DianDianHe_S : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void ApplyPropertyPanel()
     {
-        int num = 0;
-        num++;
+        int iRow = 0;
+        iRow++;
         // Indices must follow the order in SetPropertyPanel. 0 and 6 are header rows and are
         // skipped, 1 is the name, 2 the charge, 3 the object colour, 4 the label colour, 5 the
         // toggle, and 7 to 9 the initial x, y and z.
-        this.labObj.showName = Lab3D.propertySets[num++].strProperty;
-        this.labObj.dNewtonDatas0[0] = Lab3D.propertySets[num++].dProperty;
+        this.labObj.showName = Lab3D.propertySets[iRow++].strProperty;
+        this.labObj.dNewtonDatas0[0] = Lab3D.propertySets[iRow++].dProperty;
         this.labObj.dNewtonDatas[0] = this.labObj.dNewtonDatas0[0];
-        this.labObj.colObject = Lab3D.propertySets[num++].colProperty;
-        this.labObj.colorDates[0] = Lab3D.propertySets[num++].colProperty;
-        this.labObj.boolDates[0] = Lab3D.propertySets[num++].bProperty;
-        num++;
-        this.labObj.x0 = Lab3D.propertySets[num++].dProperty;
-        this.labObj.y0 = Lab3D.propertySets[num++].dProperty;
-        this.labObj.z0 = Lab3D.propertySets[num++].dProperty;
+        this.labObj.colObject = Lab3D.propertySets[iRow++].colProperty;
+        this.labObj.colorDates[0] = Lab3D.propertySets[iRow++].colProperty;
+        this.labObj.boolDates[0] = Lab3D.propertySets[iRow++].bProperty;
+        iRow++;
+        this.labObj.x0 = Lab3D.propertySets[iRow++].dProperty;
+        this.labObj.y0 = Lab3D.propertySets[iRow++].dProperty;
+        this.labObj.z0 = Lab3D.propertySets[iRow++].dProperty;
         base.gameObject.transform.position = new Vector3((float)(this.labObj.x0 / NewtonCommon.dScale), (float)(this.labObj.y0 / NewtonCommon.dScale), (float)(this.labObj.z0 / NewtonCommon.dScale));
         // The current coordinates follow the panel only while stopped. Otherwise only the initial
         // values and the transform change.
