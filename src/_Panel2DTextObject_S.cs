@@ -228,19 +228,19 @@ public class _Panel2DTextObject_S:MonoBehaviour
         }
         else
         {
-            Vector3 position = labObj.labObjTextLink.gmeObj.transform.position;
+            Vector3 vctLinkPosition = labObj.labObjTextLink.gmeObj.transform.position;
             string strLinkName = labObj.labObjTextLink.gmeObj.name;
             if (!(strLinkName.StartsWith("LabObjectTable") || strLinkName.StartsWith("LabObjectCurve") || strLinkName.StartsWith(Lab3D.strLanguage[175]) || strLinkName.StartsWith(Lab3D.strLanguage[179])))
-                position = Camera.main.WorldToScreenPoint(position);
+                vctLinkPosition = Camera.main.WorldToScreenPoint(vctLinkPosition);
             // Inverse of ReSetPosition: link position minus the offset scaled back to the canvas.
-            transform.position = (Vector2)(position - labObj.textPosition * gmeCanvasMain.transform.localScale.x);
+            transform.position = (Vector2)(vctLinkPosition - labObj.textPosition * gmeCanvasMain.transform.localScale.x);
         }
     }
     //刷新文本
     public void Refresh()
     {
-        int num, num2;
-        string text, text2, text3, text4, forStr, fun_str;
+        int iOpenMarker, iCloseMarker;
+        string strSpanFill, strShown, strBefore, strAfter, forStr, fun_str;
         Vector3 WPos1, WPos2;
         float charH, CharWidth;
         GameObject gmeInputField;
@@ -292,42 +292,42 @@ public class _Panel2DTextObject_S:MonoBehaviour
             // is missing or the closing one comes first.
             while (true)
             {
-                num = strExchange.IndexOf(Lab3D.strLanguage[376]);
-                num2 = strExchange.IndexOf(Lab3D.strLanguage[377]);
-                if (num < 0 || num2 < 0 || num2 <= num)
+                iOpenMarker = strExchange.IndexOf(Lab3D.strLanguage[376]);
+                iCloseMarker = strExchange.IndexOf(Lab3D.strLanguage[377]);
+                if (iOpenMarker < 0 || iCloseMarker < 0 || iCloseMarker <= iOpenMarker)
                     break;
                 // The span content with full-width spaces removed becomes the variable name bound
                 // to the input field.
-                forStr = strExchange.Substring(num + 1, num2 - num - 1).Replace("　", string.Empty);
+                forStr = strExchange.Substring(iOpenMarker + 1, iCloseMarker - iOpenMarker - 1).Replace("　", string.Empty);
                 // The replacement keeps one full-width space for each one in the span, so the
                 // field width follows the span length.
-                text = Lab3D.strLanguage[362];
-                for (int j = num + 1; j < num2; j++)
+                strSpanFill = Lab3D.strLanguage[362];
+                for (int j = iOpenMarker + 1; j < iCloseMarker; j++)
                 {
                     if (strExchange.Substring(j, 1) == "　")
-                        text += "　";
+                        strSpanFill += "　";
                 }
-                text3 = strExchange.Substring(0, num);
-                text4 = strExchange.Substring(num2 + 1, strExchange.Length - num2 - 1);
-                // The markers stay in the displayed text for now, so character indices num and
-                // num2 still point at them when their glyph positions are measured.
-                strExchange = text3 + Lab3D.strLanguage[376] + text + Lab3D.strLanguage[377] + text4;
+                strBefore = strExchange.Substring(0, iOpenMarker);
+                strAfter = strExchange.Substring(iCloseMarker + 1, strExchange.Length - iCloseMarker - 1);
+                // The markers stay in the displayed text for now, so character indices iOpenMarker and
+                // iCloseMarker still point at them when their glyph positions are measured.
+                strExchange = strBefore + Lab3D.strLanguage[376] + strSpanFill + Lab3D.strLanguage[377] + strAfter;
                 uiText.text = strExchange;
                 // Turn both markers into full-width spaces after the text was assigned, so the
                 // next IndexOf finds the next pair while character indices stay the same.
-                strExchange = strExchange.Remove(num, 1);
-                strExchange = strExchange.Insert(num, "　");
-                num2 = strExchange.IndexOf(Lab3D.strLanguage[377]);
-                strExchange = strExchange.Remove(num2, 1);
-                strExchange = strExchange.Insert(num2, "　");
-                WPos1 = CalculateCharPos(transform.parent.GetComponent<Canvas>(), uiText, num);
-                WPos2 = CalculateCharPos(transform.parent.GetComponent<Canvas>(), uiText, num2);
+                strExchange = strExchange.Remove(iOpenMarker, 1);
+                strExchange = strExchange.Insert(iOpenMarker, "　");
+                iCloseMarker = strExchange.IndexOf(Lab3D.strLanguage[377]);
+                strExchange = strExchange.Remove(iCloseMarker, 1);
+                strExchange = strExchange.Insert(iCloseMarker, "　");
+                WPos1 = CalculateCharPos(transform.parent.GetComponent<Canvas>(), uiText, iOpenMarker);
+                WPos2 = CalculateCharPos(transform.parent.GetComponent<Canvas>(), uiText, iCloseMarker);
                 // Skip the input field when the two markers fall on different rendered lines.
                 // strExchange is already consumed, so the loop still advances.
                 if (WPos1.y != WPos2.y)
                     continue;
-                charH = CalculateCharHeight(transform.parent.GetComponent<Canvas>(), uiText, num);
-                CharWidth = CalculateCharWidth(transform.parent.GetComponent<Canvas>(), uiText, num);
+                charH = CalculateCharHeight(transform.parent.GetComponent<Canvas>(), uiText, iOpenMarker);
+                CharWidth = CalculateCharWidth(transform.parent.GetComponent<Canvas>(), uiText, iOpenMarker);
                 gmeInputField = Instantiate(gmeInputFieldSource);
                 gmeInputField.SetActive(true);
                 gmeInputField.transform.SetParent(gmeText.transform);
@@ -343,41 +343,41 @@ public class _Panel2DTextObject_S:MonoBehaviour
             }
         }
 
-        text2 = strExchange;
+        strShown = strExchange;
         // Every "prefix + variable name + suffix" occurrence is replaced by the value formatted
         // with strNumberRule. This runs every frame, so live values show up.
-        for (int Num = 0; Num < LabProgram.BLs.Count; Num++)
+        for (int iBL = 0; iBL < LabProgram.BLs.Count; iBL++)
         {
-            if (text2.Contains(Lab3D.strLanguage[352] + LabProgram.BLs[Num].name + Lab3D.strLanguage[353]))
+            if (strShown.Contains(Lab3D.strLanguage[352] + LabProgram.BLs[iBL].name + Lab3D.strLanguage[353]))
             {
                 // A strValue that does not parse as a float is shown as it is.
                 float fValue;
-                if (float.TryParse(LabProgram.BLs[Num].strValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue) || float.TryParse(LabProgram.BLs[Num].strValue, NumberStyles.Float, CultureInfo.CurrentCulture, out fValue))
+                if (float.TryParse(LabProgram.BLs[iBL].strValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue) || float.TryParse(LabProgram.BLs[iBL].strValue, NumberStyles.Float, CultureInfo.CurrentCulture, out fValue))
                     fun_str = fValue.ToString(Lab3D.strNumberRule);
                 else
-                    fun_str = LabProgram.BLs[Num].strValue;
-                text2 = text2.Replace(Lab3D.strLanguage[352] + LabProgram.BLs[Num].name + Lab3D.strLanguage[353], fun_str);
+                    fun_str = LabProgram.BLs[iBL].strValue;
+                strShown = strShown.Replace(Lab3D.strLanguage[352] + LabProgram.BLs[iBL].name + Lab3D.strLanguage[353], fun_str);
             }
         }
         // Changed variable values trigger a re-apply even when no property changed.
-        if (text2 != uiText.text)
+        if (strShown != uiText.text)
             labObj.isChanged = true;
         if (!labObj.isChanged)
             return;
 
         labObj.isChanged = false;
-        uiText.text = text2;
+        uiText.text = strShown;
         uiText.color = labObj.textColor;
         shadow.effectColor = labObj.textShadowColor;
         shadow.effectDistance = new Vector2(labObj.fShadowDeep, -labObj.fShadowDeep);
         GetComponent<Image>().color = labObj.textBGColor;
-        RectTransform component = gameObject.GetComponent<RectTransform>();
+        RectTransform rectTransformPanel = gameObject.GetComponent<RectTransform>();
         // On these iPlayStation values the box always fits the text plus 4 px per side (width 100
         // gives 108). Otherwise it only grows.
         if (Lab3D.iPlayStation == 0 || Lab3D.iPlayStation == 2)
-            component.sizeDelta = new Vector2(uiText.preferredWidth + 8f, uiText.preferredHeight + 8f);
-        else if (uiText.preferredWidth + 8f > component.sizeDelta.x)
-            component.sizeDelta = new Vector2(uiText.preferredWidth + 8f, uiText.preferredHeight + 8f);
+            rectTransformPanel.sizeDelta = new Vector2(uiText.preferredWidth + 8f, uiText.preferredHeight + 8f);
+        else if (uiText.preferredWidth + 8f > rectTransformPanel.sizeDelta.x)
+            rectTransformPanel.sizeDelta = new Vector2(uiText.preferredWidth + 8f, uiText.preferredHeight + 8f);
     }
     public void OnMouseDown()
     {
@@ -393,19 +393,19 @@ public class _Panel2DTextObject_S:MonoBehaviour
     }
     public void PopMenu()
     {
-        _PanelPopMenu_S component;
-        int num;
+        _PanelPopMenu_S panelPopMenu_S;
+        int iChildCount;
         cameraMain_S.gmePanelPopMenu.SetActive(true);
         labObj.labMenu.iShowType = 2;
-        component = cameraMain_S.gmePanelPopMenu.GetComponent<_PanelPopMenu_S>();
-        component.labObj = labObj;
-        component.ReSetRect();
+        panelPopMenu_S = cameraMain_S.gmePanelPopMenu.GetComponent<_PanelPopMenu_S>();
+        panelPopMenu_S.labObj = labObj;
+        panelPopMenu_S.ReSetRect();
         Lab3D.menuLabObject = labObj;
         // The menu opens 15 px to the right of the pointer.
         cameraMain_S.gmePanelPopMenu.transform.position = Input.mousePosition + new Vector3(15f, 0f, 0f);
-        num = cameraMain_S.gmePanelPopMenu.transform.parent.childCount;
+        iChildCount = cameraMain_S.gmePanelPopMenu.transform.parent.childCount;
         // Move the menu to the last sibling so it draws above its siblings.
-        cameraMain_S.gmePanelPopMenu.transform.SetSiblingIndex(num - 1);
+        cameraMain_S.gmePanelPopMenu.transform.SetSiblingIndex(iChildCount - 1);
         Lab3D.isMouseCtrlButton = false;
     }
     public void SetPropertyPanel()
@@ -413,51 +413,51 @@ public class _Panel2DTextObject_S:MonoBehaviour
     }
     private Vector3 CalculateCharPos(UnityEngine.Canvas targetCanvas, UnityEngine.UI.Text targetText, int targetCharIndex)
     {
-        string text = targetText.text;
-        TextGenerator textGenerator = new TextGenerator(text.Length);
+        string strText = targetText.text;
+        TextGenerator textGenerator = new TextGenerator(strText.Length);
         Vector2 size = targetText.GetComponent<RectTransform>().rect.size;
-        textGenerator.Populate(text, targetText.GetGenerationSettings(size));
+        textGenerator.Populate(strText, targetText.GetGenerationSettings(size));
         // Character n is read as the four vertices starting at n * 4. This relies on the generator
         // emitting one quad per character up to that index, in order.
         int index = targetCharIndex * 4;
         UIVertex verte = textGenerator.verts[index];
         // Dividing by scaleFactor turns generator pixels into canvas units. The centre is the mean
         // of the four corners.
-        Vector3 vector = verte.position / targetCanvas.scaleFactor;
+        Vector3 vctCorner0 = verte.position / targetCanvas.scaleFactor;
         verte = textGenerator.verts[index + 1];
-        Vector3 vector2 = verte.position / targetCanvas.scaleFactor;
+        Vector3 vctCorner1 = verte.position / targetCanvas.scaleFactor;
         verte = textGenerator.verts[index + 2];
-        Vector3 vector3 = verte.position / targetCanvas.scaleFactor;
+        Vector3 vctCorner2 = verte.position / targetCanvas.scaleFactor;
         verte = textGenerator.verts[index + 3];
-        Vector3 vector4 = verte.position / targetCanvas.scaleFactor;
-        return (vector + vector2 + vector3 + vector4) / 4;
+        Vector3 vctCorner3 = verte.position / targetCanvas.scaleFactor;
+        return (vctCorner0 + vctCorner1 + vctCorner2 + vctCorner3) / 4;
     }
     private float CalculateCharHeight(UnityEngine.Canvas targetCanvas, UnityEngine.UI.Text targetText, int targetCharIndex)
     {
-        string text = targetText.text;
-        TextGenerator textGenerator = new TextGenerator(text.Length);
+        string strText = targetText.text;
+        TextGenerator textGenerator = new TextGenerator(strText.Length);
         Vector2 size = targetText.GetComponent<RectTransform>().rect.size;
-        textGenerator.Populate(text, targetText.GetGenerationSettings(size));
+        textGenerator.Populate(strText, targetText.GetGenerationSettings(size));
         int index = targetCharIndex * 4;
         UIVertex verte = textGenerator.verts[index];
-        Vector3 position = verte.position / targetCanvas.scaleFactor;
+        Vector3 vctCorner0 = verte.position / targetCanvas.scaleFactor;
         verte = textGenerator.verts[index + 2];
-        Vector3 position2 = verte.position / targetCanvas.scaleFactor;
+        Vector3 vctCorner2 = verte.position / targetCanvas.scaleFactor;
         // Vertices 0 and 2 are opposite corners of the quad, so their difference gives the glyph
         // height here and the width in CalculateCharWidth.
-        return position.y - position2.y;
+        return vctCorner0.y - vctCorner2.y;
     }
     private float CalculateCharWidth(UnityEngine.Canvas targetCanvas, UnityEngine.UI.Text targetText, int targetCharIndex)
     {
-        string text = targetText.text;
-        TextGenerator textGenerator = new TextGenerator(text.Length);
+        string strText = targetText.text;
+        TextGenerator textGenerator = new TextGenerator(strText.Length);
         Vector2 size = targetText.GetComponent<RectTransform>().rect.size;
-        textGenerator.Populate(text, targetText.GetGenerationSettings(size));
+        textGenerator.Populate(strText, targetText.GetGenerationSettings(size));
         int index = targetCharIndex * 4;
         UIVertex verte = textGenerator.verts[index];
-        Vector3 position = verte.position / targetCanvas.scaleFactor;
+        Vector3 vctCorner0 = verte.position / targetCanvas.scaleFactor;
         verte = textGenerator.verts[index + 2];
-        Vector3 position2 = verte.position / targetCanvas.scaleFactor;
-        return position2.x - position.x;
+        Vector3 vctCorner2 = verte.position / targetCanvas.scaleFactor;
+        return vctCorner2.x - vctCorner0.x;
     }
 }
