@@ -24,19 +24,19 @@ public class _Ground_S : _CubeArea_S
         labObj.gmeBody = gmeBody;
         gameObject.name = "Ground" + Lab3D.ObjNameNO++;
         labObj.name = gameObject.name;
-        int num = 0;
+        int iNameOffset = 0;
         // ObjNameNO was post-incremented on the line above, so ObjNameNO - 1 is the number just
         // used in gameObject.name. showName starts equal to that name and differs only after a
         // collision.
-        labObj.showName = "Ground" + (Lab3D.ObjNameNO - 1 + num);
+        labObj.showName = "Ground" + (Lab3D.ObjNameNO - 1 + iNameOffset);
         for (int i = 0; i < Lab3D.labObjs.Count; i++)
         {
             if (Lab3D.labObjs[i] == labObj || !(labObj.showName == Lab3D.labObjs[i].showName))
             {
                 continue;
             }
-            num++;
-            labObj.showName = "Ground" + (Lab3D.ObjNameNO - 1 + num);
+            iNameOffset++;
+            labObj.showName = "Ground" + (Lab3D.ObjNameNO - 1 + iNameOffset);
             // Setting i to -1 restarts the scan from the first entry after each bump. The loop
             // ends only when no registered object shares showName. Example: if ObjNameNO was 5,
             // the object is named Ground5; if Ground5 and Ground6 are already shown, showName ends
@@ -75,14 +75,14 @@ public class _Ground_S : _CubeArea_S
         labObj.colEmission = new Color(0f, 0f, 0f);
         labObj.fEmissionLevel = 0f;
         labObj.InitNewtonObject(gameObject);
-        Vector3 vector3 = gmeBody.transform.localScale;
+        Vector3 vctBodyScale = gmeBody.transform.localScale;
         // Scene units times dScale give lab units, which the panel labels with str_cm. Example:
         // with dScale = 100, a local x scale of 2 gives a length of 200.
-        labObj.dLength0 = vector3.x * NewtonCommon.dScale;
-        vector3 = gmeBody.transform.localScale;
-        labObj.dHeight0 = vector3.y * NewtonCommon.dScale;
-        vector3 = gmeBody.transform.localScale;
-        labObj.dWidth0 = vector3.z * NewtonCommon.dScale;
+        labObj.dLength0 = vctBodyScale.x * NewtonCommon.dScale;
+        vctBodyScale = gmeBody.transform.localScale;
+        labObj.dHeight0 = vctBodyScale.y * NewtonCommon.dScale;
+        vctBodyScale = gmeBody.transform.localScale;
+        labObj.dWidth0 = vctBodyScale.z * NewtonCommon.dScale;
         labObj.dTXXS0 = 1.0;
         labObj.dJFC0 = 0.0;
         labObj.dDFC0 = 0.0;
@@ -283,82 +283,82 @@ public class _Ground_S : _CubeArea_S
 
     private void RefreshBL()
     {
-        int num;
+        int iBL;
         string str;
-        for (num = 0; num < LabProgram.BLs.Count; num++)
+        for (iBL = 0; iBL < LabProgram.BLs.Count; iBL++)
         {
-            if (!LabProgram.BLs[num].name.Contains("_"))
+            if (!LabProgram.BLs[iBL].name.Contains("_"))
             {
                 continue;
             }
             // Scripting variable names are "showName_suffix", and this compares only the text
             // before the first underscore. A showName that itself contains an underscore never
             // matches, so its variables are never refreshed here.
-            if (LabProgram.BLs[num].name.Substring(0, LabProgram.BLs[num].name.IndexOf("_")) != labObj.showName)
+            if (LabProgram.BLs[iBL].name.Substring(0, LabProgram.BLs[iBL].name.IndexOf("_")) != labObj.showName)
             {
                 continue;
             }
-            int num3 = LabProgram.BLs[num].name.IndexOf("_");
+            int iUnderscore = LabProgram.BLs[iBL].name.IndexOf("_");
             // The suffix keeps its leading underscore so it matches the case labels. Example:
             // "Ground5_rx" has its underscore at 7 and length 10, giving Substring(7, 3) = "_rx".
-            str = LabProgram.BLs[num].name.Substring(LabProgram.BLs[num].name.IndexOf("_"), LabProgram.BLs[num].name.Length - num3);
-            LabProgram.BLs[num].dLabTime = NewtonCommon.dNewtonTimeNow;
+            str = LabProgram.BLs[iBL].name.Substring(LabProgram.BLs[iBL].name.IndexOf("_"), LabProgram.BLs[iBL].name.Length - iUnderscore);
+            LabProgram.BLs[iBL].dLabTime = NewtonCommon.dNewtonTimeNow;
             switch (str)
             {
                 case "_AngularVelocity":
-                    LabProgram.BLs[num].strValue = labObj.dTXXS.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.dTXXS.ToString();
                     break;
                 case "_StaticFriction":
-                    LabProgram.BLs[num].strValue = labObj.dJFC.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.dJFC.ToString();
                     break;
                 case "_DynamicFriction":
-                    LabProgram.BLs[num].strValue = labObj.dDFC.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.dDFC.ToString();
                     break;
                 case "_x":
-                    LabProgram.BLs[num].strValue = labObj.x.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.x.ToString();
                     break;
                 case "_y":
-                    LabProgram.BLs[num].strValue = labObj.y.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.y.ToString();
                     break;
                 case "_z":
-                    LabProgram.BLs[num].strValue = labObj.z.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.z.ToString();
                     break;
                 case "_rx":
-                    LabProgram.BLs[num].strValue = labObj.rx.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.rx.ToString();
                     break;
                 case "_ry":
-                    LabProgram.BLs[num].strValue = labObj.ry.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.ry.ToString();
                     break;
                 case "_rz":
-                    LabProgram.BLs[num].strValue = labObj.rz.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.rz.ToString();
                     break;
                 case "_Length":
-                    LabProgram.BLs[num].strValue = labObj.dLength.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.dLength.ToString();
                     break;
                 case "_Width":
-                    LabProgram.BLs[num].strValue = labObj.dWidth.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.dWidth.ToString();
                     break;
                 case "_Height":
-                    LabProgram.BLs[num].strValue = labObj.dHeight.ToString();
+                    LabProgram.BLs[iBL].strValue = labObj.dHeight.ToString();
                     break;
                 case "_IsEnable":
                     if (!labObj.isEnable)
                     {
-                        LabProgram.BLs[num].strValue = "False";
+                        LabProgram.BLs[iBL].strValue = "False";
                     }
                     else
                     {
-                        LabProgram.BLs[num].strValue = "True";
+                        LabProgram.BLs[iBL].strValue = "True";
                     }
                     break;
                 case "_IsVisible":
                     if (!labObj.isVisible)
                     {
-                        LabProgram.BLs[num].strValue = "False";
+                        LabProgram.BLs[iBL].strValue = "False";
                     }
                     else
                     {
-                        LabProgram.BLs[num].strValue = "True";
+                        LabProgram.BLs[iBL].strValue = "True";
                     }
                     break;
             }
@@ -655,24 +655,24 @@ public class _Ground_S : _CubeArea_S
     /// </summary>
     public virtual void DealObjDatasInUpdate_Stop()
     {
-        Vector3 vector3 = transform.position;
-        labObj.x0 = vector3.x * NewtonCommon.dScale;
-        vector3 = transform.position;
-        labObj.y0 = vector3.y * NewtonCommon.dScale;
-        vector3 = transform.position;
-        labObj.z0 = vector3.z * NewtonCommon.dScale;
-        Vector3 vector31 = gmeBody.transform.localScale;
-        labObj.dLength0 = vector31.x * NewtonCommon.dScale;
-        vector31 = gmeBody.transform.localScale;
-        labObj.dHeight0 = vector31.y * NewtonCommon.dScale;
-        vector31 = gmeBody.transform.localScale;
-        labObj.dWidth0 = vector31.z * NewtonCommon.dScale;
-        vector31 = transform.eulerAngles;
-        labObj.rx0 = vector31.x;
-        vector31 = transform.eulerAngles;
-        labObj.ry0 = vector31.y;
-        vector31 = transform.eulerAngles;
-        labObj.rz0 = vector31.z;
+        Vector3 vctPosition = transform.position;
+        labObj.x0 = vctPosition.x * NewtonCommon.dScale;
+        vctPosition = transform.position;
+        labObj.y0 = vctPosition.y * NewtonCommon.dScale;
+        vctPosition = transform.position;
+        labObj.z0 = vctPosition.z * NewtonCommon.dScale;
+        Vector3 vctScaleOrAngles = gmeBody.transform.localScale;
+        labObj.dLength0 = vctScaleOrAngles.x * NewtonCommon.dScale;
+        vctScaleOrAngles = gmeBody.transform.localScale;
+        labObj.dHeight0 = vctScaleOrAngles.y * NewtonCommon.dScale;
+        vctScaleOrAngles = gmeBody.transform.localScale;
+        labObj.dWidth0 = vctScaleOrAngles.z * NewtonCommon.dScale;
+        vctScaleOrAngles = transform.eulerAngles;
+        labObj.rx0 = vctScaleOrAngles.x;
+        vctScaleOrAngles = transform.eulerAngles;
+        labObj.ry0 = vctScaleOrAngles.y;
+        vctScaleOrAngles = transform.eulerAngles;
+        labObj.rz0 = vctScaleOrAngles.z;
         labObj.dTXXS = labObj.dTXXS0;
         labObj.dDFC = labObj.dDFC0;
         labObj.dJFC = labObj.dJFC0;
@@ -685,24 +685,24 @@ public class _Ground_S : _CubeArea_S
     /// </summary>
     public virtual void DealObjDatasInUpdate_RuningAndPause()
     {
-        Vector3 vector3 = base.transform.position;
-        labObj.x = vector3.x * NewtonCommon.dScale;
-        vector3 = base.transform.position;
-        labObj.y = vector3.y * NewtonCommon.dScale;
-        vector3 = base.transform.position;
-        labObj.z = vector3.z * NewtonCommon.dScale;
-        Vector3 vector31 = gmeBody.transform.localScale;
-        labObj.dLength = vector31.x * NewtonCommon.dScale;
-        vector31 = gmeBody.transform.localScale;
-        labObj.dHeight = vector31.y * NewtonCommon.dScale;
-        vector31 = gmeBody.transform.localScale;
-        labObj.dWidth = vector31.z * NewtonCommon.dScale;
-        vector31 = base.gameObject.transform.eulerAngles;
-        labObj.rx = vector31.x;
-        vector31 = base.gameObject.transform.eulerAngles;
-        labObj.ry = vector31.y;
-        vector31 = base.gameObject.transform.eulerAngles;
-        labObj.rz = vector31.z;
+        Vector3 vctPosition = base.transform.position;
+        labObj.x = vctPosition.x * NewtonCommon.dScale;
+        vctPosition = base.transform.position;
+        labObj.y = vctPosition.y * NewtonCommon.dScale;
+        vctPosition = base.transform.position;
+        labObj.z = vctPosition.z * NewtonCommon.dScale;
+        Vector3 vctScaleOrAngles = gmeBody.transform.localScale;
+        labObj.dLength = vctScaleOrAngles.x * NewtonCommon.dScale;
+        vctScaleOrAngles = gmeBody.transform.localScale;
+        labObj.dHeight = vctScaleOrAngles.y * NewtonCommon.dScale;
+        vctScaleOrAngles = gmeBody.transform.localScale;
+        labObj.dWidth = vctScaleOrAngles.z * NewtonCommon.dScale;
+        vctScaleOrAngles = base.gameObject.transform.eulerAngles;
+        labObj.rx = vctScaleOrAngles.x;
+        vctScaleOrAngles = base.gameObject.transform.eulerAngles;
+        labObj.ry = vctScaleOrAngles.y;
+        vctScaleOrAngles = base.gameObject.transform.eulerAngles;
+        labObj.rz = vctScaleOrAngles.z;
         SetPhysicalMaterial();
     }
 
@@ -965,31 +965,31 @@ public class _Ground_S : _CubeArea_S
 
     private void ApplyPropertyPanel()
     {
-        int num = 0;
-        num++;
-        labObj.showName = Lab3D.propertySets[num++].strProperty;
-        labObj.dJFC0 = Lab3D.propertySets[num++].dProperty;
-        labObj.dDFC0 = Lab3D.propertySets[num++].dProperty;
-        labObj.dTXXS0 = Lab3D.propertySets[num++].dProperty;
-        num++;
-        num++;
-        labObj.colObject = Lab3D.propertySets[num++].colProperty;
-        labObj.fMetallic = Lab3D.propertySets[num++].fProperty;
-        labObj.fSmoothness = Lab3D.propertySets[num++].fProperty;
-        labObj.strAlbedo = Lab3D.propertySets[num++].strProperty;
-        num++;
-        num++;
-        labObj.dLength0 = Lab3D.propertySets[num++].dProperty;
-        labObj.dWidth0 = Lab3D.propertySets[num++].dProperty;
-        labObj.dHeight0 = Lab3D.propertySets[num++].dProperty;
-        num++;
-        labObj.x0 = Lab3D.propertySets[num++].dProperty;
-        labObj.y0 = Lab3D.propertySets[num++].dProperty;
-        labObj.z0 = Lab3D.propertySets[num++].dProperty;
-        num++;
-        labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-        labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-        labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+        int iRow = 0;
+        iRow++;
+        labObj.showName = Lab3D.propertySets[iRow++].strProperty;
+        labObj.dJFC0 = Lab3D.propertySets[iRow++].dProperty;
+        labObj.dDFC0 = Lab3D.propertySets[iRow++].dProperty;
+        labObj.dTXXS0 = Lab3D.propertySets[iRow++].dProperty;
+        iRow++;
+        iRow++;
+        labObj.colObject = Lab3D.propertySets[iRow++].colProperty;
+        labObj.fMetallic = Lab3D.propertySets[iRow++].fProperty;
+        labObj.fSmoothness = Lab3D.propertySets[iRow++].fProperty;
+        labObj.strAlbedo = Lab3D.propertySets[iRow++].strProperty;
+        iRow++;
+        iRow++;
+        labObj.dLength0 = Lab3D.propertySets[iRow++].dProperty;
+        labObj.dWidth0 = Lab3D.propertySets[iRow++].dProperty;
+        labObj.dHeight0 = Lab3D.propertySets[iRow++].dProperty;
+        iRow++;
+        labObj.x0 = Lab3D.propertySets[iRow++].dProperty;
+        labObj.y0 = Lab3D.propertySets[iRow++].dProperty;
+        labObj.z0 = Lab3D.propertySets[iRow++].dProperty;
+        iRow++;
+        labObj.rx0 = Lab3D.propertySets[iRow++].dProperty;
+        labObj.ry0 = Lab3D.propertySets[iRow++].dProperty;
+        labObj.rz0 = Lab3D.propertySets[iRow++].dProperty;
         gameObject.transform.position = new Vector3((float)(labObj.x0 / NewtonCommon.dScale), (float)(labObj.y0 / NewtonCommon.dScale), (float)(labObj.z0 / NewtonCommon.dScale));
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx0, (float)labObj.ry0, (float)labObj.rz0);
         gmeBody.transform.localScale = new Vector3((float)(labObj.dLength0 / NewtonCommon.dScale), (float)(labObj.dHeight0 / NewtonCommon.dScale), (float)(labObj.dWidth0 / NewtonCommon.dScale));
