@@ -226,10 +226,10 @@ public class _CanvasNotes_S : MonoBehaviour
                 // object must exist and be active here or the next line throws.
                 this.gameObject.GetComponent<Canvas>().enabled = false;
 
-                GameObject obj = GameObject.Find("Controller-0");
-                obj.GetComponent<Canvas>().enabled = true;
-                obj.GetComponent<Canvas>().pixelPerfect = true;
-                obj.transform.localScale = new Vector3(1, 1, 1);
+                GameObject gmeController = GameObject.Find("Controller-0");
+                gmeController.GetComponent<Canvas>().enabled = true;
+                gmeController.GetComponent<Canvas>().pixelPerfect = true;
+                gmeController.transform.localScale = new Vector3(1, 1, 1);
 
                 Lab3D.isFreeze = false;
             }
@@ -356,7 +356,7 @@ public class _CanvasNotes_S : MonoBehaviour
         // Opens the sub page with the notes text. The page starts at scale 0; from the first
         // Update on, it moves from the back button toward the panel centre while it grows.
         GameObject go;
-        Text text1;
+        Text uiTextNote;
         string strText1;
         int iIndex;
         string strSub1;
@@ -392,7 +392,7 @@ public class _CanvasNotes_S : MonoBehaviour
         iState = -1;
 
         /* Text */
-        text1 = gmeTextNote.GetComponent<Text>();
+        uiTextNote = gmeTextNote.GetComponent<Text>();
 
         /* Load text as object */
         strText1 = Resources.Load(Lab3D.currentSceneNotesName).ToString();
@@ -439,11 +439,11 @@ public class _CanvasNotes_S : MonoBehaviour
             strSub1 = "notes:";
         }
 
-        text1.text = strSub1;
+        uiTextNote.text = strSub1;
 
         /* Move scrollbar according to text height */
         height = gmeRawImageMask.GetComponent<RectTransform>().rect.height;
-        float fHeight1 = text1.preferredHeight;
+        float fHeight1 = uiTextNote.preferredHeight;
         // Puts the text 20 units below its anchor. This position is kept when the text fits.
         rectTransformTextNote.anchoredPosition = new Vector3(0, -20, 0);
         // Scrolling starts once text plus a 40-unit margin exceeds the mask. With a 300 mask, that
@@ -451,7 +451,7 @@ public class _CanvasNotes_S : MonoBehaviour
         if (fHeight1 + 40 > height)
         {
             // The handle shows the visible share: a 300 mask and 600 of text give 0.5.
-            gmeScrollbar1.GetComponent<Scrollbar>().size = height / text1.preferredHeight;
+            gmeScrollbar1.GetComponent<Scrollbar>().size = height / uiTextNote.preferredHeight;
             // Same formula as in Srollbar1Changed. A value of 1 puts the text at height/2 - 20,
             // and a value of 0 moves it up by preferredHeight minus two thirds of the mask. With a
             // 300 mask and 600 of text, y runs from 130 to 530. This uses the stored
@@ -474,7 +474,7 @@ public class _CanvasNotes_S : MonoBehaviour
     {
         // Same steps as ShowSYQC; only the strSub value differs.
         GameObject go;
-        Text text1;
+        Text uiTextNote;
         string strText1;
         int iIndex;
         string strSub1;
@@ -508,7 +508,7 @@ public class _CanvasNotes_S : MonoBehaviour
         iState = -1;
 
         /* Text */
-        text1 = gmeTextNote.GetComponent<Text>();
+        uiTextNote = gmeTextNote.GetComponent<Text>();
 
         /* Load text as object */
         strText1 = UnityEngine.Resources.Load(Lab3D.currentSceneNotesName).ToString();
@@ -545,15 +545,15 @@ public class _CanvasNotes_S : MonoBehaviour
             strSub1 = "notes:";
         }
 
-        text1.text = strSub1;
+        uiTextNote.text = strSub1;
 
         /* Move scrollbar according to text height */
         height = gmeRawImageMask.GetComponent<RectTransform>().rect.height;
-        float fHeight = text1.preferredHeight;
+        float fHeight = uiTextNote.preferredHeight;
         rectTransformTextNote.anchoredPosition = new Vector3(0, -20, 0);
         if (fHeight + 40 > height)
         {
-            gmeScrollbar1.GetComponent<Scrollbar>().size = height / text1.preferredHeight;
+            gmeScrollbar1.GetComponent<Scrollbar>().size = height / uiTextNote.preferredHeight;
             rectTransformTextNote.localPosition = new Vector3(0, height / 2 - 20 + (1 - scrollVValue1) * (fHeight - height / 3 * 2), 0);
             gmeScrollbar1.SetActive(true);
             gmeScrollbar1.GetComponent<Scrollbar>().value = 1f;
@@ -572,7 +572,7 @@ public class _CanvasNotes_S : MonoBehaviour
     {
         // Same steps as ShowSYQC; only the strSub value differs.
         GameObject go;
-        Text text1;
+        Text uiTextNote;
         string strText1;
         int iIndex;
         string strSub1;
@@ -606,7 +606,7 @@ public class _CanvasNotes_S : MonoBehaviour
         iState = -1;
 
         /* Text */
-        text1 = gmeTextNote.GetComponent<Text>();
+        uiTextNote = gmeTextNote.GetComponent<Text>();
 
         // Lab3D.currentSceneNotesName must name a text resource. For a missing one, Load returns
         // null and ToString throws.
@@ -644,15 +644,15 @@ public class _CanvasNotes_S : MonoBehaviour
             strSub1 = "notes:";
         }
 
-        text1.text = strSub1;
+        uiTextNote.text = strSub1;
 
         /* Move scrollbar according to text height */
         height = gmeRawImageMask.GetComponent<RectTransform>().rect.height;
-        float fHeight = text1.preferredHeight;
+        float fHeight = uiTextNote.preferredHeight;
         rectTransformTextNote.anchoredPosition = new Vector3(0, -20, 0);
         if (fHeight + 40 > height)
         {
-            gmeScrollbar1.GetComponent<Scrollbar>().size = height / text1.preferredHeight;
+            gmeScrollbar1.GetComponent<Scrollbar>().size = height / uiTextNote.preferredHeight;
             rectTransformTextNote.localPosition = new Vector3(0, height / 2 - 20 + (1 - scrollVValue1) * (fHeight - height / 3 * 2), 0);
             gmeScrollbar1.SetActive(true);
             gmeScrollbar1.GetComponent<Scrollbar>().value = 1f;
@@ -670,7 +670,7 @@ public class _CanvasNotes_S : MonoBehaviour
     {
         // Same steps as ShowSYQC; only the strSub value differs.
         GameObject go;
-        Text text1;
+        Text uiTextNote;
         string strText1;
         int iIndex;
         string strSub1;
@@ -704,7 +704,7 @@ public class _CanvasNotes_S : MonoBehaviour
         iState = -1;
 
         /* Text */
-        text1 = gmeTextNote.GetComponent<Text>();
+        uiTextNote = gmeTextNote.GetComponent<Text>();
 
         /* Load text as object */
         strText1 = UnityEngine.Resources.Load(Lab3D.currentSceneNotesName).ToString();
@@ -741,15 +741,15 @@ public class _CanvasNotes_S : MonoBehaviour
             strSub1 = "notes:";
         }
 
-        text1.text = strSub1;
+        uiTextNote.text = strSub1;
 
         /* Move scrollbar according to text height */
         height = gmeRawImageMask.GetComponent<RectTransform>().rect.height;
-        float fHeight = text1.preferredHeight;
+        float fHeight = uiTextNote.preferredHeight;
         rectTransformTextNote.anchoredPosition = new Vector3(0, -20, 0);
         if (fHeight + 40 > height)
         {
-            gmeScrollbar1.GetComponent<Scrollbar>().size = height / text1.preferredHeight;
+            gmeScrollbar1.GetComponent<Scrollbar>().size = height / uiTextNote.preferredHeight;
             rectTransformTextNote.localPosition = new Vector3(0, height / 2 - 20 + (1 - scrollVValue1) * (fHeight - height / 3 * 2), 0);
             gmeScrollbar1.SetActive(true);
             gmeScrollbar1.GetComponent<Scrollbar>().value = 1f;
@@ -766,7 +766,7 @@ public class _CanvasNotes_S : MonoBehaviour
     {
         // Same steps as ShowSYQC; only the strSub value differs.
         GameObject go;
-        Text text1;
+        Text uiTextNote;
         string strText1;
         int iIndex;
         string strSub1;
@@ -800,7 +800,7 @@ public class _CanvasNotes_S : MonoBehaviour
         iState = -1;
 
         /* Text */
-        text1 = gmeTextNote.GetComponent<Text>();
+        uiTextNote = gmeTextNote.GetComponent<Text>();
 
         /* Load text as object */
         strText1 = UnityEngine.Resources.Load(Lab3D.currentSceneNotesName).ToString();
@@ -837,15 +837,15 @@ public class _CanvasNotes_S : MonoBehaviour
             strSub1 = "notes:";
         }
 
-        text1.text = strSub1;
+        uiTextNote.text = strSub1;
 
         /* Move scrollbar according to text height */
         height = gmeRawImageMask.GetComponent<RectTransform>().rect.height;
-        float fHeight = text1.preferredHeight;
+        float fHeight = uiTextNote.preferredHeight;
         rectTransformTextNote.anchoredPosition = new Vector3(0, -20, 0);
         if (fHeight + 40 > height)
         {
-            gmeScrollbar1.GetComponent<Scrollbar>().size = height / text1.preferredHeight;
+            gmeScrollbar1.GetComponent<Scrollbar>().size = height / uiTextNote.preferredHeight;
             rectTransformTextNote.localPosition = new Vector3(0, height / 2 - 20 + (1 - scrollVValue1) * (fHeight - height / 3 * 2), 0);
             gmeScrollbar1.SetActive(true);
             gmeScrollbar1.GetComponent<Scrollbar>().value = 1f;
@@ -877,7 +877,7 @@ public class _CanvasNotes_S : MonoBehaviour
     /* Scrollbar value changed */
     public void Srollbar1Changed()
     {
-        Text text1;
+        Text uiTextNote;
         float height;
 
         // Stored so the next opened page also starts at this scroll value.
@@ -885,12 +885,12 @@ public class _CanvasNotes_S : MonoBehaviour
 
         /* Move text according to scrollbar */
         height = gmeRawImageMask.GetComponent<RectTransform>().rect.height;
-        text1 = gmeTextNote.GetComponent<Text>();
-        float fHeight1 = text1.preferredHeight;
+        uiTextNote = gmeTextNote.GetComponent<Text>();
+        float fHeight1 = uiTextNote.preferredHeight;
         // When the text fits, it stays where the page opening put it.
         if (fHeight1 + 40 > height)
         {
-            gmeScrollbar1.GetComponent<Scrollbar>().size = height / text1.preferredHeight;
+            gmeScrollbar1.GetComponent<Scrollbar>().size = height / uiTextNote.preferredHeight;
             rectTransformTextNote.localPosition = new Vector3(0, height / 2 - 20 + (1 - scrollVValue1) * (fHeight1 - height / 3 * 2), 0);
         }
     }
