@@ -915,48 +915,48 @@ public class RunElectrics_S : MonoBehaviour {
 			if (name == "LabObject")
 			{
 				//预解析
-				LabObject laboject1 = new LabObject();
+				LabObject labObjFile = new LabObject();
 
-				laboject1.Load(br);
+				labObjFile.Load(br);
 
 				// Records without a prefab are added as plain entries with no GameObject.
-				if (laboject1.prefabName != string.Empty)
+				if (labObjFile.prefabName != string.Empty)
 				{
-					if (laboject1.name.StartsWith("LabObjectPanel") || laboject1.name.StartsWith("LabObjectTable") || laboject1.name.StartsWith("LabObjectCurve"))
+					if (labObjFile.name.StartsWith("LabObjectPanel") || labObjFile.name.StartsWith("LabObjectTable") || labObjFile.name.StartsWith("LabObjectCurve"))
 					{
 						//画布调整
-						float fx = laboject1.position0.x / Lab3D.canvasMain_Scale.x;
-						float fy = laboject1.position0.y / Lab3D.canvasMain_Scale.y;
-						float fz = laboject1.position0.z / Lab3D.canvasMain_Scale.z;
+						float fx = labObjFile.position0.x / Lab3D.canvasMain_Scale.x;
+						float fy = labObjFile.position0.y / Lab3D.canvasMain_Scale.y;
+						float fz = labObjFile.position0.z / Lab3D.canvasMain_Scale.z;
 
                         // The position is divided by the canvas scale used when saving and
                         // multiplied by the current one. Example: x 5 saved at scale 0.01 becomes
                         // 500, then 10 at scale 0.02.
-                        laboject1.position0 = new Vector3(fx * gme_CanvasMain.transform.localScale.x, fy * gme_CanvasMain.transform.localScale.y, fz * gme_CanvasMain.transform.localScale.z);
+                        labObjFile.position0 = new Vector3(fx * gme_CanvasMain.transform.localScale.x, fy * gme_CanvasMain.transform.localScale.y, fz * gme_CanvasMain.transform.localScale.z);
                     }
 
 					//添加对象
-					GameObject gmeObjNew = UnityEngine.Object.Instantiate(Resources.Load(laboject1.prefabName), laboject1.position0, Quaternion.identity) as GameObject;
+					GameObject gmeObjNew = UnityEngine.Object.Instantiate(Resources.Load(labObjFile.prefabName), labObjFile.position0, Quaternion.identity) as GameObject;
 
 					// Only 2D objects are parented to the canvas here.
-					if (laboject1.name.StartsWith("LabObject2D"))
+					if (labObjFile.name.StartsWith("LabObject2D"))
 					{
 						gmeObjNew.transform.SetParent(gme_CanvasMain.transform);
 					}
 
-                    gmeObjNew.transform.Rotate(laboject1.eulerAngles0);
-					gmeObjNew.transform.localScale = laboject1.scale0;
+                    gmeObjNew.transform.Rotate(labObjFile.eulerAngles0);
+					gmeObjNew.transform.localScale = labObjFile.scale0;
 
 					// Saved fields are copied onto the last labObjs entry. Instantiating the
 					// prefab must therefore already have appended that object's entry, or the data
 					// lands on the wrong object.
-					Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(laboject1);
+					Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(labObjFile);
 
-					gmeObjNew.name = laboject1.name;
+					gmeObjNew.name = labObjFile.name;
 				}
 				else
 				{
-					Lab3D.labObjs.Add(laboject1);
+					Lab3D.labObjs.Add(labObjFile);
 				}
 			}
 			else if (name == "LabObjectTable")
