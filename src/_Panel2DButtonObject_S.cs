@@ -761,7 +761,7 @@ public class _Panel2DButtonObject_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PopMenu()
 	{
-		int i1;
+		int iChildCount;
 
 		_PanelPopMenu_S panelGmeCanvasMainMenu_S;
 
@@ -785,10 +785,10 @@ public class _Panel2DButtonObject_S : MonoBehaviour
 		cameraMain_S.gmePanelPopMenu.transform.position = Input.mousePosition + new Vector3( 15, 0, 0 );
 		#endregion
 
-		i1 = cameraMain_S.gmePanelPopMenu.transform.parent.childCount;
+		iChildCount = cameraMain_S.gmePanelPopMenu.transform.parent.childCount;
 
 		// The last sibling is drawn on top in Unity UI, so the menu covers the other panels.
-		cameraMain_S.gmePanelPopMenu.transform.SetSiblingIndex( i1 - 1 );
+		cameraMain_S.gmePanelPopMenu.transform.SetSiblingIndex( iChildCount - 1 );
 
 		// This clears the flag that OnButtonDown sets.
 		Lab3D.isMouseCtrlButton = false;
