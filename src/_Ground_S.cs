@@ -75,14 +75,11 @@ public class _Ground_S : _CubeArea_S
         labObj.colEmission = new Color(0f, 0f, 0f);
         labObj.fEmissionLevel = 0f;
         labObj.InitNewtonObject(gameObject);
-        Vector3 vctBodyScale = gmeBody.transform.localScale;
         // Scene units times dScale give lab units, which the panel labels with str_cm. Example:
         // with dScale = 100, a local x scale of 2 gives a length of 200.
-        labObj.dLength0 = vctBodyScale.x * NewtonCommon.dScale;
-        vctBodyScale = gmeBody.transform.localScale;
-        labObj.dHeight0 = vctBodyScale.y * NewtonCommon.dScale;
-        vctBodyScale = gmeBody.transform.localScale;
-        labObj.dWidth0 = vctBodyScale.z * NewtonCommon.dScale;
+        labObj.dLength0 = gmeBody.transform.localScale.x * NewtonCommon.dScale;
+        labObj.dHeight0 = gmeBody.transform.localScale.y * NewtonCommon.dScale;
+        labObj.dWidth0 = gmeBody.transform.localScale.z * NewtonCommon.dScale;
         labObj.dTXXS0 = 1.0;
         labObj.dJFC0 = 0.0;
         labObj.dDFC0 = 0.0;
@@ -655,24 +652,15 @@ public class _Ground_S : _CubeArea_S
     /// </summary>
     public virtual void DealObjDatasInUpdate_Stop()
     {
-        Vector3 vctPosition = transform.position;
-        labObj.x0 = vctPosition.x * NewtonCommon.dScale;
-        vctPosition = transform.position;
-        labObj.y0 = vctPosition.y * NewtonCommon.dScale;
-        vctPosition = transform.position;
-        labObj.z0 = vctPosition.z * NewtonCommon.dScale;
-        Vector3 vctScaleOrAngles = gmeBody.transform.localScale;
-        labObj.dLength0 = vctScaleOrAngles.x * NewtonCommon.dScale;
-        vctScaleOrAngles = gmeBody.transform.localScale;
-        labObj.dHeight0 = vctScaleOrAngles.y * NewtonCommon.dScale;
-        vctScaleOrAngles = gmeBody.transform.localScale;
-        labObj.dWidth0 = vctScaleOrAngles.z * NewtonCommon.dScale;
-        vctScaleOrAngles = transform.eulerAngles;
-        labObj.rx0 = vctScaleOrAngles.x;
-        vctScaleOrAngles = transform.eulerAngles;
-        labObj.ry0 = vctScaleOrAngles.y;
-        vctScaleOrAngles = transform.eulerAngles;
-        labObj.rz0 = vctScaleOrAngles.z;
+        labObj.x0 = transform.position.x * NewtonCommon.dScale;
+        labObj.y0 = transform.position.y * NewtonCommon.dScale;
+        labObj.z0 = transform.position.z * NewtonCommon.dScale;
+        labObj.dLength0 = gmeBody.transform.localScale.x * NewtonCommon.dScale;
+        labObj.dHeight0 = gmeBody.transform.localScale.y * NewtonCommon.dScale;
+        labObj.dWidth0 = gmeBody.transform.localScale.z * NewtonCommon.dScale;
+        labObj.rx0 = transform.eulerAngles.x;
+        labObj.ry0 = transform.eulerAngles.y;
+        labObj.rz0 = transform.eulerAngles.z;
         labObj.dTXXS = labObj.dTXXS0;
         labObj.dDFC = labObj.dDFC0;
         labObj.dJFC = labObj.dJFC0;
@@ -685,24 +673,15 @@ public class _Ground_S : _CubeArea_S
     /// </summary>
     public virtual void DealObjDatasInUpdate_RuningAndPause()
     {
-        Vector3 vctPosition = base.transform.position;
-        labObj.x = vctPosition.x * NewtonCommon.dScale;
-        vctPosition = base.transform.position;
-        labObj.y = vctPosition.y * NewtonCommon.dScale;
-        vctPosition = base.transform.position;
-        labObj.z = vctPosition.z * NewtonCommon.dScale;
-        Vector3 vctScaleOrAngles = gmeBody.transform.localScale;
-        labObj.dLength = vctScaleOrAngles.x * NewtonCommon.dScale;
-        vctScaleOrAngles = gmeBody.transform.localScale;
-        labObj.dHeight = vctScaleOrAngles.y * NewtonCommon.dScale;
-        vctScaleOrAngles = gmeBody.transform.localScale;
-        labObj.dWidth = vctScaleOrAngles.z * NewtonCommon.dScale;
-        vctScaleOrAngles = base.gameObject.transform.eulerAngles;
-        labObj.rx = vctScaleOrAngles.x;
-        vctScaleOrAngles = base.gameObject.transform.eulerAngles;
-        labObj.ry = vctScaleOrAngles.y;
-        vctScaleOrAngles = base.gameObject.transform.eulerAngles;
-        labObj.rz = vctScaleOrAngles.z;
+        labObj.x = base.transform.position.x * NewtonCommon.dScale;
+        labObj.y = base.transform.position.y * NewtonCommon.dScale;
+        labObj.z = base.transform.position.z * NewtonCommon.dScale;
+        labObj.dLength = gmeBody.transform.localScale.x * NewtonCommon.dScale;
+        labObj.dHeight = gmeBody.transform.localScale.y * NewtonCommon.dScale;
+        labObj.dWidth = gmeBody.transform.localScale.z * NewtonCommon.dScale;
+        labObj.rx = base.gameObject.transform.eulerAngles.x;
+        labObj.ry = base.gameObject.transform.eulerAngles.y;
+        labObj.rz = base.gameObject.transform.eulerAngles.z;
         SetPhysicalMaterial();
     }
 
