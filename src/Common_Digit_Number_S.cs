@@ -48,11 +48,9 @@ public class Common_Digit_Number_S : MonoBehaviour
     private GameObject GetChild(string childName)
     {
         GameObject result = null;
-        foreach (object objChild in base.gameObject.transform)
+        foreach (Transform tranChild in base.gameObject.transform)
         {
-            Transform tranChild = (Transform)objChild;
-            bool bMatch = tranChild.gameObject.name == childName;
-            if (bMatch)
+            if (tranChild.gameObject.name == childName)
             {
                 result = tranChild.gameObject;
                 break;
