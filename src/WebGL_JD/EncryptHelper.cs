@@ -78,7 +78,7 @@ namespace WebGL_JD
             return result;
         }
 
-        public static string AESEncrypt(string text, string key, string iv = "1234523589356780")
+        public static string AESEncrypt(string text, string key, string iv)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(key);
             byte[] bytes2 = Encoding.UTF8.GetBytes(iv);
@@ -93,7 +93,7 @@ namespace WebGL_JD
             return Convert.ToBase64String(array, 0, array.Length);
         }
 
-        public static string AESDecrypt(string text, string key, string iv = "1234523589356780")
+        public static string AESDecrypt(string text, string key, string iv)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(key);
             byte[] bytes2 = Encoding.UTF8.GetBytes(iv);
