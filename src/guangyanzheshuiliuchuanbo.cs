@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 public class guangyanzheshuiliuchuanbo : MonoBehaviour
 {
     MegaBend bend;
-    float speed;
+    float speed = 200;
     bool isStart;
     bool isReady;
     public ParticleSystem psWater;

@@ -751,6 +751,27 @@ public class ExperimentsATests
         Assert.False(s.psWater.isPlaying || s.scripts.isStartMove || s.scripts.LightSpot.gameObject.activeSelf);
     }
 
+    // 光沿着水流传播: from straight, the start button bends the pipe to -360° in 1.8 s; then the water runs.
+    [Fact]
+    public void StartBendsThePipeThenTheWaterRuns()
+    {
+        EngineLoop.Reset();
+        Go("Camera (eye)", typeof(Camera));
+        var go = Go("pipe"); var bend = go.AddComponent<MegaBend>();
+        var s = go.AddComponent<guangyanzheshuiliuchuanbo>();
+        s.psWater = Go("water").AddComponent<ParticleSystem>(); s.psWater.gameObject.SetActive(false);
+        s.scripts = Go("shower").AddComponent<waterShowerCollision>(); s.scripts.LightSpot = T("spot");
+        s.txtBtnStart = Go("start").AddComponent<Text>(); s.txtBtnReset = Go("reset").AddComponent<Text>();
+        Run(1);
+        s.buttonclick();
+        Run(50);
+        Assert.InRange(bend.angle, -360f, -100f);
+        Assert.False(s.psWater.isPlaying);
+        Run(50);
+        Assert.Equal(-360f, bend.angle);
+        Assert.True(s.psWater.isPlaying && s.scripts.isStartMove);
+    }
+
     // 光在玻璃砖中的折射: at sin 0.6 and n 1.5 the ray crosses the 0.2 slab dropping 0.2·tan r and leaves
     // parallel to the incident ray.
     [Fact]
