@@ -804,8 +804,8 @@ public static partial class Lab3D
                 // by default when no receiver exists.
                 if (!linkedToLabObj.isUpdatedLinkTosPosition)
                 {
-                    LateFixedPositionForLink(linkedToLabObj);
                     linkedToLabObj.isUpdatedLinkTosPosition = true;
+                    LateFixedPositionForLink(linkedToLabObj);
                     linkedToLabObj.gmeObj.SendMessage("OnLinkingCollider");
                 }
             }

@@ -142,6 +142,24 @@ public class LabCoreTests
         Assert.Equal(0.3f, Assert.Single(Assert.Single(placed.columns).recordDatas).fData);
     }
 
+    [Fact]
+    public void TwoObjectsLinkedToEachOtherAreFixedAndTheRefreshEnds()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        var a = new LabObject { gmeObj = new GameObject("A") };
+        var b = new LabObject { gmeObj = new GameObject("B") };
+        a.linkedTos.Add(new Lab3D.LinkedTo { guid = b.guid });
+        b.linkedTos.Add(new Lab3D.LinkedTo { guid = a.guid });
+        Lab3D.labObjs.Add(a);
+        Lab3D.labObjs.Add(b);
+
+        Lab3D.LateFixedPositionForLink(a);
+
+        Assert.True(a.isUpdatedLinkTosPosition);
+        Assert.True(b.isUpdatedLinkTosPosition);
+    }
+
     // A desktop scene with an object and its rotate handles; the z handle's collider sits at x = 1.
     static (Camera, GameObject, GameObject) RotateHandleScene()
     {
