@@ -495,15 +495,6 @@ public class _AreaObj_DianChang_S : _CubeArea_S
         { return; }
         // The panels go onto AreaMask first, because every raycast below is masked to that layer.
         SetLayerToTestPaper();
-        // Every other field object of type 801–803 or 901–903 is told to redraw as well. This
-        // object's snapshot is stored only after this loop.
-        foreach (var item in NewtonCommon.labObjNewtons)
-        {
-            if (!((item.iNewtonType >= 801 && item.iNewtonType <= 803) ||
-                (item.iNewtonType >= 901 && item.iNewtonType <= 903))) { continue; }
-            if (item == labObj) { continue; }
-            item.gmeObj.SendMessage("ReFreshArrow");
-        }
         colOld = labObj.colorDates[0];
         VecOldScale = gmeBody.transform.localScale;
         VecdNewtonVector = labObj.dNewtonVector[0];
@@ -512,6 +503,16 @@ public class _AreaObj_DianChang_S : _CubeArea_S
         bOldboolDates1 = labObj.boolDates[1];
         bOldboolDates2 = labObj.boolDates[2];
         bOldIsVisible = labObj.isVisible;
+        // Every other field object of type 801–803 or 901–903 is told to redraw as well. This
+        // object's snapshot is stored before this loop, so a redraw passed back to it stops at
+        // the check above.
+        foreach (var item in NewtonCommon.labObjNewtons)
+        {
+            if (!((item.iNewtonType >= 801 && item.iNewtonType <= 803) ||
+                (item.iNewtonType >= 901 && item.iNewtonType <= 903))) { continue; }
+            if (item == labObj) { continue; }
+            item.gmeObj.SendMessage("ReFreshArrow");
+        }
 
         Vector3 vct0 = base.transform.TransformPoint(0, 0, 0);
         //从这一点，沿着dNewtonVector方向作射线

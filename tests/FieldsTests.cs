@@ -253,6 +253,18 @@ public class FieldsTests : IDisposable
     }
 
     [Fact]
+    public void TwoElectricAreasLoadedTogetherBothShowTheirArrows()
+    {
+        // Each area tells the other to redraw; as a loaded lab does, both start in one frame.
+        var first = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("DianChang_S"))).GetComponent<_AreaObj_DianChang_S>();
+        var second = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("DianChang_S"), new Vector3(5, 0, 0), Quaternion.identity)).GetComponent<_AreaObj_DianChang_S>();
+        EngineLoop.Run(1);
+
+        Assert.NotEmpty(first.gmeArrows);
+        Assert.NotEmpty(second.gmeArrows);
+    }
+
+    [Fact]
     public void ArcAreasBoundTheirArcWithTheirCube()
     {
         // Both arcs: radii 1 to 3 from 30° to 150°. The cube spans x from 3·cos 150° to
