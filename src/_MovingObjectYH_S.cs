@@ -64,13 +64,13 @@ public partial class _MovingObjectYH_S : _MovingObject
         }
         else if (gameObject.name.Contains(Lab3D.strArcName + "Y" + "逆时针" + "3/4" + "圆弧"))
         {
-            labObj.iNewtonType = 142;
+            labObj.iNewtonType = 143;
             gameObject.name = "_MovingObject" + Lab3D.strArcName + "Y" + "逆时针" + "3/4" + "圆弧" + Lab3D.ObjNameNO++;
             labObj.prefabName = Lab3D.strArcName + "Y";
         }
         else if (gameObject.name.Contains(Lab3D.strArcName + "Y" + "逆时针" + "1/2" + "圆弧"))
         {
-            labObj.iNewtonType = 143;
+            labObj.iNewtonType = 142;
             gameObject.name = "_MovingObject" + Lab3D.strArcName + "Y" + "逆时针" + "1/2" + "圆弧" + Lab3D.ObjNameNO++;
             labObj.prefabName = Lab3D.strArcName + "Y";
         }

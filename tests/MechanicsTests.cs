@@ -477,6 +477,23 @@ public class MechanicsTests
     }
 
     [Fact]
+    public void ThreeQuarterArcIsDrawnOverThreeQuarters()
+    {
+        Lab();
+        // the arc prefab, named as a counterclockwise three-quarter arc before it wakes
+        var holder = new GameObject("Holder");
+        holder.SetActive(false);
+        var go = Object.Instantiate(Resources.Load("ArcY"), holder.transform) as GameObject;
+        go.name = "ArcY逆时针3/4圆弧";
+        holder.SetActive(true);
+        EngineLoop.Run(1);
+
+        var arc = go.GetComponent<_MovingObjectYH_S>();
+        Assert.Equal(270, arc.labObj.dRightDeg0 - arc.labObj.dLeftDeg0);
+        Assert.Equal(270, arc.gmeSubArcCubes.Count);
+    }
+
+    [Fact]
     public void ProgramWritesTheBallsVariable()
     {
         Lab();
