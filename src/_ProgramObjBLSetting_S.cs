@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Lists the recorded behaviours that belong to the selected object. A behaviour belongs to it when
-/// the part of its name before the first ':' equals the object's showName.
+/// the part of its name before the first separator (':', '.' or '_', as objects name their variables)
+/// equals the object's showName.
 /// </summary>
 public class _ProgramObjBLSetting_S : MonoBehaviour {
 
@@ -11,6 +12,8 @@ public class _ProgramObjBLSetting_S : MonoBehaviour {
 
 
     public LabObject labObj;
+
+    static readonly char[] separators = { ':', '.', '_' };
 
     public GameObject gmeTableContent;  //the content of Scroll View  
     // Use this for initialization
@@ -35,14 +38,14 @@ public class _ProgramObjBLSetting_S : MonoBehaviour {
         //Load
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            // Names without ':' have no owner prefix. Skipping them also keeps IndexOf from
-            // returning -1 to Substring.
-            if (!LabProgram.BLs[i].name.Contains(":"))
+            // Names without a separator have no owner prefix. Skipping them also keeps IndexOfAny
+            // from returning -1 to Substring.
+            if (LabProgram.BLs[i].name.IndexOfAny(separators) == -1)
             {
                 continue;
             }
-	    // For example, "Lamp:Move" gives "Lamp".
-	    string TempLabName = LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(":"));
+	    // For example, "Lamp:Move", "Fuse.R" and "Ball_x" give "Lamp", "Fuse" and "Ball".
+	    string TempLabName = LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOfAny(separators));
             if (TempLabName == labObj.showName)
             {
                 //set label

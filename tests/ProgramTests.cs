@@ -78,6 +78,27 @@ public class ProgramTests
     }
 
     [Fact]
+    public void VariablePanelListsTheSelectedObjectsVariables()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        LabProgram.Init();
+        // a fuse names its variables with a dot after its showName
+        Lab3D.labObjs.Add(new LabObject { name = "BaoXianSi5", showName = "保5" });
+        AddBL("保5.R", "5");
+        AddBL("保5.I", "0");
+        AddBL("保6.R", "5");
+        Lab3D.lastSelectedGmeObjName = "BaoXianSi5";
+        var window = (GameObject)Object.Instantiate(Resources.Load("WindowBL/Window_BL"));
+        EngineLoop.Run(1);
+
+        Transform content = window.GetComponent<_ProgramObjBLSetting_S>().gmeTableContent.transform;
+        Assert.Equal(2, content.childCount);
+        Assert.Equal("保5.R", content.GetChild(0).Find("TextBL").GetComponent<Text>().text);
+        Assert.Equal("保5.I", content.GetChild(1).Find("TextBL").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void SliderFollowsItsVariableAndWritesItWhileHeld()
     {
         EngineLoop.Reset();
