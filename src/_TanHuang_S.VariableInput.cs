@@ -4,15 +4,16 @@ public partial class _TanHuang_S : MonoBehaviour
 {
 	public void WriteBLToObj(string strSubBL)
 	{
-		// Callers pass only the suffix, and the fixed prefix is added before matching, so every
-		// case label below includes it. A key that matches no case changes nothing.
-		strSubBL = "8354" + strSubBL;
+		// Callers pass only the suffix, and the separator is added back before matching, so every
+		// case label below is a key as RefreshBL names it. A key that matches no case changes
+		// nothing.
+		strSubBL = NameSeparator + strSubBL;
 		// Only kinds 1 and 2 are handled. Any other kind ignores every setting.
 		if (iType == 1)
 		{
 			switch (strSubBL)
 			{
-			case "26394":
+			case KeyEnable:
 				// Any value of at least 0.5 counts as on. For example, "0.5" gives true and "0.49"
 				// gives false. Text that is not a number makes float.Parse throw.
 				if (float.Parse(LabProgram.strValue_tmp) >= 0.5f)
@@ -24,7 +25,7 @@ public partial class _TanHuang_S : MonoBehaviour
 					labObj.isEnable = false;
 				}
 				break;
-			case "26422":
+			case KeyVisible:
 				if (float.Parse(LabProgram.strValue_tmp) >= 0.5f)
 				{
 					labObj.isVisible = true;
@@ -34,7 +35,7 @@ public partial class _TanHuang_S : MonoBehaviour
 					labObj.isVisible = false;
 				}
 				break;
-			case "30796":
+			case KeyDatas0:
 				// Unlike the other numeric settings, this one neither resets run data nor redraws.
 				labObj.dNewtonDatas[0] = double.Parse(LabProgram.strValue_tmp);
 				// The initial value is only overwritten when iPlayStation is 0. Otherwise only the
@@ -44,7 +45,7 @@ public partial class _TanHuang_S : MonoBehaviour
 					labObj.dNewtonDatas0[0] = labObj.dNewtonDatas[0];
 				}
 				break;
-			case "27698":
+			case KeyDatas1:
 				labObj.dNewtonDatas[1] = double.Parse(LabProgram.strValue_tmp);
 				if (Lab3D.iPlayStation == 0)
 				{
@@ -58,7 +59,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				isNeedRefresh = true;
 				Refresh();
 				break;
-			case "26104":
+			case KeyPosX:
 				labObj.x = float.Parse(LabProgram.strValue_tmp);
 				if (Lab3D.iPlayStation == 0)
 				{
@@ -76,7 +77,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				isNeedRefresh = true;
 				Refresh();
 				break;
-			case "26126":
+			case KeyPosY:
 				labObj.y = float.Parse(LabProgram.strValue_tmp);
 				if (Lab3D.iPlayStation == 0)
 				{
@@ -91,7 +92,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				isNeedRefresh = true;
 				Refresh();
 				break;
-			case "26148":
+			case KeyPosZ:
 				labObj.z = float.Parse(LabProgram.strValue_tmp);
 				if (Lab3D.iPlayStation == 0)
 				{
@@ -106,7 +107,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				isNeedRefresh = true;
 				Refresh();
 				break;
-			case "29434":
+			case KeyType1Vector0X:
 			{
 				// The other two components are read first so the rebuilt vector keeps them and
 				// only x changes.
@@ -122,7 +123,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				Refresh();
 				break;
 			}
-			case "29462":
+			case KeyType1Vector0Y:
 			{
 				Vector3 vector = labObj.dNewtonVector[0];
 				labObj.dNewtonVector[0] = new Vector3(vector.x, float.Parse(LabProgram.strValue_tmp), vector.z);
@@ -136,7 +137,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				Refresh();
 				break;
 			}
-			case "29490":
+			case KeyType1Vector0Z:
 			{
 				Vector3 vector = labObj.dNewtonVector[0];
 				labObj.dNewtonVector[0] = new Vector3(vector.x, vector.y, float.Parse(LabProgram.strValue_tmp));
@@ -156,7 +157,7 @@ public partial class _TanHuang_S : MonoBehaviour
 		{
 			switch (strSubBL)
 			{
-			case "26394":
+			case KeyEnable:
 				if (float.Parse(LabProgram.strValue_tmp) >= 0.5f)
 				{
 					labObj.isEnable = true;
@@ -166,7 +167,7 @@ public partial class _TanHuang_S : MonoBehaviour
 					labObj.isEnable = false;
 				}
 				break;
-			case "26422":
+			case KeyVisible:
 				if (float.Parse(LabProgram.strValue_tmp) >= 0.5f)
 				{
 					labObj.isVisible = true;
@@ -176,14 +177,14 @@ public partial class _TanHuang_S : MonoBehaviour
 					labObj.isVisible = false;
 				}
 				break;
-			case "30796":
+			case KeyDatas0:
 				labObj.dNewtonDatas[0] = double.Parse(LabProgram.strValue_tmp);
 				if (Lab3D.iPlayStation == 0)
 				{
 					labObj.dNewtonDatas0[0] = labObj.dNewtonDatas[0];
 				}
 				break;
-			case "27698":
+			case KeyDatas1:
 				labObj.dNewtonDatas[1] = double.Parse(LabProgram.strValue_tmp);
 				if (Lab3D.iPlayStation == 0)
 				{
@@ -194,7 +195,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				isNeedRefresh = true;
 				Refresh();
 				break;
-			case "35754":
+			case KeyType2Vector0X:
 			{
 				Vector3 vector = labObj.dNewtonVector[0];
 				labObj.dNewtonVector[0] = new Vector3(float.Parse(LabProgram.strValue_tmp), vector.y, vector.z);
@@ -208,7 +209,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				Refresh();
 				break;
 			}
-			case "35790":
+			case KeyType2Vector0Y:
 			{
 				Vector3 vector = labObj.dNewtonVector[0];
 				labObj.dNewtonVector[0] = new Vector3(vector.x, float.Parse(LabProgram.strValue_tmp), vector.z);
@@ -222,7 +223,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				Refresh();
 				break;
 			}
-			case "35826":
+			case KeyType2Vector0Z:
 			{
 				Vector3 vector = labObj.dNewtonVector[0];
 				labObj.dNewtonVector[0] = new Vector3(vector.x, vector.y, float.Parse(LabProgram.strValue_tmp));
@@ -236,7 +237,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				Refresh();
 				break;
 			}
-			case "35862":
+			case KeyType2Vector1X:
 			{
 				// Only kind 2 has a second direction vector.
 				Vector3 vector = labObj.dNewtonVector[1];
@@ -251,7 +252,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				Refresh();
 				break;
 			}
-			case "35898":
+			case KeyType2Vector1Y:
 			{
 				Vector3 vector = labObj.dNewtonVector[1];
 				labObj.dNewtonVector[1] = new Vector3(vector.x, float.Parse(LabProgram.strValue_tmp), vector.z);
@@ -265,7 +266,7 @@ public partial class _TanHuang_S : MonoBehaviour
 				Refresh();
 				break;
 			}
-			case "35934":
+			case KeyType2Vector1Z:
 			{
 				Vector3 vector = labObj.dNewtonVector[1];
 				labObj.dNewtonVector[1] = new Vector3(vector.x, vector.y, float.Parse(LabProgram.strValue_tmp));

@@ -515,6 +515,27 @@ public class MechanicsTests
     }
 
     [Fact]
+    public void ProgramWritesTheSpringsStiffness()
+    {
+        Lab();
+        var spring = (Object.Instantiate(Resources.Load("Fog"), Vector3.zero, Quaternion.identity) as GameObject).GetComponent<_TanHuang_S>().labObj;
+        spring.showName = "Spring1";   // as named in its panel: a program name holds no space
+        EngineLoop.Run(1);
+        LabProgram.Init();
+        var editor = new GameObject("PanelProgramEditor").AddComponent<_PanelProgramEditor_S>();
+        editor.inputFiledBL = new GameObject("BL").AddComponent<UnityEngine.UI.InputField>();
+        editor.inputFieldProgram = new GameObject("CX").AddComponent<UnityEngine.UI.InputField>();
+        editor.inputFiledBL.text = spring.showName + "_k=0\n";
+        editor.inputFieldProgram.text = spring.showName + "_k = 40\n";
+        editor.strCXObjectName = string.Empty;
+        editor.OnButtonApplyClick();
+
+        Assert.Equal(1, LabProgram.runcx(0));
+        // stopped: the value becomes the spring's start stiffness
+        Assert.Equal(40, spring.dNewtonDatas0[0], 6);
+    }
+
+    [Fact]
     public void VelocityComponentAgainstItsAxisShowsReversed()
     {
         RunNewton_S run = Lab();
