@@ -11,8 +11,8 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
     float resistance;
     float quan_shu;
     float fTPower;
-    float posmix;
-    float posmax;
+    float posmix = 0;
+    float posmax = 1;
     float pos;
 
     int a;

@@ -739,4 +739,47 @@ public partial class ElectricsTests
         });
         Assert.Equal(6e-5f, Mathf.Abs(meter.cells[0].i), 7);
     }
+
+    static GameObject Child(GameObject parent, string name, params System.Type[] components)
+    {
+        var child = new GameObject(name, components);
+        child.transform.SetParent(parent.transform);
+        return child;
+    }
+
+    // A device as its scene builds it, still inactive: its two posts, then the children and public
+    // fields that the caller gives; a scene sets none of the script's private fields.
+    static GameObject DeviceWithPosts()
+    {
+        var go = new GameObject("Device");
+        go.SetActive(false);
+        for (int n = 0; n < 2; n++)
+            Child(go, "jiexianzhu_" + n, typeof(ElectricsDeviceJieXianZhu_S)).GetComponent<ElectricsDeviceJieXianZhu_S>().Number = n;
+        return go;
+    }
+
+    [Fact]
+    public void CoilInducesAVoltageWhenItsMagnetMoves()
+    {
+        Scene();
+        var go = DeviceWithPosts();
+        Child(go, "确定要移动锁框");
+        Child(Child(go, "PivotSingle"), "BarMagnet");
+        var coil = go.AddComponent<_DianCi_XianQuanYuCiTie_S>();
+        coil.TypeName = "DianCi_XianQuanYuCiTie";
+        coil.gmeCiTie = Child(go, "gmeCiTie");
+        coil.gmeFangXiang = Child(go, "gmeFangXiang");
+        go.SetActive(true);
+        EngineLoop.Run(1);
+        // Power 50 %, 20 wires.
+        coil.SendMessage("SetPropertyPanel");
+        Lab3D.propertySets[2].fProperty = 50; Lab3D.propertySets[3].fProperty = 20;
+        coil.SendMessage("ApplyPropertyPanel");
+
+        // The magnet rises a tenth of its travel in one frame: 100 × 0.5 × 0.2 × 0.1 = 1, and the
+        // filter takes a tenth of it.
+        coil.transform.Find("PivotSingle/BarMagnet").localPosition = new Vector3(0, 0.1f, 0);
+        LabSceneLayout.RunClean(1);
+        Assert.Equal(0.1f, Mathf.Abs(coil.cells[0].value), 4);
+    }
 }
