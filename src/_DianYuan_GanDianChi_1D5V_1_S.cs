@@ -156,11 +156,11 @@ public class _DianYuan_GanDianChi_1D5V_1_S:ElectricsDevice
             {
                 continue;
             }
-            if (LabProgram.BLs[i].name.Contains("__"))
+            if (LabProgram.BLs[i].name.Contains("_"))
             {
-                // Only entries whose name, up to the first "__", equals this cell's showName are
+                // Only entries whose name, up to the last "_", equals this cell's showName are
                 // applied.
-                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("__")) == labObj.showName)
+                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName)
                 {
                     if (LabProgram.BLs[i].name.EndsWith("_电压"))
                     {
@@ -227,9 +227,9 @@ public class _DianYuan_GanDianChi_1D5V_1_S:ElectricsDevice
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (LabProgram.BLs[i].name.Contains("__"))
+            if (LabProgram.BLs[i].name.Contains("_"))
             {
-                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("__")) == labObj.showName)
+                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName)
                 {
                     if (LabProgram.BLs[i].name.EndsWith("_电压"))
                     {

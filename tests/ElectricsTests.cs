@@ -650,6 +650,21 @@ public partial class ElectricsTests
         Assert.Equal(0.1f, float.Parse(Variable(name + "_电流")), 4);
     }
 
+    [Fact]
+    public void DryCellTakesTheVoltageAProgramWrites()
+    {
+        Scene();
+        // 3 V, no internal resistance, 1 A overload.
+        var cell = SourceAcrossTwentyOhms<_DianYuan_GanDianChi_1D5V_1_S>("DianYuan_GanDianChi_1D5V_1", out var r, 3, 0, 1);
+        Assert.Equal(0.15f, Mathf.Abs(r.cells[0].i), 4);
+
+        string name = cell.labObj.showName;
+        Program(name + "_电压 = 6");
+        // 6 V over 20 Ω, and the current variable follows.
+        Assert.Equal(0.3f, Mathf.Abs(r.cells[0].i), 4);
+        Assert.Equal(0.3f, Mathf.Abs(float.Parse(Variable(name + "_电流"))), 4);
+    }
+
     // A 6 V source, a 20 Ω resistor and the meter's posts 0 and 1 in series; set runs before the wires.
     static T MeterInSeries<T>(string prefab, System.Action<T> set = null) where T : ElectricsDevice
     {
