@@ -10,8 +10,8 @@ using UnityEngine;
 public class _ShuChu_XiaoDengPao_2_S : ElectricsDevice
 {
     private bool burnout;                           //灯泡是否烧坏
-    private float rated_voltage;                  //额定电压V
-    private float rated_power;                     //额定功率W
+    private float rated_voltage = 2.5f;           //额定电压V
+    private float rated_power = 0.75f;             //额定功率W
     private float rated_current;                   //额定电流A
     private float resistance;                       //灯泡自身电阻Ω
 

@@ -797,4 +797,21 @@ public partial class ElectricsTests
         LabSceneLayout.RunClean(1);
         Assert.Equal(0.1f, Mathf.Abs(coil.cells[0].value), 4);
     }
+
+    [Fact]
+    public void SmallLampsTakeTheResistanceOfTheirRating()
+    {
+        Scene();
+        foreach (var type in new[] { typeof(_ShuChu_XiaoDengPao_2_S), typeof(_ShuChu_XiaoDengPao_3_S) })
+        {
+            var go = DeviceWithPosts();
+            Child(go, "灯光", typeof(Light));
+            Child(go, "组合", typeof(MeshRenderer));
+            var lamp = (ElectricsDevice)go.AddComponent(type);
+            go.SetActive(true);
+            EngineLoop.Run(1);
+            // 2.5 V, 0.75 W: 2.5² / 0.75 Ω.
+            Assert.Equal(2.5f * 2.5f / 0.75f, lamp.cells[0].value, 4);
+        }
+    }
 }
