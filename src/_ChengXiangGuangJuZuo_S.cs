@@ -295,7 +295,7 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour
 		TuTouJingZuo = Lab3D.GetChildGameObjectStartsWith(gameObject, "TC_CXGJZS_C_TuTouJingZuo");
 		JingPian = Lab3D.GetChildGameObjectStartsWith(gameObject, "TC_CXGJZS_C_TuTouJing_jingpian");
 		JiaoDianSphere_0 = Lab3D.GetChildGameObjectStartsWith(gameObject, "_DianGuangYuanJiaoDian");
-		JiaoDianSphere_1 = Lab3D.GetChildGameObjectStartsWith(gameObject, "_DianGuangYuanJiaoDian");
+		JiaoDianSphere_1 = Lab3D.GetChildGameObjectStartsWith(gameObject, "JiaoDianSphere_1");
 		TuTouJingZuo.name = "ZuPin_3DGuangSuDaoJu_" + Lab3D.ObjNameNO++;
 
 		_control = new Lab3D.TranslateControl();

@@ -607,6 +607,24 @@ public class OpticsTests
     }
 
     [Fact]
+    public void ImagingBenchFlameGrowsWithTheScreensDistanceFromTheNearerFocus()
+    {
+        Scene();
+        var bench = (GameObject)Object.Instantiate(Resources.Load("TC_ChengXiangGuangJuZuoS"));
+        LabSceneLayout.RunClean(1);
+        var parts = bench.GetComponent<_ChengXiangGuangJuZuo_S>();
+        // Lamp at -0.3, lens at -0.15 with its foci 0.105 either side, screen and its base at 0:
+        // the screen stands 0.045 from the nearer focus, so the flame is 0.45 wide.
+        parts.LaZhu.transform.localPosition = new Vector3(-0.3f, 0, 0);
+        parts.TuTouJing.transform.localPosition = new Vector3(-0.15f, 0, 0);
+        parts.GuangPing.transform.localPosition = Vector3.zero;
+        bench.transform.Find("_DianGuangYuanJiaoDian").position = new Vector3(-0.255f, 0, 0);
+        bench.transform.Find("JiaoDianSphere_1").position = new Vector3(-0.045f, 0, 0);
+        parts.SettingGuangPing();
+        Assert.Equal(0.45f, bench.transform.Find("HuoMiao").localScale.x, 3);
+    }
+
+    [Fact]
     public void PointLightPanelKeepsItsRayColourAndObjectDistance()
     {
         Scene();
