@@ -35,6 +35,7 @@ public partial class _HuoChaiHe_S : MonoBehaviour
         labObj.isCastShadows = true;
         labObj.isUseGravity = false;
         labObj.isKinematic = false;
+        Lab3D.labObjs.Add(labObj);
 
         GmeHuoChai = Lab3D.GetChildGameObjectStartsWith(gameObject, "HuoChai");
         oldPos = GmeHuoChai.transform.position;

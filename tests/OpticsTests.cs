@@ -792,4 +792,17 @@ public class OpticsTests
         panel.YBLToggle(true);
         Assert.True(glass.activeSelf);
     }
+
+    [Fact]
+    public void MatchboxPlacedInTheSceneIsFoundByItsName()
+    {
+        Scene();
+        // A matchbox as its scene holds it: a match, the match it copies and the point where a new one appears.
+        var box = new GameObject("HuoChaiHe");
+        foreach (var n in new[] { "HuoChai", "HuoChaiObj", "Dot" })
+            new GameObject(n).transform.SetParent(box.transform);
+        box.AddComponent<_HuoChaiHe_S>();
+        LabSceneLayout.RunClean(1);
+        Assert.Same(box, Lab3D.FindLabObjectByName(box.name)?.gmeObj);
+    }
 }
