@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 	GameObject GuangXian;
-	public static GameObject jiGuangBi;
+	public GameObject jiGuangBi;
 	public GameObject BanYuanBoLiZhuan;
 	GameObject xin;
 	GameObject JGB_Angle;
@@ -12,7 +12,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 	RaycastHit Bi_hit;
 	public bool isSelect;
 	float YCXNum;
-	public static float Rot_Z;
+	public float Rot_Z;
 	bool Is2D;
 	bool Is3D;
 	LabObjectOptics labObj;
@@ -565,10 +565,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		labObj.rz0 = Lab3D.propertySets[i++].dProperty;
 		PreparObjDatasForRun ();
 	}
-	public static void VRRotateJiGuangBi(float Nub){
+	public void VRRotateJiGuangBi(float Nub){
 		// Rot_Z accumulates across calls and is clamped to ±90. Example: 85 + 10 gives 90.
-		// jiGuangBi is static and is overwritten by each instance's Awake, so this turns the last
-		// one created.
 		Rot_Z = Mathf.Clamp (Rot_Z+Nub, -90f, 90f);
 		jiGuangBi.transform.localEulerAngles = new Vector3 (0,0,Rot_Z);
 	}

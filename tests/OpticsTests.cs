@@ -794,6 +794,21 @@ public class OpticsTests
     }
 
     [Fact]
+    public void TwoRefractionDemonstratorsEachTurnTheirOwnPen()
+    {
+        Scene();
+        var first = (GameObject)Object.Instantiate(Resources.Load("_ZheSheFanSheYanShiQi_S"));
+        var second = (GameObject)Object.Instantiate(Resources.Load("_ZheSheFanSheYanShiQi_S"));
+        LabSceneLayout.RunClean(1);
+        // The first one's pen turned to 30°, as a lab file brings it back, and its panel applied.
+        Lab3D.labObjs.Find(o => o.gmeObj == first).vector3Dates[0] = new Vector3(0, 0, 30);
+        first.SendMessage("SetPropertyPanel");
+        first.SendMessage("ApplyPropertyPanel");
+        Assert.Equal(30f, first.transform.Find(first.name + "_jiGuangBi").eulerAngles.z, 3);
+        Assert.Equal(0f, second.transform.Find(second.name + "_jiGuangBi").eulerAngles.z, 3);
+    }
+
+    [Fact]
     public void MatchboxPlacedInTheSceneIsFoundByItsName()
     {
         Scene();
