@@ -38,12 +38,12 @@ public class phy_chu_052: MonoBehaviour
         // Runs after currentSceneName is set, because the language file is loaded by that name.
         ChangeLanguage();
 
-        Lab3D.labScene.iniTCamrea(GameObject.Find("ThirdPersonCamera").GetComponent<Camera>(), 1);
-     
         Lab3D.labScene.initLookAtPosition1 = new Vector3(-0f, 0.25f, 0f);
         Lab3D.labScene.initfieldOfView1 = Lab3D.labScene.initFieldOfView1Value;
         Lab3D.labScene.backGroundColor1 = new Color(80f/255, 80f/255, 80f/255, 255f/255);
         Lab3D.labScene.initCameraPosition1 = new Vector3(-0f, 0.45f, -0.8f);
+     
+        Lab3D.labScene.iniTCamrea(GameObject.Find("ThirdPersonCamera").GetComponent<Camera>(), 1);
 
 
         sd.onValueChanged.AddListener(sliderOnValueChange);

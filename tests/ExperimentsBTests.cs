@@ -933,7 +933,8 @@ public class ExperimentsBTests : System.IDisposable
     [Fact]
     public void Phy_chu_052_FullWaterRingsTheRedLampOnlyWithTheLeftSwitchClosed()
     {
-        Cam("ThirdPersonCamera");
+        Camera cam = Cam("ThirdPersonCamera");
+        Lab3D.labScene.initCameraPosition1 = Vector3.zero;
         var left = Make<phy_chu_052_kaiguan>("kaiguanl");
         Rend(left.zhishideng);
         var s = Make<phy_chu_052>();
@@ -941,6 +942,7 @@ public class ExperimentsBTests : System.IDisposable
         s.sd.maxValue = 50;
         s.sd.value = 45;
         EngineLoop.Run(1);
+        Assert.Equal(new Vector3(0, 0.45f, -0.8f), cam.transform.position);
         Assert.True(s.gmeRedLight.activeSelf);
         Assert.False(s.gmeGreenLight.activeSelf);
         Assert.Equal(45f, s.shui.localScale.y);
