@@ -15,7 +15,7 @@ public class xiangquanbunenglianxuzhuandong : MonoBehaviour {
 
     public GameObject dl;
 
-    private float speed;
+    private float speed = 5f;
     private float currentSpeed;
     private bool bdl, bl;
     private bool ztj,zty,ztb;

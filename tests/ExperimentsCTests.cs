@@ -1124,8 +1124,8 @@ public class ExperimentsCTests
     }
 
     // 线圈不能连续转动: the balance presets pin the coil (and close the switch); the current and force
-    // buttons show their markers only while the switch is closed; the arrows ride crossed on the anchors.
-    // (speed, the coil's drive, is never set, so the free coil does not swing.)
+    // buttons show their markers only while the switch is closed; the arrows ride crossed on the anchors;
+    // let go of a preset with the switch closed, the free coil swings toward 270.
     [Fact]
     public void CoilPresetsPinItAndShowTheCurrent()
     {
@@ -1156,6 +1156,9 @@ public class ExperimentsCTests
         s.buttonclick6();
         EngineLoop.Run(1);
         Assert.Equal(225f, s.transform.eulerAngles.z, 3);
+        s.buttonclick6();
+        EngineLoop.Run(20);
+        Assert.True(s.transform.eulerAngles.z > 230);
     }
 
     // 真空罩中的闹钟: with the alarm on, its sound under the jar rises to 0.6; pumping the air out (the
