@@ -388,14 +388,14 @@ public partial class zizitaiyangnengresuiqi : MonoBehaviour
         // True when either cover has slid outward past 0.24.
         if (boli1.position.x < -0.24f || boli2.position.x > 0.24f)
         {
-            isSun = true;
-            TiShiCtrl.instance.TiShiMessageSet("自动旋转的太阳已打开，开始工作！");
+            isSun = false;
+            TiShiCtrl.instance.TiShiMessageSet("自动旋转的太阳已关闭！");
         }
         else
         {
             sun.SetActive(true);
-            isSun = false;
-            TiShiCtrl.instance.TiShiMessageSet("自动旋转的太阳已关闭！");
+            isSun = true;
+            TiShiCtrl.instance.TiShiMessageSet("自动旋转的太阳已打开，开始工作！");
             // Setting min and max to the current x locks each cover in place.
             boli1.GetComponent<TCControler>().max.x = boli1.position.x;
             boli1.GetComponent<TCControler>().min.x = boli1.position.x;

@@ -1328,8 +1328,8 @@ public class ExperimentsCTests
     }
 
     // 自制太阳能热水器: the thermometer held down in the hot-water pipe reads towards 60 degrees, easing a
-    // third of the gap a second; with the covers closed the sun button turns the lamp sun on and locks the
-    // covers.
+    // third of the gap a second; with a cover open the sun button says the sun is off; with the covers closed
+    // it turns the lamp sun on, says so and locks the covers.
     [Fact]
     public void SolarHeaterThermometerReadsTheHotWater()
     {
@@ -1353,9 +1353,14 @@ public class ExperimentsCTests
         Lab3D.mouseState = 0;
         EngineLoop.Run(49);
         Assert.Equal(60 - 23 * Mathf.Pow(1 - 0.02f / 3, 50), s.kedu.localScale.y, 2);
+        s.boli1.position = new Vector3(-0.3f, 0, 0);
+        s.buttonclick();
+        Assert.False(s.sun.activeSelf);
+        Assert.Equal("自动旋转的太阳已关闭！", tip.textMessage.text);
+        s.boli1.position = new Vector3(-0.22f, 0, 0);
         s.buttonclick();
         Assert.True(s.sun.activeSelf);
-        Assert.Equal("自动旋转的太阳已关闭！", tip.textMessage.text);
+        Assert.Equal("自动旋转的太阳已打开，开始工作！", tip.textMessage.text);
         Assert.Equal(-0.22f, s.boli1.GetComponent<TCControler>().min.x);
         Assert.Equal(-0.22f, s.boli1.GetComponent<TCControler>().max.x);
     }
