@@ -403,7 +403,7 @@ public partial class zizitaiyangnengresuiqi : MonoBehaviour
             boli2.GetComponent<TCControler>().max.x = boli2.position.x;
             boli2.GetComponent<TCControler>().min.x = boli2.position.x;
             boli2.GetComponent<TCControler>().Refresh();
-            iTween.MoveTo(transform.gameObject, iTween.Hash("position", new Vector3(transform.position.x, transform.position.y, transform.position.z), "time", 5, "name", "310"));
+            iTween.MoveTo(transform.gameObject, iTween.Hash("position", new Vector3(transform.position.x, transform.position.y, transform.position.z), "time", 5, "name", "310", "oncomplete", "fun"));
         }
     }
     private void fun()

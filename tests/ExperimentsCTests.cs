@@ -1329,7 +1329,8 @@ public class ExperimentsCTests
 
     // 自制太阳能热水器: the thermometer held down in the hot-water pipe reads towards 60 degrees, easing a
     // third of the gap a second; with a cover open the sun button says the sun is off; with the covers closed
-    // it turns the lamp sun on, says so and locks the covers.
+    // it turns the lamp sun on, says so and locks the covers; 5 s later the sun is off, the pipes hold hot and
+    // warm water and the covers slide again.
     [Fact]
     public void SolarHeaterThermometerReadsTheHotWater()
     {
@@ -1363,6 +1364,10 @@ public class ExperimentsCTests
         Assert.Equal("自动旋转的太阳已打开，开始工作！", tip.textMessage.text);
         Assert.Equal(-0.22f, s.boli1.GetComponent<TCControler>().min.x);
         Assert.Equal(-0.22f, s.boli1.GetComponent<TCControler>().max.x);
+        EngineLoop.Run(260);
+        Assert.False(s.sun.activeSelf);
+        Assert.Equal("baibanguanxx4", s.shuib.name);
+        Assert.Equal(-0.505f, s.boli1.GetComponent<TCControler>().min.x);
     }
 
     // 液体扩散的实验 (osmosis): the beaker set above the funnel pours; the coloured liquid spreads, the
