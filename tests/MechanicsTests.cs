@@ -500,13 +500,7 @@ public class MechanicsTests
         LabObjectNewton ball = Ball(Vector3.zero);
         EngineLoop.Run(1);
         LabProgram.Init();
-        var editor = new GameObject("PanelProgramEditor").AddComponent<_PanelProgramEditor_S>();
-        editor.inputFiledBL = new GameObject("BL").AddComponent<UnityEngine.UI.InputField>();
-        editor.inputFieldProgram = new GameObject("CX").AddComponent<UnityEngine.UI.InputField>();
-        editor.inputFiledBL.text = ball.showName + "_x=0\n";
-        editor.inputFieldProgram.text = ball.showName + "_x = 2\n";
-        editor.strCXObjectName = string.Empty;
-        editor.OnButtonApplyClick();
+        ProgramTests.Editor(ball.showName + "_x=0\n", ball.showName + "_x = 2\n").OnButtonApplyClick();
 
         Assert.Equal(1, LabProgram.runcx(0));
         // stopped: the value becomes the start x, and the ball goes there
@@ -522,13 +516,7 @@ public class MechanicsTests
         spring.showName = "Spring1";   // as named in its panel: a program name holds no space
         EngineLoop.Run(1);
         LabProgram.Init();
-        var editor = new GameObject("PanelProgramEditor").AddComponent<_PanelProgramEditor_S>();
-        editor.inputFiledBL = new GameObject("BL").AddComponent<UnityEngine.UI.InputField>();
-        editor.inputFieldProgram = new GameObject("CX").AddComponent<UnityEngine.UI.InputField>();
-        editor.inputFiledBL.text = spring.showName + "_k=0\n";
-        editor.inputFieldProgram.text = spring.showName + "_k = 40\n";
-        editor.strCXObjectName = string.Empty;
-        editor.OnButtonApplyClick();
+        ProgramTests.Editor(spring.showName + "_k=0\n", spring.showName + "_k = 40\n").OnButtonApplyClick();
 
         Assert.Equal(1, LabProgram.runcx(0));
         // stopped: the value becomes the spring's start stiffness

@@ -7,7 +7,7 @@ using Xunit;
 public class ProgramTests
 {
     // The program editor as its prefab holds it: two input fields; apply writes variables and CXs[0].
-    static _PanelProgramEditor_S Editor(string strBLs, string strProgram)
+    internal static _PanelProgramEditor_S Editor(string strBLs, string strProgram)
     {
         var editor = new GameObject("PanelProgramEditor").AddComponent<_PanelProgramEditor_S>();
         editor.inputFiledBL = new GameObject("BL").AddComponent<InputField>();
