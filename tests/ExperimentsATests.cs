@@ -730,19 +730,27 @@ public class ExperimentsATests
         Assert.False(s.renderZ.enabled || s.text_r.activeSelf || s.AngleLineRenderer_Z.enabled);
     }
 
-    // 光沿着水流传播: once the pipe is bent the water runs, its start speed falling 0.1 a second, and below
-    // 0.3 the water and the light spot stop.
-    [Fact]
-    public void WaterRunsAndSlowsToAStop()
+    // 光沿着水流传播 as its scene holds it: the pipe bent to the given angle, the water, the shower with its
+    // light spot and the button texts; one frame run.
+    static guangyanzheshuiliuchuanbo WaterPipe(float angle, out MegaBend bend)
     {
         EngineLoop.Reset();
         Go("Camera (eye)", typeof(Camera));
-        var go = Go("pipe"); go.AddComponent<MegaBend>().angle = -360;
+        var go = Go("pipe"); bend = go.AddComponent<MegaBend>(); bend.angle = angle;
         var s = go.AddComponent<guangyanzheshuiliuchuanbo>();
         s.psWater = Go("water").AddComponent<ParticleSystem>(); s.psWater.gameObject.SetActive(false);
         s.scripts = Go("shower").AddComponent<waterShowerCollision>(); s.scripts.LightSpot = T("spot");
         s.txtBtnStart = Go("start").AddComponent<Text>(); s.txtBtnReset = Go("reset").AddComponent<Text>();
         Run(1);
+        return s;
+    }
+
+    // 光沿着水流传播: once the pipe is bent the water runs, its start speed falling 0.1 a second, and below
+    // 0.3 the water and the light spot stop.
+    [Fact]
+    public void WaterRunsAndSlowsToAStop()
+    {
+        var s = WaterPipe(-360, out _);
         s.buttonclick();
         Run(150);
         Assert.True(s.psWater.isPlaying && s.scripts.isStartMove);
@@ -755,14 +763,7 @@ public class ExperimentsATests
     [Fact]
     public void StartBendsThePipeThenTheWaterRuns()
     {
-        EngineLoop.Reset();
-        Go("Camera (eye)", typeof(Camera));
-        var go = Go("pipe"); var bend = go.AddComponent<MegaBend>();
-        var s = go.AddComponent<guangyanzheshuiliuchuanbo>();
-        s.psWater = Go("water").AddComponent<ParticleSystem>(); s.psWater.gameObject.SetActive(false);
-        s.scripts = Go("shower").AddComponent<waterShowerCollision>(); s.scripts.LightSpot = T("spot");
-        s.txtBtnStart = Go("start").AddComponent<Text>(); s.txtBtnReset = Go("reset").AddComponent<Text>();
-        Run(1);
+        var s = WaterPipe(0, out var bend);
         s.buttonclick();
         Run(50);
         Assert.InRange(bend.angle, -360f, -100f);
