@@ -494,6 +494,7 @@ public class _CommonPropertySetting_S : MonoBehaviour
 					break;
 
 				case Lab3D.strPropertyDefaultType_Dropdown_String:
+				case Lab3D.strPropertyDefaultType_Dropdown_Points:
 					m_dropdown = Lab3D.GetChildGameObjectByName(this.gmeContent.transform.GetChild(i).gameObject, "Sl_Dropdown_String").GetComponent<Dropdown>();
 					// The stored value is the text of the chosen option, not its index.
 					ps.strProperty = m_dropdown.options[m_dropdown.value].text;

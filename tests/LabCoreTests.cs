@@ -106,6 +106,23 @@ public class LabCoreTests
     }
 
     [Fact]
+    public void PropertyPanelStoresThePickedItemOfAPointsRow()
+    {
+        EngineLoop.Reset();
+        Lab3D.labObjs.Clear();
+        new GameObject("Box8").AddComponent<PanelObject>();
+        Lab3D.lastSelectedGmeObjName = "Box8";
+        Lab3D.propertySets.Clear();
+        var ps = new PropertySet { strType = Lab3D.strPropertyDefaultType_Dropdown_Points, strName = "点：", strProperty = "A" };
+        ps.dropdownLists.AddRange(new[] { "A", "B" });
+        Lab3D.propertySets.Add(ps);
+        var cps = OpenPanel();
+        Lab3D.GetChildGameObjectByName(cps.gmeContent.transform.GetChild(0).gameObject, "Sl_Dropdown_String").GetComponent<Dropdown>().value = 1;
+        cps.OnButtonApplyClick();
+        Assert.Equal("B", ps.strProperty);
+    }
+
+    [Fact]
     public void SavedLabObjectLoadsBackWithItsValues()
     {
         var saved = new LabObjectTable { name = "LabObjectTable3", showName = "表格3", prefabName = "Table", columns = new System.Collections.Generic.List<LabObjectTable.Column>() };
