@@ -7,7 +7,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
 {
     bool isBurnout;
     float resistance;       //电阻
-    float over_i;           //流过的过载电流
+    float over_i = 2f;      //流过的过载电流
     float fTPower;          //T1用于求E  T1越大，E越大。
     float fAngleSpeed;      //用于显示转速
     float fE;               //计算的电动势
@@ -249,8 +249,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         RunElectrics.Circuit.hasChanged = true;
 
         // The current comes from the last solve. Burnout is latched: it triggers once and drops
-        // the cell from the circuit until XiuFu adds it back. With over_i at 0, any nonzero
-        // current burns it.
+        // the cell from the circuit until XiuFu adds it back. It burns above over_i, 2 A.
         if (!isBurnout && Mathf.Abs(cells[0].i) > over_i)
         {
             isBurnout = true;

@@ -544,6 +544,17 @@ public partial class ElectricsTests
     }
 
     [Fact]
+    public void DcGeneratorDrivesASmallCurrentWithoutBurningOut()
+    {
+        Scene();
+        // No resistance of its own, T 1, slider 60: speed 2, so at most 2 V and 0.1 A through 20 Ω.
+        var gen = SourceAcrossTwentyOhms<_DianCi_ZhiLiuFaDianJi_S>("DianCi_ZhiLiuFaDianJi_U", out var r, 0, 1, 60);
+        EngineLoop.Run(10);
+        Assert.NotEqual("已烧坏", gen.strMsg);
+        Assert.InRange(Mathf.Abs(r.cells[0].i), 0.001f, 0.1f);
+    }
+
+    [Fact]
     public void ResistanceBoardWireHasTheResistanceOfItsCrossSection()
     {
         Scene();
