@@ -7,7 +7,7 @@ public class _earth_S : MonoBehaviour
     public GameObject RotZero_Moon;         //***** Please Drag&Drop Object , from Hierarchy to Inspector.
 
     private float RotSpeed;     //Sun ** Earth   轉動的速度
-    private float MoonSpeed;    //         ** Moon
+    private float MoonSpeed = -30f;    //         ** Moon   負值：與Earth的公轉同向
     private float Max_Distance, Min_Distance;           //與Moon的距離(本次)  與Moon的距離(上次)
     private float MaDistance_sun, MiDistance_sun;
     private Camera MoonCam;

@@ -312,4 +312,26 @@ public class FieldsTests : IDisposable
 
         Assert.True(triangle.IsInArea(6, -2, 0));
     }
+
+    [Fact]
+    public void MoonGoesRoundTheEarthTheWayTheEarthGoesRoundTheSun()
+    {
+        var solar = new GameObject("SolarSystem");
+        var sun = new GameObject("Sun"); sun.transform.SetParent(solar.transform);
+        var pair = new GameObject("Earth_Moon"); pair.transform.SetParent(solar.transform); pair.transform.position = new Vector3(10, 0, 0);
+        var moon = new GameObject("Moon"); moon.transform.SetParent(solar.transform); moon.transform.position = new Vector3(11, 0, 0);
+        var earth = new GameObject("EarthBody"); earth.SetActive(false); earth.transform.position = new Vector3(10, 0, 0);
+        var s = earth.AddComponent<_earth_S>();
+        s.SolarSystem = solar; s.RotZero_Earth = new GameObject("RotZero_Earth").transform;
+        s.RotZero_Moon = new GameObject("RotZero_Moon"); s.RotZero_Moon.transform.position = new Vector3(10, 0, 0);
+        earth.SetActive(true);
+
+        EngineLoop.Run(10);
+
+        // Turns seen from above: the cross product's y has the same sign for both.
+        float earthTurn = Vector3.Cross(new Vector3(10, 0, 0), pair.transform.position).y;
+        float moonTurn = Vector3.Cross(Vector3.right, moon.transform.position - s.RotZero_Moon.transform.position).y;
+        Assert.NotEqual(0f, moonTurn, 3);
+        Assert.Equal(Math.Sign(earthTurn), Math.Sign(moonTurn));
+    }
 }
