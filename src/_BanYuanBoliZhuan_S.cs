@@ -286,7 +286,7 @@ public class _BanYuanBoliZhuan_S : UnityEngine.MonoBehaviour
                     Pos_Z = gameObject.transform.position.z;
                 }
             }
-            else if (gameObject.layer == LayerMask.NameToLayer(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(956)))
+            else if (Lab3D.lastSelectedGmeObjName == gameObject.name)
             {
                 ParentObj = gameObject;
             }

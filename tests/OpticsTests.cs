@@ -809,6 +809,20 @@ public class OpticsTests
     }
 
     [Fact]
+    public void ClickShowsTheHandlesOfTheSelectedHalfRoundGlassOnly()
+    {
+        Scene();
+        var first = (GameObject)Object.Instantiate(Resources.Load("16406"));
+        var second = (GameObject)Object.Instantiate(Resources.Load("16406"));
+        first.layer = second.layer = LayerMask.NameToLayer("956");   // both on the handle layer
+        Lab3D.lastSelectedGmeObjName = first.name;
+        Input.SetMouseButton(0, true);
+        LabSceneLayout.RunClean(1);
+        Assert.True(first.transform.Find(first.name + "13972").gameObject.activeSelf);
+        Assert.False(second.transform.Find(second.name + "13972").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void MatchboxPlacedInTheSceneIsFoundByItsName()
     {
         Scene();
