@@ -54,7 +54,7 @@ public class tanjiushengyingdeqiangruoyushengmeyingsuyouguan : MonoBehaviour
     /// </summary>
     public void buttonclick()
     {
-        iTween.RotateTo(gameObject, iTween.Hash("z", 255f, "time", 0.25f, "easetype", "liner", "islocal", true, "delay", 0.0f));
+        iTween.RotateTo(gameObject, iTween.Hash("z", 255f, "time", 0.25f, "easetype", "liner", "islocal", true, "delay", 0.0f, "oncomplete", "fun"));
         // Restarts the waveform from its first point.
         gb.lineIndex = 0;
         b = true;

@@ -380,7 +380,8 @@ public class ExperimentsCTests
     }
 
     // 探究声音强弱与振幅的关系: the slider sets the striker's swing and strength; the click swings it and
-    // restarts the trace; its strike (fun) plays the sound at that strength and starts the wave.
+    // restarts the trace; the swing's end (fun) plays the sound at that strength, starts the wave and
+    // hands the striker back to the slider.
     [Fact]
     public void StrikerStrengthFollowsTheSlider()
     {
@@ -391,17 +392,20 @@ public class ExperimentsCTests
         gb.zongxiangfangdabili = new[] { 1f }; gb.zongxiangzhongjian = new[] { 0f };
         var s = Go("chuizi", typeof(AudioSource)).AddComponent<tanjiushengyingdeqiangruoyushengmeyingsuyouguan>();
         s.sd = Go("sd").AddComponent<Slider>(); s.sd.minValue = -50; s.sd.maxValue = 50; s.sd.value = 25;
-        s.gb = gb; s.theSound = new AudioClip();
+        s.gb = gb; s.theSound = new AudioClip { samples = 44100 };   // 1 s
         RunClean(1);
         Assert.Equal(335f, s.transform.eulerAngles.z, 3);
         s.buttonclick();
         Assert.Equal(0, gb.lineIndex);
-        EngineLoop.Run(20);
+        EngineLoop.Run(13);   // the 0.25 s swing ends and calls fun
         Assert.Equal(255f, s.transform.localEulerAngles.z, 2);
-        s.SendMessage("fun");
         Assert.Equal(0.5f, s.GetComponent<AudioSource>().volume);
+        Assert.True(s.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(0.3f, gb.height, 4);
         Assert.Equal(0.9f, gb.heightSpeed, 4);
+        s.sd.value = -25;
+        EngineLoop.Run(1);
+        Assert.Equal(25f, s.transform.eulerAngles.z, 3);
     }
 
     // Shine_014: the object with it glows every frame through its highlighter.
