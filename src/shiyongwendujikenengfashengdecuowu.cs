@@ -249,7 +249,7 @@ public class shiyongwendujikenengfashengdecuowu : MonoBehaviour
 		eye_center.SetActive(true);
 		eye_down.SetActive(true);
 		eye_up.SetActive(true);
-		gmeCanvasShow.SetActive(false);
+		gmeCanvasShow.SetActive(true);
 	}
 
 	public void ChangeLanguage()

@@ -1634,7 +1634,8 @@ public class ExperimentsCTests
     }
 
     // 使用温度计可能发生的错误: with the thermometer at a fit height and the reading settled, the button shows
-    // the three eye positions (level, above, below) looking at the column's top; moving it hides them.
+    // the reading canvas and the three eye positions (level, above, below) looking at the column's top;
+    // moving it hides them.
     // (Its list of touched liquids was never made, so each frame failed: mended. The liquid temperatures
     // and the messages are never set in the code, so the reading settles at 0.)
     [Fact]
@@ -1651,14 +1652,17 @@ public class ExperimentsCTests
         RunClean(1);
         Assert.Equal("DegreeofConfusion", s.textDuShu.text);
         s.SendMessage("OnTriggerEnter", Go("water", typeof(BoxCollider)).GetComponent<Collider>());
+        Assert.False(s.gmeCanvasShow.activeSelf);
         s.buttonclick();
         Assert.True(s.eye_up.activeSelf);
         EngineLoop.Run(1);
+        Assert.True(s.gmeCanvasShow.activeSelf);
         Near(new Vector3(0, 0.0975f, 0), s.biao.position);
         Near(s.biao.position + new Vector3(0.05f, 0.03f, 0), s.eye_up.transform.position);
         s.transform.position = new Vector3(0, 0.05f, 0);
         EngineLoop.Run(1);
         Assert.False(s.eye_up.activeSelf);
+        Assert.False(s.gmeCanvasShow.activeSelf);
     }
 
     // 光沿水流传播: the light spot stays hidden until the stream reports a hit; particle collisions are not
