@@ -24,7 +24,7 @@ public class yetileibuyaqiangdetedian : MonoBehaviour {
     public Transform cp1;
     public GameObject line;
     private float h;
-    private float qs;
+    private float qs = 9.8f;
     private float jd;
     private float flg;
     private GameObject gmeObjMain;

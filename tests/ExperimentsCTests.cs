@@ -957,8 +957,8 @@ public class ExperimentsCTests
     }
 
     // 液体内部压强的特点: the probe's guide points follow it, the assist-line button names its next act and,
-    // on release, the probe snaps to the check height within 0.02. (qs, the gauge factor, is never set, so
-    // the U-tube columns stay at 2.25.)
+    // on release, the probe snaps to the check height within 0.02; at that depth (0.1) the U-tube's left
+    // column rises and its right one falls from 2.25 by rou*h*g = 0.98.
     [Fact]
     public void PressureProbeSnapsToTheCheckHeight()
     {
@@ -984,7 +984,8 @@ public class ExperimentsCTests
         Assert.Equal(0.1f, go.transform.position.y);
         Near(new Vector3(0, 0.4f, 0), s.cp1.position);
         Near(s.dot.position, s.curydot.position);
-        Assert.Equal(2.25f, s.l.localScale.y);
+        Assert.Equal(3.23f, s.l.localScale.y, 4);
+        Assert.Equal(1.27f, s.r.localScale.y, 4);
         s.AssistLine();
         Assert.False(s.gmeAssistLine.activeSelf);
     }
