@@ -128,7 +128,7 @@ public class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 		}
 	}
 
-    int u;
+    int u = 1;
     public GameObject gmeCanvasView1, gmeCanvasView2;
 	public void buttonclick1(){
 
@@ -182,7 +182,7 @@ public class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 	bool isstart;
 	public Text textShow;
 	int icount;
-	float speed;
+	float speed = 0.25f;
 	float yskd;
 
 	bool isDianHuo;

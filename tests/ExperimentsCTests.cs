@@ -1019,23 +1019,35 @@ public class ExperimentsCTests
     }
 
     // 探究不同物质吸热升温的现象: Start puts the flames out and the thermometers rest at the start mark; the
-    // start button does nothing, as its step counter u is never 1 and speed never set, so the heating (held at
-    // maxscaley, which the scene sets) is not reachable.
+    // start button sends the matches to the burners, which light them, and both columns rise (the second
+    // faster, up to maxscaley, which the scene sets) while a reading is logged every 5 s.
     [Fact]
-    public void HeatingSceneRestsAtTheStartMark()
+    public void HeatingSceneLogsRisingTemperatures()
     {
         EngineLoop.Reset();
         Go("iniTCameraExperiment1", typeof(Camera));
+        Tip();
         var s = Go("Scene").AddComponent<tanjiubutongwuzhixireshengwendexianxiang>();
         s.Boli1 = Go("b1"); s.Boli2 = Go("b2"); s.dot1 = T("d1"); s.dot2 = T("d2"); s.txt = Go("txt").AddComponent<Text>();
         s.kedu = T("kedu"); s.kedu2 = T("kedu2"); s.qipao = P("qipao"); s.huomiao = P("h1"); s.huomiao2 = P("h2");
         s.huoChai = Go("hc1"); s.huoChai2 = Go("hc2"); Serialized(s, "maxscaley", 11.24f);
+        s.g1 = Go("g1"); s.g2 = Go("g2"); s.g3 = Go("g3"); s.g4 = Go("g4");
         s.huomiao.Play();
         RunClean(2);
         Assert.False(s.huomiao.isPlaying);
         Assert.Equal(2.2f, s.kedu.localScale.y);
         s.buttonclick1();
-        Assert.Equal("", s.txt.text);
+        RunClean(550);   // 11 s: the matches arrive after 1 s; readings at 5 s and 10 s
+        Assert.True(s.huomiao.isPlaying);
+        var t1 = System.Text.RegularExpressions.Regex.Matches(s.txt.text, "反应时间:([0-9.]+)");
+        var t2 = System.Text.RegularExpressions.Regex.Matches(s.txt.text, "结果:([0-9.]+)");
+        Assert.Equal(3, t1.Count);   // the starting row and two readings
+        for (int i = 1; i < 3; i++)
+        {
+            Assert.True(float.Parse(t1[i].Groups[1].Value) > float.Parse(t1[i - 1].Groups[1].Value), s.txt.text);
+            Assert.True(float.Parse(t2[i].Groups[1].Value) > float.Parse(t1[i].Groups[1].Value), s.txt.text);
+        }
+        Assert.True(s.kedu2.localScale.y > s.kedu.localScale.y && s.kedu.localScale.y > 2.2f);
     }
 
     static GameObject Arrow(string name, System.Type walker)
