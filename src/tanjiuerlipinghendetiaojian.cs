@@ -205,6 +205,7 @@ public partial class tanjiuerlipinghendetiaojian : MonoBehaviour
     // 按钮逻辑：归零和取消所有对象的运动
     public void buttonclick3()
     {
+        Lab3D.labObjs.Clear();
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);  //重置场景
     }
 }

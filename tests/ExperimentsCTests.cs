@@ -1216,7 +1216,8 @@ public class ExperimentsCTests
     }
 
     // 探究二力平衡的条件: a weight dragged onto the left hook hangs there; the card let go slides toward the
-    // heavier side, the hooks and the hung weight following it.
+    // heavier side, the hooks and the hung weight following it. Reset reloads the scene and leaves no entry
+    // for the destroyed weight among the draggable objects.
     [Fact]
     public void CardSlidesTowardTheHeavierHook()
     {
@@ -1251,6 +1252,12 @@ public class ExperimentsCTests
         Assert.True(s.transform.position.x < -0.04f);
         Assert.Equal(0.2f + s.transform.position.x, s.gzL.transform.position.y, 4);
         Near(s.gzL.transform.position, w.transform.position);
+        var lo = (LabObject)typeof(tanjiuerlipinghendetiaojian_gm).GetField("labObj", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gm);
+        Assert.Contains(lo, Lab3D.labObjs);
+        s.buttonclick3();
+        EngineLoop.Run(1);
+        Assert.True(w == null);
+        Assert.DoesNotContain(lo, Lab3D.labObjs);
     }
 
     // 小球的惯性: the button draws the springy paddle back, it swings and knocks the ball off at the set
