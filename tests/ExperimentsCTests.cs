@@ -1252,8 +1252,8 @@ public class ExperimentsCTests
         Assert.True(s.transform.position.x < -0.04f);
         Assert.Equal(0.2f + s.transform.position.x, s.gzL.transform.position.y, 4);
         Near(s.gzL.transform.position, w.transform.position);
-        var lo = (LabObject)typeof(tanjiuerlipinghendetiaojian_gm).GetField("labObj", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gm);
-        Assert.Contains(lo, Lab3D.labObjs);
+        var lo = Lab3D.labObjs.Find(o => o.gmeObj == w);
+        Assert.NotNull(lo);
         s.buttonclick3();
         EngineLoop.Run(1);
         Assert.True(w == null);
